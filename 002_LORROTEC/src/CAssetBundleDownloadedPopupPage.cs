@@ -1,0 +1,67 @@
+using UnityEngine;
+
+
+
+public class CAssetBundleDownloadedPopupPage : CUIPage {
+
+	public UIProgressBar m_DownloadProgressBar;
+	public UILabel m_DownloadLable;
+	public static float m_DownloadPercentage;
+	public static float m_Percentage;
+
+	public static string m_Action = "Checking";
+
+	public static int m_TotalAssetBundleCount;
+	public static int m_DownloadedAssetBundleCount;
+	public static int m_TotalEssAssetBundleCount;
+	public static int m_DownloadedEssAssetBundleCount;
+
+	private float provalue = 0f;
+
+	public override void Initialize()
+	{
+		base.Initialize();
+		m_PageId = EUIPageId.ASSET_BUNDLE_DOWNLOAD_POPUP;
+		DebugUtils.Log("CAssetBundleDownloadedPopupPage", 0, DebugCategory.ALL);
+		CAdsManager.m_Instance.CreateBanner("YOUR_BANNER_AD_ID",m_PageId.ToString());
+	}
+
+					
+	void Update()
+	{
+		if (m_DownloadedAssetBundleCount > 0)
+		{
+			m_DownloadLable.gameObject.SetActive(true);
+		}
+		if(VersionData.Instance.EssAssestBundlesInfo!=null){
+			provalue=1;
+			if(m_Percentage<provalue)
+			{
+			 
+				m_Percentage = ((float)VersionData.CurrentEssAssetBundleIndex / VersionData.Instance.EssAssestBundlesInfo.Count)+0.3f ;
+				m_DownloadProgressBar.value = m_Percentage;		
+	      		MBSingleton<CSceneLoadingHandler>.Instance.progressBar.value = m_Percentage;
+				int num = (int)(m_DownloadProgressBar.value * 100f);
+				if(num%5 == 0)
+				{}
+				else
+				{
+					num+= 5 - (num%5);
+				}
+				m_DownloadLable.text = num + "%";
+			}
+		}
+		
+	}
+	
+	protected override void OnGameUpdate(float a_fDeltaTime)
+	{
+		base.OnGameUpdate(a_fDeltaTime);
+	}
+
+	protected override void OnStop()
+	{
+		base.OnStop ();
+		CAdsManager.m_Instance.DestroyBanner();
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+/// <summary>
+/// Cap variant; its tiers come from the inherited m_lstOfTier list entries.
+/// </summary>
+public class CCustomizeCap : CCustomizeBodyPart 
+{
+}

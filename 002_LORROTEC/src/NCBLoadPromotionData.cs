@@ -1,0 +1,35 @@
+using UnityEngine;
+using com.shephertz.app42.paas.sdk.csharp;
+
+/// <summary>
+/// Passes the first document's body to PromotionData.
+/// </summary>
+class NCBLoadPromotionData : IGNetworkCallBack
+{
+    public NCBLoadPromotionData(NetworkCall a_call)
+    {
+        m_Token = a_call;
+    }
+
+    public override void OnSuccess(object response)
+    {
+        base.OnSuccess(response);
+
+        // Assumes at least one document is present.
+        PromotionData.Instance.LoadDataCallBack(jsonDocList[0].GetJsonDoc().ToString());
+        ResetStorageData();
+    }
+	
+    public override void OnException(System.Exception ex)
+    {
+        base.OnException(ex);
+
+        // Assumes the exception is an App42Exception. The error code is used in the popup text.
+        App42Exception a = (App42Exception)ex;
+        m_appErrorCode = a.GetAppErrorCode();
+        string mes = "";
+
+        CGameFSM.Instance.NetworkErrorPopup("Promotion Data Failed, Exception: " + m_appErrorCode + " Network Token: " + Singleton<NetworkManager>.Instance.NetwokCallToken + " " + mes);
+        ResetStorageData();
+    }
+}
