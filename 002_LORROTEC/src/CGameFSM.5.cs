@@ -1,12 +1,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using App42.Common.Bean;
 using UnityEngine;
 
 #region Reason to include bellow namespaces in shared [1]
 using System;   // Enum uses this
-using App42.Common.Storage.General.Bean;
 
 #endregion
 

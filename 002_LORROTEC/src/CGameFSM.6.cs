@@ -4,7 +4,6 @@ using IG.Core;
 
 using UnityEngine;
 
-using MiniJSON;
 
 using Object = UnityEngine.Object;
 

@@ -88,7 +88,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 	public void OnInstanceCreated ()
 	{
-		DebugUtils.Log ("InApp Unity : ********OnInstanceCreated*************m_isBillingSupported = " + m_isBillingSupported, 0,  DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log ("InApp Unity : ********OnInstanceCreated*************m_isBillingSupported = " + m_isBillingSupported, 0,  DebugCategory.ALL);
 
 		IsBillingSupported = false;	
 
@@ -96,7 +96,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 		Singleton<EventManager>.Instance.RegisterEvent(EventManager.eGameEvents.ItemPurchased, OnItemPurchased);
 		Singleton<EventManager>.Instance.RegisterEvent(EventManager.eGameEvents.ItemDescriptionReceived, ItemDescriptionReceived);
 
-		DebugUtils.Log ("(2) InApp Unity : ********OnInstanceCreated*************m_isBillingSupported = " + m_isBillingSupported, 0,  DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log ("(2) InApp Unity : ********OnInstanceCreated*************m_isBillingSupported = " + m_isBillingSupported, 0,  DebugCategory.ALL);
 
 
 		Singleton<EventManager>.Instance.RegisterEvent(EventManager.eGameEvents.RestoreTransactionDone, OnRestoreTransactionDone);
@@ -146,7 +146,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 	//Automatic method calls using event subscription
 	void billingSupportedEvent() 
 	{
-		DebugUtils.Log ("InApp Unity : ********billingSupportedEvent*************Is Billiig   supported called",0,  DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log ("InApp Unity : ********billingSupportedEvent*************Is Billiig   supported called",0,  DebugCategory.ALL);
 		
 		IsBillingSupported = true;
 		RequestProductData();
@@ -156,7 +156,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 	public void RequestProductData()
 	{
 		if (IsBillingSupported == false){
-			DebugUtils.Log("InApp Unity : Billing is not suppored stop GO TO OnInstanceCreated!!!!",0,  DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("InApp Unity : Billing is not suppored stop GO TO OnInstanceCreated!!!!",0,  DebugCategory.ALL);
 			return; 
 		}
 
@@ -237,7 +237,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 		
 		IAP.requestProductData(productIdentifiers_Apple, productIdentifiers, (productList) =>
 		                       {
-			DebugUtils.Log("InApp Unity : Product list received ", 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("InApp Unity : Product list received ", 0 ,DebugCategory.ALL);
 
 
 			Debug.Log("InApp Unity : Product list received " + productList.Count );
@@ -253,10 +253,10 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.ItemDescriptionReceived, new object[] { productList });
 			
 			// Consumes if item was stuck in limbo state
-			DebugUtils.Log("InApp Unity : Product status "+IAP.androidPurchasedItems.Count, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("InApp Unity : Product status "+IAP.androidPurchasedItems.Count, 0 ,DebugCategory.ALL);
 			for (int i = 0; i < IAP.androidPurchasedItems.Count; i++) 
 			{
-				DebugUtils.Log("InApp Unity :  Product status " + IAP.androidPurchasedItems[i].purchaseState, 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("InApp Unity :  Product status " + IAP.androidPurchasedItems[i].purchaseState, 0 ,DebugCategory.ALL);
 				
 				if (IAP.androidPurchasedItems[i].purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 				{
@@ -275,15 +275,15 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 		{
 			
 
-			DebugUtils.Log("IAP.androidPurchasedItems : a_item.productId = " + item.productId, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("IAP.androidPurchasedItems : a_item.productId = " + item.productId, 0 ,DebugCategory.ALL);
 		}
 
 		GooglePurchase a_WorldCupPurchased = IAP.androidPurchasedItems.Find(item => item.productId == PRODUCT_ID_WORLD_CUP_UNLOCK);
 
-		DebugUtils.Log("a_WorldCupPurchased = " + a_WorldCupPurchased, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("a_WorldCupPurchased = " + a_WorldCupPurchased, 0 ,DebugCategory.ALL);
 		if (a_WorldCupPurchased != null && a_WorldCupPurchased.purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 		{
-			DebugUtils.Log("a_WorldCupPurchased.purchaseState = " + a_WorldCupPurchased.purchaseState, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("a_WorldCupPurchased.purchaseState = " + a_WorldCupPurchased.purchaseState, 0 ,DebugCategory.ALL);
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.RestoreTransactionDone, new object[] { PRODUCT_ID_WORLD_CUP_UNLOCK, true , null });
 		}
 		else
@@ -295,10 +295,10 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 		GooglePurchase a_RemoveAdPurchased = IAP.androidPurchasedItems.Find(item => item.productId == PRODUCT_ID_NO_ADS);
 		
-		DebugUtils.Log("a_WorldCupPurchased = " + a_WorldCupPurchased, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("a_WorldCupPurchased = " + a_WorldCupPurchased, 0 ,DebugCategory.ALL);
 		if (a_RemoveAdPurchased != null && a_RemoveAdPurchased.purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 		{
-			DebugUtils.Log("PRODUCT_ID_NO_ADS.purchaseState = " + a_RemoveAdPurchased.purchaseState, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("PRODUCT_ID_NO_ADS.purchaseState = " + a_RemoveAdPurchased.purchaseState, 0 ,DebugCategory.ALL);
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.RestoreTransactionDone, new object[] { PRODUCT_ID_NO_ADS, true , null });
 
 		}
@@ -311,10 +311,10 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 		GooglePurchase a_OnlyBattingPurchased = IAP.androidPurchasedItems.Find(item => item.productId == PRODUCT_ID_ONLY_BATTING);
 		
-		DebugUtils.Log("a_WorldCupPurchased = " + a_WorldCupPurchased, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("a_WorldCupPurchased = " + a_WorldCupPurchased, 0 ,DebugCategory.ALL);
 		if (a_OnlyBattingPurchased != null && a_OnlyBattingPurchased.purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 		{
-			DebugUtils.Log("PRODUCT_ID_ONLY_BATTING.purchaseState = " + a_OnlyBattingPurchased.purchaseState, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("PRODUCT_ID_ONLY_BATTING.purchaseState = " + a_OnlyBattingPurchased.purchaseState, 0 ,DebugCategory.ALL);
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.RestoreTransactionDone, new object[] { PRODUCT_ID_ONLY_BATTING, true , null });
 			
 		}
@@ -326,10 +326,10 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 		GooglePurchase a_OverSOne = IAP.androidPurchasedItems.Find(item => item.productId == OVERS_20);
 		
-		DebugUtils.Log("a_Overs_20_Purchased = " + a_OverSOne, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("a_Overs_20_Purchased = " + a_OverSOne, 0 ,DebugCategory.ALL);
 		if (a_OverSOne != null && a_OverSOne.purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 		{
-			DebugUtils.Log("a_Overs_20_Purchased.purchaseState = " + a_OverSOne.purchaseState, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("a_Overs_20_Purchased.purchaseState = " + a_OverSOne.purchaseState, 0 ,DebugCategory.ALL);
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.RestoreTransactionDone, new object[] {OVERS_20, true , null });
 		}
 		else
@@ -339,10 +339,10 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 		GooglePurchase a_OverSTwo = IAP.androidPurchasedItems.Find(item => item.productId == OVERS_5);
 		
-		DebugUtils.Log("a_Overs_5_Purchased = " + a_OverSTwo, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("a_Overs_5_Purchased = " + a_OverSTwo, 0 ,DebugCategory.ALL);
 		if (a_OverSTwo != null && a_OverSTwo.purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 		{
-			DebugUtils.Log("a_Overs_5_Purchased.purchaseState = " + a_OverSTwo.purchaseState, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("a_Overs_5_Purchased.purchaseState = " + a_OverSTwo.purchaseState, 0 ,DebugCategory.ALL);
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.RestoreTransactionDone, new object[] {OVERS_5, true , null });
 		}
 		else
@@ -353,10 +353,10 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 		GooglePurchase a_OverSThree = IAP.androidPurchasedItems.Find(item => item.productId == OVERS_2);
 		
-		DebugUtils.Log("a_Overs_2_Purchased = " + a_OverSThree, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("a_Overs_2_Purchased = " + a_OverSThree, 0 ,DebugCategory.ALL);
 		if (a_OverSThree != null && a_OverSThree.purchaseState == GooglePurchase.GooglePurchaseState.Purchased)
 		{
-			DebugUtils.Log("a_Overs_20_Purchased.purchaseState = " + a_OverSThree.purchaseState, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("a_Overs_20_Purchased.purchaseState = " + a_OverSThree.purchaseState, 0 ,DebugCategory.ALL);
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.RestoreTransactionDone, new object[] {OVERS_2, true , null });
 		}
 		else
@@ -369,12 +369,12 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 	{
 		IAP.purchaseConsumableProduct(productId, (didSucceed, error, transactionId) =>
 		                              {
-			DebugUtils.Log("InApp Unity : purchasing product = " + productId + " : didSucceed = " + didSucceed + " : transactionId = " + transactionId, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("InApp Unity : purchasing product = " + productId + " : didSucceed = " + didSucceed + " : transactionId = " + transactionId, 0 ,DebugCategory.ALL);
 
 
 			if (!didSucceed)
 			{
-				DebugUtils.Log("InApp Unity : purchase error: " + error, 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("InApp Unity : purchase error: " + error, 0 ,DebugCategory.ALL);
 
 			}
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.ItemPurchased, new object[] { productId, didSucceed, error, transactionId});
@@ -385,16 +385,16 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 	public void PurchaseNonConsumable(string productId)
 	{
-		DebugUtils.Log("InApp Unity : PurchaseNonConsumable : productId = " + productId , 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("InApp Unity : PurchaseNonConsumable : productId = " + productId , 0 ,DebugCategory.ALL);
 
 		IAP.purchaseNonconsumableProduct(productId, (didSucceed, error, transactionId) =>
 		                                 {
-			DebugUtils.Log("InApp Unity : purchasing : productId = " + productId + " : didSucceed = " + didSucceed + " : transactionId = " + transactionId , 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("InApp Unity : purchasing : productId = " + productId + " : didSucceed = " + didSucceed + " : transactionId = " + transactionId , 0 ,DebugCategory.ALL);
 
 
 			if (!didSucceed)
 			{
-				DebugUtils.Log("InApp Unity : purchase error: " + error, 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("InApp Unity : purchase error: " + error, 0 ,DebugCategory.ALL);
 				
 			}
 			Singleton<EventManager>.Instance.TriggerEvent(EventManager.eGameEvents.ItemPurchased, new object[]{ productId, didSucceed, error, transactionId});
@@ -403,19 +403,19 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 	private void OnItemPurchased(object[] a_arg)
 	{
-		DebugUtils.Log("InApp Unity : OnItemPurchased : a_object.Length = " + a_arg.Length , 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("InApp Unity : OnItemPurchased : a_object.Length = " + a_arg.Length , 0 ,DebugCategory.ALL);
 
 		string a_ProductId = a_arg[0].ToString();
 		bool a_DidSucceed = (bool)a_arg[1];
 
-		DebugUtils.Log("InApp Unity : OnItemPurchased : a_ProductId : " + a_ProductId + " : " +a_DidSucceed, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("InApp Unity : OnItemPurchased : a_ProductId : " + a_ProductId + " : " +a_DidSucceed, 0 ,DebugCategory.ALL);
 		string a_TransactionId = string.Empty;
 		if(a_arg[3] != null)
 		{
 			a_TransactionId = a_arg[3].ToString();
 		}
 		
-		DebugUtils.Log("InApp Unity : ===========> OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_TransactionId = " + a_TransactionId, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("InApp Unity : ===========> OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_TransactionId = " + a_TransactionId, 0 ,DebugCategory.ALL);
 		
 		if( a_ProductId == PRODUCT_ID_WORLD_CUP_UNLOCK )
 		{
@@ -473,7 +473,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 					{
 						
 						CStorePage_new.Instance.selectedGoldButtonId = MBSingleton<CDynamicPopupPurchaseHandler>.Instance.m_PurchaseItemId;
-						DebugUtils.Log("selectedGoldButtonId is ==> " + CStorePage_new.Instance.selectedGoldButtonId, 0, DebugUtils.DebugCategory.ALL);
+						DebugUtils.Log("selectedGoldButtonId is ==> " + CStorePage_new.Instance.selectedGoldButtonId, 0, DebugCategory.ALL);
 
 
 					}
@@ -482,14 +482,14 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 			
 			if( CGameFSM.Instance.CurrentState.m_stateEvent == CGameState.StateEvents.STORE_STATE && CStorePage_new.Instance.m_SelectedTabId != CStorePage_new.EStoreTabId.HotDeals)
 			{
-				DebugUtils.Log("Current State is StorePage State !!!!!!!!!!", 0, DebugUtils.DebugCategory.ALL);					
+				DebugUtils.Log("Current State is StorePage State !!!!!!!!!!", 0, DebugCategory.ALL);					
 				if(CStorePage_new.Instance != null)
 				{
 					CStorePage_new.Instance.OnItemPurchased(a_arg);
 				}
 				else
 				{
-					DebugUtils.Log("StorePage Instance is NULL !!!!!!!!!!", 0, DebugUtils.DebugCategory.ALL);
+					DebugUtils.Log("StorePage Instance is NULL !!!!!!!!!!", 0, DebugCategory.ALL);
 					
 				}
 			}
@@ -497,24 +497,24 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 			if( CGameFSM.Instance.CurrentState.m_stateEvent == CGameState.StateEvents.MAINMENU_STATE
 			   && a_ProductId != TICKET_PACK_1 && a_ProductId != TICKET_PACK_2 && a_ProductId != TICKET_PACK_3 && a_ProductId != PRODUCT_ID_NO_ADS && a_ProductId != PRODUCT_ID_ONLY_BATTING)
 			{
-				DebugUtils.Log("Current State is MAINMENU_STATE State !!!!!!!!!!", 0, DebugUtils.DebugCategory.ALL);					
+				DebugUtils.Log("Current State is MAINMENU_STATE State !!!!!!!!!!", 0, DebugCategory.ALL);					
 				if(CSalePopupUI.Instance != null)
 				{
 					CSalePopupUI.Instance.OnItemPurchased(a_arg);
 				}
 				else
 				{
-					DebugUtils.Log("MAINMENU_STATE Instance is NULL !!!!!!!!!!", 0, DebugUtils.DebugCategory.ALL);
+					DebugUtils.Log("MAINMENU_STATE Instance is NULL !!!!!!!!!!", 0, DebugCategory.ALL);
 					
 				}
 			}
 
 			else if(a_ProductId == PRODUCT_ID_ONLY_BATTING)
 			{
-				DebugUtils.Log("PRODUCT_ID_ONLY_BATTING", 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("PRODUCT_ID_ONLY_BATTING", 0 ,DebugCategory.ALL);
 				string a_Error = string.Empty;
 				IAPProduct a_Product = ProductList_IAP.FirstOrDefault(item => item.productId == a_ProductId);
-				DebugUtils.Log("=====store=======>OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_Error = " + a_Error, 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("=====store=======>OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_Error = " + a_Error, 0 ,DebugCategory.ALL);
 				
 				if( a_DidSucceed && a_ProductId == PRODUCT_ID_ONLY_BATTING)
 				{
@@ -534,13 +534,13 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 			else if( a_ProductId == PRODUCT_ID_NO_ADS )
 			{
 				
-				DebugUtils.Log("Remove ads", 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("Remove ads", 0 ,DebugCategory.ALL);
 				
 				string a_Error = string.Empty;
 				
 				IAPProduct a_Product = ProductList_IAP.FirstOrDefault(item => item.productId == a_ProductId);
 				
-				DebugUtils.Log("=====store=======>OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_Error = " + a_Error, 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("=====store=======>OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_Error = " + a_Error, 0 ,DebugCategory.ALL);
 				
 				if( a_DidSucceed && a_ProductId == PRODUCT_ID_NO_ADS)
 				{
@@ -580,7 +580,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 				}
 				else
 				{
-					DebugUtils.Log("CDailyBonusGridUI Instance is NULL !!!!!!!!!!", 0, DebugUtils.DebugCategory.ALL);
+					DebugUtils.Log("CDailyBonusGridUI Instance is NULL !!!!!!!!!!", 0, DebugCategory.ALL);
 					
 				}
 
@@ -592,20 +592,20 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 			{
 
 
-	            DebugUtils.Log("OversUnlock", 0 ,DebugUtils.DebugCategory.ALL);
+	            DebugUtils.Log("OversUnlock", 0 ,DebugCategory.ALL);
 				
 				string a_Error = string.Empty;
 				
 				IAPProduct a_Product = ProductList_IAP.FirstOrDefault(item => item.productId == a_ProductId);
 				
-				DebugUtils.Log("=====store=======>OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_Error = " + a_Error, 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("=====store=======>OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed + " : a_Error = " + a_Error, 0 ,DebugCategory.ALL);
 				
 				if( a_DidSucceed )
 				{
 
 					if(a_ProductId == OVERS_20)
 					{
-						DebugUtils.Log("======OVERS_20============", 0 ,DebugUtils.DebugCategory.ALL);
+						DebugUtils.Log("======OVERS_20============", 0 ,DebugCategory.ALL);
 						PlayerPrefs.SetInt("QuickMatchMode_20", 1 );
 						
 						CGameFSM.Instance.m_IsRemoveAdPurchased = 1;
@@ -626,7 +626,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 					else if(a_ProductId == OVERS_2)
 					{
 						
-						DebugUtils.Log("======OVERS_2============", 0 ,DebugUtils.DebugCategory.ALL);
+						DebugUtils.Log("======OVERS_2============", 0 ,DebugCategory.ALL);
 						PlayerPrefs.SetInt("QuickMatchMode_2", 1 );
 						
 						CGameFSM.Instance.m_IsRemoveAdPurchased = 1;
@@ -647,7 +647,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 					}
 					else if(a_ProductId == OVERS_5)
 					{
-						DebugUtils.Log("======OVERS_5============", 0 ,DebugUtils.DebugCategory.ALL);
+						DebugUtils.Log("======OVERS_5============", 0 ,DebugCategory.ALL);
 						PlayerPrefs.SetInt("QuickMatchMode_5", 1 );
 						
 						CGameFSM.Instance.m_IsRemoveAdPurchased = 1;
@@ -883,7 +883,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 					Debug.Log("InApp Unity : ItemDescriptionReceived*******Title "+ this.m_productList_IAP[i].title + " Price = " + this.m_productList_IAP[i].price);
 				}
 
-				DebugUtils.Log("InApp Unity : ItemDescriptionReceived*******************STOP*********** length =  " + a_arg.Length, 0 ,DebugUtils.DebugCategory.ALL);
+				DebugUtils.Log("InApp Unity : ItemDescriptionReceived*******************STOP*********** length =  " + a_arg.Length, 0 ,DebugCategory.ALL);
 
 				switch (ProductList_IAP.Count > 0 ? ProductList_IAP[0].currencyCode : null)
 				{
@@ -915,7 +915,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 		{
 			m_productList_IAP = null;
 			m_CurrentRegion   = PromoCampaign.Regions.ETC;
-			DebugUtils.Log("InApp Unity : ItemDescriptionReceived*******************STOP*********** length =  " + a_arg.Length, 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("InApp Unity : ItemDescriptionReceived*******************STOP*********** length =  " + a_arg.Length, 0 ,DebugCategory.ALL);
 		}
 		
 		
@@ -923,7 +923,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 	
 	private void OnRestoreTransactionDone(object[] a_arg)
 	{
-		DebugUtils.Log("InApp Unity : OnRestoreTransactionDone + : a_arg.Length = " + a_arg.Length, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("InApp Unity : OnRestoreTransactionDone + : a_arg.Length = " + a_arg.Length, 0 ,DebugCategory.ALL);
 
 		string a_ProductId = string.Empty;
 		bool a_DidSucceed = false;
@@ -933,7 +933,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 			a_DidSucceed = (bool)a_arg[1];
 		}
 		
-		DebugUtils.Log("InApp Unity : ===========> OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed, 0 ,DebugUtils.DebugCategory.ALL);
+		DebugUtils.Log("InApp Unity : ===========> OnItemPurchased : a_ProductId = " + a_ProductId + " : a_DidSucceed = " + a_DidSucceed, 0 ,DebugCategory.ALL);
 
 
 		if( CSettingsPage.Instance != null)
@@ -942,7 +942,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 		}
 		else
 		{
-			DebugUtils.Log("InApp Unity : CSettingsPage Instance is NULL !!!!!!!!!!", 0 ,DebugUtils.DebugCategory.ALL);
+			DebugUtils.Log("InApp Unity : CSettingsPage Instance is NULL !!!!!!!!!!", 0 ,DebugCategory.ALL);
 		}
 		
 	}

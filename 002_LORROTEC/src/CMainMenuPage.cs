@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.IO;
 using UnityEngine;
-using JsonFx.Json;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.user;
 

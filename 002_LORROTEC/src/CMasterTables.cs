@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections.Generic;
  
 using System.Linq;
-using JsonFx;
 using System.Text;
 
 using com.shephertz.app42.paas.sdk.csharp;

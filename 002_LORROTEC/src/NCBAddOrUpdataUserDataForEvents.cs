@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
-using JsonFx.Json;
 
 
 /// <summary>

@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp.storage;
 using System;
-using JsonFx.Json;
 
 /// <summary>
 /// Runs after a new user data document is created. It stores the doc id and save times, then

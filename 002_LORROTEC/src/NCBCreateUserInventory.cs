@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp.storage;
-using JsonFx.Json;
 using System;
 
 /// <summary>

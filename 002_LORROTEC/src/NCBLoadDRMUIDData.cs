@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 
-using JsonFx.Json;
 
 /// <summary>
 /// Checks a licence key document. A "val" of 0 means unused, and any other number means the key is

@@ -1,7 +1,6 @@
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 
-using JsonFx.Json;
 
 /// <summary>
 /// Reads the user's event state from the raw response path app42.response.storage.jsonDoc[0].evnt.

@@ -2,7 +2,6 @@ using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using System.IO;
 
-using JsonFx.Json;
 
 /// <summary>
 /// Loads the server game data. If a local save time exists, it uses local data; otherwise it saves

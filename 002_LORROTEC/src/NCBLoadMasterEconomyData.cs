@@ -1,6 +1,5 @@
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
-using JsonFx.Json;
 
 /// <summary>
 /// Passes the first document's body, the economy values, to EconomyValues.

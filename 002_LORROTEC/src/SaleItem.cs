@@ -1,8 +1,6 @@
 using UnityEngine;
-using Soomla.Store;
 using System.Linq;
 using System.Collections.Generic;
-using App42FromPlugins;
 
 public class SaleItem : MonoBehaviour 
 {

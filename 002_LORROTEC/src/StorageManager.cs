@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Text;
-using JsonFx.Json;
 using System.Linq;
 using System.Xml.Serialization;
 using System.IO;

@@ -1,0 +1,132 @@
+using System;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Example
+{
+    /// <summary>
+    /// The commands the example reads, one a line, playing the phone's touch screen:
+    /// `frames N` runs N frames; `click Class.Method [args]` does what a tap on an NGUI button does (calls the
+    /// method on the active component of that class, as the button's EventDelegate would); `key Escape`
+    /// presses the back button for the next frame; `pages` lists the active pages; `quit` quits.
+    /// </summary>
+    public static class Commands
+    {
+        public const float FrameSeconds = 0.05f;
+
+        public static int FramesFor(float seconds)
+        {
+            return (int)Math.Ceiling(seconds / FrameSeconds);
+        }
+
+        public static void RunFrames(int count)
+        {
+            for (int i = 0; i < count && !Application.HasQuit; i++)
+            {
+                Engine.RunFrame(FrameSeconds);
+            }
+        }
+
+        public static void Read(TextReader input, TextWriter output)
+        {
+            string line;
+            while (!Application.HasQuit && (line = input.ReadLine()) != null)
+            {
+                if (!Execute(line.Trim(), output))
+                {
+                    break;
+                }
+            }
+            Quit();
+        }
+
+        /// <summary>Runs one command; false when it was `quit`.</summary>
+        public static bool Execute(string line, TextWriter output)
+        {
+            string[] words = line.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+            if (words.Length == 0)
+            {
+                return true;
+            }
+            switch (words[0])
+            {
+                case "frames":
+                    RunFrames(words.Length > 1 ? int.Parse(words[1]) : 1);
+                    break;
+                case "click":
+                    output.WriteLine(Click(words[1], words.Skip(2).ToArray()));
+                    break;
+                case "key":
+                    Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
+                    RunFrames(1);
+                    break;
+                case "pages":
+                    output.WriteLine("pages: " + string.Join(", ", Pages.Active()));
+                    break;
+                case "quit":
+                    return false;
+                default:
+                    output.WriteLine("unknown command: " + words[0]);
+                    break;
+            }
+            return true;
+        }
+
+        /// <summary>Calls Class.Method on the first active component of that class.</summary>
+        public static string Click(string target, string[] args)
+        {
+            int dot = target.LastIndexOf('.');
+            if (dot < 0)
+            {
+                return "click: give Class.Method";
+            }
+            string className = target.Substring(0, dot);
+            string methodName = target.Substring(dot + 1);
+            Type type = typeof(Pages).Assembly.GetReferencedAssemblies().Select(Assembly.Load).Append(typeof(Pages).Assembly)
+                .Select(a => a.GetType(className)).FirstOrDefault(t => t != null);
+            if (type == null)
+            {
+                return "click: no class " + className;
+            }
+            UnityEngine.Object component = UnityEngine.Object.FindObjectsOfType(type).FirstOrDefault();
+            if (component == null)
+            {
+                return "click: no active " + className;
+            }
+            MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+            if (method == null)
+            {
+                return "click: " + className + " has no " + methodName + " taking " + args.Length + " argument(s)";
+            }
+            object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+            try
+            {
+                method.Invoke(component, values);
+            }
+            catch (TargetInvocationException e)
+            {
+                Debug.LogException(e.InnerException);
+            }
+            return "clicked " + target;
+        }
+
+        static object Convert(string text, Type type)
+        {
+            if (type.IsEnum)
+            {
+                return Enum.Parse(type, text);
+            }
+            return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+        }
+
+        public static void Quit()
+        {
+            Engine.SendApplicationMessage("OnApplicationQuit");
+            Application.Quit();
+        }
+    }
+}

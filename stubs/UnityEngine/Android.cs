@@ -1,0 +1,52 @@
+// Stand-in for the phone: AndroidJavaClass/AndroidJavaObject record and print each call made into Java
+// and return default values (there is no Android runtime here).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace UnityEngine
+{
+    public class AndroidJavaObject : IDisposable
+    {
+        /// <summary>Every call made into Java, in order, as "Class.Method(args)" (what a test reads).</summary>
+        public static readonly List<string> Calls = new List<string>();
+
+        readonly string m_ClassName;
+
+        public AndroidJavaObject(string className, params object[] args)
+        {
+            m_ClassName = className;
+            Record("<init>", args);
+        }
+
+        protected void Record(string method, object[] args)
+        {
+            string call = m_ClassName + "." + method + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString())) + ")";
+            Calls.Add(call);
+            Console.WriteLine("[Android] " + call);
+        }
+
+        public void Call(string methodName, params object[] args) { Record(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return Default<T>(methodName); }
+        public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
+        public T CallStatic<T>(string methodName, params object[] args) { Record(methodName, args); return Default<T>(methodName); }
+        public T Get<T>(string fieldName) { Record(fieldName, null); return Default<T>(fieldName); }
+        public T GetStatic<T>(string fieldName) { Record(fieldName, null); return Default<T>(fieldName); }
+        public void Set<T>(string fieldName, T value) { Record(fieldName, new object[] { value }); }
+        public void SetStatic<T>(string fieldName, T value) { Record(fieldName, new object[] { value }); }
+
+        T Default<T>(string member)
+        {
+            if (typeof(T) == typeof(AndroidJavaObject)) return (T)(object)new AndroidJavaObject(m_ClassName + "." + member);
+            if (typeof(T) == typeof(string)) return (T)(object)"";
+            return default(T);
+        }
+
+        public void Dispose() { }
+    }
+
+    public class AndroidJavaClass : AndroidJavaObject
+    {
+        public AndroidJavaClass(string className) : base(className) { }
+    }
+}

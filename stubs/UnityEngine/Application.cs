@@ -1,0 +1,302 @@
+// Stand-in for Unity's static services: Application (settings for the platform and folders; OpenURL and Quit
+// are printed), Time (follows Engine.RunFrame), Input (keys the example presses), PlayerPrefs (kept in a file
+// under persistentDataPath), Resources (text assets from 002_LORROTEC/Resources, other assets as blank
+// placeholders), Debug (prints), Screen, SystemInfo, Caching, WWW (local files only) and GUI (prints nothing).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using Newtonsoft.Json;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
+    public enum LogType { Error, Assert, Warning, Log, Exception }
+    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+
+    public static class Application
+    {
+        static string s_PersistentDataPath;
+
+        /// <summary>A setting (the example reads it from the environment); Android by default, the game's target.</summary>
+        public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
+        public static string persistentDataPath
+        {
+            get
+            {
+                if (s_PersistentDataPath == null) persistentDataPath = Path.Combine(Path.GetTempPath(), "LORROTEC");
+                return s_PersistentDataPath;
+            }
+            set { s_PersistentDataPath = value; Directory.CreateDirectory(value); PlayerPrefs.Reload(); }
+        }
+        public static string dataPath { get { return AppContext.BaseDirectory; } }
+        public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
+        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
+        public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
+        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
+        public static string version { get; set; } = "1.0";
+        public static string bundleIdentifier { get; set; } = "com.lorrotec.cricket";
+        public static bool isPlaying { get { return true; } }
+        public static int targetFrameRate { get; set; }
+        public static bool runInBackground { get; set; }
+        public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
+        public static bool HasQuit { get; private set; }
+        public static event Action<string, string, LogType> logMessageReceived;
+
+        public static int loadedLevel { get { return Engine.LoadedLevel; } }
+        public static string loadedLevelName { get { return Engine.LoadedLevelName; } }
+
+        public static void OpenURL(string url) { Console.WriteLine("[Application] OpenURL " + url); }
+        public static void Quit()
+        {
+            Console.WriteLine("[Application] Quit");
+            HasQuit = true;
+        }
+
+        public static void LoadLevel(int index) { Engine.LoadLevel(index, false, false); }
+        public static void LoadLevelAdditive(int index) { Engine.LoadLevel(index, true, false); }
+        public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadLevel(index, false, true); }
+        public static AsyncOperation LoadLevelAdditiveAsync(int index) { return Engine.LoadLevel(index, true, true); }
+
+        internal static void Log(string message, LogType type)
+        {
+            logMessageReceived?.Invoke(message, "", type);
+        }
+    }
+
+    public static class Time
+    {
+        static float s_TimeScale = 1f;
+
+        public static float deltaTime { get; private set; }
+        public static float unscaledDeltaTime { get; private set; }
+        public static float time { get; private set; }
+        public static float unscaledTime { get { return realtimeSinceStartup; } }
+        public static float realtimeSinceStartup { get; private set; }
+        public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
+        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedTime { get { return time; } }
+        public static int frameCount { get { return Engine.FrameCount; } }
+        public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = Math.Max(0f, value); } }
+        static float s_LevelLoadTime;
+
+        internal static void Advance(float realDelta)
+        {
+            unscaledDeltaTime = realDelta;
+            deltaTime = realDelta * s_TimeScale;
+            time += deltaTime;
+            realtimeSinceStartup += realDelta;
+        }
+
+        internal static void OnLevelLoaded() { s_LevelLoadTime = time; }
+    }
+
+    public static class Input
+    {
+        static readonly HashSet<KeyCode> s_Down = new HashSet<KeyCode>();
+
+        /// <summary>Presses a key for the next frame (the example's `key` command: the phone's back button is Escape).</summary>
+        public static void PressKey(KeyCode key) { s_Down.Add(key); }
+        internal static void EndFrame() { s_Down.Clear(); }
+
+        public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return false; }
+        public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
+        public static bool GetMouseButtonDown(int button) { return false; }
+        public static bool GetMouseButton(int button) { return false; }
+        public static bool GetMouseButtonUp(int button) { return false; }
+        public static Vector3 mousePosition { get { return Vector3.zero; } }
+        public static int touchCount { get { return 0; } }
+        public static bool anyKeyDown { get { return s_Down.Count > 0; } }
+        public static bool multiTouchEnabled { get; set; }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
+        Menu = 319, Mouse0 = 323, Mouse1, Mouse2,
+        JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
+        JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10
+    }
+
+    public static class PlayerPrefs
+    {
+        static Dictionary<string, object> s_Values;
+
+        static string FilePath { get { return Path.Combine(Application.persistentDataPath, "PlayerPrefs.json"); } }
+
+        internal static void Reload() { s_Values = null; }
+
+        static Dictionary<string, object> Values
+        {
+            get
+            {
+                if (s_Values == null)
+                {
+                    s_Values = new Dictionary<string, object>();
+                    string path = FilePath;
+                    if (File.Exists(path))
+                    {
+                        foreach (var pair in JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(path)))
+                        {
+                            s_Values[pair.Key] = pair.Value is long l ? (object)(int)l : pair.Value is double d ? (object)(float)d : pair.Value;
+                        }
+                    }
+                }
+                return s_Values;
+            }
+        }
+
+        static void Set(string key, object value) { Values[key] = value; Save(); }
+        public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented)); }
+
+        public static void SetInt(string key, int value) { Set(key, value); }
+        public static void SetFloat(string key, float value) { Set(key, value); }
+        public static void SetString(string key, string value) { Set(key, value); }
+        public static int GetInt(string key) { return GetInt(key, 0); }
+        public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
+        public static float GetFloat(string key) { return GetFloat(key, 0f); }
+        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
+        public static string GetString(string key) { return GetString(key, ""); }
+        public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
+        public static bool HasKey(string key) { return Values.ContainsKey(key); }
+        public static void DeleteKey(string key) { Values.Remove(key); Save(); }
+        public static void DeleteAll() { Values.Clear(); Save(); }
+    }
+
+    public static class Resources
+    {
+        static readonly Dictionary<string, Type> s_Kinds = new Dictionary<string, Type>
+        {
+            { ".json", typeof(TextAsset) }, { ".txt", typeof(TextAsset) }, { ".xml", typeof(TextAsset) }, { ".bytes", typeof(TextAsset) }, { ".csv", typeof(TextAsset) },
+            { ".prefab", typeof(GameObject) }, { ".controller", typeof(RuntimeAnimatorController) }, { ".png", typeof(Texture2D) },
+            { ".mat", typeof(Material) }, { ".wav", typeof(AudioClip) }, { ".mp3", typeof(AudioClip) },
+        };
+        static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
+
+        /// <summary>The game's Resources folder: 002_LORROTEC/Resources, copied beside the program.</summary>
+        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+
+        public static Object Load(string path) { return Load(path, typeof(Object)); }
+        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+
+        /// <summary>A file's extension says what asset it is, as in Unity; a file that holds no text is a blank
+        /// placeholder of its kind (missing art).</summary>
+        public static Object Load(string path, Type systemTypeInstance)
+        {
+            string dir = Path.Combine(Root, Path.GetDirectoryName(path) ?? "");
+            if (!Directory.Exists(dir)) return null;
+            foreach (string file in Directory.GetFiles(dir, Path.GetFileName(path) + ".*").OrderBy(f => f))
+            {
+                if (!s_Kinds.TryGetValue(Path.GetExtension(file).ToLowerInvariant(), out Type kind) || !systemTypeInstance.IsAssignableFrom(kind)) continue;
+                string key = file + "|" + kind.Name;
+                if (s_Loaded.TryGetValue(key, out Object cached) && cached != null) return cached;
+                Object asset = kind == typeof(GameObject) ? Engine.CreatePrefab(Path.GetFileName(path)) : (Object)Activator.CreateInstance(kind, true);
+                asset.name = Path.GetFileName(path);
+                if (asset is TextAsset text) text.m_Text = File.ReadAllText(file);
+                s_Loaded[key] = asset;
+                return asset;
+            }
+            return null;
+        }
+
+        public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
+        public static void UnloadAsset(Object asset) { }
+    }
+
+    public static class Debug
+    {
+        public static bool isDebugBuild { get { return true; } }
+        public static void Log(object message) { Write(message, LogType.Log); }
+        public static void Log(object message, Object context) { Write(message, LogType.Log); }
+        public static void LogWarning(object message) { Write(message, LogType.Warning); }
+        public static void LogWarning(object message, Object context) { Write(message, LogType.Warning); }
+        public static void LogError(object message) { Write(message, LogType.Error); }
+        public static void LogError(object message, Object context) { Write(message, LogType.Error); }
+        public static void LogException(Exception exception) { Write(exception, LogType.Exception); }
+        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
+        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+        public static void Break() { }
+
+        static void Write(object message, LogType type)
+        {
+            string text = message == null ? "Null" : message.ToString();
+            Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
+            Application.Log(text, type);
+        }
+    }
+
+    public static class Screen
+    {
+        public static int width { get; set; } = 1280;
+        public static int height { get; set; } = 720;
+        public static int sleepTimeout { get; set; }
+        public static float dpi { get { return 320f; } }
+        public static bool fullScreen { get; set; } = true;
+    }
+
+    public static class SleepTimeout
+    {
+        public const int NeverSleep = -1;
+        public const int SystemSetting = -2;
+    }
+
+    public static class SystemInfo
+    {
+        public static string deviceModel { get { return "Headless"; } }
+        public static string deviceUniqueIdentifier { get { return "headless-device"; } }
+        public static string deviceName { get { return Environment.MachineName; } }
+        public static string operatingSystem { get { return "Android OS (stand-in)"; } }
+        public static int systemMemorySize { get { return 2048; } }
+    }
+
+    public static class Caching
+    {
+        public static bool CleanCache()
+        {
+            Console.WriteLine("[Caching] CleanCache");
+            return true;
+        }
+    }
+
+    /// <summary>Reads local files only (file:// or a path); any other address fails as offline.</summary>
+    public class WWW : IDisposable
+    {
+        public WWW(string url)
+        {
+            this.url = url;
+            string path = url.StartsWith("file://") ? url.Substring(7) : url;
+            if (File.Exists(path))
+            {
+                bytes = File.ReadAllBytes(path);
+                text = System.Text.Encoding.UTF8.GetString(bytes);
+                texture = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(path) };
+            }
+            else error = "Could not resolve host: " + url;
+            isDone = true;
+        }
+        public string url { get; private set; }
+        public bool isDone { get; private set; }
+        public string error { get; private set; }
+        public string text { get; private set; }
+        public byte[] bytes { get; private set; }
+        public Texture2D texture { get; private set; }
+        public float progress { get { return isDone ? 1f : 0f; } }
+        public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+        public void Dispose() { }
+    }
+
+    public static class GUI
+    {
+        public static Color color { get; set; }
+        public static void Label(Rect position, string text) { }
+        public static void Label(Rect position, string text, GUIStyle style) { }
+        public static bool Button(Rect position, string text) { return false; }
+        public static void Box(Rect position, string text) { }
+    }
+
+    public class GUIStyle { public int fontSize; }
+}
