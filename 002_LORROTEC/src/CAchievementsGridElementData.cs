@@ -55,7 +55,7 @@ public class CAchievementsGridElementData : CObjectBehaviour {
 
 		switch (m_CurrentAchievementState)
 		{
-		case CAchievementAndObjectiveManager.eObjectiveStatus.UNCOMPLETE:	
+		case CAchievementAndObjectiveManager.eObjectiveStatus.NotCompleted:	
 		{
 			m_ProgressLabel.text = string.Format("{0} / {1}",m_CurrentProgress , m_ProgressOutOf);
 			m_ProgressBar.value = m_CurrentProgress / m_ProgressOutOf;
@@ -65,7 +65,7 @@ public class CAchievementsGridElementData : CObjectBehaviour {
 		}
 			break;
 
-		case CAchievementAndObjectiveManager.eObjectiveStatus.ACHIEVED:
+		case CAchievementAndObjectiveManager.eObjectiveStatus.Completed:
 		default:
 		{
 			m_ProgressLabel.text = string.Format ("{0} / {1}", m_ProgressOutOf, m_ProgressOutOf);

@@ -143,7 +143,7 @@ public class CAdsManager : MonoBehaviour
             // same id goes through ShowBanner, which only unhides it.
             if (!AdsId.Contains(a_bannerAdUnitId))
             {
-                AdmofiAndroid.createBanner(a_bannerAdUnitId, AdmofiAdPlacement.BottomCenter, AdmofiBannerAdSize.ADM_320x50);
+                AdmofiAndroid.createBanner(a_bannerAdUnitId, AdmofiAdPlacement.AD_PLACEMENT_BOTTOM_CENTER, AdmofiBannerAdSize.BANNER_SIZE_320x50);
                 AdsId.Add(a_bannerAdUnitId);
             }
             else

@@ -24,11 +24,6 @@ public partial class CGameFSM : CFSM
         OnlyBatting
 	}
 	
-	public enum ErrorPopupType
-    {
-        LostInternetConnectivity,
-        InvalidData,
-    }
 	#endregion
 
 

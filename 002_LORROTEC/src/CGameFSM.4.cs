@@ -7,15 +7,6 @@ using StateEvents = CGameState.StateEvents;
 
 public partial class CGameFSM : CFSM
 {
-    public enum EGameMode
-    {
-        ManageTeam,
-        Store,
-        WorldTour,
-        WorldCup,
-        NetworkLoading
-    }
-
     private void OnFacebookLoginCompleted(object[] a_arrObj)
     {
         bool loginStatus = (bool)a_arrObj[0];

@@ -11,14 +11,6 @@ using System;   // Enum uses this
 public partial class CGameFSM : CFSM
 {
     #region Fields & Properties
-    public enum EGameMode
-    {
-        None = 0,
-        WorldTour,
-        WorldCup,
-        ManageTeam,
-        Store
-    }
     #endregion
 
     #region FessesNew Quality Work
@@ -139,7 +131,7 @@ public partial class CGameFSM : CFSM
         TransitionTo(CGameState.StateEvents.TOSS_STATE);
 
         // Set Current Squad List
-        List<CInventoryItem> m_lstDeckCards = Singleton<CUserInventory>.Instance.GetUserInventoryList(CUserInventory.CardFilter.None);
+        List<CInventoryItem> m_lstDeckCards = Singleton<CUserInventory>.Instance.GetUserInventoryList(CUserInventory.CardFilter.NoFilter);
         m_CurrentSquadList = new List<CInventoryItem>();
         for (int i = 0; i < UserTeam.m_lstOfIDPlayer.Count; i++)
         {

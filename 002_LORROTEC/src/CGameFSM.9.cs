@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using FSM;
 using UnityEngine;
 
 //This class is the Game FSM

@@ -522,11 +522,11 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 					CMainMenuPage.Instance.m_BuyBattingStarButton.SetActive(false);
 					CGameFSM.Instance.m_IsOnlyBattingPurchased = 1;
 					PlayerPrefs.SetInt("OnlyBatting_mode", 1 );
-					Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserOnlyBattingMode, true);
+					Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserOnlyBattingMode, true);
 					Singleton<StorageManager>.Instance.StartSyncToServer(Singleton<StorageManager>.Instance.ReadFromUserData());
 					
 					Singleton<CDMOEventPost>.Instance.PostPaymentInfo("batting_star_mode ","1",a_Product.price, a_Product.currencyCode, "batting_star_mode");
-					Singleton<AlmeraMACalls>.Instance.IAPEventCall("batting_star_mode", a_Product.price);
+					Singleton<ShephzMACalls>.Instance.IAPEventCall("batting_star_mode", a_Product.price);
 					
 				}
 				
@@ -551,11 +551,11 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 					
 					CGameFSM.Instance.m_IsRemoveAdPurchased = 1;
 					PlayerPrefs.SetInt("remove_ads", 1 );
-					Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
+					Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
 					Singleton<StorageManager>.Instance.StartSyncToServer(Singleton<StorageManager>.Instance.ReadFromUserData());
 					
 					Singleton<CDMOEventPost>.Instance.PostPaymentInfo("No Ads ","1",a_Product.price, a_Product.currencyCode, "ads");
-					Singleton<AlmeraMACalls>.Instance.IAPEventCall("No Ads", a_Product.price);
+					Singleton<ShephzMACalls>.Instance.IAPEventCall("No Ads", a_Product.price);
 					
 				}
 				
@@ -610,9 +610,9 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 						
 						CGameFSM.Instance.m_IsRemoveAdPurchased = 1;
 						PlayerPrefs.SetInt("remove_ads", 1 );
-						Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
+						Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
 
-						Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserQuickMatch_Over_20, true);
+						Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserQuickMatch_Over_20, true);
 						Singleton<StorageManager>.Instance.StartSyncToServer(Singleton<StorageManager>.Instance.ReadFromUserData());
 
 						PlayerPrefs.SetInt("DefaultOvers", 3);
@@ -620,7 +620,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 
 						Singleton<CDMOEventPost>.Instance.PostPaymentInfo("QuickMatch_20","1",a_Product.price, a_Product.currencyCode, "Quick_Match_mode");
 						
-						Singleton<AlmeraMACalls>.Instance.IAPEventCall("QuickMatch_20",  a_Product.price);
+						Singleton<ShephzMACalls>.Instance.IAPEventCall("QuickMatch_20",  a_Product.price);
 
 					}
 					else if(a_ProductId == OVERS_2)
@@ -631,9 +631,9 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 						
 						CGameFSM.Instance.m_IsRemoveAdPurchased = 1;
 						PlayerPrefs.SetInt("remove_ads", 1 );
-						Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
+						Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
 
-						Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserQuickMatch_Over_2, true);
+						Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserQuickMatch_Over_2, true);
 						Singleton<StorageManager>.Instance.StartSyncToServer(Singleton<StorageManager>.Instance.ReadFromUserData());
 
 
@@ -643,7 +643,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 						
 						Singleton<CDMOEventPost>.Instance.PostPaymentInfo("QuickMatch_2","1",a_Product.price, a_Product.currencyCode, "Quick_Match_mode");
 						
-						Singleton<AlmeraMACalls>.Instance.IAPEventCall("QuickMatch_2",  a_Product.price);
+						Singleton<ShephzMACalls>.Instance.IAPEventCall("QuickMatch_2",  a_Product.price);
 					}
 					else if(a_ProductId == OVERS_5)
 					{
@@ -652,9 +652,9 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 						
 						CGameFSM.Instance.m_IsRemoveAdPurchased = 1;
 						PlayerPrefs.SetInt("remove_ads", 1 );
-						Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
+						Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserRemoveAd, true);
 
-						Singleton<StorageManager>.Instance.UpdateGameCollection(StorageManager.LoadUpdateNetworkCall.UpdateUserQuickMatch_Over_5, true);
+						Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserQuickMatch_Over_5, true);
 						Singleton<StorageManager>.Instance.StartSyncToServer(Singleton<StorageManager>.Instance.ReadFromUserData());
 
 
@@ -664,7 +664,7 @@ public class CInAppManager : Singleton<CInAppManager>, ISingleton
 						
 						Singleton<CDMOEventPost>.Instance.PostPaymentInfo("QuickMatch_5","1",a_Product.price, a_Product.currencyCode, "Quick_Match_mode");
 						
-						Singleton<AlmeraMACalls>.Instance.IAPEventCall("QuickMatch_5",  a_Product.price);
+						Singleton<ShephzMACalls>.Instance.IAPEventCall("QuickMatch_5",  a_Product.price);
 					}
 				}
 				

@@ -6,8 +6,6 @@ using System.Text;
 
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.user;
-using Game.Events;
-using Game.Events.New;
 
 /// <summary>
 /// Singleton that serves the master card list, economy prices, and upgrade and training times.

@@ -13,7 +13,7 @@ public class CMultiplayerLobbyPage : CUIPage {
 		// The scene at build index 4 loads asynchronously, and the state switch below does not
 		// wait for it.
 		Application.LoadLevelAsync( 4 );
-		GameUIManager.ChangeGameFSMStateTo(CGameState.StateEvents.GAMEPLAY_STATE);
+		GameFSM.GameUIManager.ChangeGameFSMStateTo(CGameState.StateEvents.GAMEPLAY_STATE);
 	}
 
 	public void onRefreshHostListClick()
@@ -24,6 +24,6 @@ public class CMultiplayerLobbyPage : CUIPage {
 	public void onConnectClick()
 	{
 		MultiPlayerNetworkManager.Instance.ConnectToHost();
-		GameUIManager.ChangeGameFSMStateTo(CGameState.StateEvents.GAMEPLAY_STATE);
+		GameFSM.GameUIManager.ChangeGameFSMStateTo(CGameState.StateEvents.GAMEPLAY_STATE);
 	}
 }

@@ -298,7 +298,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>,  App42Cal
 	
 	private void Percentage(int value, string data = "")
 	{
-		if (data == "GameFromMainMenu" && CUserProfileRC.Instance.GetFTUEStatus () == CUserProfileRC.EFTUESTATUS.E_FTUESTATUS_IN_PROGRESS) {
+		if (data == "GameFromMainMenu" && CUserProfileRC.Instance.GetFTUEStatus () == CFTUEManager.eFTUEStatus.Start) {
 			progressBar.value = 1;
 			progressBarPer.text = 100.ToString()+"%";
 			return;
@@ -512,7 +512,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>,  App42Cal
 	{
 		IsSceneSwitching = true;
 
-		if( CGameSettings.ECurrentInning ==  CGameSettings.EInnings.E_SECOND_INNING)
+		if( CGameSettings.ECurrentInning ==  CGameSettings.EMatchInnings.SecondInning)
 		{
 			SwitchLevel( CGameSettings.EGameScenes.GameSceneUI, CGameSettings.EGameScenes.GameSceneUI );
 		}

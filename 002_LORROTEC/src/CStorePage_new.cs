@@ -524,7 +524,7 @@ public class CStorePage_new : CUIPage
         // remove the entries of unknown type
         for (int i = 0; i < m_TabValueList.Count; i++)
         {
-            if(m_TabValueList[i].m_Type == CTabValues.TabType.Unkown)
+            if(m_TabValueList[i].m_Type == CTabValues.TabType.Disabled)
             {
                 m_TabValueList.RemoveAt(i);
             }
@@ -2356,7 +2356,6 @@ public class CStorePage_new : CUIPage
         for (int i = 0; i < m_TierNamesList.Count; i++)
         {
             EventDelegate temp = new EventDelegate(this, "OnTierSelected");
-            temp.parameters[0] = new EventDelegate.Parameter(m_TierNamesList[i], "t_name");
             m_TierNamesList[i].AddEventDelegate(temp);
         }
     }

@@ -1,5 +1,4 @@
 using LORROTEC;
-using IG.Common.GameModes;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -438,7 +437,7 @@ public class CWicketKeeper : CFielder
             // The ball is handed to the keeper only while it is still in its bowled flight and the
             // wicket type is HitWicket. For any other ball state or wicket type this event changes
             // no ball or fielder state.
-            if (CObjectBehaviourSingleton<CBallModuleHandler>.Instance.BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.BowlingProjectile && CGameSettings.WicketType == CGameSettings.EWICKET_TYPE.HitWicket)
+            if (CObjectBehaviourSingleton<CBallModuleHandler>.Instance.BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.BowlingProjectile && CGameSettings.WicketType == CGameSettings.EWicketType.HitWicket)
             {
                 if (CGameSettings.m_bWicketkeeperMissTheBall)
                 {

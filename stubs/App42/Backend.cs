@@ -52,8 +52,8 @@ namespace com.shephertz.app42.paas.sdk.csharp
             set { s_UploadPath = value; }
         }
 
-        /// <summary>When set, every call fails (later) with app error code 0, as with no network.</summary>
-        public static bool Offline { get; set; }
+        /// <summary>The phone has no network (Application.internetReachability): every call fails (later) with app error code 0.</summary>
+        public static bool Offline { get { return Application.internetReachability == NetworkReachability.NotReachable; } }
 
         /// <summary>Does the request's work now and answers the callback at the start of the next frame.</summary>
         internal static void Answer(App42CallBack callBack, Func<object> work)

@@ -24,7 +24,11 @@ namespace UnityEngine
         {
             get
             {
-                if (s_PersistentDataPath == null) persistentDataPath = Path.Combine(Path.GetTempPath(), "LORROTEC");
+                if (s_PersistentDataPath == null)
+                {
+                    s_PersistentDataPath = Path.Combine(Path.GetTempPath(), "LORROTEC");
+                    Directory.CreateDirectory(s_PersistentDataPath);
+                }
                 return s_PersistentDataPath;
             }
             set { s_PersistentDataPath = value; Directory.CreateDirectory(value); PlayerPrefs.Reload(); }

@@ -337,7 +337,10 @@ namespace UnityEngine
         public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
         public static ScriptableObject CreateInstance(Type type)
         {
-            ScriptableObject so = (ScriptableObject)Activator.CreateInstance(type, true);
+            // Unity makes the object without a constructor when the class has no parameterless one.
+            ScriptableObject so = type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+                ? (ScriptableObject)Activator.CreateInstance(type, true)
+                : (ScriptableObject)System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
             so.name = type.Name;
             Engine.CallMessage(so, "Awake");
             Engine.CallMessage(so, "OnEnable");

@@ -1,0 +1,24 @@
+/// <summary>
+/// A match being played (GAMEPLAY_STATE; NETS_GAMEPLEY_STATE for the nets). Entering it starts the
+/// innings in the in-game machine at its entry (the batting entry); a caller that wants another
+/// in-game state, such as the score card, sets it after the move. Leaving it, the user is no longer in
+/// the game.
+/// </summary>
+public class CMatchPlayState : CGameState
+{
+	#region Public Functions
+
+	public override void OnEnter()
+	{
+		base.OnEnter();
+		m_GameFSM.InGameChangeStateTo(CInGameState.StateEvents.BattingEntryState);
+	}
+
+	public override void OnExit()
+	{
+		base.OnExit();
+		m_GameFSM.ResetIsUserInGameBool();
+	}
+
+	#endregion
+}

@@ -1,0 +1,251 @@
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+
+/// <summary>
+/// The match being played: the two sides (the user's and the opponent's), the score of each
+/// innings, when an innings is over and, at the end, the result.
+/// </summary>
+public class CMatchScoreManager
+{
+	public const int BALLS_PER_OVER = 6;
+
+	/// <summary>The score of one innings.</summary>
+	public class CInningsScore
+	{
+		public CMatchDataVO m_BattingTeam;
+		public int m_iRuns;
+		public int m_iWickets;
+		public int m_iLegalBalls;
+		public int m_iExtras;
+
+		public int CompletedOvers
+		{
+			get { return m_iLegalBalls / BALLS_PER_OVER; }
+		}
+
+		public void Reset(CMatchDataVO a_BattingTeam)
+		{
+			m_BattingTeam = a_BattingTeam;
+			m_iRuns = 0;
+			m_iWickets = 0;
+			m_iLegalBalls = 0;
+			m_iExtras = 0;
+		}
+	}
+
+	#region Instance
+	private static CMatchScoreManager s_Instance;
+
+	public static CMatchScoreManager GetMatchScoreManagerInstance()
+	{
+		if (s_Instance == null)
+		{
+			s_Instance = new CMatchScoreManager();
+		}
+		return s_Instance;
+	}
+	#endregion
+
+	#region Fields & Properties
+	public CMatchDataVO m_UserMatchData;
+	public CMatchDataVO m_OpponentMatchData;
+
+	private readonly CInningsScore[] m_Innings = { new CInningsScore(), new CInningsScore() };
+	private CWorldTourTeam.EMatchStatus m_eMatchResult = CWorldTourTeam.EMatchStatus.NONE;
+	private bool m_bResultSet;
+	private string m_strScoreSummary = string.Empty;
+
+	/// <summary>How the match ended for the user; NONE until it has.</summary>
+	public CWorldTourTeam.EMatchStatus MatchResult
+	{
+		get { return m_eMatchResult; }
+	}
+
+	public CInningsScore CurrentInnings
+	{
+		get { return m_Innings[CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.SecondInning ? 1 : 0]; }
+	}
+
+	/// <summary>Whether the innings is still in its power play overs.</summary>
+	public bool IsPowerPlay
+	{
+		get { return CurrentInnings.CompletedOvers < CGameSettings.PowerPlayOvers; }
+	}
+
+	/// <summary>Whether the last legal ball finished an over.</summary>
+	public bool IsOverComplete
+	{
+		get { return CurrentInnings.m_iLegalBalls > 0 && CurrentInnings.m_iLegalBalls % BALLS_PER_OVER == 0; }
+	}
+
+	/// <summary>
+	/// What the side batting now must reach to win: one more than the first innings in the second
+	/// innings, the set score in Only Batting, none (0) in a first innings.
+	/// </summary>
+	public int Target
+	{
+		get
+		{
+			if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.OnlyBatting)
+			{
+				return CGameFSM.Instance.OnlyBattingTargetScore;
+			}
+			if (CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.SecondInning)
+			{
+				return m_Innings[0].m_iRuns + 1;
+			}
+			return 0;
+		}
+	}
+	#endregion
+
+	#region Teams
+	/// <summary>The two sides of the match from the teams the player chose, and a fresh score.</summary>
+	public void InitialiseTeams()
+	{
+		CGameFSM _gameFSM = CGameFSM.Instance;
+		m_UserMatchData = CreateMatchData(_gameFSM.TeamData.GetTeamByID(_gameFSM.UserTeamID));
+		m_OpponentMatchData = CreateMatchData(_gameFSM.TeamData.GetTeamByID(_gameFSM.OppositionTeamID));
+		ResetMatch();
+	}
+
+	private CMatchDataVO CreateMatchData(CIGTeam a_Team)
+	{
+		CMatchDataVO _matchData = new CMatchDataVO();
+		if (a_Team == null)
+		{
+			DebugUtils.Warning("CMatchScoreManager :: CreateMatchData() no such team");
+			return _matchData;
+		}
+		List<CIGModelPlayer> _allPlayers = CGameFSM.Instance.PlayerData.ListOfPlayers;
+		if (a_Team.m_lstOfIDPlayer != null && _allPlayers != null)
+		{
+			foreach (CTeamPlayer _teamPlayer in a_Team.m_lstOfIDPlayer)
+			{
+				CIGModelPlayer _player = _allPlayers.FirstOrDefault(aPlayer => aPlayer.m_iID == _teamPlayer.m_iID);
+				if (_player != null)
+				{
+					_matchData.m_TeamData.Add(new CMatchPlayerDataVO(_player));
+				}
+			}
+		}
+		_matchData.m_strDressName = a_Team.m_strAssetExtension;
+		return _matchData;
+	}
+	#endregion
+
+	#region Score
+	/// <summary>
+	/// The innings now starting is scored from nothing, for the side batting. An innings already
+	/// under way (the match scene shown again, as for its score card) keeps its score.
+	/// </summary>
+	public void StartInnings()
+	{
+		if (CurrentInnings.m_BattingTeam == null)
+		{
+			CurrentInnings.Reset(CGameSettings.IsPlayerBatting ? m_UserMatchData : m_OpponentMatchData);
+		}
+	}
+
+	/// <summary>
+	/// Adds a delivery to the innings: the runs (and extras) it gave, whether it counts as one of
+	/// the balls of the over, and whether a wicket fell.
+	/// </summary>
+	public void AddDelivery(int a_iRuns, int a_iExtras, bool a_bLegalBall, bool a_bWicket)
+	{
+		CInningsScore _innings = CurrentInnings;
+		_innings.m_iRuns += a_iRuns + a_iExtras;
+		_innings.m_iExtras += a_iExtras;
+		if (a_bLegalBall)
+		{
+			_innings.m_iLegalBalls++;
+		}
+		if (a_bWicket)
+		{
+			_innings.m_iWickets++;
+		}
+		DebugUtils.Log("CMatchScoreManager :: " + _innings.m_iRuns + "/" + _innings.m_iWickets + " after " + _innings.CompletedOvers + "." + (_innings.m_iLegalBalls % BALLS_PER_OVER) + " overs");
+	}
+
+	/// <summary>
+	/// The innings ends when its balls are bowled, when the batting side has nobody left to come
+	/// in (a_iBattingTeamSize less one wickets) or when the target is reached.
+	/// </summary>
+	public bool IsInningsOver(int a_iBattingTeamSize)
+	{
+		CInningsScore _innings = CurrentInnings;
+		if (_innings.m_iLegalBalls >= CGameSettings.MaxBallToLoopAGame)
+		{
+			return true;
+		}
+		if (_innings.m_iWickets >= Mathf.Max(1, a_iBattingTeamSize - 1))
+		{
+			return true;
+		}
+		int _target = Target;
+		return _target > 0 && _innings.m_iRuns >= _target;
+	}
+
+	/// <summary>The score as shown to the player ("runs/wickets (overs.balls)"), as last updated.</summary>
+	public string ScoreSummary
+	{
+		get { return m_strScoreSummary; }
+	}
+
+	/// <summary>Brings the shown score up to date with the innings.</summary>
+	public void UpdateScoreSummary()
+	{
+		CInningsScore _innings = CurrentInnings;
+		m_strScoreSummary = _innings.m_iRuns + "/" + _innings.m_iWickets + " (" + _innings.CompletedOvers + "." + (_innings.m_iLegalBalls % BALLS_PER_OVER) + ")";
+	}
+
+	/// <summary>The runs the user's side has made in this match.</summary>
+	public int GetUserRuns()
+	{
+		return m_Innings.Where(aInnings => aInnings.m_BattingTeam != null && aInnings.m_BattingTeam == m_UserMatchData).Sum(aInnings => aInnings.m_iRuns);
+	}
+
+	private int GetOpponentRuns()
+	{
+		return m_Innings.Where(aInnings => aInnings.m_BattingTeam != null && aInnings.m_BattingTeam == m_OpponentMatchData).Sum(aInnings => aInnings.m_iRuns);
+	}
+
+	/// <summary>
+	/// Decides the result once the match is over (in Only Batting, reaching the target is a win)
+	/// and hands it to the tour. Later calls keep the first result.
+	/// </summary>
+	public void SetMatchResult()
+	{
+		if (m_bResultSet)
+		{
+			return;
+		}
+		int _userRuns = GetUserRuns();
+		if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.OnlyBatting)
+		{
+			m_eMatchResult = _userRuns >= Target ? CWorldTourTeam.EMatchStatus.WIN : CWorldTourTeam.EMatchStatus.LOSE;
+		}
+		else
+		{
+			int _opponentRuns = GetOpponentRuns();
+			m_eMatchResult = _userRuns > _opponentRuns ? CWorldTourTeam.EMatchStatus.WIN
+				: _userRuns < _opponentRuns ? CWorldTourTeam.EMatchStatus.LOSE
+				: CWorldTourTeam.EMatchStatus.DRAW;
+		}
+		m_bResultSet = true;
+		DebugUtils.Log("CMatchScoreManager :: SetMatchResult() " + m_eMatchResult);
+		CGameFSM.Instance.SetWorldTourMatchData(m_UserMatchData, m_OpponentMatchData, m_eMatchResult);
+	}
+
+	/// <summary>No innings played and no result yet.</summary>
+	public void ResetMatch()
+	{
+		m_Innings[0].Reset(null);
+		m_Innings[1].Reset(null);
+		m_eMatchResult = CWorldTourTeam.EMatchStatus.NONE;
+		m_bResultSet = false;
+		UpdateScoreSummary();
+	}
+	#endregion
+}

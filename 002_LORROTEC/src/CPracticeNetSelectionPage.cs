@@ -1,0 +1,43 @@
+using UnityEngine;
+
+/// <summary>
+/// Practice nets set-up: the batsman's hand and tier and the bowler's hand, tier and type. Next hands
+/// the choice to CGameFSM.SetNetsData.
+/// </summary>
+public class CPracticeNetSelectionPage : CUIPage
+{
+	#region PUBLIC_VARIABLES
+
+	public CPlayerModel.EPlayerHandness m_BatsmanHand;
+	public CIGModelPlayer.EPlayerTier m_BatsmanTier;
+	public CPlayerModel.EPlayerHandness m_BowlerHand;
+	public CIGModelPlayer.EPlayerTier m_BowlerTier;
+	public CIGModelPlayer.EBowlerType m_BowlerType;
+
+	#endregion
+
+	#region INITIALIZE
+
+	public override void Initialize()
+	{
+		base.Initialize();
+		m_PageId = EUIPageId.PRACTICE_NETS_SETTINGS_PAGE;
+	}
+
+	#endregion
+
+	#region BUTTON HANDLERS
+
+	public void OnNextButtonClicked()
+	{
+		GameFSM.SetNetsData(m_BatsmanHand, m_BatsmanTier, m_BowlerHand, m_BowlerTier, m_BowlerType);
+		GameFSM.OnPracticeSettingsNextClicked();
+	}
+
+	public void BackButtonPressed()
+	{
+		GameFSM.OnPracticeSettingsBackClicked();
+	}
+
+	#endregion
+}

@@ -1,0 +1,139 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Picks the eleven cards the player fields in the next world tour match. Tapping a card
+/// (CCardData, through IdSelected) adds it to the eleven or takes it out again; play starts the
+/// fixture's next match with them.
+/// </summary>
+public class CWorldTourProgressionTeamSelectPage : CUIPage
+{
+	#region CONSTANTS
+
+	public const int PLAYERS_IN_TEAM = 11;
+
+	#endregion
+
+	#region PUBLIC_VARIABLES
+
+	public static CWorldTourProgressionTeamSelectPage Instance;
+
+	public UILabel m_SelectedCountLabel;
+
+	#endregion
+
+	#region DATA_MEMBERS
+
+	/// <summary>
+	/// The chosen cards: placeholder id (the card in the inventory) to player id, in the order chosen.
+	/// </summary>
+	private Dictionary<long, long> m_SelectedPlayers = new Dictionary<long, long>();
+
+	#endregion
+
+	#region PROPERTIES
+
+	public Dictionary<long, long> SelectedPlayers
+	{
+		get { return m_SelectedPlayers; }
+	}
+
+	#endregion
+
+	#region INITIALIZE
+
+	public override void Initialize()
+	{
+		base.Initialize();
+		m_PageId = EUIPageId.WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE;
+		Instance = this;
+	}
+
+	#endregion
+
+	#region METHODS
+
+	/// <summary>
+	/// The card just tapped (CCardCDMHandler.selectedCard, showing a_PlayerData) joins the eleven, or
+	/// leaves it when already in. A twelfth card is refused.
+	/// </summary>
+	public void IdSelected(CPlayerData a_PlayerData)
+	{
+		long t_PlaceHolderId = a_PlayerData.m_Id;
+		if (CCardCDMHandler.selectedCard != null && CCardCDMHandler.selectedCard.getCardData() != null)
+		{
+			t_PlaceHolderId = CCardCDMHandler.selectedCard.getCardData().PlaceHolderId;
+		}
+
+		if (m_SelectedPlayers.ContainsKey(t_PlaceHolderId))
+		{
+			m_SelectedPlayers.Remove(t_PlaceHolderId);
+		}
+		else if (m_SelectedPlayers.Count < PLAYERS_IN_TEAM)
+		{
+			m_SelectedPlayers.Add(t_PlaceHolderId, a_PlayerData.m_Id);
+		}
+		else
+		{
+			DebugUtils.Log("CWorldTourProgressionTeamSelectPage : the team already has " + PLAYERS_IN_TEAM + " players");
+		}
+		m_SelectedCountLabel.text = m_SelectedPlayers.Count + "/" + PLAYERS_IN_TEAM;
+	}
+
+	/// <summary>
+	/// The fixture's next match still to be played (null when all are played).
+	/// </summary>
+	private CWorldTourTeam GetNextMatch()
+	{
+		CFixtures t_Fixture = GameFSM.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture;
+		if (t_Fixture == null || t_Fixture.m_lstOfTeam == null)
+		{
+			return null;
+		}
+		foreach (CWorldTourTeam t_Match in t_Fixture.m_lstOfTeam)
+		{
+			if (t_Match.m_MatchStatus != CWorldTourTeam.EMatchStatus.WIN && t_Match.m_MatchStatus != CWorldTourTeam.EMatchStatus.LOSE
+				&& t_Match.m_MatchStatus != CWorldTourTeam.EMatchStatus.DRAW)
+			{
+				return t_Match;
+			}
+		}
+		return null;
+	}
+
+	#endregion
+
+	#region BUTTON HANDLERS
+
+	/// <summary>
+	/// Plays the fixture's next match (the player's team is its first team) with the eleven chosen.
+	/// </summary>
+	public void OnPlayButtonClicked()
+	{
+		if (m_SelectedPlayers.Count != PLAYERS_IN_TEAM)
+		{
+			DebugUtils.Log("CWorldTourProgressionTeamSelectPage : pick " + PLAYERS_IN_TEAM + " players first");
+			return;
+		}
+		CWorldTourTeam t_Match = GetNextMatch();
+		if (t_Match == null)
+		{
+			DebugUtils.Warning("CWorldTourProgressionTeamSelectPage : no match left in this fixture");
+			return;
+		}
+		int t_Overs = WorldTourMatchInfoData.Instance.GetOverAndDiffByMatchId(t_Match.m_iMatchID).m_Overs;
+		GameFSM.WorldTourPlayClick(t_Match.m_team1ID, t_Match.m_team2ID, CGameSettings.CurrentStadiumID, t_Overs, new Dictionary<long, long>(m_SelectedPlayers), t_Match.m_iMatchID);
+	}
+
+	public void OnCancelTourClicked()
+	{
+		GameFSM.TeamSelectCancleTour();
+	}
+
+	public void OnBackButtonPressed()
+	{
+		GameFSM.TeamSelectBack();
+	}
+
+	#endregion
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using com.shephertz.app42.paas.sdk.csharp;
+
+/// <summary>
+/// Runs after the game document (RC profile, objectives, tours, World Cup, purchases) was synced to the
+/// server: the server's doc id and save time are kept.
+/// </summary>
+class NCBSyncUserData : IGNetworkCallBack
+{
+    public NCBSyncUserData(NetworkCall a_call)
+    {
+        m_Token = a_call;
+    }
+
+    public override void OnSuccess(object response)
+    {
+        DebugUtils.Log("NCBSyncUserData.OnSucess Called!!!", 3, DebugCategory.USER4);
+        base.OnSuccess(response);
+
+        Singleton<StorageManager>.Instance.UserDataDocId = jsonDocList[0].GetDocId().ToString();
+        CGameFSM.Instance.ServerUpdatedOnTimeGameData = jsonDocList[0].GetUpdatedAt();
+        PlayerPrefs.SetString("UpdatedOnGameDataLocal_" + CGameFSM.Instance.LastLoggedInUser, jsonDocList[0].GetUpdatedAt());
+
+        ResetStorageData();
+    }
+
+    public override void OnException(System.Exception ex)
+    {
+        base.OnException(ex);
+        CGameFSM.Instance.NetworkErrorPopup("Syncing Game Data Failed, Exception: " + m_appErrorCode + " Network Token: " + Singleton<NetworkManager>.Instance.NetwokCallToken);
+        ResetStorageData();
+    }
+}
