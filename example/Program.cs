@@ -12,7 +12,7 @@ namespace Example
     public static class Program
     {
         /// <summary>Game time that the start needs before commands are read.</summary>
-        public const float BootSeconds = 30f;
+        public const float BootSeconds = 40f;
 
         public static int Main(string[] args)
         {

@@ -1,15 +1,164 @@
+using System;
 using UnityEngine;
+using StateEvents = CGameState.StateEvents;
+using PageId = CUIPage.EUIPageId;
 
 namespace Example
 {
     /// <summary>
-    /// The scenes by build index, with the root objects each holds (the scene files are not here).
+    /// The scenes by build index, with the fewest root objects each needs (the scene files are not here):
+    /// 0 the splash, 1 BaseScene, 2 the stadium, 3/8 the loading scene, 4/6 the menu UI, 5/7 the game UI.
+    /// A UI scene is a CUIManager and a CUIPageHandler whose page list holds one blank prefab per page class.
     /// </summary>
     public static class Scenes
     {
         public static void Register()
         {
-            Engine.RegisterScene(0, "None", root => { });
+            Engine.RegisterScene((int)CGameSettings.EGameScenes.None, CGameSettings.EGameScenes.None.ToString(), Splash);
+            Engine.RegisterScene((int)CGameSettings.EGameScenes.BaseScene, CGameSettings.EGameScenes.BaseScene.ToString(), BaseScene);
+            Engine.RegisterScene((int)CGameSettings.EGameScenes.GameScene_00, "GameScene", root => { });
+            Engine.RegisterScene(3, CGameSettings.EGameScenes.LoadingScene.ToString(), Loading);
+            Engine.RegisterScene(8, CGameSettings.EGameScenes.LoadingScene.ToString(), Loading);
+            Engine.RegisterScene(4, CGameSettings.EGameScenes.MenuSceneUI.ToString(), MenuUI);
+            Engine.RegisterScene(6, CGameSettings.EGameScenes.MenuSceneUI.ToString(), MenuUI);
+            Engine.RegisterScene(5, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
+            Engine.RegisterScene(7, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
+        }
+
+        /// <summary>The splash: the ads manager (which keeps itself across scenes) and the script that switches to BaseScene.</summary>
+        static void Splash(GameObject root)
+        {
+            new GameObject("AdsManager", typeof(CAdsManager));
+            Child(root, "Splash", typeof(SplashScreen));
+        }
+
+        static void BaseScene(GameObject root)
+        {
+            Child(root, "GameFSM", typeof(CGameFSM), typeof(CGameFSMController));
+            Child(root, "GameManager", typeof(CGameManager), typeof(CGameSoundManager), typeof(CFTUEManager));
+            GameObject states = Child(root, "States");
+            State<CNetworkLoadingState>(states, StateEvents.NETWORK_LOADING);
+            State<CLoadingState>(states, StateEvents.LOADING_STATE);
+            State<CMainMenuState>(states, StateEvents.MAINMENU_STATE);
+            State<CFTUEStarterPackState>(states, StateEvents.FTUE_STARTER_PACK);
+            State<CStoreState>(states, StateEvents.STORE_STATE);
+            State<CWorldTourProgressionResultsState>(states, StateEvents.WORLD_TOUR_RESULTS_STATE);
+            State<CWorldTourProgressionResultsState>(states, StateEvents.RESULT_STATE);
+            State<CInningsEntryState>(states, StateEvents.FIRST_INNING_ENTRY_STATE);
+            State<CInningsEntryState>(states, StateEvents.SECOND_INNING_ENTRY_STATE);
+            State<CMatchSceneState>(states, StateEvents.HOME_TEAM_SELECTION_STATE);
+            State<CMatchSceneState>(states, StateEvents.NETS_MAIN_MENU_STATE);
+            State<CMatchPlayState>(states, StateEvents.GAMEPLAY_STATE);
+            State<CMatchPlayState>(states, StateEvents.NETS_GAMEPLEY_STATE);
+            PageState(states, StateEvents.LOGIN_STATE, PageId.LOGIN_PAGE);
+            PageState(states, StateEvents.CROSS_PROMOTION_LOGIN_STATE, PageId.CROSS_PROMOTION_LOGIN_PAGE);
+            PageState(states, StateEvents.CREATE_ACCOUNT_STATE, PageId.CREATE_ACCOUNT_PAGE);
+            PageState(states, StateEvents.SETTINGS_STATE, PageId.SETTINGS_PAGE);
+            PageState(states, StateEvents.CREDITS_AND_INFO_STATE, PageId.CREDITS_INFO_PAGE);
+            PageState(states, StateEvents.PROFILE_STATE, PageId.PROFILE_LATEST_NEW_WIREFRAME);
+            PageState(states, StateEvents.ACHIEVEMENTS_STATE, PageId.ACHIEVEMENTS_PAGE);
+            PageState(states, StateEvents.LEADERBOARD_STATE, PageId.LEADER_BOARD_PAGE);
+            PageState(states, StateEvents.DAILY_OBJECTIVE_STATE, PageId.DAILY_OBJECTIVE_PAGE);
+            PageState(states, StateEvents.TEAMMANAGEMENT_STATE, PageId.TEAM_MANAGEMENT_PAGE);
+            PageState(states, StateEvents.MULTI_PLAYER_MAIN_MENU_STATE, PageId.MULTIPLAYER_MAIN_MENU_PAGE);
+            PageState(states, StateEvents.QUICKMATCH_MAIN_MENU_STATE, PageId.QUICK_MATCH_PAGE);
+            PageState(states, StateEvents.FAV_TEAM_SELECTION_STATE, PageId.WHATS_YOUR_FAV_TEAM_PAGE);
+            PageState(states, StateEvents.TEAMSELECTION_STATE, PageId.OPPONENT_SELECTION_AND_LOCATION_PAGE);
+            PageState(states, StateEvents.PRACTICE_NETS_SETTINGS_PAGE_STATE, PageId.PRACTICE_NETS_SETTINGS_PAGE);
+            PageState(states, StateEvents.ONLY_BATTING_TOURNAMENT_MAP_STATE, PageId.ONLY_BATTING_TOURNAMENT_MAP_PAGE);
+            PageState(states, StateEvents.FIXTURE_STATE, PageId.TOURNAMENT_FIXTURE_PAGE);
+            PageState(states, StateEvents.WORLD_TOUR_MAIN_MAP_STATE, PageId.WORLD_TOUR_PROGRESSION_MAIN_MAP_PAGE);
+            PageState(states, StateEvents.WORLD_TOUR_TROPHY_SELECT_STATE, PageId.WORLD_TOUR_PROGRESSION_TROPHY_SELECT_PAGE);
+            PageState(states, StateEvents.WORLD_TOUR_TROPHY_FIXTURE_STATE, PageId.WORLD_TOUR_PROGRESSION_TROPHY_FIXTURES_PAGE);
+            PageState(states, StateEvents.WORLD_TOUR_TEAM_SELECT_STATE, PageId.WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE);
+            PageState(states, StateEvents.WORLD_CUP_TEAM_SELECT_STATE, PageId.WORLD_CUP_TEAM_SELECT_PAGE);
+            PageState(states, StateEvents.WORLD_CUP_FIXTURE_SELECT_STATE, PageId.WORLD_CUP_FIXTURE_SELECT_PAGE);
+            PageState(states, StateEvents.WORLD_CUP_RANK_TABLE_STATE, PageId.WORLD_CUP_RANK_TABLE_PAGE);
+            PageState(states, StateEvents.TOSS_STATE, PageId.TossSelectionPage);
+            Child(root, "ModuleHandler", typeof(CGameModuleHandler), typeof(CInGameModuleHandler), typeof(CBatsmanModuleHandler),
+                typeof(CFieldingModuleHandler), typeof(CBowlingModuleHandler), typeof(CBallModuleHandler), typeof(CCameraModuleHandler),
+                typeof(CStumpsModuleHandler), typeof(CWicketKeeperModuleHandler));
+        }
+
+        /// <summary>The loading scene: the progress bar that CSceneLoadingHandler looks for by name.</summary>
+        static void Loading(GameObject root)
+        {
+            GameObject page = Child(root, "SCENE_LOADING", typeof(CSceneLoadingPage));
+            Child(page, "ProgressBar", typeof(UIProgressBar));
+            Child(Child(page, "TextPanel"), "Percentage", typeof(UILabel));
+            Child(page, "Line", typeof(UITexture), typeof(CSceneLoadingLine));
+        }
+
+        static void MenuUI(GameObject root)
+        {
+            UIScene(root,
+                Page(typeof(CMainMenuPage)), Page(typeof(CStorePage_new)), Page(typeof(CGenericPopupPage)),
+                Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP), Page(typeof(CLoadingPage)),
+                Page(typeof(CAssetBundleDownloadedPopupPage)), Page(typeof(CSettingsPage)), Page(typeof(CCreditsAndInfoPage)),
+                Page(typeof(CProfilePage)), Page(typeof(CLeaderBoardPage)), Page(typeof(CMailPage)), Page(typeof(CAchievementsPage)),
+                Page(typeof(CDailyBonusGridUI)), Page(typeof(CSuperStarOfTheDay)), Page(typeof(CSalePopupUI), PageId.SALES_POPUP),
+                Page(typeof(CFTUEStarterPackTap)), Page(typeof(CFTUEStarterPackOpen)), Page(typeof(CGameVersionCheckPopupPage)),
+                Page(typeof(CGuestUserLoginDetails)), Page(typeof(CDataSyncPopupPage)), Page(typeof(CWhatsYourFavTeamPage)),
+                Page(typeof(CTeamManagementNewPage)), Page(typeof(CQuickMatchMainMenuPage)), Page(typeof(CPracticeNetSelectionPage)),
+                Page(typeof(CMultiplayerMainMenuPage), PageId.MULTIPLAYER_MAIN_MENU_PAGE), Page(typeof(COpponetSelectionAndLocationPage)),
+                Page(typeof(CWorldTourProgressionMainMapPage)), Page(typeof(CWorldTourProgressionTrophySelectPage)),
+                Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
+                Page(typeof(CWorldCupTeamSelectPage)), Page(typeof(CWorldCupFixtureSelectPage)), Page(typeof(CWorldCupTryAndBuyPage)),
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)));
+        }
+
+        static void GameUI(GameObject root)
+        {
+            UIScene(root,
+                Page(typeof(CInGameScoreHudPage)), Page(typeof(CScorePage)), Page(typeof(CNewWinLose)), Page(typeof(CPauseMenuPage)),
+                Page(typeof(CRunningControlPage)), Page(typeof(CTossPage)), Page(typeof(CBatsmanEntryPage)), Page(typeof(CTeamStrengthManager)),
+                Page(typeof(cBattingFtue)), Page(typeof(cBowlingFtue)), Page(typeof(CWorldTourAndCupResultsPage)),
+                Page(typeof(CGenericPopupPage)), Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP),
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(CZoomInBounceAnimation), PageId.IGZoomInOutBounceObject));
+        }
+
+        static void UIScene(GameObject root, params CUIPage[] pages)
+        {
+            GameObject uiRoot = Child(root, "UIRoot", typeof(UIRoot), typeof(CUIRoot));
+            Child(uiRoot, "Camera", typeof(UICamera));
+            Child(root, "UIManager", typeof(CUIManager));
+            CUIPageHandler handler = Child(root, "PageHandler", typeof(CUIPageHandler)).GetComponent<CUIPageHandler>();
+            handler.m_listOfPages.AddRange(pages);
+        }
+
+        /// <summary>A page prefab; the id is what the prefab would hold for pages that don't set it themselves.</summary>
+        static CUIPage Page(Type type, PageId id = PageId.NONE_PAGE)
+        {
+            CUIPage page = (CUIPage)Engine.CreatePrefab(type.Name, type).GetComponent(type);
+            page.m_PageId = id;
+            return page;
+        }
+
+        static void State<T>(GameObject parent, StateEvents stateEvent) where T : CGameState
+        {
+            Child(parent, stateEvent.ToString(), typeof(T)).GetComponent<T>().m_stateEvent = stateEvent;
+        }
+
+        static void PageState(GameObject parent, StateEvents stateEvent, PageId page)
+        {
+            State<CPageState>(parent, stateEvent);
+            parent.transform.Find(stateEvent.ToString()).GetComponent<CPageState>().m_PageId = page;
+        }
+
+        static GameObject Child(GameObject parent, string name, params Type[] components)
+        {
+            GameObject child = new GameObject(name, components);
+            child.transform.SetParent(parent.transform, false);
+            return child;
+        }
+    }
+
+    /// <summary>What the splash scene's script does: switch from the splash to BaseScene.</summary>
+    public class SplashScreen : MonoBehaviour
+    {
+        void Start()
+        {
+            MBSingleton<CSceneLoadingHandler>.Instance.SwitchLevel(CGameSettings.EGameScenes.None, CGameSettings.EGameScenes.BaseScene);
         }
     }
 }

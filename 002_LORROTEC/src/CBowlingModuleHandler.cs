@@ -152,6 +152,7 @@ public class CBowlingModuleHandler : CBaseModuleHandler
 			GameObject _avatar = new GameObject("Bowler");
 			_avatar.transform.parent = transform;
 			m_Bowler = _avatar.AddComponent<CBowler>();
+			m_Bowler.DoStart();
 			OnBowlerIdle();
 		}
 		yield return null;

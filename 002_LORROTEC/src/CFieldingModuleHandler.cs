@@ -114,6 +114,7 @@ public class CFieldingModuleHandler : CBaseModuleHandler
 				GameObject _avatar = new GameObject("Fielder" + (i + 1));
 				_avatar.transform.parent = transform;
 				m_lstFielders.Add(_avatar.AddComponent<CFielder>());
+				m_lstFielders[m_lstFielders.Count - 1].DoStart();
 			}
 		}
 		yield return null;

@@ -523,6 +523,10 @@ public partial class CGameFSM : CFSM
 	public void OnStart()
 	{
 		m_bIsRunning = true;
+		if (GameManager != null)
+		{
+			GameManager.DoStart();
+		}
 		DebugUtils.Log("CGameFSM : started", 1, DebugCategory.ALL);
 	}
 
@@ -533,6 +537,10 @@ public partial class CGameFSM : CFSM
 	public void OnStop()
 	{
 		m_bIsRunning = false;
+		if (GameManager != null)
+		{
+			GameManager.DoStop();
+		}
 		if (m_currentState != null && m_currentState != m_StateWaitingForLoad)
 		{
 			m_currentState.OnExit();

@@ -1,30 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// Base of the game's behaviours. The engine's Start runs DoStart once; the updates are not driven by
-/// the engine but by the owner of the object (CGameFSM drives CGameManager, which drives the managers
-/// and CUIManager), through GameUpdate, LateGameUpdate and FixGameUpdate. OnStop runs when the object
-/// is disabled or destroyed after it started.
+/// Base of the game's behaviours. Neither the start nor the updates come from the engine: the owner of
+/// the object drives them (CGameFSM starts CGameManager, which starts and updates the managers and
+/// CUIManager; CUIManager starts and stops the pages it adds and removes) through DoStart, DoStop,
+/// GameUpdate, LateGameUpdate and FixGameUpdate.
 /// </summary>
 public class CObjectBehaviour : MonoBehaviour
 {
 	#region datamember's
 
 	private bool m_bStarted = false;
-
-	#endregion
-
-	#region Unity Function's
-
-	void Start()
-	{
-		DoStart();
-	}
-
-	void OnDisable()
-	{
-		DoStop();
-	}
 
 	#endregion
 

@@ -17,8 +17,8 @@ using UnityEngine;
 ///   they were asked with. Such a request falls back to waiting: it is served as soon as the page is
 ///   loaded (checked each update and after ReadyInstantiationForAllPages), and dropped by a
 ///   RemovePage of the same id or when a page of that id is destroyed.
-/// A page is instantiated (CUIPage.Instantiations) once, by ReadyInstantiationForAllPages after its
-/// scene is loaded, or by AddPage if it is added before that.
+/// A page is built (CUIPage.InstantiatePage) each time it is added, before it is shown, so that it is
+/// built from the data loaded by then (the order CUITester mirrors: build, show, start, report loaded).
 /// </summary>
 public class CUIManager : CObjectBehaviourSingleton<CUIManager>
 {
@@ -35,14 +35,11 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
 	/// page there on all three axes, so that hidden pages never overlap.
 	/// </summary>
 	public float HideDepth = 0f;
-
-	// The pages whose Instantiations has run.
-	private HashSet<CUIPage> m_InstantiatedPages = new HashSet<CUIPage>();
 	#endregion
 
 	#region Pages
 	/// <summary>
-	/// Puts a page up: shows it, enters it among the active pages, starts it if it is not running,
+	/// Puts a page up: builds it, shows it, enters it among the active pages, starts it if it is not running,
 	/// then reports it loaded (CUIPage.DownloadingComplete runs a_CallBack with the page and tells
 	/// CGameFSM). Adding a page that is up shows it again and runs the new callback. A page not loaded
 	/// yet is put up when it is (FallBackPageDictionary).
@@ -58,7 +55,7 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
 		}
 
 		FallBackPageDictionary.Remove(a_PageId);
-		InstantiateOnce(aPage);
+		aPage.InstantiatePage();
 
 		aPage.callBack = a_CallBack;
 		aPage.ShowPage();
@@ -127,21 +124,12 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
 	}
 
 	/// <summary>
-	/// Instantiates every loaded page that is not yet (one page a frame, so a scene's pages do not all
-	/// build in one frame), then puts up the pages that were asked for before they were loaded.
+	/// Readies the pages of a scene just loaded: waits a frame, so that every page has registered, then
+	/// puts up the pages that were asked for before they were loaded.
 	/// </summary>
 	public IEnumerator ReadyInstantiationForAllPages()
 	{
-		// Forget the pages of scenes that are gone.
-		m_InstantiatedPages.RemoveWhere(aPage => aPage == null);
-		foreach (CUIPage aPage in new List<CUIPage>(AvailableUIPageDictionary.Values))
-		{
-			if (aPage != null && !m_InstantiatedPages.Contains(aPage))
-			{
-				InstantiateOnce(aPage);
-				yield return null;
-			}
-		}
+		yield return null;
 		ServeFallBackPages();
 	}
 	#endregion
@@ -205,14 +193,6 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
 	{
 		CUIPage aActivePage;
 		return a_Page != null && ActiveUIPageDictionary.TryGetValue(a_Page.m_PageId, out aActivePage) && aActivePage == a_Page;
-	}
-
-	private void InstantiateOnce(CUIPage a_Page)
-	{
-		if (m_InstantiatedPages.Add(a_Page))
-		{
-			a_Page.InstantiatePage();
-		}
 	}
 
 	// Puts up the waiting pages that are loaded now.

@@ -106,6 +106,7 @@ public class CWicketKeeperModuleHandler : CBaseModuleHandler
 			_avatar.transform.parent = transform;
 			_avatar.transform.position = new Vector3(-0.69f, 0f, 17f);
 			m_WicketKeeper = _avatar.AddComponent<CWicketKeeper>();
+			m_WicketKeeper.DoStart();
 		}
 		yield return null;
 	}

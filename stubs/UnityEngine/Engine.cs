@@ -502,7 +502,8 @@ namespace UnityEngine
         #region scenes
 
         /// <summary>Registers what a build index holds: <paramref name="build"/> fills the scene's root object,
-        /// which is named and tagged with the scene's name.</summary>
+        /// which is named and tagged with the scene's name (objects it makes without a parent are roots of
+        /// the scene too).</summary>
         public static void RegisterScene(int buildIndex, string name, Action<GameObject> build)
         {
             s_Scenes[buildIndex] = new Scene { Name = name, Build = build };
@@ -534,11 +535,15 @@ namespace UnityEngine
             LoadedLevel = index;
             LoadedLevelName = scene.Name;
             Time.OnLevelLoaded();
+            int first = s_Objects.Count;
             GameObject root = new GameObject(scene.Name) { tag = scene.Name };
             s_Loading++;
             try { scene.Build(root); }
             finally { s_Loading--; }
-            if (s_Loading == 0) Refresh(root);
+            if (s_Loading == 0)
+            {
+                foreach (GameObject g in s_Objects.Skip(first).Where(g => g.transform.parent == null && !g.m_IsPrefab).ToList()) Refresh(g);
+            }
         }
 
         #endregion
