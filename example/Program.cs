@@ -44,6 +44,10 @@ namespace Example
             {
                 Application.platform = (RuntimePlatform)Enum.Parse(typeof(RuntimePlatform), platform);
             }
+            if (Environment.GetEnvironmentVariable("LORROTEC_OFFLINE") == "1")
+            {
+                Application.internetReachability = NetworkReachability.NotReachable;
+            }
         }
     }
 }
