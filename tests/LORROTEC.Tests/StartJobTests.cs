@@ -86,7 +86,7 @@ public class StartJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CGameFSM.OnLoginCreateAccountClicked", "frames 2", "pages",
+            string output = phone.StartNewPlayer("click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
                 "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 100", "pages");
 
             Assert.Contains("CGameFSM : MAINMENU_STATE -> CREATE_ACCOUNT_STATE", output);
@@ -94,8 +94,8 @@ public class StartJobTests
             Assert.Contains("m_Token = CreateUserInventory : documents = 1", output);
             Assert.DoesNotContain("FormatException", output);
             Assert.Contains("CGameFSM : CREATE_ACCOUNT_STATE -> MAINMENU_STATE", output);
-            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
-            Assert.DoesNotContain("GENERIC_POPUP", ExampleRun.Pages(output, 1));
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output));
+            Assert.DoesNotContain("GENERIC_POPUP", ExampleRun.Pages(output));
             Assert.Contains("\"uid\": \"Team\"", Store(phone, "MAIN", "UserData"));
             Assert.Contains("\"pro2\": \"0,0,0,0,Team,Start,-1,True,0,-1,0\"", Store(phone, "MAIN", "UserProfileProCricket"));
             Assert.True(File.Exists(Path.Combine(phone.DataFolder, "UserData_Team")));
@@ -187,6 +187,28 @@ public class StartJobTests
             output = RunOffline(phone);
 
             Assert.Contains("Popup Popup1 (ErrorInfo, Other): Internet Required - You need to restart the game online in order to continue.", output);
+        }
+    }
+
+    [Fact]
+    public void GuestLeavingTheLoginGetsTheStarterPackAndTheDebugButtonsClearThePhone()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run("click CGameFSM.OnLoginCreateAccountClicked", "frames 2", "pages", "click CGameFSM.OnGuestLoginOKOrCrossClick",
+                "frames 2", "pages", "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
+                "pages", "click CMainMenuPage.OnClearPlayerPrefsClicked");
+
+            Assert.Empty(ExampleRun.Pages(output, 0));
+            Assert.Equal(new[] { "FTUE_STARTER_PACK_TAP" }, ExampleRun.Pages(output, 1));
+            Assert.Contains("CGameFSM : CREATE_ACCOUNT_STATE -> MAINMENU_STATE", output);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 2));
+            Assert.DoesNotContain("MusicOn", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
+
+            File.WriteAllText(Path.Combine(phone.DataFolder, "UserData_Old"), "{}");
+            phone.Run("click CMainMenuPage.OnClearCacheClicked");
+
+            Assert.False(File.Exists(Path.Combine(phone.DataFolder, "UserData_Old")));
         }
     }
 
