@@ -113,12 +113,13 @@ public class StartJobTests
     }
 
     [Fact]
-    public void LoginRefusesAWrongPasswordThenLogsInKeepsTheServersInventoryAndMakesTheMissingGameDocument()
+    public void LoginRefusesAWrongPasswordThenLogsInAndRestoresTheServersDocuments()
     {
         using (ExampleRun phone = new ExampleRun())
         {
             ServerUser(phone, "Ann", "pw", "ann@example.org");
             OnServer(phone, "MAIN", "UserData", "{\"uid\":\"Ann\",\"inv\":\"30,0;\",\"pro1\":\"900,7,0,0;\"}");
+            OnServer(phone, "MAIN", "UserProfileProCricket", "{\"uid\":\"Ann\",\"pro2\":\"3,2,1,0,Annies,Start,-1,True,0,-1,0\"}");
             string output = phone.StartNewPlayer("click CGameFSM.OnLoginOkClicked Ann nope True", "frames 5", "pages",
                 "click CGenericPopupPage.OnOkButtonClicked", "frames 2", "click CGameFSM.OnLoginOkClicked Ann pw True", "frames 100", "pages");
 
@@ -128,10 +129,9 @@ public class StartJobTests
             Assert.Contains("UserManager : logged in as Ann : IsNewUser = False", output);
             Assert.Contains("Inventory: 0 cards in 30 slots, silver 900, gold 7", output);
             Assert.DoesNotContain("New inventory created", output);
-            Assert.Contains("m_Token = CreateUserData : documents = 1", output);
-            Assert.Contains("900,7,0,0;", Store(phone, "MAIN", "UserData"));
-            Assert.Contains("\"uid\": \"Ann\"", Store(phone, "MAIN", "UserProfileProCricket"));
-            Assert.True(File.Exists(Path.Combine(phone.DataFolder, "UserData_Ann")));
+            Assert.Contains("Profile saved: {\"pro2\":\"3,2,1,0,Annies,", output);
+            Assert.Contains("900,7,0,0;", File.ReadAllText(Path.Combine(phone.DataFolder, "UserData_Ann")));
+            Assert.Contains("Annies", File.ReadAllText(Path.Combine(phone.DataFolder, "UserProfileProCricket_Ann")));
             Assert.DoesNotContain("GENERIC_POPUP", ExampleRun.Pages(output, 1));
             Assert.Contains("\"loginId\": \"Ann\"", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
         }
