@@ -92,10 +92,10 @@ namespace Example
         static void MenuUI(GameObject root)
         {
             UIScene(root,
-                Page(typeof(CMainMenuPage)), Page(typeof(CStorePage_new)), Page(typeof(CGenericPopupPage)),
+                MainMenuPage(), Page(typeof(CStorePage_new)), Page(typeof(CGenericPopupPage)),
                 Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP), Page(typeof(CLoadingPage)),
-                Page(typeof(CAssetBundleDownloadedPopupPage)), Page(typeof(CSettingsPage)), Page(typeof(CCreditsAndInfoPage)),
-                Page(typeof(CProfilePage)), Page(typeof(CLeaderBoardPage)), Page(typeof(CMailPage)), Page(typeof(CAchievementsPage)),
+                Page(typeof(CAssetBundleDownloadedPopupPage)), Page(typeof(CSettingsPage)), CreditsPage(),
+                Page(typeof(CProfilePage)), Page(typeof(CLeaderBoardPage)), Page(typeof(CMailPage)), AchievementsPage(),
                 Page(typeof(CDailyBonusGridUI)), Page(typeof(CSuperStarOfTheDay)), Page(typeof(CSalePopupUI), PageId.SALES_POPUP),
                 Page(typeof(CFTUEStarterPackTap)), Page(typeof(CFTUEStarterPackOpen)), Page(typeof(CGameVersionCheckPopupPage)),
                 Page(typeof(CGuestUserLoginDetails)), Page(typeof(CDataSyncPopupPage)), Page(typeof(CWhatsYourFavTeamPage)),
@@ -104,7 +104,40 @@ namespace Example
                 Page(typeof(CWorldTourProgressionMainMapPage)), Page(typeof(CWorldTourProgressionTrophySelectPage)),
                 Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
                 Page(typeof(CWorldCupTeamSelectPage)), Page(typeof(CWorldCupFixtureSelectPage)), Page(typeof(CWorldCupTryAndBuyPage)),
-                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)));
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)),
+                // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
+                Page(typeof(CUIPage), PageId.DAILY_OBJECTIVE_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_PAGE),
+                Page(typeof(CUIPage), PageId.WDS_ENTRY_STATE));
+        }
+
+        /// <summary>The main menu; its prefab holds the daily objectives panel's three rows (name, gold, tick).</summary>
+        static CUIPage MainMenuPage()
+        {
+            CMainMenuPage page = (CMainMenuPage)Page(typeof(CMainMenuPage));
+            for (int i = 0; i < CObjectiveAndAchievementSaveData.DAILY_OBJECTIVE_COUNT; i++)
+            {
+                GameObject row = Child(page.m_DailyObjectivePanel, "Objective" + i);
+                page.m_ListDailyObjectivesText.Add(Child(row, "Name", typeof(UILabel)).GetComponent<UILabel>());
+                page.m_ListDailyObjectivesGoldText.Add(Child(row, "Gold", typeof(UILabel)).GetComponent<UILabel>());
+                page.m_ListDailyObjectivesCheckMark.Add(Child(row, "Tick", typeof(UIToggle)).GetComponent<UIToggle>());
+            }
+            return page;
+        }
+
+        /// <summary>The achievements page; its grid element prefab is an achievement strip.</summary>
+        static CUIPage AchievementsPage()
+        {
+            CAchievementsPage page = (CAchievementsPage)Page(typeof(CAchievementsPage));
+            page.m_AchievementsGridElement.AddComponent<CAchievementsGridElementData>();
+            return page;
+        }
+
+        /// <summary>The credits page; its prefab holds the service address that its mail button sends to.</summary>
+        static CUIPage CreditsPage()
+        {
+            CCreditsAndInfoPage page = (CCreditsAndInfoPage)Page(typeof(CCreditsAndInfoPage));
+            page.m_ServiceMailLabel.text = "support@cricketgame.example";
+            return page;
         }
 
         static void GameUI(GameObject root)

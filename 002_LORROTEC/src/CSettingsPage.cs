@@ -1,9 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// The settings screen. Besides going back, it restores the player's earlier in-app purchases: the
-/// billing service reports each product (CInAppManager.RestoreTransaction), and each one it confirms
-/// as bought is unlocked again on this device, the same way buying it unlocks it.
+/// The settings screen: the sound and music switches, back, and the restore of the player's earlier
+/// in-app purchases: the billing service reports each product (CInAppManager.RestoreTransaction),
+/// and each one it confirms as bought is unlocked again on this device, the same way buying it
+/// unlocks it.
 /// </summary>
 public class CSettingsPage : CUIPage
 {
@@ -137,6 +138,34 @@ public class CSettingsPage : CUIPage
 	public void OnBackButtonPressed()
 	{
 		GameFSM.OnSettingsButtonBack();
+	}
+
+	/// <summary>
+	/// The sound effects switch; the sound manager keeps it in PlayerPrefs.
+	/// </summary>
+	public void OnSoundButtonClicked()
+	{
+		CGameSoundManager t_SoundManager = CGameSoundManager.GetSoundManagerInstance();
+		t_SoundManager.m_PlaySound = !t_SoundManager.m_PlaySound;
+		GameFSM.OnOptionsButtonClicked();
+	}
+
+	/// <summary>
+	/// The music switch: the menu music stops when it goes off and starts again when it comes on.
+	/// </summary>
+	public void OnMusicButtonClicked()
+	{
+		CGameSoundManager t_SoundManager = CGameSoundManager.GetSoundManagerInstance();
+		t_SoundManager.m_PlayMusic = !t_SoundManager.m_PlayMusic;
+		if (t_SoundManager.m_PlayMusic)
+		{
+			t_SoundManager.PlayBackgroundMusic();
+		}
+		else
+		{
+			t_SoundManager.StopBackgroundMusic();
+		}
+		GameFSM.OnOptionsButtonClicked();
 	}
 
 	#endregion

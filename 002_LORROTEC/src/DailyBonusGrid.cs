@@ -96,6 +96,8 @@ public class DailyBonusGrid : MasterBase
 
 	protected override void PostLoadData()
 	{
+		// The main menu opens the daily bonus grid only once its rewards are known.
+		CGameSettings.isDailyBonusGridLoaded = Instance.Rewards.Count > 0;
 		CGameFSM.Instance.LoadMaster_PostLoad(m_masterType);
 	}
 }
