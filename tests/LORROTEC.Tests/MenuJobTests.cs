@@ -194,13 +194,15 @@ public class MenuJobTests
         using (ExampleRun phone = new ExampleRun())
         {
             string output = phone.StartNewPlayer("key Escape", "click CMainMenuPage.OpenProfilePage", "click CGenericPopupPage.OnOkButtonClicked",
-                CreateAccount, "frames 60", "click CMainMenuPage.OpenProfilePage", "pages", "key Escape", "pages");
+                CreateAccount, "frames 60", "click CMainMenuPage.OpenProfilePage", "pages", "key Escape", "pages",
+                "click CMainMenuPage.OpenProfilePage", "click CProfilePage.OnBuyMoreClicked");
 
             Assert.Contains(NotLoggedIn, output);
             Assert.Contains("CGameFSM : MAINMENU_STATE -> PROFILE_STATE", output);
             Assert.Equal(new[] { "PROFILE_LATEST_NEW_WIREFRAME" }, ExampleRun.Pages(output, 0));
             Assert.Contains("CGameFSM : PROFILE_STATE -> MAINMENU_STATE", output);
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
+            Assert.Contains("CGameFSM : PROFILE_STATE -> TEAMMANAGEMENT_STATE", output);
         }
     }
 
