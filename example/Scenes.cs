@@ -72,7 +72,8 @@ namespace Example
             PageState(states, StateEvents.WORLD_TOUR_TROPHY_FIXTURE_STATE, PageId.WORLD_TOUR_PROGRESSION_TROPHY_FIXTURES_PAGE);
             PageState(states, StateEvents.WORLD_TOUR_TEAM_SELECT_STATE, PageId.WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE);
             PageState(states, StateEvents.WORLD_CUP_TEAM_SELECT_STATE, PageId.WORLD_CUP_TEAM_SELECT_PAGE);
-            PageState(states, StateEvents.WORLD_CUP_FIXTURE_SELECT_STATE, PageId.WORLD_CUP_FIXTURE_SELECT_PAGE);
+            State<CWorldCupFixtureSelectState>(states, StateEvents.WORLD_CUP_FIXTURE_SELECT_STATE);
+            states.transform.Find(StateEvents.WORLD_CUP_FIXTURE_SELECT_STATE.ToString()).GetComponent<CPageState>().m_PageId = PageId.WORLD_CUP_FIXTURE_SELECT_PAGE;
             PageState(states, StateEvents.WORLD_CUP_RANK_TABLE_STATE, PageId.WORLD_CUP_RANK_TABLE_PAGE);
             PageState(states, StateEvents.TOSS_STATE, PageId.TossSelectionPage);
             Child(root, "ModuleHandler", typeof(CGameModuleHandler), typeof(CInGameModuleHandler), typeof(CBatsmanModuleHandler),
@@ -104,6 +105,7 @@ namespace Example
                 Page(typeof(CWorldTourProgressionMainMapPage)), Page(typeof(CWorldTourProgressionTrophySelectPage)),
                 Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
                 Page(typeof(CWorldCupTeamSelectPage)), Page(typeof(CWorldCupFixtureSelectPage)), Page(typeof(CWorldCupTryAndBuyPage)),
+                Page(typeof(CWorldTourAndCupResultsPage)),
                 Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)));
         }
 

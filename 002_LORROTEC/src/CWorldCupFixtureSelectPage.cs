@@ -6,6 +6,12 @@ using UnityEngine;
 /// </summary>
 public class CWorldCupFixtureSelectPage : CUIPage
 {
+	#region CONSTANTS
+
+	public const int GROUP_MATCHES_PER_TEAM = 6;
+
+	#endregion
+
 	#region PUBLIC_VARIABLES
 
 	public GameObject m_BuyWorldCupButton;
@@ -71,9 +77,26 @@ public class CWorldCupFixtureSelectPage : CUIPage
 
 	#region BUTTON HANDLERS
 
+	/// <summary>
+	/// Plays the player's next cup match: the first undecided match of his team in the stage he has
+	/// reached (six group matches, then one match a stage).
+	/// </summary>
 	public void OnPlayMatchClicked()
 	{
-		GameFSM.OnWorldCupFixturePlayMatchClick();
+		int t_Stage = Mathf.Max(0, GameFSM.m_UserNoOfMatchecsPlayed - GROUP_MATCHES_PER_TEAM + 1);
+		CFixtures t_Fixture = GameFSM.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures[t_Stage];
+		foreach (CWorldTourTeam t_Match in t_Fixture.m_lstOfTeam)
+		{
+			if (t_Match.m_winningTeamID == -1 && (t_Match.m_team1ID == GameFSM.WorldCup_PlayerTeamID || t_Match.m_team2ID == GameFSM.WorldCup_PlayerTeamID))
+			{
+				GameFSM.UserTeamID = GameFSM.WorldCup_PlayerTeamID;
+				GameFSM.OppositionTeamID = t_Match.m_team1ID == GameFSM.WorldCup_PlayerTeamID ? t_Match.m_team2ID : t_Match.m_team1ID;
+				GameFSM.MatchID = t_Match.m_iMatchID;
+				GameFSM.WorldCUPPlayClicked();
+				return;
+			}
+		}
+		DebugUtils.Warning("CWorldCupFixtureSelectPage : no match left for team " + GameFSM.WorldCup_PlayerTeamID);
 	}
 
 	public void OnRankTableClicked()

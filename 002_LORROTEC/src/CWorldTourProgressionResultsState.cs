@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// The results of a world tour or world cup match (WORLD_TOUR_RESULTS_STATE; a second component of
 /// this class serves RESULT_STATE, the same results shown again on the way back from the score card).
@@ -23,6 +25,7 @@ public class CWorldTourProgressionResultsState : CGameState
 	public override void OnEnter()
 	{
 		base.OnEnter();
+		RestoreGameModeOnReturn();
 
 		if (m_bUpdateProfileAtWorldTour)
 		{
@@ -32,7 +35,9 @@ public class CWorldTourProgressionResultsState : CGameState
 
 			if (m_GameFSM.CurrentGameMode == CGameFSM.EGameMode.WorldCup)
 			{
-				// The other cup matches of the round are played out and the cup is saved.
+				// The player's match goes into the cup, then the other cup matches of the round are
+				// played out and the cup is saved.
+				RecordWorldCupMatch();
 				m_GameFSM.WorldCupSetMatchData();
 			}
 			else
@@ -53,6 +58,55 @@ public class CWorldTourProgressionResultsState : CGameState
 	#endregion
 
 	#region Implimentation
+
+	/// <summary>
+	/// The winner of the cup match just played (MatchID: the player's team against the opposition) is
+	/// the player's team, the opposition, or 0 for a draw.
+	/// </summary>
+	private void RecordWorldCupMatch()
+	{
+		List<CFixtures> l_Stages = m_GameFSM.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures;
+		for (int l_Stage = 0; l_Stage < l_Stages.Count; l_Stage++)
+		{
+			int l_Match = l_Stages[l_Stage].m_lstOfTeam.FindIndex(aMatch => aMatch.m_iMatchID == m_GameFSM.MatchID);
+			if (l_Match >= 0)
+			{
+				CWorldTourTeam.EMatchStatus l_Result = m_GameFSM.MatchScoreManager.MatchResult;
+				int l_Winner = l_Result == CWorldTourTeam.EMatchStatus.WIN ? m_GameFSM.UserTeamID
+					: l_Result == CWorldTourTeam.EMatchStatus.LOSE ? m_GameFSM.OppositionTeamID : 0;
+				m_GameFSM.WorldCupSaveCurrentFixtureData(l_Stage, l_Match, l_Winner);
+				return;
+			}
+		}
+	}
+
+	/// <summary>
+	/// The rank table, score card, profile, store and team management opened from the results switch
+	/// the game mode; coming back, the results go on in the mode saved when they were left.
+	/// </summary>
+	private void RestoreGameModeOnReturn()
+	{
+		if (CGameSettings.ComingToResultPageFromRankTable)
+		{
+			m_GameFSM.CurrentGameMode = CGameSettings.GameModeBeforeGoingToRankTableFromResultPage;
+		}
+		else if (CGameSettings.ComingToResultPageFromScoreCard)
+		{
+			m_GameFSM.CurrentGameMode = CGameSettings.GameModeBeforeGoingToScoreCardFromResultPage;
+		}
+		else if (CGameSettings.ComingToResultPageFromProfilePage)
+		{
+			m_GameFSM.CurrentGameMode = CGameSettings.GameModeBeforeGoingToProfilePageFromResultPage;
+		}
+		else if (CGameSettings.ComingToResultPageFromStoreOrManageTeam)
+		{
+			m_GameFSM.CurrentGameMode = CGameSettings.GameModeBeforeGoingToStoreOrManageTeamFromResultPage;
+		}
+		CGameSettings.ComingToResultPageFromRankTable = false;
+		CGameSettings.ComingToResultPageFromScoreCard = false;
+		CGameSettings.ComingToResultPageFromProfilePage = false;
+		CGameSettings.ComingToResultPageFromStoreOrManageTeam = false;
+	}
 
 	private void OnResultsPageCreated(CUIPage a_Page)
 	{

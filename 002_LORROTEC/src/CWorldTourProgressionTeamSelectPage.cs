@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -47,6 +48,20 @@ public class CWorldTourProgressionTeamSelectPage : CUIPage
 		base.Initialize();
 		m_PageId = EUIPageId.WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE;
 		Instance = this;
+	}
+
+	/// <summary>
+	/// The page opens with the first eleven cards the player holds picked; taps change the pick.
+	/// </summary>
+	protected override void OnStart()
+	{
+		base.OnStart();
+		m_SelectedPlayers.Clear();
+		foreach (CInventoryItem t_Card in Singleton<CUserInventory>.Instance.GetUserInventoryList(CUserInventory.CardFilter.NoFilter).Take(PLAYERS_IN_TEAM))
+		{
+			m_SelectedPlayers.Add(t_Card.m_PlaceHolderId, t_Card.m_PlayerId);
+		}
+		m_SelectedCountLabel.text = m_SelectedPlayers.Count + "/" + PLAYERS_IN_TEAM;
 	}
 
 	#endregion
