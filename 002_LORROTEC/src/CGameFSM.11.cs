@@ -570,6 +570,8 @@ public partial class CGameFSM : CFSM
 		CheckForFTUE();
 		CompareAndFixTheLocalFiles();
 
+		// The master tables start blank (CMasterTables.OnInstanceCreated) before the masters load into them.
+		CMasterTables aMasterTables = Singleton<CMasterTables>.Instance;
 		VersionData.Instance.LoadVersionData();
 	}
 

@@ -229,14 +229,15 @@ public class CUserInventory : Singleton<CUserInventory>
 	#region Load / Save
 	/// <summary>
 	/// Loads the player's UserData document: from the server, or from the device (PC build,
-	/// local-only debug, offline or while the FTUE ignores calls). The answer arrives in
+	/// local-only debug, offline, or while the FTUE ignores calls and the device has it). The answer arrives in
 	/// UserInventoryLoadedCallback.
 	/// </summary>
 	public void LoadUpdatedInventory(string a_strUserName)
 	{
 		DebugUtils.Log("Loading the inventory of " + a_strUserName, (int)DebugLev.DEBUG, DebugCategory.ALL);
 		if (CDebugSettings.Instance.RunningForPCBuild || CDebugSettings.Instance.m_bLoadOnlyFromLocal
-		    || !Singleton<NetworkManager>.Instance.IsOnline || CGameFSM.ignorecalls)
+		    || !Singleton<NetworkManager>.Instance.IsOnline
+		    || (CGameFSM.ignorecalls && Singleton<StorageManager>.Instance.UserDataExists()))
 		{
 			UserInventoryLoadedCallback(Singleton<StorageManager>.Instance.ReadFromUserData());
 		}

@@ -34,8 +34,8 @@ class NCBCreateUserInventory : IGNetworkCallBack
 
         //Save the time of user data
         PlayerPrefs.SetString("UpdatedOnUserDataLocal_" + CGameFSM.Instance.LastLoggedInUser, jsonDocList[0].GetUpdatedAt());
-        // This builds a JSON object from the doc id, not from the document body.
-        CGameFSM.Instance.savedJsonResponseFromProfile = new JSON(jsonDocList[0].GetDocId().ToString());
+        // The server copy of the inventory document just created.
+        CGameFSM.Instance.savedJsonResponseFromProfile = new JSON(jsonDocList[0].GetJsonDoc().ToString());
 
         ResetStorageData();
     }

@@ -681,9 +681,9 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
 
         string l_content = CUtilities.DictionaryToJson(dictionary);
 
-        // The token is set only for CreateInventory and CreateUserData; for other values the
+        // The token is set only for CreateInventoryAndUserProfile and CreateUserData; for other values the
         // payload is built but not sent.
-        if (a_LoadUpdateNetworkCall == LoadUpdateNetworkCall.CreateInventory)
+        if (a_LoadUpdateNetworkCall == LoadUpdateNetworkCall.CreateInventoryAndUserProfile)
         {
             Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.CreateUserInventory;
         }
@@ -697,7 +697,7 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
             PlayerPrefs.SetInt("NewUserFileCreated", (PlayerPrefs.GetInt("NewUserFileCreated", 0) + 1));
         }
 
-        if (a_LoadUpdateNetworkCall == LoadUpdateNetworkCall.CreateInventory)
+        if (a_LoadUpdateNetworkCall == LoadUpdateNetworkCall.CreateInventoryAndUserProfile)
         {
             m_StorageService.SaveOrUpdateDocumentByKeyValue(m_dbName, m_userInventoryCollection, m_userIdKey, UserManager.Instance.UserName, l_content, GetCallBack(NetworkCall.CreateUserInventory));
             SaveOrUpdateDocumentByKeyValueInLocal(m_dbName, m_userInventoryCollection, m_userIdKey, UserManager.Instance.UserName, l_content, false, false);
