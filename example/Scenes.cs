@@ -92,7 +92,7 @@ namespace Example
         static void MenuUI(GameObject root)
         {
             UIScene(root,
-                Page(typeof(CMainMenuPage)), Page(typeof(CStorePage_new)), Page(typeof(CGenericPopupPage)),
+                Page(typeof(CMainMenuPage)), StorePage(), Page(typeof(CGenericPopupPage)),
                 Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP), Page(typeof(CLoadingPage)),
                 Page(typeof(CAssetBundleDownloadedPopupPage)), Page(typeof(CSettingsPage)), Page(typeof(CCreditsAndInfoPage)),
                 Page(typeof(CProfilePage)), Page(typeof(CLeaderBoardPage)), Page(typeof(CMailPage)), Page(typeof(CAchievementsPage)),
@@ -124,6 +124,34 @@ namespace Example
             Child(root, "UIManager", typeof(CUIManager));
             CUIPageHandler handler = Child(root, "PageHandler", typeof(CUIPageHandler)).GetComponent<CUIPageHandler>();
             handler.m_listOfPages.AddRange(pages);
+        }
+
+        /// <summary>The store page prefab: the scripts its pop-ups, card pack area and list elements hold.</summary>
+        static CUIPage StorePage()
+        {
+            CUIPage page = Page(typeof(CStorePage_new));
+            Hold(page, "m_CountryGridElement", typeof(CCountryName));
+            Hold(page, "m_CardPackObject", typeof(CStoreCardPackPurchase));
+            Hold(page, "m_GoldButtonObject", typeof(CGoldButtonsContents));
+            Hold(page, "m_SilverButtonObject", typeof(CSilverButtonsContents));
+            CCardPackContainerScript container = (CCardPackContainerScript)Hold(page, "m_CardPackContainer", typeof(CCardPackContainerScript));
+            for (int i = 0; i < 5; i++)
+            {
+                CCardData card = Child(container.gameObject, "Card" + i, typeof(BoxCollider), typeof(CCardData), typeof(CCardCDMHandler)).GetComponent<CCardData>();
+                card.m_CardTypeSprite = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+                container.m_CardSlots.Add(card);
+            }
+            Hold(page, "m_BuyConfirmation_PopUp", typeof(CBuyConfirmationScript));
+            Hold(page, "m_Error_PopUp", typeof(CPopUpErrorScript));
+            Hold(page, "m_PurchaseSuccessed_PopUp", typeof(CPurchaseSuccessfullScript));
+            return page;
+        }
+
+        /// <summary>Adds a script to the object that a page's field refers to (a GameObject or a component's object).</summary>
+        static Component Hold(Component page, string field, Type script)
+        {
+            object value = page.GetType().GetField(field).GetValue(page);
+            return (value as GameObject ?? ((Component)value).gameObject).AddComponent(script);
         }
 
         /// <summary>A page prefab; the id is what the prefab would hold for pages that don't set it themselves.</summary>

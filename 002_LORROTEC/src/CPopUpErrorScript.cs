@@ -24,6 +24,7 @@ public class CPopUpErrorScript : MonoBehaviour
 
 	public void SetErrorTitle(string a_Title)
 	{
+		DebugUtils.Log("CPopUpErrorScript : " + a_Title);
 		if (m_TitleLabel != null)
 		{
 			m_TitleLabel.text = a_Title ?? string.Empty;

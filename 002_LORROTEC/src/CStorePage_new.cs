@@ -2557,7 +2557,7 @@ public class CStorePage_new : CUIPage
 
     public void ActivateOfferTag()
     {
-        PromoCampaign.StoreLink storeTabData = CGameFSM.Instance.m_PromoValue.m_buttonActionForStore;
+        PromoCampaign.StoreLink storeTabData = CGameFSM.Instance.m_PromoValue != null ? CGameFSM.Instance.m_PromoValue.m_buttonActionForStore : PromoCampaign.StoreLink.NONE;
 
         switch (storeTabData)
         {

@@ -67,6 +67,7 @@ public class CStoreState : CGameState
 			{
 				l_StorePage.SetupInitialPageSetup(CStorePage_new.EStoreTabId.Inventory);
 			}
+			DebugUtils.Log("CStoreState : store opened on the " + l_StorePage.m_SelectedTabId + " tab");
 		}
 		m_eStartPage = StartPage.Normal;
 	}

@@ -89,6 +89,7 @@ public class CTopBarScript : MonoBehaviour
 
 	public void InitialiseGoldAndDust(int a_Gold, int a_Dust)
 	{
+		DebugUtils.Log("CTopBarScript : gold " + a_Gold + ", silver " + a_Dust);
 		if (m_GoldLabel != null)
 		{
 			m_GoldLabel.text = a_Gold.ToString();
@@ -104,6 +105,7 @@ public class CTopBarScript : MonoBehaviour
 	/// </summary>
 	public void InitialiseInventryCount(int a_ItemCount, int a_SlotCount)
 	{
+		DebugUtils.Log("CTopBarScript : cards " + a_ItemCount + "/" + a_SlotCount);
 		if (m_InventoryCountLabel != null)
 		{
 			m_InventoryCountLabel.text = a_ItemCount + "/" + a_SlotCount;

@@ -321,11 +321,11 @@ public class CUIPage : CObjectBehaviour
 
 	internal void InstantiatePage() 
 	{
-		// m_OnceInstantiated is never set in this class, so this guard only holds if a subclass
-		// sets it.
+		// A page is built once, the first time it is added.
 		if(m_OnceInstantiated == false)
 		{
 			Instantiations();
+			m_OnceInstantiated = true;
 		}
 	}
 

@@ -1,0 +1,177 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// The store, in-app billing, ads and first-time user flow, played through the example. The store
+/// needs a logged-in player: a new player opens the starter pack and creates an account, which
+/// gives the economy's starting 500 silver and 50 gold. The billing stand-in answers unpaid and
+/// the ad stand-in fills no ad.
+/// </summary>
+public class StoreJobTests
+{
+    static readonly string[] NewAccount =
+    {
+        "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
+        "click CGameFSM.OnCreateAccountOkClicked Team team@example.org secret1 secret1", "frames 60",
+    };
+
+    static string Play(ExampleRun phone, params string[] commands)
+    {
+        return phone.Run(NewAccount.Concat(commands).ToArray());
+    }
+
+    static int Count(string output, string text)
+    {
+        return Regex.Matches(output, Regex.Escape(text)).Count;
+    }
+
+    /// <summary>What was printed from the store's opening on.</summary>
+    static string Store(string output)
+    {
+        return output.Substring(output.IndexOf("CGameFSM : MAINMENU_STATE -> STORE_STATE"));
+    }
+
+    [Fact]
+    public void StoreOpensFromTheMainMenuOnTheTabAskedFor()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.CoinAddButtonClicked", "frames 2", "pages",
+                "click CStorePage_new.StoreBackButtonClicked", "frames 2", "click CMainMenuPage.InventoryAddButtonClicked", "frames 2",
+                "click CStorePage_new.StoreBackButtonClicked", "frames 2", "click CMainMenuPage.OnStoreButtonClicked", "frames 2");
+
+            Assert.Equal(3, Count(output, "CGameFSM : MAINMENU_STATE -> STORE_STATE"));
+            Assert.Contains("STORE_PAGE", ExampleRun.Pages(output));
+            Assert.Contains("CGameFSM : STORE_STATE -> MAINMENU_STATE", output);
+            string[] tabs = Regex.Matches(output, "CStoreState : store opened on the (\\w+) tab").Select(m => m.Groups[1].Value).ToArray();
+            Assert.Equal(new[] { "Gold", "Inventory", "Silver" }, tabs);
+        }
+    }
+
+    [Fact]
+    public void CardPackBoughtWithSilverIsOpenedThenTeamManagement()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2",
+                "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
+                "click CStorePage_new.PurchaseSuccessContinueButtonClicked", "click CStorePage_new.OpenAllCards", "frames 2",
+                "click CStorePage_new.OpenAllCards", "frames 2", "pages");
+
+            Assert.Contains("CPurchaseSuccessfullScript : purchased AMATEUR PACK", output);
+            Assert.Equal(5, Regex.Matches(Store(output), "Card \\d+ added to the inventory").Count);
+            Assert.Contains("CTopBarScript : gold 50, silver 400", output);
+            Assert.Equal(5, Count(output, "Open Card animation done"));
+            Assert.Contains("CGameFSM : STORE_STATE -> TEAMMANAGEMENT_STATE", output);
+            Assert.Contains("TEAM_MANAGEMENT_PAGE", ExampleRun.Pages(output));
+        }
+    }
+
+    [Fact]
+    public void CardShownInTheStoreIsBoughtWithSilver()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2",
+                "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
+                "click CStorePage_new.PurchaseSuccessContinueButtonClicked", "click CStorePage_new.OpenAllCards", "frames 2",
+                "click CCardData.BuyCardClicked", "click CStorePage_new.StoreBuyButtonClicked", "frames 2");
+
+            string card = Regex.Match(output, "CCardCDMHandler : selected card (\\d+)").Groups[1].Value;
+            Match bought = Regex.Match(output, "in_app_currency currency=silver amount=(\\d+) action=buy .* balance=(\\d+) .* itemId=" + card + " ");
+            Assert.True(bought.Success, "no silver purchase of card " + card);
+            Assert.Equal(400 - int.Parse(bought.Groups[1].Value), int.Parse(bought.Groups[2].Value));
+            Assert.Contains("Card " + card + " added to the inventory (placeholder 6)", output);
+        }
+    }
+
+    [Fact]
+    public void InventorySlotsAreBoughtWithGoldAtTheRisingPrice()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.InventoryAddButtonClicked", "frames 2",
+                "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.StoreBuyButtonClicked",
+                "click CStorePage_new.PurchaseSuccessContinueButtonClicked",
+                "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.StoreBuyButtonClicked");
+
+            Assert.Contains("currency=gold amount=10 action=buy itemType=durable source=store balance=40 level=0 category=2 itemId=inventory_slot_1", output);
+            Assert.Contains("currency=gold amount=20 action=buy itemType=durable source=store balance=20 level=0 category=2 itemId=inventory_slot_2", output);
+            Assert.Contains("CTopBarScript : cards 0/60", output);
+        }
+    }
+
+    [Fact]
+    public void RealMoneyPurchasesInTheStoreStayUnpaid()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2",
+                "click CStorePage_new.GoldBuyButtonClicked 0", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
+                "click CStorePage_new.SilverBuyButtonClicked 1", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
+                "click CStorePage_new.CardPackButtonClicked 4 epic", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
+                "click CStorePage_new.RemoveAds", "frames 2");
+
+            foreach (string product in new[] { "Consumable 10010", "Consumable 20060", "Consumable 10100", "Nonconsumable 30100_1" })
+            {
+                Assert.Contains("[Billing] IAP.purchase" + product.Replace(" ", "Product ") + " -> cancelled", output);
+            }
+            Assert.Equal(4, Count(output, "CInAppPopUpScript : Error"));
+            Assert.DoesNotContain("CInAppPopUpScript : Success", output);
+            Assert.DoesNotContain("selectedGoldButtonId :", output);
+            Assert.DoesNotContain("\"remove_ads\": 1", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
+        }
+    }
+
+    [Fact]
+    public void GuestWithoutFundsGetsTheInsufficientPopupsAndTheirExits()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnCareerModeClick", "frames 2",
+                "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.PopUpErrorCancelButtonClicked",
+                "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.BuyGoldPopUpError",
+                "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.BurnCardpopUpError", "frames 2");
+
+            Assert.Contains("CTopBarScript : gold 0, silver 0", output);
+            Assert.Contains("CPopUpErrorScript : INSUFFICIENT SILVER", output);
+            Assert.Equal(2, Count(output, "CPopUpErrorScript : INSUFFICIENT GOLD"));
+            Assert.Equal(2, Count(output, "[DMO] page_view page=insufficient_gold"));
+            string afterBuyGold = output.Substring(output.IndexOf("clicked CStorePage_new.InventoryBuyButtonClicked"));
+            Assert.Contains("product Details ::: Product productId ::: 10010", afterBuyGold);
+            Assert.DoesNotContain("added to the inventory", Store(output));
+            // Burning cards is done in team management, which a guest reaches through the login.
+            Assert.Contains("CGameFSM : STORE_STATE -> LOGIN_STATE", output);
+        }
+    }
+
+    [Fact]
+    public void PokktOfferWallIsNeverFilled()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2", "click CStorePage_new.PokktButtonClicked");
+
+            Assert.Contains("[Pokkt] IsOfferWallAvailable -> false", output);
+            Assert.DoesNotContain("GetOfferWall", output);
+        }
+    }
+
+    [Fact]
+    public void CareerButtonOpensTheOldCardDeckStoreOnTheInventory()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnCareerModeClick", "frames 2", "pages",
+                "click CGameFSM.CardDeckmanagementBackButtonClicked", "frames 2", "pages");
+
+            Assert.Contains("CGameFSM : MAINMENU_STATE -> STORE_STATE", output);
+            Assert.Contains("CStoreState : store opened on the Inventory tab", output);
+            Assert.Contains("STORE_PAGE", ExampleRun.Pages(output, 0));
+            Assert.Contains("CGameFSM : STORE_STATE -> MAINMENU_STATE", output);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
+        }
+    }
+}
