@@ -25,10 +25,14 @@ namespace Example
             Engine.RegisterScene(7, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
         }
 
-        /// <summary>The splash: the ads manager (which keeps itself across scenes) and the script that switches to BaseScene.</summary>
+        /// <summary>
+        /// The splash: the ads manager and the receiver of the ad SDK's callbacks (both keep themselves across
+        /// scenes) and the script that switches to BaseScene.
+        /// </summary>
         static void Splash(GameObject root)
         {
             new GameObject("AdsManager", typeof(CAdsManager));
+            new GameObject("AdmofiAndroidManager", typeof(AdmofiAndroidManager));
             Child(root, "Splash", typeof(SplashScreen));
         }
 

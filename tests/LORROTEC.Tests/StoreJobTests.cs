@@ -174,4 +174,180 @@ public class StoreJobTests
             Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
         }
     }
+
+    [Fact]
+    public void BillingStartsAndListsTheProductsOnceWithNothingStuck()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone);
+
+            Assert.Equal(1, Count(output, "[Billing] IAP.init"));
+            Assert.Contains("[Billing] IAP.requestProductData 10030,10010,10060,10020,10050,10100,12500,30100_1,30500_1,20020,20060,20030,20050,40100_1,40200_1,40300_1,50500_1,50200_1,50100_1,dum111", output);
+            Assert.Contains("InApp Unity : ItemDescriptionReceived : m_productList_IAP.Count = 29", output);
+            Assert.Contains("InApp Unity : Product status 0", output);
+            Assert.DoesNotContain("Consuming product id", output);
+        }
+    }
+
+    [Fact]
+    public void RemoveAdsBoughtFromTheMainMenuStaysUnpaid()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.RemoveAds", "frames 2", "click CMainMenuPage.FreeGold");
+
+            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 30100_1 -> cancelled", output);
+            Assert.Contains("InApp Unity : OnItemPurchased : a_ProductId : 30100_1 : False", output);
+            Assert.Contains("Remove ads", output);
+            Assert.DoesNotContain("\"remove_ads\": 1", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
+            // The ads go on: the rewarded video is still asked for.
+            Assert.Contains("action=video_button_click placement=Pro_cricket_IncentivizedVideo_1", output);
+        }
+    }
+
+    [Fact]
+    public void RestorePurchasesFindsNothingOwned()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.SettingsButtonClicked", "frames 2", "pages",
+                "click CSettingsPage.OnRestorePurchaseClicked", "frames 2");
+
+            Assert.Contains("SETTINGS_PAGE", ExampleRun.Pages(output));
+            foreach (string product in new[] { "12500", "30100_1", "30500_1", "50500_1", "50200_1", "50100_1" })
+            {
+                Assert.Contains("CSettingsPage : restore " + product + " = False", output);
+            }
+            Assert.DoesNotContain("= True", output.Substring(output.IndexOf("clicked CMainMenuPage.SettingsButtonClicked")));
+            Assert.DoesNotContain("\"remove_ads\": 1", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
+        }
+    }
+
+    [Fact]
+    public void PurchaseNotSavedOpensAMailToSupport()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CGameFSM.OnInAppPurchaseSaveToOurServerFailedPopupOkClicked");
+
+            Assert.Contains("[Application] OpenURL mailto:support@cricketgame.example?subject=In-App%20Failure&body=Hello%20Support%20Team%2C%0A%0AMy%20User%20Name%20%3A%20Team%0A", output);
+        }
+    }
+
+    [Fact]
+    public void AdSdkStartsWithTheAdUnitsAndPreloads()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run();
+
+            Assert.Contains("AdmofiAndroid: assignListeners Called", output);
+            Assert.Equal(15, Count(output, "[Android] com.admofi.sdk.lib.and.unity.AdmofiUnityPlugin.instance.mInit(null, ,YOUR_ADMOFI_"));
+            foreach (string unit in new[] { "MAIN_MENU", "INTERSTITIAL_2", "INCENTIVE_VIDEO_1" })
+            {
+                Assert.Contains("AdmofiUnityPlugin.instance.requestInterstitalAd(YOUR_ADMOFI_" + unit + "_ID)", output);
+            }
+            Assert.DoesNotContain("requestInterstitalAd(YOUR_ADMOFI_INCENTIVE_VIDEO_2_ID)", output);
+        }
+    }
+
+    [Fact]
+    public void InterstitialsAndBannersWaitForTheTutorialButRewardedVideosDoNot()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click CAdsManager.CreateBanner YOUR_ADMOFI_BANNER_1_ID MAINMENU_STATE",
+                "click CAdsManager.ShowInterstatial YOUR_ADMOFI_MAIN_MENU_ID", "click CAdsManager.ShowInterstatial YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID");
+
+            Assert.Contains("ShowInterstatial : YOUR_INTERSTITIAL_AD_UNIT_ID", output);
+            Assert.Contains("[DMO] ad_placement_action action=inter_start placement=Back to Main Menu", output);
+            Assert.DoesNotContain("showBannerAd", output);
+            Assert.Equal(1, Count(output, "AdmofiUnityPlugin.instance.showInterstitalAd("));
+            Assert.Contains("AdmofiUnityPlugin.instance.showInterstitalAd(YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID)", output);
+        }
+    }
+
+    [Fact]
+    public void FreeSilverVideoIsNotFilledAndGivesNoSilver()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CMainMenuPage.FreeGold", "frames 2", "pages");
+
+            Assert.Contains("[DMO] ad_placement_action action=video_button_click placement=Pro_cricket_IncentivizedVideo_1", output);
+            Assert.Contains("Popup Popup1 (Error, Other): NO ADS - Ads not available", output);
+            Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output));
+            Assert.DoesNotContain("showInterstitalAd(", output);
+            Assert.DoesNotContain("incent ad", output);
+            Assert.DoesNotContain("rmsVideoTime", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
+        }
+    }
+
+    [Fact]
+    public void AdSdkCallbacksReachTheAdsManagerAndItsAnalytics()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click AdmofiAndroidManager.onAdmAdLoaded YOUR_ADMOFI_MAIN_MENU_ID",
+                "click AdmofiAndroidManager.onAdmAdReady ADMOFI_AD_UNIT_ID_BACK_TO_MAIN_MENU", "click AdmofiAndroidManager.onAdmAdClicked YOUR_ADMOFI_MAIN_MENU_ID",
+                "click AdmofiAndroidManager.onAdmErrorNoNetwork YOUR_ADMOFI_GAME_EXIT_ID", "click AdmofiAndroidManager.onAdmWalletTransactionSuccess game_admw_50",
+                "click AdmofiAndroidManager.onAdmNoAd YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID", "frames 2", "pages");
+
+            Assert.Contains("[DMO] ad_placement_action action=inter_ad_cached placement=Back to Main Menu", output);
+            Assert.Contains("[DMO] ad_placement_action action=fill_received placement=Back to Main Menu", output);
+            Assert.Contains("[DMO] ad_placement_action action=inter_clicked placement=Back to Main Menu", output);
+            Assert.Contains("[DMO] ad_placement_action action=inter_error_no_network placement=game exit", output);
+            Assert.Contains("AdmofiAndroid: OnAdmWalletTransactionSuccessEvent fired with appID::game ::: 50", output);
+            Assert.Contains("[DMO] ad_placement_action action=Pro_cricket_IncentivizedVideo_not_available placement=Pro_cricket_IncentivizedVideo_1", output);
+            Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output));
+        }
+    }
+
+    [Fact]
+    public void OverInningsAndMatchInterstitialsAreRequestedAndHeldBackDuringTheTutorial()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click CAdsManager.LoadOverCompleteInterstatial", "click CAdsManager.LoadInningsCompleteInterstatial",
+                "click CAdsManager.LoadMatchCompleteInterstatial", "click CAdsManager.ShowOverCompleteInterstatial",
+                "click CAdsManager.ShowInningsCompleteInterstatial", "click CAdsManager.ShowMatchCompleteInterstatial");
+
+            foreach (string unit in new[] { "OVER_COMPLETE", "INNINGS_COMPLETE", "MATCH_COMPLETE" })
+            {
+                Assert.Contains("AdmofiUnityPlugin.instance.requestInterstitalAd(YOUR_ADMOFI_" + unit + "_ID)", output);
+                Assert.Contains("ShowInterstatial : YOUR_ADMOFI_" + unit + "_ID", output);
+            }
+            Assert.Contains("[DMO] ad_placement_action action=inter_start placement=Over Complete", output);
+            Assert.Contains("[DMO] ad_placement_action action=inter_start placement=Match Complete", output);
+            Assert.DoesNotContain("showInterstitalAd(", output);
+        }
+    }
+
+    [Fact]
+    public void FirstTimeFlowStartsTheScriptedTutorialMatch()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click CGameFSM.CheckForFTUEStatus", "frames 2");
+
+            Assert.Contains("FTUE status Start -> Splash", output);
+            Assert.Contains("\"pro2\":\"0,0,0,0,,Start,1,", output);
+            Assert.Contains("CGameFSM : MAINMENU_STATE -> FIRST_INNING_ENTRY_STATE", output);
+        }
+    }
+
+    [Fact]
+    public void SkippingTheTutorialMatchGoesBackToTheMainMenu()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click CGameFSM.CheckForFTUEStatus", "frames 100", "click CGameFSM.OnSkipFTUEClicked", "frames 200", "pages");
+
+            Assert.Matches("\\[DMO\\] game_actions type=ftue action=50[12]_skip_tutorial_", output);
+            string afterSkip = output.Substring(output.IndexOf("type=ftue action=50"));
+            Assert.Matches("CGameFSM : \\w+ -> MAINMENU_STATE", afterSkip);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output));
+        }
+    }
 }
