@@ -350,4 +350,18 @@ public class StoreJobTests
             Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output));
         }
     }
+
+    [Fact]
+    public void EventMatchProgressIsSavedOnTheBackend()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = Play(phone, "click CGameFSM.CheckForFTUEStatus", "frames 100", "click CGameFSM.ReStartMatch 1 2", "frames 100");
+
+            Assert.Contains("CEventsManager.TriggerMatch: event 1", output);
+            string events = File.ReadAllText(Path.Combine(phone.DataFolder, "App42", "MAIN", "UserDataEventsProCricket.json"));
+            Assert.Contains("\"uid\": \"Team\"", events);
+            Assert.Contains("{\\\"id\\\":1,\\\"stage\\\":1,\\\"matchId\\\":2,\\\"played\\\":1}", events);
+        }
+    }
 }
