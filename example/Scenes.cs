@@ -25,14 +25,11 @@ namespace Example
             Engine.RegisterScene(7, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
         }
 
-        /// <summary>
-        /// The splash: the ads manager and the receiver of the ad SDK's callbacks (both keep themselves across
-        /// scenes) and the script that switches to BaseScene.
-        /// </summary>
+        /// <summary>The splash: the ads manager (which keeps itself across scenes) and the script that switches to BaseScene.</summary>
         static void Splash(GameObject root)
         {
             new GameObject("AdsManager", typeof(CAdsManager));
-            new GameObject("AdmofiAndroidManager", typeof(AdmofiAndroidManager));
+            new GameObject("AdmofiAndroidManager", typeof(AdmofiAndroidManager)); // the ad SDK's callbacks reach it by name
             Child(root, "Splash", typeof(SplashScreen));
         }
 
@@ -96,7 +93,7 @@ namespace Example
         static void MenuUI(GameObject root)
         {
             UIScene(root,
-                Page(typeof(CMainMenuPage)), StorePage(), Page(typeof(CGenericPopupPage)),
+                Page(typeof(CMainMenuPage)), Page(typeof(CStorePage_new)), Page(typeof(CGenericPopupPage)),
                 Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP), Page(typeof(CLoadingPage)),
                 Page(typeof(CAssetBundleDownloadedPopupPage)), Page(typeof(CSettingsPage)), Page(typeof(CCreditsAndInfoPage)),
                 Page(typeof(CProfilePage)), Page(typeof(CLeaderBoardPage)), Page(typeof(CMailPage)), Page(typeof(CAchievementsPage)),
@@ -131,9 +128,8 @@ namespace Example
         }
 
         /// <summary>The store page prefab: the scripts its pop-ups, card pack area and list elements hold.</summary>
-        static CUIPage StorePage()
+        static void StorePage(CUIPage page)
         {
-            CUIPage page = Page(typeof(CStorePage_new));
             Hold(page, "m_CountryGridElement", typeof(CCountryName));
             Hold(page, "m_CardPackObject", typeof(CStoreCardPackPurchase));
             Hold(page, "m_GoldButtonObject", typeof(CGoldButtonsContents));
@@ -148,7 +144,6 @@ namespace Example
             Hold(page, "m_BuyConfirmation_PopUp", typeof(CBuyConfirmationScript));
             Hold(page, "m_Error_PopUp", typeof(CPopUpErrorScript));
             Hold(page, "m_PurchaseSuccessed_PopUp", typeof(CPurchaseSuccessfullScript));
-            return page;
         }
 
         /// <summary>Adds a script to the object that a page's field refers to (a GameObject or a component's object).</summary>
@@ -163,6 +158,7 @@ namespace Example
         {
             CUIPage page = (CUIPage)Engine.CreatePrefab(type.Name, type).GetComponent(type);
             page.m_PageId = id;
+            if (page is CStorePage_new) StorePage(page);
             return page;
         }
 
