@@ -29,6 +29,7 @@ namespace Example
         static void Splash(GameObject root)
         {
             new GameObject("AdsManager", typeof(CAdsManager));
+            new GameObject("AdmofiAndroidManager", typeof(AdmofiAndroidManager)); // the ad SDK's callbacks reach it by name
             Child(root, "Splash", typeof(SplashScreen));
         }
 
@@ -161,11 +162,38 @@ namespace Example
             handler.m_listOfPages.AddRange(pages);
         }
 
+        /// <summary>The store page prefab: the scripts its pop-ups, card pack area and list elements hold.</summary>
+        static void StorePage(CUIPage page)
+        {
+            Hold(page, "m_CountryGridElement", typeof(CCountryName));
+            Hold(page, "m_CardPackObject", typeof(CStoreCardPackPurchase));
+            Hold(page, "m_GoldButtonObject", typeof(CGoldButtonsContents));
+            Hold(page, "m_SilverButtonObject", typeof(CSilverButtonsContents));
+            CCardPackContainerScript container = (CCardPackContainerScript)Hold(page, "m_CardPackContainer", typeof(CCardPackContainerScript));
+            for (int i = 0; i < 5; i++)
+            {
+                CCardData card = Child(container.gameObject, "Card" + i, typeof(BoxCollider), typeof(CCardData), typeof(CCardCDMHandler)).GetComponent<CCardData>();
+                card.m_CardTypeSprite = new[] { new Sprite(), new Sprite(), new Sprite(), new Sprite(), new Sprite() };
+                container.m_CardSlots.Add(card);
+            }
+            Hold(page, "m_BuyConfirmation_PopUp", typeof(CBuyConfirmationScript));
+            Hold(page, "m_Error_PopUp", typeof(CPopUpErrorScript));
+            Hold(page, "m_PurchaseSuccessed_PopUp", typeof(CPurchaseSuccessfullScript));
+        }
+
+        /// <summary>Adds a script to the object that a page's field refers to (a GameObject or a component's object).</summary>
+        static Component Hold(Component page, string field, Type script)
+        {
+            object value = page.GetType().GetField(field).GetValue(page);
+            return (value as GameObject ?? ((Component)value).gameObject).AddComponent(script);
+        }
+
         /// <summary>A page prefab; the id is what the prefab would hold for pages that don't set it themselves.</summary>
         static CUIPage Page(Type type, PageId id = PageId.NONE_PAGE)
         {
             CUIPage page = (CUIPage)Engine.CreatePrefab(type.Name, type).GetComponent(type);
             page.m_PageId = id;
+            if (page is CStorePage_new) StorePage(page);
             return page;
         }
 
