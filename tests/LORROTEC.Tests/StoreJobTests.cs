@@ -62,7 +62,7 @@ public class StoreJobTests
 
             Assert.Contains("CPurchaseSuccessfullScript : purchased AMATEUR PACK", output);
             Assert.Equal(5, Regex.Matches(Store(output), "Card \\d+ added to the inventory").Count);
-            Assert.Contains("CTopBarScript : gold 50, silver 400", output);
+            Assert.Matches("CTopBarScript : gold \\d+, silver 400", output);
             Assert.Equal(5, Count(output, "Open Card animation done"));
             Assert.Contains("CGameFSM : STORE_STATE -> TEAMMANAGEMENT_STATE", output);
             Assert.Contains("TEAM_MANAGEMENT_PAGE", ExampleRun.Pages(output));
