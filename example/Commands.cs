@@ -10,7 +10,8 @@ namespace Example
     /// <summary>
     /// The commands the example reads, one a line, playing the phone's touch screen:
     /// `frames N` runs N frames; `click Class.Method [args]` does what a tap on an NGUI button does (calls the
-    /// method on the active component of that class, as the button's EventDelegate would); `key Escape`
+    /// method on the active component of that class, as the button's EventDelegate would; optional parameters
+    /// left out take their defaults); `key Escape`
     /// presses the back button for the next frame; `pages` lists the active pages; `quit` quits.
     /// </summary>
     public static class Commands
@@ -97,12 +98,12 @@ namespace Example
                 return "click: no active " + className;
             }
             MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length == args.Length);
+                .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length >= args.Length && m.GetParameters().Count(p => !p.IsOptional) <= args.Length);
             if (method == null)
             {
                 return "click: " + className + " has no " + methodName + " taking " + args.Length + " argument(s)";
             }
-            object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+            object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
             try
             {
                 method.Invoke(component, values);

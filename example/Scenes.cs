@@ -104,7 +104,7 @@ namespace Example
                 Page(typeof(CWorldTourProgressionMainMapPage)), Page(typeof(CWorldTourProgressionTrophySelectPage)),
                 Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
                 Page(typeof(CWorldCupTeamSelectPage)), Page(typeof(CWorldCupFixtureSelectPage)), Page(typeof(CWorldCupTryAndBuyPage)),
-                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)));
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)));
         }
 
         static void GameUI(GameObject root)

@@ -712,27 +712,18 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 
 	/// <summary>
 	/// The batsman who would be run out if the stumps were broken at one end (a_bStrikerEnd: the
-	/// striker's end): one running to that end, or standing out of his ground there. Null if none.
+	/// striker's end): one running to that end or standing there, who is not yet in his ground.
+	/// Null if none.
 	/// </summary>
 	public CBatsman GetBatsmanShortOfCrease(bool a_bStrikerEnd)
 	{
 		foreach (CBatsman _batsman in new CBatsman[] { m_Striker, m_NonStriker })
 		{
-			if (_batsman.IsRunning)
+			bool _bAtThatEnd = _batsman.IsRunning ? (_batsman.RunTarget.z > 0f) == a_bStrikerEnd : _batsman.IsAtStrikerEnd == a_bStrikerEnd;
+			float _fromCrease = Mathf.Abs(_batsman.transform.position.z - GetCreasePosition(a_bStrikerEnd).z);
+			if (_bAtThatEnd && _fromCrease > CREASE_TOLERANCE)
 			{
-				bool _bHeadingToStrikerEnd = _batsman.RunTarget.z > 0f;
-				if (_bHeadingToStrikerEnd == a_bStrikerEnd)
-				{
-					return _batsman;
-				}
-			}
-			else if (_batsman.IsAtStrikerEnd == a_bStrikerEnd)
-			{
-				float _fromCrease = Mathf.Abs(_batsman.transform.position.z - GetCreasePosition(a_bStrikerEnd).z);
-				if (_fromCrease > CREASE_TOLERANCE)
-				{
-					return _batsman;
-				}
+				return _batsman;
 			}
 		}
 		return null;
