@@ -104,7 +104,7 @@ namespace Example
                 Page(typeof(CWorldTourProgressionMainMapPage)), Page(typeof(CWorldTourProgressionTrophySelectPage)),
                 Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
                 Page(typeof(CWorldCupTeamSelectPage)), Page(typeof(CWorldCupFixtureSelectPage)), Page(typeof(CWorldCupTryAndBuyPage)),
-                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)));
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)), Lobby());
         }
 
         static void GameUI(GameObject root)
@@ -131,6 +131,15 @@ namespace Example
         {
             CUIPage page = (CUIPage)Engine.CreatePrefab(type.Name, type).GetComponent(type);
             page.m_PageId = id;
+            return page;
+        }
+
+        /// <summary>The LAN lobby (no screen id opens it) with the network manager and its network view.</summary>
+        static CUIPage Lobby()
+        {
+            CUIPage page = Page(typeof(CMultiplayerLobbyPage));
+            page.gameObject.AddComponent<MultiPlayerNetworkManager>();
+            page.gameObject.AddComponent<NetworkView>();
             return page;
         }
 

@@ -97,9 +97,10 @@ public class CEventsManager : MBSingleton<CEventsManager>
 	}
 
 	/// <summary>
-	/// Called when a match scene has loaded, with the teams that play. An announced event match is
-	/// counted for the running event (stage, match and one more match played) and the progress saved;
-	/// any other match is not an event match and changes nothing.
+	/// Called when the scenes are ready for the announced event match (CSceneLoadingHandler.RestartGame
+	/// after CGameFSM.ReStartMatch), with the teams that play. The match is counted for the running
+	/// event (stage, match and one more match played) and the progress saved, then it is played again
+	/// from the toss. Without an announced event match nothing happens.
 	/// </summary>
 	public void TriggerMatch(int a_iUserTeamId, int a_iOpponentTeamId)
 	{
@@ -108,6 +109,7 @@ public class CEventsManager : MBSingleton<CEventsManager>
 			return;
 		}
 		m_bEventMatchPending = false;
+		PlayMatchAgain(a_iUserTeamId, a_iOpponentTeamId);
 
 		int aEventID = GetFirstEventID();
 		if (aEventID == -1)
@@ -124,6 +126,22 @@ public class CEventsManager : MBSingleton<CEventsManager>
 		DebugUtils.Log("CEventsManager.TriggerMatch: event " + aEventID + " teams " + a_iUserTeamId + " v " + a_iOpponentTeamId + ", match " + (aPlayed + 1), 12, DebugCategory.EVENTS);
 
 		Singleton<StorageManager>.Instance.SaveOrUpdateUserDataForEvents();
+	}
+
+	/// <summary>
+	/// The match goes back to its toss, between the teams given, or the last match's teams when none
+	/// are (-1), with a fresh score.
+	/// </summary>
+	private void PlayMatchAgain(int a_iUserTeamId, int a_iOpponentTeamId)
+	{
+		CGameFSM aGameFSM = CGameFSM.Instance;
+		if (a_iUserTeamId > 0 && a_iOpponentTeamId > 0)
+		{
+			aGameFSM.UserTeamID = a_iUserTeamId;
+			aGameFSM.OppositionTeamID = a_iOpponentTeamId;
+		}
+		aGameFSM.MatchScoreManager.InitialiseTeams();
+		aGameFSM.TransitionTo(CGameState.StateEvents.TOSS_STATE, false);
 	}
 	#endregion
 

@@ -18,6 +18,12 @@ public class COpponetSelectionAndLocationPage : CUIPage
 	/// </summary>
 	private static readonly string[] OVERS_PURCHASE_KEY = new string[] { string.Empty, "QuickMatchMode_2", "QuickMatchMode_5", "QuickMatchMode_20" };
 
+	/// <summary>
+	/// The in-app product that unlocks each match length of m_OversOptions (CInAppManager sets the flag
+	/// above when it is bought); empty for the length that is free.
+	/// </summary>
+	private static readonly string[] OVERS_PRODUCT_ID = new string[] { string.Empty, CInAppManager.OVERS_2, CInAppManager.OVERS_5, CInAppManager.OVERS_20 };
+
 	#endregion
 
 	#region PUBLIC_VARIABLES
@@ -237,13 +243,18 @@ public class COpponetSelectionAndLocationPage : CUIPage
 	}
 
 	/// <summary>
-	/// Picks a match length; one not bought yet is refused.
+	/// Picks a match length; one not bought yet is offered for purchase instead (once bought,
+	/// CInAppManager opens the quick match again with it).
 	/// </summary>
 	public void OnOversSelected(int a_OversIndex)
 	{
 		if (!IsOversUnlocked(a_OversIndex))
 		{
 			DebugUtils.Log("COpponetSelectionAndLocationPage : match length " + a_OversIndex + " is locked");
+			if (a_OversIndex > 0 && a_OversIndex < OVERS_PRODUCT_ID.Length)
+			{
+				Singleton<CInAppManager>.Instance.PurchaseNonConsumable(OVERS_PRODUCT_ID[a_OversIndex]);
+			}
 			return;
 		}
 		m_OversIndex = a_OversIndex;

@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Practice nets set-up: the batsman's hand and tier and the bowler's hand, tier and type. Next hands
-/// the choice to CGameFSM.SetNetsData.
+/// the choice to CGameFSM.SetNetsData and loads the nets (CSceneLoadingHandler.SwitchToNets).
 /// </summary>
 public class CPracticeNetSelectionPage : CUIPage
 {
@@ -30,8 +30,10 @@ public class CPracticeNetSelectionPage : CUIPage
 
 	public void OnNextButtonClicked()
 	{
+		GameFSM.CurrentGameMode = CGameFSM.EGameMode.Nets;
 		GameFSM.SetNetsData(m_BatsmanHand, m_BatsmanTier, m_BowlerHand, m_BowlerTier, m_BowlerType);
 		GameFSM.OnPracticeSettingsNextClicked();
+		MBSingleton<CSceneLoadingHandler>.Instance.SwitchToNets();
 	}
 
 	public void BackButtonPressed()

@@ -1,0 +1,420 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Text.RegularExpressions;
+using Xunit;
+
+/// <summary>
+/// Quick match, Batting Star, the pre-match screens, the match itself (batting, running, bowling, wickets,
+/// fielding, keeping), its end, the nets and multiplayer (jobs C, D, E, F, G, J, K), played through the example.
+/// A match's dice are not fixed: the assertions hold whatever they give.
+/// </summary>
+public class MatchJobTests
+{
+    static readonly string[] StarterPack =
+        { "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2" };
+
+    /// <summary>A new player's first quick match, up to the toss (favourite team India, against Australia, 1 over).</summary>
+    static readonly string[] ToTheToss = StarterPack.Concat(new[]
+    {
+        "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
+        "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
+    }).ToArray();
+
+    [Fact]
+    public void C1_D2_E2_E3_E5_E6_E7_E8_F1_F2_F3_G1_G3_QuickMatchIsPlayedBattingFirstToTheCupCeremony()
+    {
+        using (Player player = new Player())
+        {
+            string setUp = player.Do(StarterPack.Concat(new[]
+            {
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
+                "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.OnODIButtonClicked", "frames 2",
+                "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40",
+            }).ToArray());
+            // The player bats, then bowls; he stops at the last score card, where a cup win would show its ceremony.
+            string firstInnings = player.PlayUntil(() => player.Entered.Contains("SECOND_INNING_ENTRY_STATE"));
+            string secondInnings = player.PlayUntil(() => player.InGameState == "ScoreState");
+            string ceremony = player.Do("click CGameFSM.ShowCelebrationCutscene", "frames 20", "click CGameFSM.OnSkipButtonClick", "frames 80");
+
+            // C1: the favourite team the first time (kept for the next time), the team selection, then the toss.
+            Assert.Contains("CGameFSM : MAINMENU_STATE -> FAV_TEAM_SELECTION_STATE", setUp);
+            Assert.Contains("CGameFSM : FAV_TEAM_SELECTION_STATE -> TEAMSELECTION_STATE", setUp);
+            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> TEAMSELECTION_STATE", setUp);
+            Assert.Contains("CGameFSM : TEAMSELECTION_STATE -> TOSS_STATE", setUp);
+            Assert.Contains("\"UserHomeFavTeamsId\": 1,", player.PlayerPrefs);
+            // D2: batting first, the user's side (India) goes in and the match scenes load.
+            Assert.Contains("CGameFSM : TOSS_STATE -> FIRST_INNING_ENTRY_STATE", setUp);
+            Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", setUp);
+            Assert.Contains("ChangeToNewBowler() Australia Player", setUp);
+            // E6: the skip ends the batsmen's walk in; the first batting and the first bowling show their tutorial once.
+            Assert.Equal(1, Count(firstInnings, "CUIManager: added FTUE_BATTING"));
+            Assert.Equal(1, Count(secondInnings, "CUIManager: added FTUE_BOWLING"));
+            // E2, E3: the shots are played and hit; the running controls come up and the batsmen run.
+            Assert.Contains("CUIManager: added RUNNING_CONTROL_PAGE", firstInnings);
+            Assert.Matches("run completed|run out at the", firstInnings);
+            // E5, E7, E8: a wicket falls, the batsman walks off, the player sends the next one in.
+            Assert.Contains("TransitionTo() BatsmanExit", firstInnings);
+            Assert.Contains("TransitionTo() BattingSelectionState", firstInnings);
+            Assert.Contains("OnBatsmanEntry() new batsman at the", firstInnings);
+            // F1, F2, F3: the fielders chase a hit ball and throw it in; the keeper takes the ball that is let go.
+            Assert.Matches("run out at the|caught by|catch dropped|boundary", firstInnings + secondInnings);
+            Assert.Contains("OnWicketKeeperMissTheBall", firstInnings + secondInnings);
+            // G1: after the first innings' score card the sides swap; after the second, the result.
+            Assert.Contains("CGameFSM : SECOND_INNING_ENTRY_STATE -> GAMEPLAY_STATE", secondInnings);
+            Assert.Matches(@"SetMatchResult\(\) (WIN|LOSE|DRAW)", secondInnings);
+            // G3: the cup ceremony, skipped, ends the match; with both tutorials seen the player is back at the team selection.
+            Assert.Contains("TransitionTo() CupceremonyState", ceremony);
+            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> TEAMSELECTION_STATE", ceremony);
+            Assert.Equal(new[] { "OPPONENT_SELECTION_AND_LOCATION_PAGE" }, player.Pages.Where(p => p != "SUPERSTAR_OF_THE_DAY"));
+        }
+    }
+
+    [Fact]
+    public void D2_E4_E6_G5_BowlingFirstTheBowlerIsChosenAndTheEventMatchRestartsFromItsResult()
+    {
+        using (Player player = new Player())
+        {
+            player.Do(ToTheToss);
+            string firstInnings = player.Do("click CTossPage.OnBowlingSelected", "frames 40");
+            firstInnings += player.PlayUntil(() => player.InGameState == "BowlingControlState");
+            string chosen = player.Do("click CGameFSM.OnBowlerSelectionByUser 105", "frames 2");
+            string match = player.PlayUntil(() => player.InGameState == "ResultState");
+            string restart = player.Do("click CGameFSM.ReStartMatch 1 1", "frames 100");
+            string again = player.Do("click CTossPage.OnBattingSelected", "frames 40");
+
+            // D2, E6: bowling first, the user's side (India) takes the field; the bowling tutorial comes first.
+            Assert.Contains("CGameFSM : TOSS_STATE -> FIRST_INNING_ENTRY_STATE", firstInnings);
+            Assert.Contains("ChangeToNewBowler() India Player", firstInnings);
+            Assert.Contains("CUIManager: added FTUE_BOWLING", firstInnings);
+            // E4: the player's choice of bowler takes the ball; each marker placed is bowled and the delivery completes.
+            Assert.Contains("ChangeToNewBowler() India Player 5", chosen);
+            Assert.Contains("TransitionTo() BowlingNoBallControlState", match);
+            Assert.Matches(@"CMatchScoreManager :: \d+/\d+ after 0\.1 overs", match);
+            // G5: from the result the same event match is announced, unloaded, counted and played again from the toss.
+            Assert.Contains("CEventsManager.MatchStarted: True stage 1 match 1", restart);
+            Assert.Contains("CEventsManager.TriggerMatch: event 1", restart);
+            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> TOSS_STATE", restart);
+            Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", again);
+            Assert.Contains("TransitionTo() BattingEntryState", again);
+        }
+    }
+
+    [Fact]
+    public void E1_G2_PauseShowsTheScoreCardResumesAndQuitsToTheMenu()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(ToTheToss.Concat(new[]
+            {
+                "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2",
+                "click cBattingFtue.onClickButtonSkip_Back", "frames 2",
+                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 200", "pages",
+                "click CPauseMenuPage.OnReplayButtonClicked", "frames 2", "pages",
+                "click CScorePage.OnBackButtonClicked", "frames 2", "pages",
+                "click CPauseMenuPage.OnResumeButtonClicked", "frames 2", "pages",
+                "key Escape", "frames 2", "pages",
+                "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60", "pages",
+            }).ToArray());
+
+            // E1: paused, the game stands still (no ball is bowled); resumed, the batting goes on; the back button
+            // pauses again, and quitting leaves the match for the menu.
+            Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output, 0));
+            Assert.DoesNotContain("CMatchScoreManager :: ", output);
+            Assert.DoesNotContain("PAUSE_PAGE", ExampleRun.Pages(output, 3));
+            Assert.Contains("-------BACK BUTTON", output);
+            Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output, 4));
+            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE", output);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 5));
+            // G2: the pause's score card, and its back button to the pause.
+            Assert.Contains("SCORE_CARD_PAGE", ExampleRun.Pages(output, 1));
+            Assert.Equal(new[] { "INGAME_SCORE_HUD_PAGE", "PAUSE_PAGE" }, ExampleRun.Pages(output, 2));
+        }
+    }
+
+    [Fact]
+    public void D1_StadiumWeatherAndVersusScreensLeadToTheToss()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(StarterPack.Concat(new[]
+            {
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
+                "click CGameFSM.StadiumViewClickSkipCallback", "frames 2", "click CGameFSM.WeatherReportNextButtonClicked", "frames 2",
+                "click CGameFSM.OnContinueVersusScreen", "frames 2", "pages",
+            }).ToArray());
+
+            Assert.Contains("CInGameFSM :: TransitionTo() WeatherReportState", output);
+            Assert.Contains("CGameFSM : TEAMSELECTION_STATE -> TOSS_STATE", output);
+            Assert.Equal(1, Count(output, "-> TOSS_STATE"));
+            Assert.Contains("TossSelectionPage", ExampleRun.Pages(output));
+        }
+    }
+
+    [Fact]
+    public void J1_NetsPracticeIsSetUpLoadedPlayedAndLeft()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(StarterPack.Concat(new[]
+            {
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2",
+                "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "click CPracticeNetSelectionPage.BackButtonPressed", "frames 2",
+                "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "pages", "click CPracticeNetSelectionPage.OnNextButtonClicked", "frames 40",
+                "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBattingFtue.onClickButtonSkip_Back", "frames 300",
+                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60", "pages",
+            }).ToArray());
+
+            Assert.Contains("CGameFSM : PRACTICE_NETS_SETTINGS_PAGE_STATE -> QUICKMATCH_MAIN_MENU_STATE", output);
+            Assert.Contains("PRACTICE_NETS_SETTINGS_PAGE", ExampleRun.Pages(output, 0));
+            Assert.Contains("CGameFSM : NETS_MAIN_MENU_STATE -> NETS_GAMEPLEY_STATE", output);
+            Assert.Contains("SetupAllAvatar() avatars built for nets", output);
+            Assert.Matches(@"CMatchScoreManager :: \d+/0 after 0\.1 overs", output);
+            Assert.Contains("CGameFSM : NETS_GAMEPLEY_STATE -> MAINMENU_STATE", output);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
+        }
+    }
+
+    [Fact]
+    public void C3_C4_LongerQuickMatchesAndBattingStarStayLockedWhenThePurchaseIsCancelled()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(new[] { "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100" }.Concat(StarterPack).Concat(new[]
+            {
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
+                "click COpponetSelectionAndLocationPage.OnOversSelected 1", "frames 5", "pages",
+                "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2",
+                "click CMainMenuPage.OnOnlyBattingMatch", "frames 5", "pages",
+            }).ToArray());
+            string prefs = File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json"));
+
+            // C3: the 2-over match is offered for sale; the store answers cancelled, so it stays locked.
+            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 50100_1 -> cancelled", output);
+            Assert.Contains("OnItemPurchased : a_ProductId : 50100_1 : False", output);
+            Assert.Contains("OPPONENT_SELECTION_AND_LOCATION_PAGE", ExampleRun.Pages(output, 0));
+            Assert.Contains("\"QuickMatchMode_2\": 0,", prefs);
+            // C4: Batting Star is offered for sale to the logged-in player; cancelled, he stays on the main menu.
+            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 30500_1 -> cancelled", output);
+            Assert.DoesNotContain("ONLY_BATTING_TOURNAMENT_MAP_STATE", output);
+            Assert.Contains("\"OnlyBatting_mode\": 0,", prefs);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
+        }
+    }
+
+    [Fact]
+    public void C2_C5_QuickMatchShortcutsAndTheOldTournamentRoutes()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(StarterPack.Concat(new[]
+            {
+                "click CGameFSM.TeamSelectionCallBack", "frames 2", "click CGameFSM.TournamentSelectionCallback", "frames 2",
+                "click CGameFSM.TournamentSelectionBackButtonClickCallBack", "frames 2", "click CGameFSM.TeamSelectionBackCallBack", "frames 2",
+                "click CGameFSM.BackButtonClicked", "frames 2",
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2",
+                "click CQuickMatchMainMenuPage.OnDailyObjectiveButtonClicked", "frames 2", "click CGameFSM.DailyObjectiveBackKeyPressed", "frames 2",
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2",
+                "click CQuickMatchMainMenuPage.OnQuickPlayButtonClicked", "frames 20",
+            }).ToArray());
+
+            // C5: team selection -> team management -> tournament fixture, back to team management, back to where it
+            // came from (the fixture), then the menu.
+            Assert.Contains("CGameFSM : MAINMENU_STATE -> TEAMMANAGEMENT_STATE", output);
+            Assert.Contains("CGameFSM : FIXTURE_STATE -> TEAMMANAGEMENT_STATE", output);
+            Assert.Equal(2, Count(output, "CGameFSM : TEAMMANAGEMENT_STATE -> FIXTURE_STATE"));
+            Assert.Contains("CGameFSM : FIXTURE_STATE -> MAINMENU_STATE", output);
+            // C2: the daily objective shortcut, and quick play straight into play with no match set up.
+            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> DAILY_OBJECTIVE_STATE", output);
+            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> GAMEPLAY_STATE", output);
+            Assert.Contains("ApplyFieldingTeam() no fielding side", output);
+        }
+    }
+
+    [Fact]
+    public void K1_K2_MultiplayerMenuAndTheLanLobbyHostConnectAndExit()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(StarterPack.Concat(new[]
+            {
+                "click CMainMenuPage.OnMultiplayerClick", "frames 2", "pages", "click CMultiplayerMainMenuPage.BackButtonPressed", "frames 2",
+                "click MultiPlayerNetworkManager.ConnectToHost", "frames 2",
+                "click MultiPlayerNetworkManager.StartServer", "frames 2", "click CMultiplayerLobbyPage.onRefreshHostListClick", "frames 2",
+                "click CMultiplayerLobbyPage.onConnectClick", "frames 2", "click MultiPlayerNetworkManager.HandoverToken bowl", "frames 2",
+                "click MultiPlayerNetworkManager.ExitGame", "frames 2", "pages",
+            }).ToArray());
+
+            // K1: the multiplayer menu and its back button.
+            Assert.Contains("MULTIPLAYER_MAIN_MENU_PAGE", ExampleRun.Pages(output, 0));
+            Assert.Contains("CGameFSM : MULTI_PLAYER_MAIN_MENU_STATE -> MAINMENU_STATE", output);
+            // K2: no host to join until this phone hosts one; then it joins its own host, plays, and both sides leave.
+            Assert.Equal(1, Count(output, "Host is not created!"));
+            Assert.Contains("CGameFSM : MAINMENU_STATE -> GAMEPLAY_STATE", output);
+            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE", output);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
+        }
+    }
+
+    static int Count(string text, string part)
+    {
+        return Regex.Matches(text, Regex.Escape(part)).Count;
+    }
+
+    /// <summary>
+    /// The example on a phone of its own, played move by move: each command's answer (what the game printed up to
+    /// the `pages` line sent after it) is read before the next move is chosen, as a player watches the screen.
+    /// </summary>
+    sealed class Player : IDisposable
+    {
+        /// <summary>Frames from the batting controls coming up to the tap that meets the computer's delivery.</summary>
+        const int TapAfterFrames = 76;
+
+        readonly ExampleRun m_Phone = new ExampleRun();
+        readonly Process m_Process;
+        /// <summary>The game states entered so far.</summary>
+        public readonly HashSet<string> Entered = new HashSet<string>();
+        public string InGameState = string.Empty;
+        public string[] Pages = new string[0];
+        int m_Frame, m_TapFrame = -1, m_Balls;
+        bool m_NewInGameState, m_Ran;
+
+        public Player()
+        {
+            ProcessStartInfo start = new ProcessStartInfo("dotnet", "exec \"" + Path.Combine(AppContext.BaseDirectory, "example.dll") + "\"")
+            {
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+                UseShellExecute = false,
+            };
+            start.Environment["LORROTEC_DATA"] = m_Phone.DataFolder;
+            m_Process = Process.Start(start);
+            m_Process.BeginErrorReadLine();
+        }
+
+        public string PlayerPrefs
+        {
+            get { return File.ReadAllText(Path.Combine(m_Phone.DataFolder, "PlayerPrefs.json")); }
+        }
+
+        /// <summary>Runs the commands; returns what the game printed meanwhile.</summary>
+        public string Do(params string[] commands)
+        {
+            StringBuilder answer = new StringBuilder();
+            foreach (string command in commands)
+            {
+                m_Process.StandardInput.WriteLine(command);
+                m_Process.StandardInput.WriteLine("pages");
+                m_Process.StandardInput.Flush();
+                if (command.StartsWith("frames "))
+                {
+                    m_Frame += int.Parse(command.Substring(7));
+                }
+                string line;
+                while ((line = m_Process.StandardOutput.ReadLine()) != null)
+                {
+                    answer.AppendLine(line);
+                    Match state = Regex.Match(line, @"^CGameFSM : \S+ -> (\w+)");
+                    if (state.Success)
+                    {
+                        Entered.Add(state.Groups[1].Value);
+                    }
+                    Match inGame = Regex.Match(line, @"CInGameFSM :: TransitionTo\(\) (\w+)");
+                    if (inGame.Success)
+                    {
+                        InGameState = inGame.Groups[1].Value;
+                        m_NewInGameState = true;
+                    }
+                    if (line.StartsWith("pages: "))
+                    {
+                        Pages = line.Substring(7).Split(new[] { ", " }, StringSplitOptions.RemoveEmptyEntries);
+                        break;
+                    }
+                }
+                Assert.True(line != null, "the example ended");
+            }
+            return answer.ToString();
+        }
+
+        /// <summary>
+        /// Plays on as a player would until a_Done: closes the tutorials and the score and result cards, skips the
+        /// walk in, bats (taps the shot on every other ball, leaves the rest, runs after a hit, sends the next
+        /// batsman in after a wicket) and bowls (lets each ball go where the marker is). Returns what the game printed.
+        /// </summary>
+        public string PlayUntil(Func<bool> a_Done)
+        {
+            StringBuilder played = new StringBuilder();
+            for (int step = 0; !a_Done(); step++)
+            {
+                Assert.True(step < 5000, "the match did not get there");
+                played.Append(Do("frames 2"));
+                string move = a_Done() ? null : NextMove();
+                if (move != null)
+                {
+                    played.Append(Do(move));
+                }
+            }
+            return played.ToString();
+        }
+
+        string NextMove()
+        {
+            bool entered = m_NewInGameState;
+            m_NewInGameState = false;
+            if (Pages.Contains("FTUE_BATTING")) return "click cBattingFtue.onClickButtonSkip_Back";
+            if (Pages.Contains("FTUE_BOWLING")) return "click cBowlingFtue.onClickButtonSkip_Back";
+            if (Pages.Contains("SCORE_CARD_PAGE")) return "click CScorePage.OnClickSkip";
+            if (Pages.Contains("RESULT_PAGE")) return "click CNewWinLose.ResultClickSkipCallback";
+            if (Pages.Contains("RUNNING_CONTROL_PAGE") && !m_Ran)
+            {
+                m_Ran = true;
+                return "click CRunningControlPage.OnUpButtonClicked";
+            }
+            if (!entered && !(InGameState == "BattingControlState" && m_Frame >= m_TapFrame && m_TapFrame >= 0))
+            {
+                return null;
+            }
+            switch (InGameState)
+            {
+                case "BattingEntryState":
+                    return "click CGameFSM.OnSkipButtonClick";
+                case "BattingSelectionState":
+                    return "click CGameFSM.BattingSelectionNextButtonClicked 0 1";
+                case "BowlingControlState":
+                    return "click CGameFSM.BowlingInputDone";
+                case "BattingControlState":
+                    if (entered)
+                    {
+                        m_Ran = false;
+                        m_TapFrame = m_Balls++ % 2 == 0 ? m_Frame + TapAfterFrames : -1;
+                        return null;
+                    }
+                    m_TapFrame = -1;
+                    return "click CGameFSM.OnShotTappedForBatting";
+            }
+            return null;
+        }
+
+        public void Dispose()
+        {
+            try
+            {
+                m_Process.StandardInput.WriteLine("quit");
+                m_Process.StandardInput.Close();
+                if (!m_Process.WaitForExit(60000))
+                {
+                    m_Process.Kill();
+                }
+            }
+            finally
+            {
+                m_Process.Dispose();
+                m_Phone.Dispose();
+            }
+        }
+    }
+}
