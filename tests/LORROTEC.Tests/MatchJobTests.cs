@@ -39,6 +39,14 @@ public class MatchJobTests
             string firstInnings = player.PlayUntil(() => player.Entered.Contains("SECOND_INNING_ENTRY_STATE"));
             string secondInnings = player.PlayUntil(() => player.InGameState == "ScoreState");
             string ceremony = player.Do("click CGameFSM.ShowCelebrationCutscene", "frames 20", "click CGameFSM.OnSkipButtonClick", "frames 80");
+            // The keeper takes only a ball that is let go and misses the stumps: another match if none did yet.
+            string played = firstInnings + secondInnings;
+            for (int match = 2; match <= 4 && !played.Contains("OnWicketKeeperMissTheBall"); match++)
+            {
+                int ended = player.Entered.Count(state => state == "TEAMSELECTION_STATE");
+                played += player.Do("click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
+                played += player.PlayUntil(() => player.Entered.Count(state => state == "TEAMSELECTION_STATE") > ended);
+            }
 
             // C1: the favourite team the first time (kept for the next time), the team selection, then the toss.
             Assert.Contains("CGameFSM : MAINMENU_STATE -> FAV_TEAM_SELECTION_STATE", setUp);
@@ -61,8 +69,8 @@ public class MatchJobTests
             Assert.Contains("TransitionTo() BattingSelectionState", firstInnings);
             Assert.Contains("OnBatsmanEntry() new batsman at the", firstInnings);
             // F1, F2, F3: the fielders chase a hit ball and throw it in; the keeper takes the ball that is let go.
-            Assert.Matches("run out at the|caught by|catch dropped|boundary", firstInnings + secondInnings);
-            Assert.Contains("OnWicketKeeperMissTheBall", firstInnings + secondInnings);
+            Assert.Matches("run out at the|caught by|catch dropped|boundary", played);
+            Assert.Contains("OnWicketKeeperMissTheBall", played);
             // G1: after the first innings' score card the sides swap; after the second, the result.
             Assert.Contains("CGameFSM : SECOND_INNING_ENTRY_STATE -> GAMEPLAY_STATE", secondInnings);
             Assert.Matches(@"SetMatchResult\(\) (WIN|LOSE|DRAW)", secondInnings);
@@ -276,7 +284,7 @@ public class MatchJobTests
         readonly ExampleRun m_Phone = new ExampleRun();
         readonly Process m_Process;
         /// <summary>The game states entered so far.</summary>
-        public readonly HashSet<string> Entered = new HashSet<string>();
+        public readonly List<string> Entered = new List<string>();
         public string InGameState = string.Empty;
         public string[] Pages = new string[0];
         int m_Frame, m_TapFrame = -1, m_Balls;
