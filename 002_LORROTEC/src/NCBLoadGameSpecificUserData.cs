@@ -66,7 +66,7 @@ class NCBLoadGameSpecificUserData : IGNetworkCallBack
         if (m_appErrorCode == 2601)
         {
             Singleton<UserManager>.Instance.IsNewUser = true;
-            Singleton<StorageManager>.Instance.CreateDefaultData(LoadUpdateNetworkCall.CreateUserData);
+            Singleton<StorageManager>.Instance.CreateDefaultData(LoadUpdateNetworkCall.CreateInventoryAndUserProfile);
             return;
         }
         else
