@@ -60,14 +60,6 @@ public class AbusiveData : MasterBase
 		}
 		set { m_objAbusiveData = value; }
 	}
-
-	/// <summary>
-	/// The blacklisted words, in lower case.
-	/// </summary>
-	public List<string> Words
-	{
-		get { return m_lstWords; }
-	}
 	#endregion
 
 	#region Load/Save Data

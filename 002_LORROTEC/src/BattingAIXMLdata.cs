@@ -3,8 +3,7 @@ using System.Xml.Linq;
 
 /// <summary>
 /// The batting AI master: an XML document (uploaded file, or JSONResources/BattingAIXMLdata) whose root
-/// carries its version, &lt;BattingAIData ver="1"&gt;...&lt;/BattingAIData&gt;. The text is kept whole
-/// for the batting AI.
+/// carries its version, &lt;BattingAIData ver="1"&gt;...&lt;/BattingAIData&gt;. Only the version is read.
 /// </summary>
 [System.Serializable]
 public class BattingAIXMLdata : MasterBase
@@ -13,8 +12,6 @@ public class BattingAIXMLdata : MasterBase
 	protected MasterBase.EMasterType m_masterType = MasterBase.EMasterType.BattingAIXMLData;
 	[NonSerialized]
 	static BattingAIXMLdata m_objBattingAIXMLdata;
-
-	string m_strXMLData = string.Empty;
 	#endregion
 
 	#region Constructor
@@ -33,7 +30,6 @@ public class BattingAIXMLdata : MasterBase
 		m_masterType = MasterBase.EMasterType.BattingAIXMLData;
 		XDocument aDocument = XDocument.Parse(a_strXML);
 		m_iVersion = Int32.Parse((string)aDocument.Root.Attribute("ver"));
-		m_strXMLData = a_strXML;
 		DebugUtils.Log("m_objBattingAIXMLdata.m_iVersion: " + Version, 5, DebugCategory.ALL);
 	}
 
@@ -61,14 +57,6 @@ public class BattingAIXMLdata : MasterBase
 			return m_objBattingAIXMLdata;
 		}
 		set { m_objBattingAIXMLdata = value; }
-	}
-
-	/// <summary>
-	/// The batting AI document's text.
-	/// </summary>
-	public string XMLData
-	{
-		get { return m_strXMLData; }
 	}
 	#endregion
 

@@ -27,7 +27,6 @@ public class CBallModuleHandler : CBaseModuleHandler
 	private CProjectileDataWithDirectionElevation m_BallBatHitData;
 	private readonly CPredictProjectile m_PredictProjectile = new CPredictProjectile();
 	private float m_fHitTime;
-	private Vector3 m_vecBallTargetPosition;
 
 	private IEnumerator<KeyValuePair<float, CBallPositionNTime>> m_TrajectoryPoints;
 	private bool m_bHasNextPoint;
@@ -55,12 +54,6 @@ public class CBallModuleHandler : CBaseModuleHandler
 	{
 		get { return m_BallBatHitData; }
 		set { m_BallBatHitData = value; }
-	}
-
-	/// <summary>Where the bowled ball was aimed to pitch.</summary>
-	public Vector3 BallTargetPosition
-	{
-		get { return m_vecBallTargetPosition; }
 	}
 	#endregion
 
@@ -156,7 +149,6 @@ public class CBallModuleHandler : CBaseModuleHandler
 	/// </summary>
 	public void SetBallTargetPosition(Vector3 a_vecTarget)
 	{
-		m_vecBallTargetPosition = a_vecTarget;
 		CMarkerAdjustment _accuracyMarker = CGameFSM.Instance.GetSecondMarkerObject();
 		if (_accuracyMarker != null)
 		{

@@ -29,27 +29,6 @@ public class CBuyConfirmationScript : MonoBehaviour
 
 	#endregion
 
-	#region DATA_MEMBERS
-
-	private string m_Price = string.Empty;
-	private CGameConstants.CurrenySprite m_Currency;
-
-	#endregion
-
-	#region PROPERTIES
-
-	public string Price
-	{
-		get { return m_Price; }
-	}
-
-	public CGameConstants.CurrenySprite Currency
-	{
-		get { return m_Currency; }
-	}
-
-	#endregion
-
 	#region METHODS
 
 	/// <summary>
@@ -58,8 +37,6 @@ public class CBuyConfirmationScript : MonoBehaviour
 	/// </summary>
 	public void SetBuyButtonData(string a_Price, CGameConstants.CurrenySprite a_Currency)
 	{
-		m_Price = a_Price;
-		m_Currency = a_Currency;
 		if (m_PriceLabel != null)
 		{
 			m_PriceLabel.text = a_Price;

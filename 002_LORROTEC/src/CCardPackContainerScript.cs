@@ -41,23 +41,8 @@ public class CCardPackContainerScript : MonoBehaviour
 
 	#region DATA_MEMBERS
 
-	private int m_ContainerState = CONTAINER_SHOP;
 	private List<CPlayerData> m_PlayerList = new List<CPlayerData>();
 	private List<bool> m_IsCardOpened = new List<bool>();
-
-	#endregion
-
-	#region PROPERTIES
-
-	public int ContainerState
-	{
-		get { return m_ContainerState; }
-	}
-
-	public List<CPlayerData> PlayerList
-	{
-		get { return m_PlayerList; }
-	}
 
 	#endregion
 
@@ -68,7 +53,6 @@ public class CCardPackContainerScript : MonoBehaviour
 	/// </summary>
 	public void ShowCardPackContainer(int a_State)
 	{
-		m_ContainerState = a_State;
 		if (m_PackShopContent != null)
 		{
 			NGUITools.SetActive(m_PackShopContent, a_State == CONTAINER_SHOP);

@@ -1,9 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Buys gold from popups outside the store. It remembers what is being bought, so that when the
-/// billing answer comes back (CInAppManager.OnItemPurchased) the store page can be told which gold
-/// item it was.
+/// What a gold purchase from a popup outside the store is buying, so that when the billing answer
+/// comes back (CInAppManager.OnItemPurchased) the store page can be told which gold item it was.
+/// No script buys from such a popup (nothing sets these fields), so the kind stays None.
 /// </summary>
 public class CDynamicPopupPurchaseHandler : MBSingleton<CDynamicPopupPurchaseHandler>
 {
@@ -33,24 +33,6 @@ public class CDynamicPopupPurchaseHandler : MBSingleton<CDynamicPopupPurchaseHan
 	/// Position of the item in the store's Gold tab (the store's selectedGoldButtonId).
 	/// </summary>
 	public int m_PurchaseItemId = -1;
-
-	#endregion
-
-	#region METHODS
-
-	/// <summary>
-	/// Starts the in-app purchase of a_ProductId and remembers its kind and Gold tab position.
-	/// </summary>
-	public void Purchase(EPurchaseType a_PurchaseType, int a_PurchaseItemId, string a_ProductId)
-	{
-		m_CurrentPurchaseType = a_PurchaseType;
-		m_PurchaseItemId = a_PurchaseItemId;
-		DebugUtils.Log("CDynamicPopupPurchaseHandler : buying " + a_PurchaseType + " (" + a_ProductId + ")");
-		if (Singleton<CInAppManager>.Instance != null)
-		{
-			Singleton<CInAppManager>.Instance.PurchaseConsumable(a_ProductId);
-		}
-	}
 
 	#endregion
 }

@@ -127,11 +127,6 @@ public class CFTUEManager : LORROTEC.CIGGameManager
 		return m_eState;
 	}
 
-	public eFTUEStateStatus GetStateStatus()
-	{
-		return m_eStateStatus;
-	}
-
 	public void SetStatus(eFTUEStatus a_eStatus)
 	{
 		DebugUtils.Log("FTUE status " + m_eStatus + " -> " + a_eStatus, (int)DebugLev.DEBUG, DebugCategory.ALL);

@@ -266,10 +266,13 @@ public class CGameModuleHandler : CObjectBehaviour
 		}
 	}
 
-	/// <summary>Brings the score shown in the match up to date.</summary>
+	/// <summary>
+	/// Called when the score has changed (after a delivery, when a new batsman comes in). No page
+	/// here shows a running score (CMatchScoreManager keeps the innings), so there is nothing to
+	/// bring up to date.
+	/// </summary>
 	public void UpdateScore()
 	{
-		MatchScoreManager.UpdateScoreSummary();
 	}
 
 	/// <summary>

@@ -73,14 +73,6 @@ public class CGameplayFSM<TEvent, TState> where TState : CGameplayState<TEvent>
 		}
 	}
 
-	public void FixGameUpdate(float a_fDeltaTime)
-	{
-		if (m_currentState != null)
-		{
-			m_currentState.FixGameUpdate(a_fDeltaTime);
-		}
-	}
-
 	public void LateGameUpdate(float a_fDeltaTime)
 	{
 		if (m_currentState != null)

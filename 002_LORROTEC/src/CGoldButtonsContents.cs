@@ -35,7 +35,6 @@ public class CGoldButtonsContents : MonoBehaviour
 	#region DATA_MEMBERS
 
 	private int m_Quantity;
-	private string m_ProductId = string.Empty;
 	private CTabContentValue m_Content;
 
 	#endregion
@@ -45,11 +44,6 @@ public class CGoldButtonsContents : MonoBehaviour
 	public int Quantity
 	{
 		get { return m_Quantity; }
-	}
-
-	public string ProductId
-	{
-		get { return m_ProductId; }
 	}
 
 	public CTabContentValue Content
@@ -69,7 +63,6 @@ public class CGoldButtonsContents : MonoBehaviour
 	{
 		m_id = a_Id;
 		m_Quantity = a_Quantity;
-		m_ProductId = a_ProductId;
 		m_Content = a_Content;
 
 		if (m_TitleLabel != null && a_Content != null)

@@ -37,25 +37,10 @@ public class CInAppPopUpScript : MonoBehaviour
 
 	#region DATA_MEMBERS
 
-	private EInAppPopupState m_State = EInAppPopupState.Closed;
-	private string m_ProductId = string.Empty;
-
-	#endregion
-
-	#region PROPERTIES
-
-	public EInAppPopupState State
-	{
-		get { return m_State; }
-	}
-
 	/// <summary>
 	/// The product whose purchase the popup is waiting for or showing.
 	/// </summary>
-	public string ProductId
-	{
-		get { return m_ProductId; }
-	}
+	private string m_ProductId = string.Empty;
 
 	#endregion
 
@@ -96,7 +81,6 @@ public class CInAppPopUpScript : MonoBehaviour
 
 	public void OkClicked()
 	{
-		m_State = EInAppPopupState.Closed;
 		if (m_PopupRoot != null)
 		{
 			NGUITools.SetActive(m_PopupRoot, false);
@@ -105,7 +89,6 @@ public class CInAppPopUpScript : MonoBehaviour
 
 	private void Show(EInAppPopupState a_State, string a_Title, string a_Message)
 	{
-		m_State = a_State;
 		if (m_PopupRoot != null)
 		{
 			NGUITools.SetActive(m_PopupRoot, true);

@@ -23,21 +23,6 @@ public class CInGameScoreHudPage : CUIPage
 
 	#endregion
 
-	#region DATA_MEMBERS
-
-	private bool m_IsGamePaused = false;
-
-	#endregion
-
-	#region PROPERTIES
-
-	public bool IsGamePaused
-	{
-		get { return m_IsGamePaused; }
-	}
-
-	#endregion
-
 	#region INITIALIZE
 
 	public override void Initialize()
@@ -62,13 +47,11 @@ public class CInGameScoreHudPage : CUIPage
 
 	public void OnGamePaused()
 	{
-		m_IsGamePaused = true;
 		NGUITools.SetActive(m_PauseButton, false);
 	}
 
 	public void OnGameResumed()
 	{
-		m_IsGamePaused = false;
 		NGUITools.SetActive(m_PauseButton, true);
 	}
 

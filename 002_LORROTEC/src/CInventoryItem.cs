@@ -32,21 +32,6 @@ public class CInventoryItem
 	#endregion
 
 	#region Public Methods
-	/// <summary>
-	/// The card's data at its level (a copy of the master card), null for an unknown player id.
-	/// </summary>
-	public CPlayerData GetPlayerData()
-	{
-		CPlayerData aMaster = Singleton<CMasterTables>.Instance.GetPlayerDataById(m_PlayerId);
-		if (aMaster == null)
-		{
-			return null;
-		}
-		CPlayerData aCard = new CPlayerData(aMaster);
-		aCard.CurrentLevel = m_Level;
-		return aCard;
-	}
-
 	public string GetString()
 	{
 		return m_PlaceHolderId.ToString(CultureInfo.InvariantCulture) + ","

@@ -54,7 +54,6 @@ public class CMatchScoreManager
 	private readonly CInningsScore[] m_Innings = { new CInningsScore(), new CInningsScore() };
 	private CWorldTourTeam.EMatchStatus m_eMatchResult = CWorldTourTeam.EMatchStatus.NONE;
 	private bool m_bResultSet;
-	private string m_strScoreSummary = string.Empty;
 
 	/// <summary>How the match ended for the user; NONE until it has.</summary>
 	public CWorldTourTeam.EMatchStatus MatchResult
@@ -187,19 +186,6 @@ public class CMatchScoreManager
 		return _target > 0 && _innings.m_iRuns >= _target;
 	}
 
-	/// <summary>The score as shown to the player ("runs/wickets (overs.balls)"), as last updated.</summary>
-	public string ScoreSummary
-	{
-		get { return m_strScoreSummary; }
-	}
-
-	/// <summary>Brings the shown score up to date with the innings.</summary>
-	public void UpdateScoreSummary()
-	{
-		CInningsScore _innings = CurrentInnings;
-		m_strScoreSummary = _innings.m_iRuns + "/" + _innings.m_iWickets + " (" + _innings.CompletedOvers + "." + (_innings.m_iLegalBalls % BALLS_PER_OVER) + ")";
-	}
-
 	/// <summary>The runs the user's side has made in this match.</summary>
 	public int GetUserRuns()
 	{
@@ -245,7 +231,6 @@ public class CMatchScoreManager
 		m_Innings[1].Reset(null);
 		m_eMatchResult = CWorldTourTeam.EMatchStatus.NONE;
 		m_bResultSet = false;
-		UpdateScoreSummary();
 	}
 	#endregion
 }

@@ -20,18 +20,6 @@ public class CObjectivePopUpPage : CUIPage
 
 	#endregion
 
-	#region PROPERTIES
-
-	/// <summary>
-	/// The objectives on show, as handed over by CGameFSM.
-	/// </summary>
-	public List<LORROTEC.Tuple<bool, CObjectiveNode>> CompletedObjectives
-	{
-		get { return m_CompletedObjectives; }
-	}
-
-	#endregion
-
 	#region INITIALIZE
 
 	public override void Initialize()

@@ -13,26 +13,10 @@ public class COfferTagHandler : MonoBehaviour
 
 	#endregion
 
-	#region DATA_MEMBERS
-
-	private bool m_IsOfferTagActive = false;
-
-	#endregion
-
-	#region PROPERTIES
-
-	public bool IsOfferTagActive
-	{
-		get { return m_IsOfferTagActive; }
-	}
-
-	#endregion
-
 	#region METHODS
 
 	public void ActivateOfferTag()
 	{
-		m_IsOfferTagActive = true;
 		if (m_OfferTag != null)
 		{
 			NGUITools.SetActive(m_OfferTag, true);
@@ -41,7 +25,6 @@ public class COfferTagHandler : MonoBehaviour
 
 	public void DeactivateOfferTag()
 	{
-		m_IsOfferTagActive = false;
 		if (m_OfferTag != null)
 		{
 			NGUITools.SetActive(m_OfferTag, false);

@@ -75,21 +75,6 @@ public class COpponetSelectionAndLocationPage : CUIPage
 
 	#region PROPERTIES
 
-	public int UserTeamID
-	{
-		get { return m_UserTeamID; }
-	}
-
-	public int OpponentTeamID
-	{
-		get { return m_OpponentTeamID; }
-	}
-
-	public int StadiumID
-	{
-		get { return m_StadiumID; }
-	}
-
 	public COvers SelectedOvers
 	{
 		get { return m_OversOptions[m_OversIndex]; }

@@ -96,22 +96,6 @@ public class CPredictProjectile
 		}
 		return GetFlightPosition(_segment.m_vecStart, _segment.m_vecVelocity, _t);
 	}
-
-	/// <summary>
-	/// The time at which the ball comes to rest.
-	/// </summary>
-	public float TimeToRest
-	{
-		get
-		{
-			if (m_lstSegments.Count == 0)
-			{
-				return 0f;
-			}
-			CSegment _roll = m_lstSegments[m_lstSegments.Count - 1];
-			return _roll.m_fStartTime + _roll.m_vecVelocity.magnitude / ROLL_DECELERATION;
-		}
-	}
 	#endregion
 
 	#region Physics

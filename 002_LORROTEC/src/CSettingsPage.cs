@@ -22,18 +22,6 @@ public class CSettingsPage : CUIPage
 
 	#endregion
 
-	#region PROPERTIES
-
-	/// <summary>
-	/// How many products the last restore gave back.
-	/// </summary>
-	public int RestoredCount
-	{
-		get { return m_RestoredCount; }
-	}
-
-	#endregion
-
 	#region INITIALIZE
 
 	public override void Initialize()

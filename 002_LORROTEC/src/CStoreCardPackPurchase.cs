@@ -33,26 +33,6 @@ public class CStoreCardPackPurchase : MonoBehaviour
 	private bool m_IsGamePrice;
 	private bool m_IsOnSale;
 	private bool m_IsLocked;
-	private CTabContentValue m_Content;
-
-	#endregion
-
-	#region PROPERTIES
-
-	public int Id
-	{
-		get { return m_Id; }
-	}
-
-	public bool IsLocked
-	{
-		get { return m_IsLocked; }
-	}
-
-	public CTabContentValue Content
-	{
-		get { return m_Content; }
-	}
 
 	#endregion
 
@@ -68,7 +48,6 @@ public class CStoreCardPackPurchase : MonoBehaviour
 		m_Price = a_Price;
 		m_IsGamePrice = a_IsGamePrice;
 		m_IsOnSale = a_IsOnSale;
-		m_Content = a_Content;
 		m_IsLocked = a_CurrentLevel < a_UnlockLevel;
 
 		if (a_Content != null)

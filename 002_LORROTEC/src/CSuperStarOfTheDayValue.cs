@@ -1,12 +1,10 @@
 using System;
-using System.Collections;
-using System.Collections.Generic;
-using System.Linq;
 
 /// <summary>
 /// The featured players master (document "featuredPlayersData", or
 /// JSONResources/CSuperStarOfTheDayValue): the cards that take turns as the superstar of the day and
-/// the gold price of that card, {"ver":"1","FeaturedPlayerIds":[..],"Price":"200"}.
+/// the gold price of that card, {"ver":"1","FeaturedPlayerIds":[..],"Price":"200"}. Only its version
+/// is read.
 /// </summary>
 [System.Serializable]
 public class CSuperStarOfTheDayValue : MasterBase
@@ -15,9 +13,6 @@ public class CSuperStarOfTheDayValue : MasterBase
 	protected MasterBase.EMasterType m_masterType = MasterBase.EMasterType.featuredPlayersData;
 	[NonSerialized]
 	static CSuperStarOfTheDayValue m_objSuperStarOfTheDayValue;
-
-	List<int> m_lstFeaturedPlayerIds = new List<int>();
-	int m_iPrice;
 	#endregion
 
 	#region Constructor
@@ -32,8 +27,6 @@ public class CSuperStarOfTheDayValue : MasterBase
 	{
 		m_masterType = MasterBase.EMasterType.featuredPlayersData;
 		m_iVersion = Int32.Parse((string)a_objJSON["ver"]);
-		m_lstFeaturedPlayerIds = ((IEnumerable)a_objJSON["FeaturedPlayerIds"]).OfType<JSON>().Select(aId => Int32.Parse((string)aId)).ToList();
-		m_iPrice = Int32.Parse((string)a_objJSON["Price"]);
 		DebugUtils.Log("m_objSuperStarOfTheDayValue.m_iVersion: " + Version, 5, DebugCategory.ALL);
 	}
 
@@ -61,19 +54,6 @@ public class CSuperStarOfTheDayValue : MasterBase
 			return m_objSuperStarOfTheDayValue;
 		}
 		set { m_objSuperStarOfTheDayValue = value; }
-	}
-
-	public List<int> FeaturedPlayerIds
-	{
-		get { return m_lstFeaturedPlayerIds; }
-	}
-
-	/// <summary>
-	/// Gold price of the superstar card.
-	/// </summary>
-	public int Price
-	{
-		get { return m_iPrice; }
 	}
 	#endregion
 

@@ -44,20 +44,7 @@ public class CTeamManagementNewPage : CUIPage
 
 	#region DATA_MEMBERS
 
-	private int m_DetailCardId = -1;
 	private CCardData m_CardToBuy;
-
-	#endregion
-
-	#region PROPERTIES
-
-	/// <summary>
-	/// The id of the card whose details are open (-1 when none).
-	/// </summary>
-	public int DetailCardId
-	{
-		get { return m_DetailCardId; }
-	}
 
 	#endregion
 
@@ -112,7 +99,6 @@ public class CTeamManagementNewPage : CUIPage
 
 	private void ShowPlayerDetail(int a_CardId)
 	{
-		m_DetailCardId = a_CardId;
 		if (CCardCDMHandler.selectedCard != null && CCardCDMHandler.selectedCard.getCardData() != null)
 		{
 			m_PlayerDetailNameLabel.text = CCardCDMHandler.selectedCard.getCardData().getPlayerData().m_DisplayName;
@@ -155,7 +141,6 @@ public class CTeamManagementNewPage : CUIPage
 	/// </summary>
 	public void OnCloseButtonClicked()
 	{
-		m_DetailCardId = -1;
 		m_PlayerDetailPopup.SetActive(false);
 	}
 

@@ -35,21 +35,7 @@ public class CTopBarScript : MonoBehaviour
 
 	#region DATA_MEMBERS
 
-	private bool m_IsInitialized = false;
-
 	private bool m_RefreshInventoryOnPulse = false;
-
-	#endregion
-
-	#region PROPERTIES
-
-	/// <summary>
-	/// True once the main menu has told the bar it is ready (StartAfterMainMenuIsInitialized).
-	/// </summary>
-	public bool IsInitialized
-	{
-		get { return m_IsInitialized; }
-	}
 
 	#endregion
 
@@ -83,7 +69,6 @@ public class CTopBarScript : MonoBehaviour
 	/// </summary>
 	public void StartAfterMainMenuIsInitialized()
 	{
-		m_IsInitialized = true;
 		UpdateTopBar(true);
 	}
 

@@ -97,11 +97,6 @@ public class CUserProfileRC
 			m_eFTUEStatus = a_eStatus;
 		}
 
-		public int GetFAVTeamID()
-		{
-			return m_iFavTeamID;
-		}
-
 		public void SetFAVTeamID(int a_iTeamID)
 		{
 			m_iFavTeamID = a_iTeamID;

@@ -17,15 +17,6 @@ public class CWorldCupTeamSelectPage : CUIPage
 
 	#endregion
 
-	#region PROPERTIES
-
-	public int SelectedTeamID
-	{
-		get { return m_SelectedTeamID; }
-	}
-
-	#endregion
-
 	#region INITIALIZE
 
 	public override void Initialize()

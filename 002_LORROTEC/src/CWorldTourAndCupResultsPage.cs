@@ -14,21 +14,6 @@ public class CWorldTourAndCupResultsPage : CUIPage
 
 	#endregion
 
-	#region DATA_MEMBERS
-
-	private CWorldTourTeam.EMatchStatus m_Result = CWorldTourTeam.EMatchStatus.NONE;
-
-	#endregion
-
-	#region PROPERTIES
-
-	public CWorldTourTeam.EMatchStatus Result
-	{
-		get { return m_Result; }
-	}
-
-	#endregion
-
 	#region INITIALIZE
 
 	public override void Initialize()
@@ -43,7 +28,6 @@ public class CWorldTourAndCupResultsPage : CUIPage
 
 	public void SetUpWorldTourResults(CWorldTourTeam.EMatchStatus a_Result, string a_ResultText)
 	{
-		m_Result = a_Result;
 		m_ResultLabel.text = a_ResultText;
 		NGUITools.SetActive(m_WinObject, a_Result == CWorldTourTeam.EMatchStatus.WIN);
 		NGUITools.SetActive(m_LoseObject, a_Result == CWorldTourTeam.EMatchStatus.LOSE);

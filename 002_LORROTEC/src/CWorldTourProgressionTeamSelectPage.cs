@@ -32,15 +32,6 @@ public class CWorldTourProgressionTeamSelectPage : CUIPage
 
 	#endregion
 
-	#region PROPERTIES
-
-	public Dictionary<long, long> SelectedPlayers
-	{
-		get { return m_SelectedPlayers; }
-	}
-
-	#endregion
-
 	#region INITIALIZE
 
 	public override void Initialize()

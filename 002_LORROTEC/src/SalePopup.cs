@@ -101,7 +101,6 @@ public class SalePopup : MasterBase
 	public string SubHeaderText { get { return m_strSubHeaderText; } }
 	public string DisclaimerText { get { return m_strDisclaimerText; } }
 	public string StarBurstTextOnTopBar { get { return m_strStarBurstTextOnTopBar; } }
-	public string StartTime { get { return m_strStartTime; } }
 	public string EndTime { get { return m_strEndTime; } }
 	public List<Offer> Offers { get { return m_lstOffers; } }
 	public List<SaleMode> Modes { get { return m_lstModes; } }

@@ -83,11 +83,6 @@ public class VersionData : MasterBase
 		get { return "VersionData"; }
 	}
 
-	public VersionData ConstructorMethod_JSON(JSON a_objJSON)
-	{
-		return new VersionData(a_objJSON);
-	}
-
 	static int ReadInt(JSON a_objJSON, string a_strKey)
 	{
 		int aValue = 0;
