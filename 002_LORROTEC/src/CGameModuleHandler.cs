@@ -267,12 +267,18 @@ public class CGameModuleHandler : CObjectBehaviour
 	}
 
 	/// <summary>
-	/// Called when the score has changed (after a delivery, when a new batsman comes in). No page
-	/// here shows a running score (CMatchScoreManager keeps the innings), so there is nothing to
-	/// bring up to date.
+	/// Called when the score has changed (after a delivery, when a new batsman comes in): the HUD, when
+	/// it is up, shows the innings as runs/wickets (overs.balls).
 	/// </summary>
 	public void UpdateScore()
 	{
+		CInGameScoreHudPage _hud = CObjectBehaviourSingleton<CUIManager>.Instance == null ? null :
+			CObjectBehaviourSingleton<CUIManager>.Instance.GetPageByEnum(CUIPage.EUIPageId.INGAME_SCORE_HUD_PAGE) as CInGameScoreHudPage;
+		CMatchScoreManager.CInningsScore _innings = MatchScoreManager.CurrentInnings;
+		if (_hud != null && _innings != null)
+		{
+			_hud.SetScore(_innings.m_iRuns + "/" + _innings.m_iWickets + " (" + _innings.CompletedOvers + "." + _innings.m_iLegalBalls % CMatchScoreManager.BALLS_PER_OVER + ")");
+		}
 	}
 
 	/// <summary>

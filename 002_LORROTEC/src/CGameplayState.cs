@@ -33,10 +33,6 @@ public class CGameplayState<TEvent>
 		m_fTimeInState += a_fDeltaTime;
 	}
 
-	public virtual void FixGameUpdate(float a_fDeltaTime)
-	{
-	}
-
 	public virtual void LateGameUpdate(float a_fDeltaTime)
 	{
 	}

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The HUD over the match: the pause button, the bowler's speed panel that pops up after a delivery,
-/// and two debug read-outs (the shot's region and grid, the fielder's catch chance). CGameFSM hides it
+/// The HUD over the match: the score, the pause button, the bowler's speed panel that pops up after a
+/// delivery, and two debug read-outs (the shot's region and grid, the fielder's catch chance). CGameFSM hides it
 /// while the game is paused.
 /// </summary>
 public class CInGameScoreHudPage : CUIPage
@@ -17,6 +17,7 @@ public class CInGameScoreHudPage : CUIPage
 	public GameObject m_BowlerSpeedPanel;
 	public float m_BowlerSpeedTweenTime = 0.25f;
 
+	public UILabel m_ScoreLabel;
 	public UILabel m_RegionLabel;
 	public UILabel m_GridLabel;
 	public UILabel m_FielderCatchLabel;
@@ -53,6 +54,14 @@ public class CInGameScoreHudPage : CUIPage
 	public void OnGameResumed()
 	{
 		NGUITools.SetActive(m_PauseButton, true);
+	}
+
+	/// <summary>
+	/// The batting side's score.
+	/// </summary>
+	public void SetScore(string a_Score)
+	{
+		m_ScoreLabel.text = a_Score;
 	}
 
 	/// <summary>
