@@ -121,6 +121,11 @@ namespace Example
             {
                 return Enum.Parse(type, text);
             }
+            if (type == typeof(Vector3))
+            {
+                float[] xyz = text.Split(',').Select(v => float.Parse(v, CultureInfo.InvariantCulture)).ToArray();
+                return new Vector3(xyz[0], xyz[1], xyz[2]);
+            }
             return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
         }
 

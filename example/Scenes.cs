@@ -23,6 +23,8 @@ namespace Example
             Engine.RegisterScene(6, CGameSettings.EGameScenes.MenuSceneUI.ToString(), MenuUI);
             Engine.RegisterScene(5, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
             Engine.RegisterScene(7, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
+            // The bowling markers' prefabs hold the script that keeps them on the pitch.
+            foreach (string marker in new[] { "MARKER", "MARKER_ACCURACY" }) ((GameObject)Resources.Load("Prefabs/" + marker)).AddComponent<CMarkerAdjustment>();
         }
 
         /// <summary>The splash: the ads manager (which keeps itself across scenes) and the script that switches to BaseScene.</summary>
@@ -150,7 +152,9 @@ namespace Example
                 Page(typeof(CRunningControlPage)), Page(typeof(CTossPage)), Page(typeof(CBatsmanEntryPage)), Page(typeof(CTeamStrengthManager)),
                 Page(typeof(cBattingFtue)), Page(typeof(cBowlingFtue)), Page(typeof(CWorldTourAndCupResultsPage)),
                 Page(typeof(CGenericPopupPage)), Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP),
-                Page(typeof(CObjectivePopUpPage)), Page(typeof(CZoomInBounceAnimation), PageId.IGZoomInOutBounceObject));
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(CZoomInBounceAnimation), PageId.IGZoomInOutBounceObject),
+                Page(typeof(CBattingControlPage)), Page(typeof(CBowlingControlPage)), Page(typeof(CBowlingNoBallControlPage)),
+                Page(typeof(CBattingOrderSelectionPage)), Page(typeof(CBowlingOrderSelectionPage)));
         }
 
         static void UIScene(GameObject root, params CUIPage[] pages)

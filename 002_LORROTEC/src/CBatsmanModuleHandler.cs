@@ -61,6 +61,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 	private bool m_bNonStrikerLegDone;
 	private int m_iBoundaryRuns;
 	private int m_iAIRunsPlanned;
+	private bool m_bRunOut;
 	private bool m_bNewBatsmanIsStriker = true;
 	private bool m_bOutBatsmanIsStriker = true;
 
@@ -98,6 +99,12 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 	public bool IsAnyBatsmanOut
 	{
 		get { return (m_Striker != null && m_Striker.m_IsBatsmanOut) || (m_NonStriker != null && m_NonStriker.m_IsBatsmanOut); }
+	}
+
+	/// <summary>Whether the wicket of this delivery was a run out (no wicket of the bowler's).</summary>
+	public bool IsRunOut
+	{
+		get { return m_bRunOut; }
 	}
 
 	/// <summary>4 or 6 when the ball reached the boundary in this delivery, else 0.</summary>
@@ -692,6 +699,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 		}
 
 		_outBatsman.m_IsBatsmanOut = true;
+		m_bRunOut = true;
 		// The wicket fell at this end, which is where the new batsman comes in.
 		_outBatsman.IsAtStrikerEnd = a_IsStriker;
 		m_Striker.StopRun();
@@ -865,6 +873,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 		_start.y = Mathf.Max(_start.y, 0.3f);
 		Vector2 _direction = GetShotGroundDirection(_shot.m_vecSwipeDirection);
 		float _speed = Mathf.Lerp(MIN_SHOT_SPEED, MAX_SHOT_SPEED, _shot.m_fStrength);
+		DebugUtils.Log("CBatsmanModuleHandler :: BallInBatZone() hit towards " + _direction);
 		CProjectileDataWithDirectionElevation _projectile = new CProjectileDataWithDirectionElevation(_start, _direction, _shot.m_fElevation, _speed, _shot.m_bIsGroundShot);
 
 		// The non-striker gets ready first: the fielding AI below may already set the batsmen running.
@@ -985,6 +994,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 	{
 		m_ProvisionalRuns = 0;
 		m_iBoundaryRuns = 0;
+		m_bRunOut = false;
 		m_iAIRunsPlanned = 0;
 		m_bStrikerLegDone = false;
 		m_bNonStrikerLegDone = false;

@@ -274,6 +274,7 @@ public class CBowlingModuleHandler : CBaseModuleHandler
 		float _accuracy = m_Bowler.IGPlayer != null ? Mathf.Clamp01((float)m_Bowler.IGPlayer.PlayerBowling.Accuracy / 100f) : 0.5f;
 		float _spread = Mathf.Lerp(0.6f, 0.1f, _accuracy);
 		Vector3 _pitching = CMarkerAdjustment.ClampToPitch(m_vecBowlingTarget + new Vector3(Random.Range(-_spread, _spread), 0f, Random.Range(-_spread, _spread) * 2f));
+		DebugUtils.Log("CBowlingModuleHandler :: ReleaseBall() pitches at " + _pitching);
 
 		m_bIsWideBall = false;
 		CGameSettings.m_TimeBallDetachedFromBowlerHand = Time.timeSinceLevelLoad;

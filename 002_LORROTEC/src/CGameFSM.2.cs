@@ -493,6 +493,7 @@ public partial class CGameFSM : CFSM
     public void QuitToGame()
     {
         OnQuitToMenuButtonClicked();
+        PauseGame = false;
         Time.timeScale = 1f;
         ModuleHandler.CleanUpAfterMatch();
         MBSingleton<CSceneLoadingHandler>.Instance.SwitchLevel(CGameSettings.EGameScenes.GameSceneUI, CGameSettings.EGameScenes.EmptyScene);

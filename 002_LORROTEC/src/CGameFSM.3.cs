@@ -522,6 +522,8 @@ public partial class CGameFSM : CFSM
 
 	internal void OnResumeButtonClicked()
     {
+		PauseGame = false;
+		Time.timeScale = 1f;
 		// Resume returns to the control state that matches who is batting.
 		if (CGameSettings.IsPlayerBatting)
 		{

@@ -295,6 +295,7 @@ public class CGameModuleHandler : CObjectBehaviour
 		bool _bWide = _bowling.IsWideBall && !CGameSettings.m_bBallHit;
 		bool _bWicket = _batsmen.IsAnyBatsmanOut;
 		MatchScoreManager.AddDelivery(_batsmen.DeliveryRuns, _bWide ? 1 : 0, !_bWide, _bWicket);
+		MatchScoreManager.AddFigures(_batsmen.Striker.IGPlayer, _bowling.Bowler.IGPlayer, _batsmen.DeliveryRuns, _bWide ? 1 : 0, !_bWide, _bWicket && !_batsmen.IsRunOut);
 		UpdateScore();
 
 		// Batsmen who ran an odd number of runs now stand at the other ends.

@@ -63,6 +63,11 @@ public class CInGameState
 	public virtual void OnEnter()
 	{
 		m_fTimeInState = 0f;
+		// The result is decided before its page shows it.
+		if (m_stateEvent == StateEvents.ResultState)
+		{
+			CMatchScoreManager.GetMatchScoreManagerInstance().SetMatchResult();
+		}
 		if (m_PageId != CUIPage.EUIPageId.NONE_PAGE)
 		{
 			CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(m_PageId, OnPageLoaded);
@@ -106,9 +111,6 @@ public class CInGameState
 				// The player places the marker where the ball should pitch.
 				CGameFSM.Instance.LoadBowlingMarker();
 				CGameFSM.Instance.SetEnableBallMarker(true);
-				break;
-			case StateEvents.ResultState:
-				CMatchScoreManager.GetMatchScoreManagerInstance().SetMatchResult();
 				break;
 		}
 	}

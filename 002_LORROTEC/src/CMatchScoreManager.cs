@@ -61,6 +61,12 @@ public class CMatchScoreManager
 		get { return m_eMatchResult; }
 	}
 
+	/// <summary>The first and the second innings.</summary>
+	public CInningsScore[] Innings
+	{
+		get { return m_Innings; }
+	}
+
 	public CInningsScore CurrentInnings
 	{
 		get { return m_Innings[CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.SecondInning ? 1 : 0]; }
@@ -129,6 +135,7 @@ public class CMatchScoreManager
 				}
 			}
 		}
+		_matchData.m_strTeamName = a_Team.m_strTeamName;
 		_matchData.m_strDressName = a_Team.m_strAssetExtension;
 		return _matchData;
 	}
@@ -165,6 +172,37 @@ public class CMatchScoreManager
 			_innings.m_iWickets++;
 		}
 		DebugUtils.Log("CMatchScoreManager :: " + _innings.m_iRuns + "/" + _innings.m_iWickets + " after " + _innings.CompletedOvers + "." + (_innings.m_iLegalBalls % BALLS_PER_OVER) + " overs");
+	}
+
+	/// <summary>
+	/// Adds a delivery to the figures of the batsman who faced it (runs run off a wide are extras)
+	/// and of its bowler.
+	/// </summary>
+	public void AddFigures(CIGModelPlayer a_Striker, CIGModelPlayer a_Bowler, int a_iRuns, int a_iExtras, bool a_bLegalBall, bool a_bBowlerWicket)
+	{
+		CMatchPlayerDataVO _batsman = FindPlayer(a_Striker);
+		if (_batsman != null && a_bLegalBall)
+		{
+			_batsman.m_iRuns += a_iRuns;
+			_batsman.m_iBallsFaced++;
+		}
+		CMatchPlayerDataVO _bowler = FindPlayer(a_Bowler);
+		if (_bowler != null)
+		{
+			_bowler.m_iRunsConceded += a_iRuns + a_iExtras;
+			_bowler.m_iBallsBowled += a_bLegalBall ? 1 : 0;
+			_bowler.m_iWickets += a_bBowlerWicket ? 1 : 0;
+		}
+	}
+
+	/// <summary>The player in either side; nobody before any match has set the sides (as in the nets).</summary>
+	private CMatchPlayerDataVO FindPlayer(CIGModelPlayer a_Player)
+	{
+		if (m_UserMatchData == null)
+		{
+			return null;
+		}
+		return m_UserMatchData.m_TeamData.Concat(m_OpponentMatchData.m_TeamData).FirstOrDefault(aPlayer => aPlayer.ModelPlayer == a_Player);
 	}
 
 	/// <summary>
@@ -222,6 +260,25 @@ public class CMatchScoreManager
 		m_bResultSet = true;
 		DebugUtils.Log("CMatchScoreManager :: SetMatchResult() " + m_eMatchResult);
 		CGameFSM.Instance.SetWorldTourMatchData(m_UserMatchData, m_OpponentMatchData, m_eMatchResult);
+	}
+
+	/// <summary>
+	/// Who won and by how much: the side that batted last by the wickets it had left, the other by
+	/// the runs it had over (in Only Batting, over the target).
+	/// </summary>
+	public string GetResultText()
+	{
+		if (m_eMatchResult == CWorldTourTeam.EMatchStatus.DRAW)
+		{
+			return "Match tied";
+		}
+		CInningsScore _chase = CurrentInnings;
+		CMatchDataVO _winner = m_eMatchResult == CWorldTourTeam.EMatchStatus.WIN ? m_UserMatchData : m_OpponentMatchData;
+		if (_chase.m_BattingTeam == _winner)
+		{
+			return _winner.m_strTeamName + " won by " + (Mathf.Max(1, _winner.m_TeamData.Count - 1) - _chase.m_iWickets) + " wickets";
+		}
+		return _winner.m_strTeamName + " won by " + (Target - 1 - _chase.m_iRuns) + " runs";
 	}
 
 	/// <summary>No innings played and no result yet.</summary>

@@ -1,16 +1,30 @@
 using UnityEngine;
 
 /// <summary>
-/// The "you won / you lost" screen at the end of a match; skip goes on to the score card.
+/// The "you won / you lost" screen at the end of a match: who won and by how much; skip goes on to
+/// the score card.
 /// </summary>
 public class CNewWinLose : CUIPage
 {
+	#region PUBLIC_VARIABLES
+
+	public UILabel m_ResultLabel;
+
+	#endregion
+
 	#region INITIALIZE
 
 	public override void Initialize()
 	{
 		base.Initialize();
 		m_PageId = EUIPageId.RESULT_PAGE;
+	}
+
+	protected override void OnStart()
+	{
+		base.OnStart();
+		m_ResultLabel.text = GameFSM.MatchScoreManager.GetResultText();
+		DebugUtils.Log("CNewWinLose :: " + m_ResultLabel.text);
 	}
 
 	#endregion

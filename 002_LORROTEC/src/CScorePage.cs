@@ -1,8 +1,10 @@
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The score card. Reached after a match it goes on (next/skip); opened from the pause menu or the
-/// results it goes back there, so its callers show the button that fits.
+/// The score card: each innings' runs, wickets and overs, its batsmen's runs (balls) and its
+/// bowlers' overs-runs-wickets. Reached after a match it goes on (next/skip); opened from the pause
+/// menu or the results it goes back there, so its callers show the button that fits.
 /// </summary>
 public class CScorePage : CUIPage
 {
@@ -10,6 +12,8 @@ public class CScorePage : CUIPage
 
 	public GameObject m_BackButton;
 	public GameObject m_NextButton;
+	public UILabel m_FirstInningsLabel;
+	public UILabel m_SecondInningsLabel;
 
 	#endregion
 
@@ -21,9 +25,44 @@ public class CScorePage : CUIPage
 		m_PageId = EUIPageId.SCORE_CARD_PAGE;
 	}
 
+	protected override void OnStart()
+	{
+		base.OnStart();
+		CMatchScoreManager _score = GameFSM.MatchScoreManager;
+		m_FirstInningsLabel.text = GetInningsCard(_score, _score.Innings[0]);
+		m_SecondInningsLabel.text = GetInningsCard(_score, _score.Innings[1]);
+		DebugUtils.Log("CScorePage :: " + m_FirstInningsLabel.text + "\n" + m_SecondInningsLabel.text);
+	}
+
 	#endregion
 
 	#region METHODS
+
+	/// <summary>The card of one innings; empty for an innings not started.</summary>
+	private string GetInningsCard(CMatchScoreManager a_Score, CMatchScoreManager.CInningsScore a_Innings)
+	{
+		CMatchDataVO _batting = a_Innings.m_BattingTeam;
+		if (_batting == null)
+		{
+			return string.Empty;
+		}
+		CMatchDataVO _bowling = _batting == a_Score.m_UserMatchData ? a_Score.m_OpponentMatchData : a_Score.m_UserMatchData;
+		string _card = _batting.m_strTeamName + " " + a_Innings.m_iRuns + "/" + a_Innings.m_iWickets + " (" + GetOvers(a_Innings.m_iLegalBalls) + " overs)";
+		foreach (CMatchPlayerDataVO _batsman in _batting.m_TeamData.Where(aPlayer => aPlayer.m_iBallsFaced > 0 || aPlayer.m_iRuns > 0))
+		{
+			_card += "\n" + _batsman.ModelPlayer.m_strPlayerName + " " + _batsman.m_iRuns + " (" + _batsman.m_iBallsFaced + ")";
+		}
+		foreach (CMatchPlayerDataVO _bowler in _bowling.m_TeamData.Where(aPlayer => aPlayer.m_iBallsBowled > 0 || aPlayer.m_iRunsConceded > 0))
+		{
+			_card += "\n" + _bowler.ModelPlayer.m_strPlayerName + " " + GetOvers(_bowler.m_iBallsBowled) + "-" + _bowler.m_iRunsConceded + "-" + _bowler.m_iWickets;
+		}
+		return _card;
+	}
+
+	private static string GetOvers(int a_iBalls)
+	{
+		return a_iBalls / CMatchScoreManager.BALLS_PER_OVER + "." + a_iBalls % CMatchScoreManager.BALLS_PER_OVER;
+	}
 
 	public void ActiveBackButton(bool a_Active)
 	{

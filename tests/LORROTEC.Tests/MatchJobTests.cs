@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text;
@@ -33,7 +34,8 @@ public class MatchJobTests
             {
                 "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
                 "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.OnODIButtonClicked", "frames 2",
-                "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40",
+                "click COpponetSelectionAndLocationPage.OnOpponentSelected 4", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
+                "click CTossPage.OnBattingSelected", "frames 40",
             }).ToArray());
             // The player bats, then bowls; he stops at the last score card, where a cup win would show its ceremony.
             string firstInnings = player.PlayUntil(() => player.Entered.Contains("SECOND_INNING_ENTRY_STATE"));
@@ -57,11 +59,16 @@ public class MatchJobTests
             // D2: batting first, the user's side (India) goes in and the match scenes load.
             Assert.Contains("CGameFSM : TOSS_STATE -> FIRST_INNING_ENTRY_STATE", setUp);
             Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", setUp);
-            Assert.Contains("ChangeToNewBowler() Australia Player", setUp);
+            Assert.Contains("ChangeToNewBowler() Pakistan Player", setUp);
             // E6: the skip ends the batsmen's walk in; the first batting and the first bowling show their tutorial once.
             Assert.Equal(1, Count(firstInnings, "CUIManager: added FTUE_BATTING"));
             Assert.Equal(1, Count(secondInnings, "CUIManager: added FTUE_BOWLING"));
-            // E2, E3: the shots are played and hit; the running controls come up and the batsmen run.
+            // E2, E3: the shots are played and hit, each the way the player swiped (right on the screen is -x on the
+            // ground), to both sides of the ground; the running controls come up and the batsmen run.
+            double[][] hits = firstInnings.Split("ReleaseBall()").Select(d => new[] { Regex.Match(d, @"OnSwipe (-?\d)"), Regex.Match(d, @"hit towards \((-?[\d.]+),") })
+                .Where(m => m[0].Success && m[1].Success).Select(m => m.Select(g => double.Parse(g.Groups[1].Value, CultureInfo.InvariantCulture)).ToArray()).ToArray();
+            Assert.All(hits, h => Assert.Equal(-Math.Sign(h[0]), Math.Sign(h[1])));
+            Assert.Equal(2, hits.Select(h => Math.Sign(h[1])).Distinct().Count());
             Assert.Contains("CUIManager: added RUNNING_CONTROL_PAGE", firstInnings);
             Assert.Matches("run completed|run out at the", firstInnings);
             // E5, E7, E8: a wicket falls, the batsman walks off, the player sends the next one in.
@@ -74,6 +81,15 @@ public class MatchJobTests
             // G1: after the first innings' score card the sides swap; after the second, the result.
             Assert.Contains("CGameFSM : SECOND_INNING_ENTRY_STATE -> GAMEPLAY_STATE", secondInnings);
             Assert.Matches(@"SetMatchResult\(\) (WIN|LOSE|DRAW)", secondInnings);
+            // G2: the score card shows the innings as scored (runs/wickets, overs), the openers' runs (balls) and the
+            // over of its one bowler, who gave all the runs; the result page who won and by how much.
+            Match[] first = Regex.Matches(firstInnings, @"CMatchScoreManager :: (\d+)/(\d+) after (\d\.\d)").ToArray();
+            Match chase = Regex.Matches(secondInnings, @"CMatchScoreManager :: (\d+)/(\d+) after").Last();
+            int runs = int.Parse(first.Last().Groups[1].Value), chased = int.Parse(chase.Groups[1].Value);
+            Assert.Contains("CScorePage :: INDIA " + runs + "/" + first.Last().Groups[2] + " (" + first.Last().Groups[3] + " overs)\nIndia Player 1 ", firstInnings);
+            Assert.Matches(@"\nPakistan Player \d+ 1\.0-" + runs + @"-\d\n", firstInnings);
+            Assert.Contains("CNewWinLose :: " + (runs > chased ? "INDIA won by " + (runs - chased) + " runs"
+                : runs < chased ? "PAKISTAN won by " + (10 - int.Parse(chase.Groups[2].Value)) + " wickets" : "Match tied"), secondInnings);
             // G3: the cup ceremony, skipped, ends the match; with both tutorials seen the player is back at the team selection.
             Assert.Contains("TransitionTo() CupceremonyState", ceremony);
             Assert.Contains("CGameFSM : GAMEPLAY_STATE -> TEAMSELECTION_STATE", ceremony);
@@ -82,26 +98,38 @@ public class MatchJobTests
     }
 
     [Fact]
-    public void D2_E4_E6_G5_BowlingFirstTheBowlerIsChosenAndTheEventMatchRestartsFromItsResult()
+    public void D2_E4_E6_G5_BowlingFirstTheMarkerAimsTheBallTheBowlerIsChosenAndTheEventMatchRestartsFromItsResult()
     {
-        using (Player player = new Player())
+        using (Player player = new Player(TwoOverBuyer()))
         {
-            player.Do(ToTheToss);
-            string firstInnings = player.Do("click CTossPage.OnBowlingSelected", "frames 40");
-            firstInnings += player.PlayUntil(() => player.InGameState == "BowlingControlState");
-            string chosen = player.Do("click CGameFSM.OnBowlerSelectionByUser 105", "frames 2");
+            player.Do(new[] { "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100" }.Concat(StarterPack).Concat(new[]
+            {
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
+                "click COpponetSelectionAndLocationPage.OnOversSelected 1", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
+            }).ToArray());
+            string firstOver = player.Do("click CTossPage.OnBowlingSelected", "frames 40");
+            firstOver += player.PlayUntil(() => player.InGameState == "BowlingSelectionState");
+            string chosen = player.Do("click CBowlingOrderSelectionPage.OnBowlerSelected 105", "frames 2");
             string match = player.PlayUntil(() => player.InGameState == "ResultState");
             string restart = player.Do("click CGameFSM.ReStartMatch 1 1", "frames 100");
             string again = player.Do("click CTossPage.OnBattingSelected", "frames 40");
+            // Each delivery the player bowled: the marker's x and z, then where the ball pitched.
+            double[][] balls = (firstOver + match).Split("OnMarkerDragged ").Skip(1)
+                .Select(d => Regex.Match(d, @"^(-?[\d.]+),0,(-?[\d.]+)[\s\S]*?pitches at \((-?[\d.]+), 0\.0, (-?[\d.]+)\)")).Where(m => m.Success)
+                .Select(m => m.Groups.Cast<Group>().Skip(1).Select(g => double.Parse(g.Value, CultureInfo.InvariantCulture)).ToArray()).ToArray();
 
             // D2, E6: bowling first, the user's side (India) takes the field; the bowling tutorial comes first.
-            Assert.Contains("CGameFSM : TOSS_STATE -> FIRST_INNING_ENTRY_STATE", firstInnings);
-            Assert.Contains("ChangeToNewBowler() India Player", firstInnings);
-            Assert.Contains("CUIManager: added FTUE_BOWLING", firstInnings);
-            // E4: the player's choice of bowler takes the ball; each marker placed is bowled and the delivery completes.
+            Assert.Contains("CGameFSM : TOSS_STATE -> FIRST_INNING_ENTRY_STATE", firstOver);
+            Assert.Contains("ChangeToNewBowler() India Player", firstOver);
+            Assert.Contains("CUIManager: added FTUE_BOWLING", firstOver);
+            // E4: the ball pitches where the player put the marker, within the bowler's accuracy, at either spot; the
+            // delivery completes; at the over's end the player's choice of bowler takes the ball.
+            Assert.True(balls.Length >= 12, balls.Length + " deliveries");
+            Assert.All(balls, b => Assert.True(Math.Abs(b[2] - b[0]) <= 0.5 && Math.Abs(b[3] - b[1]) <= 1, string.Join(" ", b)));
+            Assert.Equal(2, balls.Select(b => b[1]).Distinct().Count());
+            Assert.Contains("TransitionTo() BowlingNoBallControlState", firstOver);
+            Assert.Matches(@"CMatchScoreManager :: \d+/\d+ after 0\.1 overs", firstOver);
             Assert.Contains("ChangeToNewBowler() India Player 5", chosen);
-            Assert.Contains("TransitionTo() BowlingNoBallControlState", match);
-            Assert.Matches(@"CMatchScoreManager :: \d+/\d+ after 0\.1 overs", match);
             // G5: from the result the same event match is announced, unloaded, counted and played again from the toss.
             Assert.Contains("CEventsManager.MatchStarted: True stage 1 match 1", restart);
             Assert.Contains("CEventsManager.TriggerMatch: event 1", restart);
@@ -111,8 +139,25 @@ public class MatchJobTests
         }
     }
 
+    /// <summary>
+    /// A phone whose player bought the 2-over quick match elsewhere: he registered, the server's document of his game
+    /// says the match length is his, and the phone is new (only the server's store is left).
+    /// </summary>
+    static ExampleRun TwoOverBuyer()
+    {
+        ExampleRun phone = new ExampleRun();
+        phone.Run("click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100");
+        string document = Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json");
+        File.WriteAllText(document, File.ReadAllText(document).Replace("\"QuickMatchOver_2\": \"0\"", "\"QuickMatchOver_2\": \"1\""));
+        foreach (string file in Directory.GetFiles(phone.DataFolder))
+        {
+            File.Delete(file);
+        }
+        return phone;
+    }
+
     [Fact]
-    public void E1_G2_PauseShowsTheScoreCardResumesAndQuitsToTheMenu()
+    public void E1_G2_PauseShowsTheScoreCardResumeGoesOnAndAfterQuittingToTheMenuANewMatchPlays()
     {
         using (ExampleRun phone = new ExampleRun())
         {
@@ -124,19 +169,28 @@ public class MatchJobTests
                 "click CPauseMenuPage.OnReplayButtonClicked", "frames 2", "pages",
                 "click CScorePage.OnBackButtonClicked", "frames 2", "pages",
                 "click CPauseMenuPage.OnResumeButtonClicked", "frames 2", "pages",
-                "key Escape", "frames 2", "pages",
-                "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60", "pages",
+                "key Escape", "frames 2", "pages", "key Escape", "frames 100", "pages",
+                "click CInGameScoreHudPage.OnPauseButtonClicked", "click CPauseMenuPage.OnQuitButtonClicked",
+                "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60", "pages",
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
+                "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 100",
             }).ToArray());
+            string paused = output.Substring(0, output.IndexOf("clicked CPauseMenuPage.OnResumeButtonClicked"));
+            string[] resumed = output.Substring(paused.Length).Split("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE");
 
-            // E1: paused, the game stands still (no ball is bowled); resumed, the batting goes on; the back button
-            // pauses again, and quitting leaves the match for the menu.
+            // E1: paused, the game stands still (no ball is bowled); resumed, the back button pauses again and resumes
+            // again, and the ball is bowled; quitting leaves the match for the menu, and the next match is played.
             Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output, 0));
-            Assert.DoesNotContain("CMatchScoreManager :: ", output);
+            Assert.DoesNotContain("ReleaseBall()", paused);
             Assert.DoesNotContain("PAUSE_PAGE", ExampleRun.Pages(output, 3));
             Assert.Contains("-------BACK BUTTON", output);
             Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output, 4));
-            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE", output);
-            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 5));
+            Assert.DoesNotContain("PAUSE_PAGE", ExampleRun.Pages(output, 5));
+            Assert.Contains("ReleaseBall()", resumed[0]);
+            Assert.Equal(2, resumed.Length);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 6));
+            Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", resumed[1]);
+            Assert.Contains("ReleaseBall()", resumed[1]);
             // G2: the pause's score card, and its back button to the pause.
             Assert.Contains("SCORE_CARD_PAGE", ExampleRun.Pages(output, 1));
             Assert.Equal(new[] { "INGAME_SCORE_HUD_PAGE", "PAUSE_PAGE" }, ExampleRun.Pages(output, 2));
@@ -280,8 +334,10 @@ public class MatchJobTests
     {
         /// <summary>Frames from the batting controls coming up to the tap that meets the computer's delivery.</summary>
         const int TapAfterFrames = 76;
+        /// <summary>Where the player drags the marker, ball by ball in turn.</summary>
+        static readonly string[] Markers = { "-0.4,0,2", "0.4,0,6" };
 
-        readonly ExampleRun m_Phone = new ExampleRun();
+        readonly ExampleRun m_Phone;
         readonly Process m_Process;
         /// <summary>The game states entered so far.</summary>
         public readonly List<string> Entered = new List<string>();
@@ -290,8 +346,10 @@ public class MatchJobTests
         int m_Frame, m_TapFrame = -1, m_Balls;
         bool m_NewInGameState, m_Ran;
 
-        public Player()
+        /// <summary>The player on a_Phone (a new phone of his own if none is given).</summary>
+        public Player(ExampleRun a_Phone = null)
         {
+            m_Phone = a_Phone ?? new ExampleRun();
             ProcessStartInfo start = new ProcessStartInfo("dotnet", "exec \"" + Path.Combine(AppContext.BaseDirectory, "example.dll") + "\"")
             {
                 RedirectStandardInput = true,
@@ -309,7 +367,7 @@ public class MatchJobTests
             get { return File.ReadAllText(Path.Combine(m_Phone.DataFolder, "PlayerPrefs.json")); }
         }
 
-        /// <summary>Runs the commands; returns what the game printed meanwhile.</summary>
+        /// <summary>Runs the commands; returns each command ("> command") and what the game printed after it.</summary>
         public string Do(params string[] commands)
         {
             StringBuilder answer = new StringBuilder();
@@ -318,6 +376,7 @@ public class MatchJobTests
                 m_Process.StandardInput.WriteLine(command);
                 m_Process.StandardInput.WriteLine("pages");
                 m_Process.StandardInput.Flush();
+                answer.AppendLine("> " + command);
                 if (command.StartsWith("frames "))
                 {
                     m_Frame += int.Parse(command.Substring(7));
@@ -363,7 +422,7 @@ public class MatchJobTests
                 string move = a_Done() ? null : NextMove();
                 if (move != null)
                 {
-                    played.Append(Do(move));
+                    played.Append(Do(move.Split('\n')));
                 }
             }
             return played.ToString();
@@ -391,9 +450,9 @@ public class MatchJobTests
                 case "BattingEntryState":
                     return "click CGameFSM.OnSkipButtonClick";
                 case "BattingSelectionState":
-                    return "click CGameFSM.BattingSelectionNextButtonClicked 0 1";
+                    return "click CBattingOrderSelectionPage.OnNextButtonClicked 0 1";
                 case "BowlingControlState":
-                    return "click CGameFSM.BowlingInputDone";
+                    return "click CBowlingControlPage.OnMarkerDragged " + Markers[m_Balls++ % 2] + "\nclick CBowlingControlPage.OnBowlButtonClicked";
                 case "BattingControlState":
                     if (entered)
                     {
@@ -402,7 +461,7 @@ public class MatchJobTests
                         return null;
                     }
                     m_TapFrame = -1;
-                    return "click CGameFSM.OnShotTappedForBatting";
+                    return "click CBattingControlPage.OnSwipe " + (m_Balls % 4 == 1 ? "-1,1,0" : "1,1,0");
             }
             return null;
         }
