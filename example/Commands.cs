@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -10,8 +11,8 @@ namespace Example
     /// <summary>
     /// The commands the example reads, one a line, playing the phone's touch screen:
     /// `frames N` runs N frames; `click Class.Method [args]` does what a tap on an NGUI button does (calls the
-    /// method on the active component of that class, as the button's EventDelegate would; optional parameters
-    /// left out take their defaults); `key Escape`
+    /// public method on a component of a page that is shown, as the button's EventDelegate would; optional
+    /// parameters left out take their defaults; see Click); `key Escape`
     /// presses the back button for the next frame; `pages` lists the active pages; `quit` quits.
     /// </summary>
     public static class Commands
@@ -76,7 +77,31 @@ namespace Example
             return true;
         }
 
-        /// <summary>Calls Class.Method on the first active component of that class.</summary>
+        /// <summary>
+        /// The buttons of the screens whose page class the files lack: the scene holds a plain page with the
+        /// screen's id, and its buttons call these public CGameFSM handlers. Each reaches the game only while
+        /// its screen is up (README lists them).
+        /// </summary>
+        static readonly CUIPage.EUIPageId[] Login = { CUIPage.EUIPageId.LOGIN_PAGE, CUIPage.EUIPageId.CROSS_PROMOTION_LOGIN_PAGE };
+
+        public static readonly Dictionary<string, CUIPage.EUIPageId[]> PagelessButtons = new Dictionary<string, CUIPage.EUIPageId[]>
+        {
+            { "OnLoginOkClicked", Login },
+            { "OnLoginCreateAccountClicked", Login },
+            { "OnLoginForgotPasswordClicked", Login },
+            { "OnLoginBackClicked", new[] { CUIPage.EUIPageId.LOGIN_PAGE } },
+            { "OnCrossPromotionLoginBackClicked", new[] { CUIPage.EUIPageId.CROSS_PROMOTION_LOGIN_PAGE } },
+            { "OnCreateAccountOkClicked", new[] { CUIPage.EUIPageId.CREATE_ACCOUNT_PAGE } },
+            { "OnCreateAccountBackClicked", new[] { CUIPage.EUIPageId.CREATE_ACCOUNT_PAGE } },
+            { "DailyObjectiveBackKeyPressed", new[] { CUIPage.EUIPageId.DAILY_OBJECTIVE_PAGE } },
+            { "WeatherReportNextButtonClicked", new[] { CUIPage.EUIPageId.WEATHER_REPORT_PAGE } },
+            { "OnSkipButtonClick", new[] { CUIPage.EUIPageId.SKIP } },
+        };
+
+        /// <summary>
+        /// What a tap does: calls the public Class.Method on a component of a page that the UI manager shows (or
+        /// of a script under it), or a button of a screen without a page class (PagelessButtons) while it is up.
+        /// </summary>
         public static string Click(string target, string[] args)
         {
             int dot = target.LastIndexOf('.');
@@ -92,16 +117,16 @@ namespace Example
             {
                 return "click: no class " + className;
             }
-            UnityEngine.Object component = UnityEngine.Object.FindObjectsOfType(type).FirstOrDefault();
-            if (component == null)
-            {
-                return "click: no active " + className;
-            }
-            MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+            MethodInfo method = type.GetMethods(BindingFlags.Instance | BindingFlags.Public)
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length >= args.Length && m.GetParameters().Count(p => !p.IsOptional) <= args.Length);
             if (method == null)
             {
-                return "click: " + className + " has no " + methodName + " taking " + args.Length + " argument(s)";
+                return "click: " + className + " has no public " + methodName + " taking " + args.Length + " argument(s)";
+            }
+            object component = Shown(type, methodName);
+            if (component == null)
+            {
+                return "click: " + target + " not reachable";
             }
             object[] values = method.GetParameters().Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
             try
@@ -113,6 +138,18 @@ namespace Example
                 Debug.LogException(e.InnerException);
             }
             return "clicked " + target;
+        }
+
+        /// <summary>The component of this type that a tap on methodName reaches, or null.</summary>
+        static object Shown(Type type, string methodName)
+        {
+            Dictionary<CUIPage.EUIPageId, CUIPage> shown = CObjectBehaviourSingleton<CUIManager>.Instance.ActiveUIPageDictionary;
+            CUIPage.EUIPageId[] screens;
+            if (type == typeof(CGameFSM) && PagelessButtons.TryGetValue(methodName, out screens))
+            {
+                return screens.Any(shown.ContainsKey) ? CGameFSM.Instance : null;
+            }
+            return shown.Values.Where(page => page != null).SelectMany(page => page.GetComponentsInChildren(type)).FirstOrDefault();
         }
 
         static object Convert(string text, Type type)

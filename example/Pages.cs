@@ -3,13 +3,12 @@ using System.Linq;
 
 namespace Example
 {
-    /// <summary>The active pages, as the UI managers of the loaded UI scenes know them.</summary>
+    /// <summary>The active pages, as the UI manager knows them.</summary>
     public static class Pages
     {
         public static IEnumerable<string> Active()
         {
-            return UnityEngine.Object.FindObjectsOfType<CUIManager>()
-                .SelectMany(m => m.ActiveUIPageDictionary.Keys).Select(id => id.ToString()).Distinct();
+            return CObjectBehaviourSingleton<CUIManager>.Instance.ActiveUIPageDictionary.Keys.Select(id => id.ToString());
         }
     }
 }

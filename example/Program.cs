@@ -26,7 +26,7 @@ namespace Example
     }
 
     /// <summary>
-    /// Folders, the platform and the addresses the code names, from the environment, with defaults on
+    /// The data folder, the platform and the network's reachability, from the environment, with defaults on
     /// this machine.
     /// </summary>
     public static class Settings

@@ -7,8 +7,9 @@ namespace Example
 {
     /// <summary>
     /// The scenes by build index, with the fewest root objects each needs (the scene files are not here):
-    /// 0 the splash, 1 BaseScene, 2 the stadium, 3/8 the loading scene, 4/6 the menu UI, 5/7 the game UI.
-    /// A UI scene is a CUIManager and a CUIPageHandler whose page list holds one blank prefab per page class.
+    /// 0 the splash, 1 BaseScene, 2 the stadium (its avatar controller), 3/8 the loading scene, 4/6 the menu UI, 5/7 the game UI.
+    /// A UI scene is a CUIPageHandler whose page list holds one blank prefab per page class; the one CUIManager of
+    /// the run comes with the splash's persistent objects.
     /// </summary>
     public static class Scenes
     {
@@ -16,7 +17,7 @@ namespace Example
         {
             Engine.RegisterScene((int)CGameSettings.EGameScenes.None, CGameSettings.EGameScenes.None.ToString(), Splash);
             Engine.RegisterScene((int)CGameSettings.EGameScenes.BaseScene, CGameSettings.EGameScenes.BaseScene.ToString(), BaseScene);
-            Engine.RegisterScene((int)CGameSettings.EGameScenes.GameScene_00, "GameScene", root => { });
+            Engine.RegisterScene((int)CGameSettings.EGameScenes.GameScene_00, "GameScene", root => Child(root, CAvatarController.TAG, typeof(CAvatarController)).tag = CAvatarController.TAG);
             Engine.RegisterScene(3, CGameSettings.EGameScenes.LoadingScene.ToString(), Loading);
             Engine.RegisterScene(8, CGameSettings.EGameScenes.LoadingScene.ToString(), Loading);
             Engine.RegisterScene(4, CGameSettings.EGameScenes.MenuSceneUI.ToString(), MenuUI);
@@ -25,10 +26,11 @@ namespace Example
             Engine.RegisterScene(7, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
         }
 
-        /// <summary>The splash: the ads manager (which keeps itself across scenes) and the script that switches to BaseScene.</summary>
+        /// <summary>The splash: the ads manager and the UI manager (kept across scenes) and the script that switches to BaseScene.</summary>
         static void Splash(GameObject root)
         {
             new GameObject("AdsManager", typeof(CAdsManager));
+            UnityEngine.Object.DontDestroyOnLoad(new GameObject("UIManager", typeof(CUIManager)));
             new GameObject("AdmofiAndroidManager", typeof(AdmofiAndroidManager)); // the ad SDK's callbacks reach it by name
             Child(root, "Splash", typeof(SplashScreen));
         }
@@ -36,7 +38,7 @@ namespace Example
         static void BaseScene(GameObject root)
         {
             Child(root, "GameFSM", typeof(CGameFSM), typeof(CGameFSMController));
-            Child(root, "GameManager", typeof(CGameManager), typeof(CGameSoundManager), typeof(CFTUEManager));
+            Sounds(Child(root, "GameManager", typeof(CGameManager), typeof(CGameSoundManager), typeof(CFTUEManager)));
             GameObject states = Child(root, "States");
             State<CNetworkLoadingState>(states, StateEvents.NETWORK_LOADING);
             State<CLoadingState>(states, StateEvents.LOADING_STATE);
@@ -82,6 +84,24 @@ namespace Example
                 typeof(CStumpsModuleHandler), typeof(CWicketKeeperModuleHandler));
         }
 
+        /// <summary>
+        /// The sound manager's entries: one a sound, a blank clip named after it on a source of its own; the
+        /// background tracks are music and loop, the rest effects (the crowd's loop loops).
+        /// </summary>
+        static void Sounds(GameObject manager)
+        {
+            foreach (SoundType type in Enum.GetValues(typeof(SoundType)))
+            {
+                bool music = type <= SoundType.mus_cytera_cricket_card_battle_menu;
+                manager.GetComponent<CGameSoundManager>().m_Sounds.Add(new Sound
+                {
+                    m_type = type, m_clip = new AudioClip { name = type.ToString() }, m_bLoop = music || type.ToString().EndsWith("_lp"),
+                    m_Source = Child(manager, type.ToString(), typeof(AudioSource)).GetComponent<AudioSource>(),
+                    m_SoundCategory = music ? ESoundCategory.MUSIC : ESoundCategory.EFFECT,
+                });
+            }
+        }
+
         /// <summary>The loading scene: the progress bar that CSceneLoadingHandler looks for by name.</summary>
         static void Loading(GameObject root)
         {
@@ -110,7 +130,8 @@ namespace Example
                 Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)), Lobby(),
                 // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
                 Page(typeof(CUIPage), PageId.DAILY_OBJECTIVE_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_PAGE),
-                Page(typeof(CUIPage), PageId.WDS_ENTRY_STATE));
+                Page(typeof(CUIPage), PageId.WDS_ENTRY_STATE), Page(typeof(CUIPage), PageId.LOGIN_PAGE),
+                Page(typeof(CUIPage), PageId.CROSS_PROMOTION_LOGIN_PAGE), Page(typeof(CUIPage), PageId.CREATE_ACCOUNT_PAGE));
         }
 
         /// <summary>The main menu; its prefab holds the daily objectives panel's three rows (name, gold, tick).</summary>
@@ -150,14 +171,15 @@ namespace Example
                 Page(typeof(CRunningControlPage)), Page(typeof(CTossPage)), Page(typeof(CBatsmanEntryPage)), Page(typeof(CTeamStrengthManager)),
                 Page(typeof(cBattingFtue)), Page(typeof(cBowlingFtue)), Page(typeof(CWorldTourAndCupResultsPage)),
                 Page(typeof(CGenericPopupPage)), Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP),
-                Page(typeof(CObjectivePopUpPage)), Page(typeof(CZoomInBounceAnimation), PageId.IGZoomInOutBounceObject));
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(CZoomInBounceAnimation), PageId.IGZoomInOutBounceObject),
+                // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
+                Page(typeof(CUIPage), PageId.SKIP), Page(typeof(CUIPage), PageId.WEATHER_REPORT_PAGE));
         }
 
         static void UIScene(GameObject root, params CUIPage[] pages)
         {
             GameObject uiRoot = Child(root, "UIRoot", typeof(UIRoot), typeof(CUIRoot));
             Child(uiRoot, "Camera", typeof(UICamera));
-            Child(root, "UIManager", typeof(CUIManager));
             CUIPageHandler handler = Child(root, "PageHandler", typeof(CUIPageHandler)).GetComponent<CUIPageHandler>();
             handler.m_listOfPages.AddRange(pages);
         }

@@ -8,24 +8,10 @@ public class CAvatarController : MonoBehaviour
 {
 	public const string TAG = "AvatarController";
 
-	/// <summary>
-	/// The avatar controller of the loaded scenes: the one on the object tagged "AvatarController",
-	/// made (with its tag) when there is none yet, since the avatars look for it by that tag.
-	/// </summary>
+	/// <summary>The avatar controller of the match scene: the one on its object tagged "AvatarController".</summary>
 	public static CAvatarController GetAvatarController()
 	{
-		GameObject _object = GameObject.FindGameObjectWithTag(TAG);
-		if (_object == null)
-		{
-			_object = new GameObject(TAG);
-			_object.tag = TAG;
-		}
-		CAvatarController _controller = _object.GetComponent<CAvatarController>();
-		if (_controller == null)
-		{
-			_controller = _object.AddComponent<CAvatarController>();
-		}
-		return _controller;
+		return GameObject.FindGameObjectWithTag(TAG).GetComponent<CAvatarController>();
 	}
 
 	/// <summary>

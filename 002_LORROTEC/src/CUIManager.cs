@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Shows and hides the pages of the loaded UI scene. Each UI scene holds one (so its pages register
-/// with the manager of their own scene); CGameManager starts it and drives its updates, and it drives
-/// the updates of the pages that are up.
+/// Shows and hides the pages of the loaded UI scenes. One object for the whole run, kept across the
+/// scenes (the pages of each UI scene register with it as they load and leave it when their scene goes);
+/// CGameManager starts it and drives its updates, and it drives the updates of the pages that are up.
 ///
 /// Book keeping:
 /// - AvailableUIPageDictionary: every page loaded, by id. A page enters it in its Awake and leaves it

@@ -113,8 +113,8 @@ namespace UnityEngine
         public float pitch { get; set; } = 1f;
         public bool mute { get; set; }
         public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = true; }
-        public void Stop() { isPlaying = false; }
+        public void Play() { isPlaying = true; Debug.Log("[Audio] plays " + (clip != null ? clip.name : "nothing")); }
+        public void Stop() { if (isPlaying) Debug.Log("[Audio] stops " + (clip != null ? clip.name : "nothing")); isPlaying = false; }
         public void Pause() { isPlaying = false; }
         public void PlayOneShot(AudioClip c) { }
     }
