@@ -41,9 +41,10 @@ public class MatchJobTests
             string firstInnings = player.PlayUntil(() => player.Entered.Contains("SECOND_INNING_ENTRY_STATE"));
             string secondInnings = player.PlayUntil(() => player.InGameState == "ScoreState");
             string ceremony = player.Do("click CGameFSM.ShowCelebrationCutscene", "frames 20", "click CGameFSM.OnSkipButtonClick", "frames 80");
-            // The keeper takes only a ball that is let go and misses the stumps: another match if none did yet.
+            // The keeper takes only a ball that is let go and misses the stumps, and the player's side may lose no
+            // wicket: another match if either has not happened yet.
             string played = firstInnings + secondInnings;
-            for (int match = 2; match <= 4 && !played.Contains("OnWicketKeeperMissTheBall"); match++)
+            for (int match = 2; match <= 4 && !(played.Contains("OnWicketKeeperMissTheBall") && played.Contains("BattingSelectionState")); match++)
             {
                 int ended = player.Entered.Count(state => state == "TEAMSELECTION_STATE");
                 played += player.Do("click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
@@ -65,16 +66,16 @@ public class MatchJobTests
             Assert.Equal(1, Count(secondInnings, "CUIManager: added FTUE_BOWLING"));
             // E2, E3: the shots are played and hit, each the way the player swiped (right on the screen is -x on the
             // ground), to both sides of the ground; the running controls come up and the batsmen run.
-            double[][] hits = firstInnings.Split("ReleaseBall()").Select(d => new[] { Regex.Match(d, @"OnSwipe (-?\d)"), Regex.Match(d, @"hit towards \((-?[\d.]+),") })
+            double[][] hits = played.Split("ReleaseBall()").Select(d => new[] { Regex.Match(d, @"OnSwipe (-?\d)"), Regex.Match(d, @"hit towards \((-?[\d.]+),") })
                 .Where(m => m[0].Success && m[1].Success).Select(m => m.Select(g => double.Parse(g.Groups[1].Value, CultureInfo.InvariantCulture)).ToArray()).ToArray();
             Assert.All(hits, h => Assert.Equal(-Math.Sign(h[0]), Math.Sign(h[1])));
             Assert.Equal(2, hits.Select(h => Math.Sign(h[1])).Distinct().Count());
             Assert.Contains("CUIManager: added RUNNING_CONTROL_PAGE", firstInnings);
             Assert.Matches("run completed|run out at the", firstInnings);
             // E5, E7, E8: a wicket falls, the batsman walks off, the player sends the next one in.
-            Assert.Contains("TransitionTo() BatsmanExit", firstInnings);
-            Assert.Contains("TransitionTo() BattingSelectionState", firstInnings);
-            Assert.Contains("OnBatsmanEntry() new batsman at the", firstInnings);
+            Assert.Contains("TransitionTo() BatsmanExit", played);
+            Assert.Contains("TransitionTo() BattingSelectionState", played);
+            Assert.Contains("OnBatsmanEntry() new batsman at the", played);
             // F1, F2, F3: the fielders chase a hit ball and throw it in; the keeper takes the ball that is let go.
             Assert.Matches("run out at the|caught by|catch dropped|boundary", played);
             Assert.Contains("OnWicketKeeperMissTheBall", played);
@@ -102,8 +103,9 @@ public class MatchJobTests
     {
         using (Player player = new Player(TwoOverBuyer()))
         {
-            player.Do(new[] { "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100" }.Concat(StarterPack).Concat(new[]
+            player.Do(StarterPack.Concat(new[]
             {
+                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100",
                 "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
                 "click COpponetSelectionAndLocationPage.OnOversSelected 1", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
             }).ToArray());
@@ -140,13 +142,15 @@ public class MatchJobTests
     }
 
     /// <summary>
-    /// A phone whose player bought the 2-over quick match elsewhere: he registered, the server's document of his game
-    /// says the match length is his, and the phone is new (only the server's store is left).
+    /// A phone whose player bought the 2-over quick match elsewhere: he registered (from the login that the World Tour
+    /// asks a guest for), the server's document of his game says the match length is his, and the phone is new (only
+    /// the server's store is left); he logs in the same way.
     /// </summary>
     static ExampleRun TwoOverBuyer()
     {
         ExampleRun phone = new ExampleRun();
-        phone.Run("click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100");
+        phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+            "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100");
         string document = Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json");
         File.WriteAllText(document, File.ReadAllText(document).Replace("\"QuickMatchOver_2\": \"0\"", "\"QuickMatchOver_2\": \"1\""));
         foreach (string file in Directory.GetFiles(phone.DataFolder))
