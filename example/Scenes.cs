@@ -110,7 +110,8 @@ namespace Example
                 Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)), Lobby(),
                 // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
                 Page(typeof(CUIPage), PageId.DAILY_OBJECTIVE_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_PAGE),
-                Page(typeof(CUIPage), PageId.WDS_ENTRY_STATE));
+                Page(typeof(CUIPage), PageId.WDS_ENTRY_STATE), Page(typeof(CUIPage), PageId.LOGIN_PAGE),
+                Page(typeof(CUIPage), PageId.CREATE_ACCOUNT_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_LOGIN_PAGE));
         }
 
         /// <summary>The main menu; its prefab holds the daily objectives panel's three rows (name, gold, tick).</summary>

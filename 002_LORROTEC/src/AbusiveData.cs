@@ -5,7 +5,7 @@ using System.Linq;
 
 /// <summary>
 /// The blacklisted words master (document "abuse-101", or JSONResources/AbusiveData):
-/// {"ver":"1","words":["..",..]}. The server refuses a user name holding one of them.
+/// {"ver":"1","words":["..",..]}. Account creation refuses a team name holding one of them (UserManager).
 /// </summary>
 [System.Serializable]
 public class AbusiveData : MasterBase
@@ -59,6 +59,12 @@ public class AbusiveData : MasterBase
 			return m_objAbusiveData;
 		}
 		set { m_objAbusiveData = value; }
+	}
+
+	/// <summary>True when a_strText holds one of the words, whatever its case.</summary>
+	public bool HoldsAbusiveWord(string a_strText)
+	{
+		return m_lstWords.Any(aWord => a_strText.ToLowerInvariant().Contains(aWord));
 	}
 	#endregion
 

@@ -554,7 +554,7 @@ public partial class CGameFSM : CFSM
 
 	/// <summary>
 	/// The start after the move to network loading: reads the stored favourite teams, settles the
-	/// first-time flow and the old local save, and starts the master data chain (version data first;
+	/// first-time flow and the old local save, and starts the master data chain (StartDownloadingFiles: version data first;
 	/// each master loads the next through LoadMaster_PostLoad, up to the asset bundles, the login and
 	/// the user's data). The chain ends in ALL_USER_DATA_RETRIVED, which runs AllDataRetrive; the
 	/// handler is registered first, because offline the chain can finish within this call.
@@ -572,7 +572,7 @@ public partial class CGameFSM : CFSM
 
 		// The master tables start blank (CMasterTables.OnInstanceCreated) before the masters load into them.
 		CMasterTables aMasterTables = Singleton<CMasterTables>.Instance;
-		VersionData.Instance.LoadVersionData();
+		StartDownloadingFiles();
 	}
 
 	private void OnAllUserDataRetrived(object[] a_arrObj)

@@ -152,14 +152,15 @@ public partial class CGameFSM : CFSM
 		}
 		else
 		{
-			// When offline, only a stored GameVersion of 0 shows the update message. A missing key
-			// defaults to 1 and does nothing.
+			// When offline, only a stored GameVersion of 0 shows the update message. Any other value
+			// (a missing key gives 1) loads the local version data.
 			if(PlayerPrefs.GetInt("GameVersion", 1) == 0)
 			{
 				CMasterTables.Instance.ShowUpdateRequiredMessage();
 			}
 			else
 			{
+				VersionData.Instance.LoadVersionData();
 			}
 		}
 	}

@@ -29,6 +29,7 @@ public class CGameVersionCheckPopupPage : CUIPage
 	{
 		m_MessageLabel.text = a_Message;
 		m_TitleLabel.text = a_Title;
+		DebugUtils.Log("Popup " + m_PageId + ": " + a_Title + " - " + a_Message, (int)DebugLev.INFO, DebugCategory.ALL);
 	}
 
 	#endregion

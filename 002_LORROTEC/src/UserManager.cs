@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.user;
@@ -18,6 +19,8 @@ public class UserManager : Singleton<UserManager>, ISingleton
 
     /// <summary>The game's code for "Network Not available" (CGameFSM.OnRegisterFailed); App42 reports 0.</summary>
     private const int ERROR_CODE_NETWORK_NOT_AVAILABLE = 6001;
+    /// <summary>The game's code for "Abusive words not allowed in username" (CGameFSM.OnRegisterFailed).</summary>
+    private const int ERROR_CODE_ABUSIVE_WORDS = 6003;
     #endregion
 
     #region Variables
@@ -101,6 +104,11 @@ public class UserManager : Singleton<UserManager>, ISingleton
     public void CreateShepHertzUser(string a_TeamName, string a_Password, string a_Email)
     {
         DebugUtils.Log("UserManager.CreateShepHertzUser : " + a_TeamName + " : " + a_Email, (int)DebugLev.TRACE, DebugCategory.ALL);
+        if (AbusiveData.Instance.HoldsAbusiveWord(a_TeamName))
+        {
+            CGameFSM.Instance.StartCoroutine(RefuseAbusiveName());
+            return;
+        }
         Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.RegisterUser;
         GetUserService().CreateUser(a_TeamName, a_Password, a_Email, new UserCallBack(NetworkCall.RegisterUser, a_Password));
     }
@@ -113,6 +121,16 @@ public class UserManager : Singleton<UserManager>, ISingleton
         DebugUtils.Log("UserManager.ResetUserPassword : " + a_Email, (int)DebugLev.TRACE, DebugCategory.ALL);
         Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.RequestResetPassword;
         GetUserService().ResetUserPassword(a_Email, new UserCallBack(NetworkCall.RequestResetPassword, string.Empty));
+    }
+
+    /// <summary>
+    /// A team name with an abusive word never reaches the server: the refusal comes a frame later, as the
+    /// server's answer would, after the registering popup is up.
+    /// </summary>
+    private IEnumerator RefuseAbusiveName()
+    {
+        yield return null;
+        OnUserCallFailed(NetworkCall.RegisterUser, ERROR_CODE_ABUSIVE_WORDS, "abusive words in the team name");
     }
 
     private UserService GetUserService()

@@ -32,6 +32,7 @@ public class VersionData : MasterBase
 	int m_iSalePopupVersion;
 	int m_iWorldTourMatchInfoDataVersion;
 	int m_iBattingAIXMLDataVersion;
+	int m_iGameVersion;
 	string m_strActiveABTests = string.Empty;
 	List<string> m_lstEssAssestBundlesInfo = new List<string>();
 	#endregion
@@ -46,7 +47,7 @@ public class VersionData : MasterBase
 
 	/// <summary>
 	/// Reads a version document: {"fid":"ver-101","ver":"1","mtd-101":"1","promo2-101":"1",...,
-	/// "test2-101":"&lt;active AB tests&gt;","eab2-101":["bundle",...]}. A master key that is missing
+	/// "gm2And-101":"1","test2-101":"&lt;active AB tests&gt;","eab2-101":["bundle",...]}. A master key that is missing
 	/// gives version 0.
 	/// </summary>
 	public VersionData(JSON a_objJSON) : base()
@@ -64,6 +65,7 @@ public class VersionData : MasterBase
 		m_iSalePopupVersion = ReadInt(a_objJSON, SalePopup.KEY_SALE_POPUP_VERSION);
 		m_iWorldTourMatchInfoDataVersion = ReadInt(a_objJSON, StorageManager.KEY_WORLDTOURMATCHINFODATA_VERSION);
 		m_iBattingAIXMLDataVersion = ReadInt(a_objJSON, StorageManager.KEY_BATTING_XML_VERSION);
+		m_iGameVersion = ReadInt(a_objJSON, StorageManager.KEY_GAME_VERSION);
 
 		if (a_objJSON.ContainsKey(StorageManager.KEY_AB_TEST_VERSION))
 		{
@@ -193,6 +195,13 @@ public class VersionData : MasterBase
 		{
 			m_objVersionData = aLoaded;
 			CGameFSM.Instance.LoadMaster_CallBack(m_masterType);
+			// The server's game-version flag, kept for offline starts: 0 asks for an update, and the start stops there.
+			UnityEngine.PlayerPrefs.SetInt("GameVersion", aLoaded.m_iGameVersion);
+			if (aLoaded.m_iGameVersion == 0)
+			{
+				CMasterTables.Instance.ShowUpdateRequiredMessage();
+				return;
+			}
 		}
 		else
 		{

@@ -86,10 +86,13 @@ public class StartJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+                "click CGameFSM.OnCreateAccountOkClicked StupidTeam team@example.org pw pw", "frames 2", "click CGenericPopupPage.OnOkButtonClicked",
                 "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 100", "pages");
 
-            Assert.Contains("CGameFSM : MAINMENU_STATE -> CREATE_ACCOUNT_STATE", output);
+            Assert.Contains("CGameFSM : LOGIN_STATE -> CREATE_ACCOUNT_STATE", output);
+            Assert.Contains("Popup Popup1 (Error, Other): Error - Abusive words not allowed in username", output);
+            Assert.DoesNotContain("StupidTeam", Store(phone, "App42", "Users"));
             Assert.Contains("Popup Popup1 (Loading, Other): Registering - Please Wait Registering Account", output);
             Assert.Contains("m_Token = CreateUserInventory : documents = 1", output);
             Assert.DoesNotContain("FormatException", output);
@@ -125,7 +128,7 @@ public class StartJobTests
 
             Assert.Contains("Popup PopUpLoginRelated (Error, Other): Error - The username or password you entered is incorrect. Please try again.", output);
             Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output, 0));
-            Assert.Contains("CUIManager: CROSS_PROMOTION_LOGIN_PAGE is not loaded, it will be added when it is", output);
+            Assert.Contains("CUIManager: added CROSS_PROMOTION_LOGIN_PAGE", output);
             Assert.Contains("UserManager : logged in as Ann : IsNewUser = False", output);
             Assert.Contains("Inventory: 0 cards in 30 slots, silver 900, gold 7", output);
             Assert.DoesNotContain("New inventory created", output);
@@ -143,13 +146,16 @@ public class StartJobTests
         using (ExampleRun phone = new ExampleRun())
         {
             ServerUser(phone, "Ann", "pw", "ann@example.org");
-            string output = phone.StartNewPlayer("click CMainMenuPage.OnManageTeamClick", "frames 2",
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "pages",
                 "click CGameFSM.OnLoginForgotPasswordClicked nobody@example.org", "frames 5", "click CGenericPopupPage.OnOkButtonClicked",
                 "click CGameFSM.OnLoginForgotPasswordClicked ann@example.org", "frames 5", "click CGenericPopupPage.OnOkButtonClicked",
-                "click CGameFSM.OnLoginBackClicked", "frames 2", "click CGameFSM.OnCrossPromotionLoginBackClicked", "frames 2",
-                "click CGameFSM.OpenProfilePageClicked", "frames 2", "pages");
+                "click CGameFSM.OnLoginBackClicked", "frames 2", "pages", "click CGameFSM.OnCrossPromotionLoginBackClicked", "frames 2",
+                "click CMainMenuPage.OpenProfilePage", "frames 2", "pages");
 
             Assert.Contains("CGameFSM : MAINMENU_STATE -> LOGIN_STATE", output);
+            Assert.Contains("LOGIN_PAGE", ExampleRun.Pages(output, 0));
+            Assert.Contains("CROSS_PROMOTION_LOGIN_PAGE", ExampleRun.Pages(output, 1));
+            Assert.DoesNotContain("LOGIN_PAGE", ExampleRun.Pages(output, 1));
             Assert.Contains("Popup Popup1 (Error, Other): Error - Invalid Username", output);
             Assert.Contains("Popup Popup1 (Info, Other): Forgot Password - Mail Sent", output);
             Assert.Contains("[App42] mail to ann@example.org: the new password of Ann is ", output);
@@ -157,8 +163,34 @@ public class StartJobTests
             Assert.Contains("CGameFSM : LOGIN_STATE -> CROSS_PROMOTION_LOGIN_STATE", output);
             Assert.Contains("CGameFSM : CROSS_PROMOTION_LOGIN_STATE -> MAINMENU_STATE", output);
             Assert.Contains("Popup Popup1 (Error, Other): Not Logged In! - Please Login to continue", output);
-            Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output));
+            Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output, 2));
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 2));
             Assert.DoesNotContain("PROFILE_STATE", output);
+        }
+    }
+
+    [Fact]
+    public void ServerGameVersionZeroAsksForAnUpdateAlsoOfflineAndOneGoesOn()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            OnServer(phone, "MAIN", "MasterTableData", "{\"fid\":\"ver-101\",\"ver\":\"1\",\"gm2And-101\":\"0\"}");
+            string output = phone.Run("pages");
+
+            Assert.Contains("Popup GAME_VERSION_CHECK_POPUP: Update Available! - You need to download the latest version to continue playing.", output);
+            Assert.Contains("GAME_VERSION_CHECK_POPUP", ExampleRun.Pages(output));
+            Assert.DoesNotContain("FTUE_STARTER_PACK", output);
+
+            output = RunOffline(phone, "pages");
+
+            Assert.Contains("GAME_VERSION_CHECK_POPUP", ExampleRun.Pages(output));
+            Assert.DoesNotContain("Loaded Master POSTLOAD", output);
+
+            File.Delete(Path.Combine(phone.DataFolder, "App42", "MAIN", "MasterTableData.json"));
+            output = phone.StartNewPlayer("pages");
+
+            Assert.DoesNotContain("GAME_VERSION_CHECK_POPUP", output);
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output));
         }
     }
 
@@ -199,8 +231,8 @@ public class StartJobTests
                 "frames 2", "pages", "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
                 "pages", "click CMainMenuPage.OnClearPlayerPrefsClicked");
 
-            Assert.Empty(ExampleRun.Pages(output, 0));
-            Assert.Equal(new[] { "FTUE_STARTER_PACK_TAP" }, ExampleRun.Pages(output, 1));
+            Assert.Equal(new[] { "CREATE_ACCOUNT_PAGE" }, ExampleRun.Pages(output, 0));
+            Assert.Equal(new[] { "CREATE_ACCOUNT_PAGE", "FTUE_STARTER_PACK_TAP" }, ExampleRun.Pages(output, 1));
             Assert.Contains("CGameFSM : CREATE_ACCOUNT_STATE -> MAINMENU_STATE", output);
             Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 2));
             Assert.DoesNotContain("MusicOn", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
