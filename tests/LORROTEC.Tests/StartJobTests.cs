@@ -86,13 +86,16 @@ public class StartJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
+            ServerUser(phone, "Ann", "pw", "ann@example.org");
             string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
                 "click CGameFSM.OnCreateAccountOkClicked StupidTeam team@example.org pw pw", "frames 2", "click CGenericPopupPage.OnOkButtonClicked",
+                "click CGameFSM.OnCreateAccountOkClicked Ann team@example.org pw pw", "frames 2", "click CGenericPopupPage.OnOkButtonClicked",
                 "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 100", "pages");
 
             Assert.Contains("CGameFSM : LOGIN_STATE -> CREATE_ACCOUNT_STATE", output);
             Assert.Contains("Popup Popup1 (Error, Other): Error - Abusive words not allowed in username", output);
             Assert.DoesNotContain("StupidTeam", Store(phone, "App42", "Users"));
+            Assert.Contains("Popup Popup1 (Error, Other): Error - Entered Username is already registered", output);
             Assert.Contains("Popup Popup1 (Loading, Other): Registering - Please Wait Registering Account", output);
             Assert.Contains("m_Token = CreateUserInventory : documents = 1", output);
             Assert.DoesNotContain("FormatException", output);
@@ -103,7 +106,7 @@ public class StartJobTests
             Assert.Contains("\"pro2\": \"0,0,0,0,Team,Start,-1,True,0,-1,0\"", Store(phone, "MAIN", "UserProfileProCricket"));
             Assert.True(File.Exists(Path.Combine(phone.DataFolder, "UserData_Team")));
 
-            output = phone.Run("click CGameFSM.OnCreateAccountOkClicked Team other@example.org pw pw", "frames 5");
+            output = phone.Run();
 
             Assert.Contains("UserManager : logged in as Team : IsNewUser = False", output);
             Assert.Equal(new[] { "Version", "WorldTourMatchInfoData", "Abusive", "PromotionMaster", "StoreTabData", "MasterTable",
@@ -111,7 +114,6 @@ public class StartJobTests
                 Masters(output));
             Assert.Contains("Inventory: 0 cards in 20 slots, silver 500, gold 50", output);
             Assert.Contains("CGameFSM : NETWORK_LOADING -> MAINMENU_STATE", output);
-            Assert.Contains("Popup Popup1 (Error, Other): Error - Entered Username is already registered", output);
         }
     }
 
@@ -123,7 +125,7 @@ public class StartJobTests
             ServerUser(phone, "Ann", "pw", "ann@example.org");
             OnServer(phone, "MAIN", "UserData", "{\"uid\":\"Ann\",\"inv\":\"30,0;\",\"pro1\":\"900,7,0,0;\"}");
             OnServer(phone, "MAIN", "UserProfileProCricket", "{\"uid\":\"Ann\",\"pro2\":\"3,2,1,0,Annies,Start,-1,True,0,-1,0\"}");
-            string output = phone.StartNewPlayer("click CGameFSM.OnLoginOkClicked Ann nope True", "frames 5", "pages",
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked Ann nope True", "frames 5", "pages",
                 "click CGenericPopupPage.OnOkButtonClicked", "frames 2", "click CGameFSM.OnLoginOkClicked Ann pw True", "frames 100", "pages");
 
             Assert.Contains("Popup PopUpLoginRelated (Error, Other): Error - The username or password you entered is incorrect. Please try again.", output);
@@ -199,11 +201,12 @@ public class StartJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            phone.StartNewPlayer("click CGameFSM.OnLoginCreateAccountClicked", "frames 2", "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 100");
+            phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+                "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 100");
             File.Move(Path.Combine(phone.DataFolder, "UserData_Team"), Path.Combine(phone.DataFolder, "UserData"));
             File.Move(Path.Combine(phone.DataFolder, "UserProfileProCricket_Team"), Path.Combine(phone.DataFolder, "UserProfileProCricket"));
 
-            string output = RunOffline(phone, "click CGameFSM.OnLoginOkClicked Team pw True", "frames 2",
+            string output = RunOffline(phone, "click CMainMenuPage.OnManageTeamClick", "frames 2", "click CGameFSM.OnLoginOkClicked Team pw True", "frames 2",
                 "click CGenericPopupPage.OnCancelButtonClicked", "click CGameFSM.OnLoginForgotPasswordClicked team@example.org", "frames 2", "pages");
 
             Assert.True(File.Exists(Path.Combine(phone.DataFolder, "UserData_Team")));
@@ -223,22 +226,16 @@ public class StartJobTests
     }
 
     [Fact]
-    public void GuestLeavingTheLoginGetsTheStarterPackAndTheDebugButtonsClearThePhone()
+    public void DebugButtonsClearThePhone()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.Run("click CGameFSM.OnLoginCreateAccountClicked", "frames 2", "pages", "click CGameFSM.OnGuestLoginOKOrCrossClick",
-                "frames 2", "pages", "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
-                "pages", "click CMainMenuPage.OnClearPlayerPrefsClicked");
+            phone.StartNewPlayer("click CMainMenuPage.OnClearPlayerPrefsClicked");
 
-            Assert.Equal(new[] { "CREATE_ACCOUNT_PAGE" }, ExampleRun.Pages(output, 0));
-            Assert.Equal(new[] { "CREATE_ACCOUNT_PAGE", "FTUE_STARTER_PACK_TAP" }, ExampleRun.Pages(output, 1));
-            Assert.Contains("CGameFSM : CREATE_ACCOUNT_STATE -> MAINMENU_STATE", output);
-            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 2));
             Assert.DoesNotContain("MusicOn", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
 
             File.WriteAllText(Path.Combine(phone.DataFolder, "UserData_Old"), "{}");
-            phone.Run("click CMainMenuPage.OnClearCacheClicked");
+            phone.StartNewPlayer("click CMainMenuPage.OnClearCacheClicked");
 
             Assert.False(File.Exists(Path.Combine(phone.DataFolder, "UserData_Old")));
         }
@@ -268,9 +265,7 @@ public class StartJobTests
         using (ExampleRun phone = new ExampleRun())
         {
             ServerUser(phone, "Ann", "pw", "ann@example.org");
-            phone.StartNewPlayer("click CGameFSM.OnLoginOkClicked Ann pw True", "frames 100");
-
-            string output = phone.Run();
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked Ann pw True", "frames 100");
 
             Assert.Contains("[DMO] game_actions type=gold_to_coin action=gold_to_coin label=575 detail=50_500_575", output);
             Assert.Contains("\"forceClearData\": true", Store(phone, "App42", "Users"));
