@@ -46,6 +46,7 @@ public class MatchJobTests
             string played = firstInnings + secondInnings;
             for (int match = 2; match <= 4 && !(played.Contains("OnWicketKeeperMissTheBall") && played.Contains("BattingSelectionState")); match++)
             {
+                played += player.PlayUntil(() => player.Pages.Contains("OPPONENT_SELECTION_AND_LOCATION_PAGE"));
                 int ended = player.Entered.Count(state => state == "TEAMSELECTION_STATE");
                 played += player.Do("click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
                 played += player.PlayUntil(() => player.Entered.Count(state => state == "TEAMSELECTION_STATE") > ended);
