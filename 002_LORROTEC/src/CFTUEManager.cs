@@ -19,7 +19,7 @@ public class CFTUEManager : LORROTEC.CIGGameManager
 	#region Enums
 	/// <summary>
 	/// FTUE section. Start is 0, the status of a new profile (CGameFSM.Start compares the stored
-	/// status with 0); None is the manager's status before any FTUE is started or set.
+	/// status with 0); the manager starts at the profile's saved status.
 	/// </summary>
 	public enum eFTUEStatus
 	{
@@ -223,6 +223,12 @@ public class CFTUEManager : LORROTEC.CIGGameManager
 	#endregion
 
 	#region Implimentation
+	protected override void Awake()
+	{
+		base.Awake();
+		m_eStatus = CUserProfileRC.Instance.GetFTUEStatus();
+	}
+
 	protected override void OnGameUpdate(float a_fDeltaTime)
 	{
 		base.OnGameUpdate(a_fDeltaTime);

@@ -16,9 +16,10 @@ using UnityEngine;
 ///  - pendingGiftCard: "playerId,level;...";
 ///  - sales: "offerIndex,bought(0/1);...".
 /// GetString (and each part's GetString) writes them; SetUserInventoryPC reads a UserData document
-/// back.
+/// back. The inventory string is also kept on the device (PlayerPrefs "UserInventory") and read back
+/// when the inventory is first used, as the profile is (CUserProfileRC): a guest keeps his cards.
 /// </summary>
-public class CUserInventory : Singleton<CUserInventory>
+public class CUserInventory : Singleton<CUserInventory>, ISingleton
 {
 	#region Enums
 	/// <summary>Which cards a list holds (see CMasterTables.GetPlayerDataList).</summary>
@@ -41,6 +42,7 @@ public class CUserInventory : Singleton<CUserInventory>
 	public const int NEW_PLAYER_SILVER = 500;
 	/// <summary>Gold of a new player.</summary>
 	public const int NEW_PLAYER_GOLD = 50;
+	private const string KEY_LOCAL_INVENTORY = "UserInventory";
 	#endregion
 
 	#region CUserProfile
@@ -217,6 +219,16 @@ public class CUserInventory : Singleton<CUserInventory>
 
 	#region singleton class boilerplate
 	CUserInventory() {}
+
+	/// <summary>Reads back the inventory kept on the device, if any.</summary>
+	public void OnInstanceCreated()
+	{
+		string aInventory = PlayerPrefs.GetString(KEY_LOCAL_INVENTORY, string.Empty);
+		if (!string.IsNullOrEmpty(aInventory))
+		{
+			SetInventoryFromString(aInventory);
+		}
+	}
 	#endregion
 
 	#region Properties
@@ -229,15 +241,13 @@ public class CUserInventory : Singleton<CUserInventory>
 	#region Load / Save
 	/// <summary>
 	/// Loads the player's UserData document: from the server, or from the device (PC build,
-	/// local-only debug, offline, or while the FTUE ignores calls and the device has it). The answer arrives in
-	/// UserInventoryLoadedCallback.
+	/// local-only debug, offline). The answer arrives in UserInventoryLoadedCallback.
 	/// </summary>
 	public void LoadUpdatedInventory(string a_strUserName)
 	{
 		DebugUtils.Log("Loading the inventory of " + a_strUserName, (int)DebugLev.DEBUG, DebugCategory.ALL);
 		if (CDebugSettings.Instance.RunningForPCBuild || CDebugSettings.Instance.m_bLoadOnlyFromLocal
-		    || !Singleton<NetworkManager>.Instance.IsOnline
-		    || (CGameFSM.ignorecalls && Singleton<StorageManager>.Instance.UserDataExists()))
+		    || !Singleton<NetworkManager>.Instance.IsOnline)
 		{
 			UserInventoryLoadedCallback(Singleton<StorageManager>.Instance.ReadFromUserData());
 		}
@@ -311,12 +321,12 @@ public class CUserInventory : Singleton<CUserInventory>
 	}
 
 	/// <summary>
-	/// A new player's inventory: empty, NEW_INVENTORY_SLOTS slots, the starting silver and gold.
+	/// A new player's inventory: NEW_INVENTORY_SLOTS slots, the starting silver and gold, and the
+	/// cards already in hand (the starter pack opened before the account was made).
 	/// </summary>
 	public void InitializeNewInventory()
 	{
-		m_Inventory = new CInventory();
-		m_Inventory.InventorySlots = NEW_INVENTORY_SLOTS;
+		m_Inventory = new CInventory { InventorySlots = NEW_INVENTORY_SLOTS, Items = m_Inventory.Items };
 		m_UserProfile.SetNew(NEW_PLAYER_SILVER, NEW_PLAYER_GOLD);
 		m_PendingGiftCards = new CPendingGiftCards();
 		m_OfferDataSales = new COfferDataSales();
@@ -417,14 +427,15 @@ public class CUserInventory : Singleton<CUserInventory>
 		return new CPlayerData(aMaster);
 	}
 
-	/// <summary>Adds a card of this player (at the master level) to the inventory.</summary>
+	/// <summary>Adds a card of this player (at the master level) to the inventory, and saves it.</summary>
 	public void BuyItem(int a_PlayerId)
 	{
 		CPlayerData aMaster = Singleton<CMasterTables>.Instance.GetPlayerDataById(a_PlayerId);
 		AddCard(a_PlayerId, aMaster != null ? aMaster.CurrentLevel : 0);
+		SaveInventory();
 	}
 
-	/// <summary>Adds one card per entry, at that card's level.</summary>
+	/// <summary>Adds one card per entry, at that card's level, and saves them.</summary>
 	public void AddItemListToInventory(List<CPlayerData> a_lstCards)
 	{
 		foreach (CPlayerData aCard in a_lstCards)
@@ -434,6 +445,7 @@ public class CUserInventory : Singleton<CUserInventory>
 				AddCard(aCard.m_Id, aCard.CurrentLevel);
 			}
 		}
+		SaveInventory();
 	}
 
 	private void AddCard(int a_PlayerId, int a_Level)
@@ -459,18 +471,30 @@ public class CUserInventory : Singleton<CUserInventory>
 		aItem.m_Level++;
 		if (a_bSave)
 		{
-			Singleton<StorageManager>.Instance.UpdateCommonCollection(LoadUpdateNetworkCall.UpdateInventory);
+			SaveInventory();
 		}
 		CGameFSM.Instance.ProcessInventoryComplete();
+	}
+
+	/// <summary>
+	/// Saves the inventory and the profile after a purchase or a grant (the currency spent on it is
+	/// deducted before): on the device, and to the server with the user-data update
+	/// (StorageManager.UpdateCommonCollection; its answer, NCBUpdateUserData, updates the device's UserData document).
+	/// </summary>
+	private void SaveInventory()
+	{
+		PlayerPrefs.SetString(KEY_LOCAL_INVENTORY, GetString());
+		Singleton<StorageManager>.Instance.UpdateCommonCollection(LoadUpdateNetworkCall.UpdateInventoryAndUserProfile);
 	}
 	#endregion
 
 	#region Slots
-	/// <summary>Adds slots (one slot purchase).</summary>
+	/// <summary>Adds slots (one slot purchase), and saves them.</summary>
 	public void BuyInventorySlots(int a_iSlots)
 	{
 		m_Inventory.InventorySlots += a_iSlots;
 		m_Inventory.PurchasedInventorySlotCount++;
+		SaveInventory();
 	}
 
 	public int GetInventoryItemCount()

@@ -11,7 +11,7 @@ using UnityEngine;
 /// keys pro2, dob2, storage2 and ach2) and loaded when first used, so the FTUE status is known at
 /// start before anything is fetched. For a logged-in player whose game document
 /// (UserProfileProCricket_&lt;user&gt;) is on the device, SaveAllData also merges these keys into
-/// it, which the sync uploads. The strings are those StorageManager sends (GetString,
+/// it and sends the game document to the server. The strings are those StorageManager sends (GetString,
 /// ...ToCSVJSON) and CGameFSM reads back (SetUserProfile, SetUserDaliyObjective, setUserStorage,
 /// setAchievement).
 /// </summary>
@@ -223,8 +223,8 @@ public class CUserProfileRC
 
 	/// <summary>
 	/// Saves the profile and the objective data on the device; for a logged-in player whose game
-	/// document is on the device, they are merged into it too (marked for the next sync to the
-	/// server when a_bShouldSyncToServer).
+	/// document is on the device, they are merged into it too and, when a_bShouldSyncToServer and
+	/// online, the whole game document (with the tours) is sent to the server.
 	/// </summary>
 	public void SaveAllData(bool a_bShouldSyncToServer)
 	{
@@ -237,6 +237,10 @@ public class CUserProfileRC
 		    && !string.IsNullOrEmpty(Singleton<StorageManager>.Instance.ReadFromGameSpecificData()))
 		{
 			Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(Singleton<StorageManager>.Instance.DbName, StorageManager.m_GameSpecificUserDataCollection, StorageManager.m_userIdKey, Singleton<UserManager>.Instance.UserName, aContent, false, a_bShouldSyncToServer);
+			if (a_bShouldSyncToServer && Singleton<NetworkManager>.Instance.IsOnline)
+			{
+				Singleton<StorageManager>.Instance.SynGameCollectionToServer();
+			}
 		}
 	}
 	#endregion

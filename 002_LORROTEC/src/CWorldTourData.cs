@@ -32,7 +32,8 @@ public class CWorldTourData
 
 	/// <summary>
 	/// Saves the progress of this tour in the user's game document: the world cup's stages when this
-	/// is the world cup, else the world tour's season, fixture and match strings.
+	/// is the world cup, else the world tour's season, fixture and match strings; the profile's save
+	/// then sends the game document to the server.
 	/// </summary>
 	public void saveWorldTourData()
 	{
@@ -44,5 +45,6 @@ public class CWorldTourData
 		{
 			Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserWorldTourDataRC, true);
 		}
+		CUserProfileRC.Instance.SaveAllData(true);
 	}
 }

@@ -3,7 +3,7 @@ using com.shephertz.app42.paas.sdk.csharp;
 
 /// <summary>
 /// Runs after the game document (RC profile, objectives, tours, World Cup, purchases) was synced to the
-/// server: the server's doc id and save time are kept.
+/// server: the server's doc id and save time are kept, and the device's copy takes the saved document.
 /// </summary>
 class NCBSyncUserData : IGNetworkCallBack
 {
@@ -20,6 +20,7 @@ class NCBSyncUserData : IGNetworkCallBack
         Singleton<StorageManager>.Instance.UserDataDocId = jsonDocList[0].GetDocId().ToString();
         CGameFSM.Instance.ServerUpdatedOnTimeGameData = jsonDocList[0].GetUpdatedAt();
         PlayerPrefs.SetString("UpdatedOnGameDataLocal_" + CGameFSM.Instance.LastLoggedInUser, jsonDocList[0].GetUpdatedAt());
+        Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(string.Empty, StorageManager.m_GameSpecificUserDataCollection, StorageManager.m_userIdKey, CGameFSM.Instance.LastLoggedInUser, FirstJsonDoc(), false, false);
 
         ResetStorageData();
     }

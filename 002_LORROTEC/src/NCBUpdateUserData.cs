@@ -2,8 +2,9 @@ using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 
 /// <summary>
-/// Runs after the server saved an update of the user's documents: the flows that waited for the save
-/// (the World Cup reset, an in-app purchase, objectives) end, and the profile save is reported to the game.
+/// Runs after the server saved an update of the user's documents: the device's copy takes the saved
+/// document, the flows that waited for the save (the World Cup reset, an in-app purchase, objectives) end,
+/// and the profile save is reported to the game.
 /// </summary>
 class NCBUpdateUserData : IGNetworkCallBack
 {
@@ -18,6 +19,7 @@ class NCBUpdateUserData : IGNetworkCallBack
         base.OnSuccess(response);
         string l_json = FirstJsonDoc();
         ResetStorageData();
+        Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(string.Empty, StorageManager.m_userInventoryCollection, StorageManager.m_userIdKey, CGameFSM.Instance.LastLoggedInUser, l_json, false, false);
 
         if (CGameFSM.Instance.m_isComingFromResetWorldCupData)
         {

@@ -275,13 +275,14 @@ public class MatchJobTests
     /// <summary>
     /// The example on a phone of its own, played move by move: each command's answer (what the game printed up to
     /// the `pages` line sent after it) is read before the next move is chosen, as a player watches the screen.
+    /// Given a phone, it plays on that phone's data folder and leaves the folder to it.
     /// </summary>
-    sealed class Player : IDisposable
+    internal sealed class Player : IDisposable
     {
         /// <summary>Frames from the batting controls coming up to the tap that meets the computer's delivery.</summary>
         const int TapAfterFrames = 76;
 
-        readonly ExampleRun m_Phone = new ExampleRun();
+        readonly ExampleRun m_Phone, m_OwnPhone;
         readonly Process m_Process;
         /// <summary>The game states entered so far.</summary>
         public readonly List<string> Entered = new List<string>();
@@ -290,8 +291,9 @@ public class MatchJobTests
         int m_Frame, m_TapFrame = -1, m_Balls;
         bool m_NewInGameState, m_Ran;
 
-        public Player()
+        public Player(ExampleRun a_Phone = null)
         {
+            m_Phone = a_Phone ?? (m_OwnPhone = new ExampleRun());
             ProcessStartInfo start = new ProcessStartInfo("dotnet", "exec \"" + Path.Combine(AppContext.BaseDirectory, "example.dll") + "\"")
             {
                 RedirectStandardInput = true,
@@ -421,7 +423,7 @@ public class MatchJobTests
             finally
             {
                 m_Process.Dispose();
-                m_Phone.Dispose();
+                m_OwnPhone?.Dispose();
             }
         }
     }

@@ -106,7 +106,7 @@ public class StartJobTests
             Assert.Equal(new[] { "Version", "WorldTourMatchInfoData", "Abusive", "PromotionMaster", "StoreTabData", "MasterTable",
                 "Version", "BattingAIXMLData", "WorldTourMatchInfoData", "Economy", "EventsData", "featuredPlayersData", "DailyBonusGrid", "SalesPopUp" },
                 Masters(output));
-            Assert.Contains("Inventory: 0 cards in 20 slots, silver 500, gold 50", output);
+            Assert.Contains("Inventory: 11 cards in 1020 slots, silver 575, gold 50", output);
             Assert.Contains("CGameFSM : NETWORK_LOADING -> MAINMENU_STATE", output);
             Assert.Contains("Popup Popup1 (Error, Other): Error - Entered Username is already registered", output);
         }

@@ -83,7 +83,7 @@ public class StoreJobTests
             Match bought = Regex.Match(output, "in_app_currency currency=silver amount=(\\d+) action=buy .* balance=(\\d+) .* itemId=" + card + " ");
             Assert.True(bought.Success, "no silver purchase of card " + card);
             Assert.Equal(400 - int.Parse(bought.Groups[1].Value), int.Parse(bought.Groups[2].Value));
-            Assert.Contains("Card " + card + " added to the inventory (placeholder 6)", output);
+            Assert.Contains("Card " + card + " added to the inventory (placeholder 17)", output);
         }
     }
 
@@ -99,7 +99,7 @@ public class StoreJobTests
 
             Assert.Contains("currency=gold amount=10 action=buy itemType=durable source=store balance=40 level=0 category=2 itemId=inventory_slot_1", output);
             Assert.Contains("currency=gold amount=20 action=buy itemType=durable source=store balance=20 level=0 category=2 itemId=inventory_slot_2", output);
-            Assert.Contains("CTopBarScript : cards 0/60", output);
+            Assert.Contains("CTopBarScript : cards 11/60", output);
         }
     }
 
