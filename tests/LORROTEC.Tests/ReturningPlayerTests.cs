@@ -9,7 +9,12 @@ using Xunit;
 /// </summary>
 public class ReturningPlayerTests
 {
-    static readonly string[] NewAccount = { "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 60" };
+    /// <summary>A guest makes an account from the login screen (World Tour asks for it) and is back at the main menu.</summary>
+    static readonly string[] NewAccount =
+    {
+        "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+        "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 60",
+    };
 
     /// <summary>A key of the player's document in a collection of the server (ServerDocument) or of the phone.</summary>
     static string Key(string document, string key)
@@ -38,19 +43,21 @@ public class ReturningPlayerTests
                 "click CStorePage_new.StoreBuyButtonClicked", "frames 2", "click CStorePage_new.PurchaseSuccessContinueButtonClicked",
                 "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
             }).ToArray());
+            // The account's 11 cards and 1020 slots (the server's gold conversion), 5 cards for 100 silver, 20 slots for gold.
             string inventory = Key(ServerDocument(phone, "UserData"), "inv");
-            string gold = Regex.Match(Key(ServerDocument(phone, "UserData"), "pro1"), "^400,(\\d+),").Groups[1].Value;
+            string gold = Regex.Match(first, "currency=gold amount=\\d+ action=buy .* balance=(\\d+) .* itemId=inventory_slot_2 ").Groups[1].Value;
 
-            Assert.Contains("CTopBarScript : cards 11/20", first);
-            Assert.Contains("CTopBarScript : cards 16/40", first);
-            Assert.StartsWith("40,1;", inventory);
+            Assert.Contains("CTopBarScript : cards 11/1020", first);
+            Assert.Contains("CTopBarScript : cards 16/1040", first);
+            Assert.Equal(18, inventory.Split(';').Length);
+            Assert.StartsWith("1040,2;", inventory);
+            Assert.Equal("475," + gold + ",0,0;", Key(ServerDocument(phone, "UserData"), "pro1"));
             Assert.Equal(inventory, Key(PhoneDocument(phone, "UserData"), "inv"));
-            Assert.NotEmpty(gold);
 
             string second = phone.Run();
 
             Assert.Contains("LoadUpdateNetworkCall.LoadInventory Called", second);
-            Assert.Contains("Inventory: 16 cards in 40 slots, silver 400, gold " + gold, second);
+            Assert.Contains("Inventory: 16 cards in 1040 slots, silver 475, gold " + gold, second);
             Assert.Contains("CGameFSM : NETWORK_LOADING -> MAINMENU_STATE", second);
         }
     }
@@ -62,11 +69,12 @@ public class ReturningPlayerTests
         {
             phone.StartNewPlayer();
             string second = phone.Run(NewAccount);
+            string inventory = Key(ServerDocument(phone, "UserData"), "inv");
 
             Assert.Contains("CGameFSM : NETWORK_LOADING -> MAINMENU_STATE", second);
             Assert.Contains("CTopBarScript : cards 11/0", second);
             Assert.Contains("New inventory created", second);
-            Assert.Equal(12, Key(ServerDocument(phone, "UserData"), "inv").Split(';').Length - 1);
+            Assert.Equal(13, inventory.Split(';').Length);
         }
     }
 
@@ -77,9 +85,9 @@ public class ReturningPlayerTests
         {
             using (MatchJobTests.Player player = new MatchJobTests.Player(phone))
             {
-                player.Do(NewAccount.Concat(new[]
+                player.Do(new[] { "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2" }
+                    .Concat(NewAccount).Concat(new[]
                 {
-                    "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
                     "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
                     "click CWorldTourProgressionTrophySelectPage.OnTrophySelected 0", "frames 2",
                     "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2",

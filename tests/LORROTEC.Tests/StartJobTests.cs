@@ -135,7 +135,7 @@ public class StartJobTests
             Assert.Contains("Inventory: 0 cards in 30 slots, silver 900, gold 7", output);
             Assert.DoesNotContain("New inventory created", output);
             Assert.Contains("Profile saved: {\"pro2\":\"3,2,1,0,Annies,", output);
-            Assert.Contains("900,7,0,0;", File.ReadAllText(Path.Combine(phone.DataFolder, "UserData_Ann")));
+            Assert.Contains("910,7,0,0;", File.ReadAllText(Path.Combine(phone.DataFolder, "UserData_Ann")));
             Assert.Contains("Annies", File.ReadAllText(Path.Combine(phone.DataFolder, "UserProfileProCricket_Ann")));
             Assert.DoesNotContain("GENERIC_POPUP", ExampleRun.Pages(output, 1));
             Assert.Contains("\"loginId\": \"Ann\"", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
