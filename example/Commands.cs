@@ -13,7 +13,8 @@ namespace Example
     /// `frames N` runs N frames; `click Class.Method [args]` does what a tap on an NGUI button does (calls the
     /// public method on a component of a page that is shown, as the button's EventDelegate would; optional
     /// parameters left out take their defaults; see Click); `key Escape`
-    /// presses the back button for the next frame; `pages` lists the active pages; `quit` quits.
+    /// presses the back button for the next frame; `pages` lists the active pages; `labels` prints what they read;
+    /// `quit` quits.
     /// </summary>
     public static class Commands
     {
@@ -67,6 +68,9 @@ namespace Example
                     break;
                 case "pages":
                     output.WriteLine("pages: " + string.Join(", ", Pages.Active()));
+                    break;
+                case "labels":
+                    output.WriteLine(string.Join(Environment.NewLine, Pages.Labels()));
                     break;
                 case "quit":
                     return false;

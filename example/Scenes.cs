@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using StateEvents = CGameState.StateEvents;
 using PageId = CUIPage.EUIPageId;
@@ -117,8 +118,8 @@ namespace Example
                 MainMenuPage(), Page(typeof(CStorePage_new)), Page(typeof(CGenericPopupPage)),
                 Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP), Page(typeof(CLoadingPage)),
                 Page(typeof(CAssetBundleDownloadedPopupPage)), Page(typeof(CSettingsPage)), CreditsPage(),
-                Page(typeof(CProfilePage)), Page(typeof(CLeaderBoardPage)), Page(typeof(CMailPage)), AchievementsPage(),
-                Page(typeof(CDailyBonusGridUI)), Page(typeof(CSuperStarOfTheDay)), Page(typeof(CSalePopupUI), PageId.SALES_POPUP),
+                Page(typeof(CProfilePage)), LeaderBoardPage(), Page(typeof(CMailPage)), AchievementsPage(),
+                DailyBonusPage(), SuperStarPage(), SalePage(), Page(typeof(CPromotionalPopupPage)), Page(typeof(CWDSEntryPage)),
                 Page(typeof(CFTUEStarterPackTap)), Page(typeof(CFTUEStarterPackOpen)), Page(typeof(CGameVersionCheckPopupPage)),
                 Page(typeof(CGuestUserLoginDetails)), Page(typeof(CDataSyncPopupPage)), Page(typeof(CWhatsYourFavTeamPage)),
                 Page(typeof(CTeamManagementNewPage)), Page(typeof(CQuickMatchMainMenuPage)), Page(typeof(CPracticeNetSelectionPage)),
@@ -130,7 +131,7 @@ namespace Example
                 Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)), Lobby(),
                 // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
                 Page(typeof(CUIPage), PageId.DAILY_OBJECTIVE_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_PAGE),
-                Page(typeof(CUIPage), PageId.WDS_ENTRY_STATE), Page(typeof(CUIPage), PageId.LOGIN_PAGE),
+                Page(typeof(CUIPage), PageId.LOGIN_PAGE),
                 Page(typeof(CUIPage), PageId.CROSS_PROMOTION_LOGIN_PAGE), Page(typeof(CUIPage), PageId.CREATE_ACCOUNT_PAGE));
         }
 
@@ -154,6 +155,65 @@ namespace Example
             CAchievementsPage page = (CAchievementsPage)Page(typeof(CAchievementsPage));
             page.m_AchievementsGridElement.AddComponent<CAchievementsGridElementData>();
             return page;
+        }
+
+        /// <summary>The leaderboard; its grid item prefab is a row.</summary>
+        static CUIPage LeaderBoardPage()
+        {
+            CUIPage page = Page(typeof(CLeaderBoardPage));
+            GridItem(page, typeof(CLeaderBoardRow));
+            return page;
+        }
+
+        /// <summary>The daily bonus grid; its grid item prefab is a cell with its reward's label.</summary>
+        static CUIPage DailyBonusPage()
+        {
+            CUIPage page = Page(typeof(CDailyBonusGridUI));
+            Child(GridItem(page), "Reward", typeof(UILabel));
+            return page;
+        }
+
+        /// <summary>The superstar of the day; its card (with its collider) shows the five tiers' sprites.</summary>
+        static CUIPage SuperStarPage()
+        {
+            CSuperStarOfTheDay page = (CSuperStarOfTheDay)Page(typeof(CSuperStarOfTheDay));
+            page.m_PlayerCard.gameObject.AddComponent<BoxCollider>();
+            page.m_PlayerCard.m_CardTypeSprite = Sprites(5);
+            return page;
+        }
+
+        /// <summary>
+        /// The sale popup; its grid item prefab is an offer with the views SaleItem shows: a card, a card pack
+        /// (five pack sprites), and the gold and silver packs (sprite, title and count; four silver box sprites).
+        /// </summary>
+        static CUIPage SalePage()
+        {
+            CUIPage page = Page(typeof(CSalePopupUI), PageId.SALES_POPUP);
+            SaleItem item = GridItem(page, typeof(SaleItem), typeof(UISprite)).GetComponent<SaleItem>();
+            Child(item.Card, "Card", typeof(BoxCollider), typeof(CCardData)).GetComponent<CCardData>().m_CardTypeSprite = Sprites(5);
+            foreach (GameObject pack in new[] { item.GoldPack, item.SilverPack })
+            {
+                GameObject view = Child(pack, "Pack");
+                Child(view, "GoldSprite", pack == item.GoldPack ? typeof(UISprite) : typeof(UI2DSprite));
+                Child(view, "TitleLabel", typeof(UILabel));
+                Child(view, "CountLabel", typeof(UILabel));
+            }
+            item.CardsArray = Sprites(5);
+            item.SilverBoxArray = Sprites(4);
+            return page;
+        }
+
+        /// <summary>A page's list element prefab (its m_GridItem), holding these scripts.</summary>
+        static GameObject GridItem(CUIPage page, params Type[] scripts)
+        {
+            GameObject item = Engine.CreatePrefab(page.GetType().Name + "Item", scripts);
+            page.GetType().GetField("m_GridItem").SetValue(page, item);
+            return item;
+        }
+
+        static Sprite[] Sprites(int count)
+        {
+            return Enumerable.Range(0, count).Select(i => new Sprite()).ToArray();
         }
 
         /// <summary>The credits page; its prefab holds the service address that its mail button sends to.</summary>

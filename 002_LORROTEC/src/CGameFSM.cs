@@ -329,6 +329,14 @@ public partial class CGameFSM : CFSM
                     }
                     
                 }
+                else if (CObjectBehaviourSingleton<CUIManager>.Instance.IsPageActive(CUIPage.EUIPageId.WDS_ENTRY_STATE))
+                {
+                    ((CWDSEntryPage)CObjectBehaviourSingleton<CUIManager>.Instance.GetPageByEnum(CUIPage.EUIPageId.WDS_ENTRY_STATE)).OnBackButtonClicked();
+                }
+                else if (CObjectBehaviourSingleton<CUIManager>.Instance.IsPageActive(CUIPage.EUIPageId.DAILY_OBJECTIVE_PAGE))
+                {
+                    DailyObjectiveBackKeyPressed();
+                }
                 else if (CurrentState.m_stateEvent == CGameState.StateEvents.GAMEPLAY_STATE)
                 {
                     

@@ -331,6 +331,7 @@ public class CMainMenuPage : CUIPage, App42CallBack
         base.OnStart();
         m_Instance = this;
         GetRefferences();
+        ActivateOfferTag();
 
         STODEanbleTime = System.Convert.ToInt64(PlayerPrefs.GetString("SOTD", MBSingleton<CGameTimer>.Instance.serverTimeAdjusted.ToString()));
 

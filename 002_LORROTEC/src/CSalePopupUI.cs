@@ -52,7 +52,11 @@ public class CSalePopupUI : CUIPage
 		{
 			Instance = this;
 		}
+		base.Initialize();
+	}
 
+	public override void Instantiations()
+	{
 		m_StoreUIValue = GameFSM.m_StoreUIValue;
 		if (m_StoreUIValue == null)
 		{
@@ -70,7 +74,6 @@ public class CSalePopupUI : CUIPage
 				m_TabValueList[i].m_Contents = m_TabValueList[i].m_Contents.OrderBy(x => x.m_ItemOrderNo).ToList();
 		}
 
-		base.Initialize();
 		NUMBER_OF_ITEMS_SUPPORTED_ON_SALES_UI = SalePopup.Instance.NumberOfSaleItems;
 		HeaderText.text = SalePopup.Instance.HeaderText.ToUpper();
 		SubHeaderText.text = SalePopup.Instance.SubHeaderText;

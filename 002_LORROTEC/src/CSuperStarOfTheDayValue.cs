@@ -1,10 +1,10 @@
 using System;
+using System.Collections.Generic;
 
 /// <summary>
 /// The featured players master (document "featuredPlayersData", or
 /// JSONResources/CSuperStarOfTheDayValue): the cards that take turns as the superstar of the day and
-/// the gold price of that card, {"ver":"1","FeaturedPlayerIds":[..],"Price":"200"}. Only its version
-/// is read.
+/// the gold price of that card, {"ver":"1","FeaturedPlayerIds":[..],"Price":"200"}.
 /// </summary>
 [System.Serializable]
 public class CSuperStarOfTheDayValue : MasterBase
@@ -13,6 +13,9 @@ public class CSuperStarOfTheDayValue : MasterBase
 	protected MasterBase.EMasterType m_masterType = MasterBase.EMasterType.featuredPlayersData;
 	[NonSerialized]
 	static CSuperStarOfTheDayValue m_objSuperStarOfTheDayValue;
+
+	List<int> m_lstFeaturedPlayerIds = new List<int>();
+	int m_iPrice;
 	#endregion
 
 	#region Constructor
@@ -27,6 +30,11 @@ public class CSuperStarOfTheDayValue : MasterBase
 	{
 		m_masterType = MasterBase.EMasterType.featuredPlayersData;
 		m_iVersion = Int32.Parse((string)a_objJSON["ver"]);
+		foreach (JSON aId in a_objJSON["FeaturedPlayerIds"])
+		{
+			m_lstFeaturedPlayerIds.Add((int)aId);
+		}
+		m_iPrice = (int)a_objJSON["Price"];
 		DebugUtils.Log("m_objSuperStarOfTheDayValue.m_iVersion: " + Version, 5, DebugCategory.ALL);
 	}
 
@@ -55,6 +63,11 @@ public class CSuperStarOfTheDayValue : MasterBase
 		}
 		set { m_objSuperStarOfTheDayValue = value; }
 	}
+
+	/// <summary>The players that take turns as the superstar of the day, in turn order.</summary>
+	public List<int> FeaturedPlayerIds { get { return m_lstFeaturedPlayerIds; } }
+
+	public int Price { get { return m_iPrice; } }
 	#endregion
 
 	#region Load/Save Data

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
 using com.shephertz.app42.paas.sdk.csharp.storage;
@@ -7,7 +8,7 @@ using com.shephertz.app42.paas.sdk.csharp.storage;
 /// <summary>
 /// The logged-in player's score: the one kept on the device (UserLocalScore, in PlayerPrefs per user) and
 /// the one last saved to the server (Score). SaveScore sends the device's score to the player's score
-/// document on App42.
+/// document on App42; LoadScores reads every team's score from there (the leaderboard).
 /// </summary>
 public class ScoreManager : Singleton<ScoreManager>, ISingleton
 {
@@ -96,6 +97,22 @@ public class ScoreManager : Singleton<ScoreManager>, ISingleton
         DebugUtils.Log("ScoreManager.SaveScore : " + l_userName + " = " + l_iScore, (int)DebugLev.TRACE, DebugCategory.ALL);
         m_StorageService.SaveOrUpdateDocumentByKeyValue(Singleton<StorageManager>.Instance.DbName, m_scoreCollection, StorageManager.m_userIdKey, l_userName, CUtilities.DictionaryToJson(l_dictionary), new SaveScoreCallBack(l_iScore));
     }
+
+    /// <summary>
+    /// Asks the server for every team's saved score; a_CallBack gets them (team name, score), highest first.
+    /// </summary>
+    public void LoadScores(Action<List<KeyValuePair<string, int>>> a_CallBack)
+    {
+        if (!Singleton<NetworkManager>.Instance.IsOnline)
+        {
+            return;
+        }
+        if (m_StorageService == null)
+        {
+            ReInitialize();
+        }
+        m_StorageService.FindAllDocuments(Singleton<StorageManager>.Instance.DbName, m_scoreCollection, new LoadScoresCallBack(a_CallBack));
+    }
     #endregion
 
     #region == Response Handlers ==
@@ -121,6 +138,33 @@ public class ScoreManager : Singleton<ScoreManager>, ISingleton
         {
             App42Exception l_app42Exception = a_exception as App42Exception;
             DebugUtils.Log("ScoreManager : saving the score failed : appErrorCode = " + (l_app42Exception != null ? l_app42Exception.GetAppErrorCode() : -1) + " : " + a_exception.Message, (int)DebugLev.WARNING, DebugCategory.ALL);
+        }
+    }
+
+    /// <summary>
+    /// The answer to one LoadScores.
+    /// </summary>
+    private class LoadScoresCallBack : App42CallBack
+    {
+        private readonly Action<List<KeyValuePair<string, int>>> m_CallBack;
+
+        public LoadScoresCallBack(Action<List<KeyValuePair<string, int>>> a_CallBack)
+        {
+            m_CallBack = a_CallBack;
+        }
+
+        public void OnSuccess(object a_response)
+        {
+            List<KeyValuePair<string, int>> l_scores = ((Storage)a_response).GetJsonDocList().Select(aDoc => new JSON(aDoc.GetJsonDoc()))
+                .Select(aDoc => new KeyValuePair<string, int>((string)aDoc[StorageManager.m_userIdKey], (int)aDoc[m_scoreKey]))
+                .OrderByDescending(aScore => aScore.Value).ToList();
+            DebugUtils.Log("ScoreManager : " + l_scores.Count + " scores loaded", (int)DebugLev.TRACE, DebugCategory.ALL);
+            m_CallBack(l_scores);
+        }
+
+        public void OnException(Exception a_exception)
+        {
+            DebugUtils.Log("ScoreManager : loading the scores failed : " + a_exception.Message, (int)DebugLev.WARNING, DebugCategory.ALL);
         }
     }
     #endregion

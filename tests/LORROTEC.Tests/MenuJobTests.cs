@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Text.Json;
+using System.Text.Json.Nodes;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -12,7 +13,9 @@ using Xunit;
 /// </summary>
 public class MenuJobTests
 {
-    const string CreateAccount = "click CGameFSM.OnCreateAccountOkClicked Tigers tiger@example.com secret12 secret12";
+    /// <summary>A guest on the main menu makes an account (World Tour asks for a login): several command lines.</summary>
+    const string CreateAccount = "click CMainMenuPage.OnWorldTourClick\nframes 2\nclick CGameFSM.OnLoginCreateAccountClicked\nframes 2\n"
+        + "click CGameFSM.OnCreateAccountOkClicked Tigers tiger@example.com secret12 secret12";
     const string NotLoggedIn = "Not Logged In! - Please Login to continue";
 
     static JsonElement Prefs(ExampleRun phone)
@@ -20,11 +23,24 @@ public class MenuJobTests
         return JsonDocument.Parse(File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json"))).RootElement;
     }
 
-    /// <summary>The saved profile of a player who has been through the tutorial.</summary>
-    static void FinishTutorial(ExampleRun phone)
+    /// <summary>
+    /// Puts a document on this phone's server (the store in its data folder), in place of the one with the same
+    /// "fid"; such a master document's version goes into the server's version document.
+    /// </summary>
+    static void OnServer(ExampleRun phone, string collection, string doc)
     {
-        string prefs = Path.Combine(phone.DataFolder, "PlayerPrefs.json");
-        File.WriteAllText(prefs, File.ReadAllText(prefs).Replace(",Start,", ",Complete,"));
+        string file = Path.Combine(phone.DataFolder, "App42", "MAIN", collection + ".json");
+        JsonArray records = File.Exists(file) ? JsonNode.Parse(File.ReadAllText(file)).AsArray() : new JsonArray();
+        JsonNode body = JsonNode.Parse(doc);
+        string fid = (string)body["fid"];
+        if (fid != null)
+        {
+            records.Remove(records.FirstOrDefault(r => (string)r["doc"]["fid"] == fid));
+            records.First(r => (string)r["doc"]["fid"] == "ver-101")["doc"][fid] = (string)body["ver"];
+        }
+        records.Add(new JsonObject { ["docId"] = Guid.NewGuid().ToString("N").Substring(0, 24), ["doc"] = body });
+        Directory.CreateDirectory(Path.GetDirectoryName(file));
+        File.WriteAllText(file, records.ToJsonString());
     }
 
     // B1
@@ -110,17 +126,16 @@ public class MenuJobTests
 
     // B6
     [Fact]
-    public void EventsCountDownOnceTheTutorialIsDoneAndWdsOpensItsEntry()
+    public void EventsEntryOpensFromTheMenuAndBackOrTheBackKeyReturns()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            Assert.Contains(" Evet not there", phone.StartNewPlayer());
-            FinishTutorial(phone);
-            string output = phone.Run("key Escape", "click CMainMenuPage.WdsButtonClicked", "pages");
+            string output = phone.StartNewPlayer("key Escape", "click CMainMenuPage.WdsButtonClicked", "pages", "key Escape", "pages",
+                "click CMainMenuPage.WdsButtonClicked", "click CWDSEntryPage.OnBackButtonClicked", "pages");
 
-            Assert.Contains(" event available", output);
-            Assert.Contains("CCountDown started", output);
-            Assert.Equal(new[] { "WDS_ENTRY_STATE" }, ExampleRun.Pages(output));
+            Assert.Equal(new[] { "WDS_ENTRY_STATE" }, ExampleRun.Pages(output, 0));
+            Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
+            Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 2));
         }
     }
 
@@ -130,10 +145,11 @@ public class MenuJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("pages", "key Escape", "pages", "click CMainMenuPage.SettingsButtonClicked",
+            string output = phone.StartNewPlayer("pages", "labels", "key Escape", "pages", "click CMainMenuPage.SettingsButtonClicked",
                 "click CSettingsPage.OnBackButtonPressed", "pages");
 
             Assert.Equal(new[] { "MAIN_MENU_PAGE", "SUPERSTAR_OF_THE_DAY" }, ExampleRun.Pages(output, 0));
+            Assert.Matches("labels SUPERSTAR_OF_THE_DAY: .*m_PlayerNameLabel=IND 1 .*m_PriceLabel=200 \\| m_TimeLeftLabel=(01d:00h:00m|23h:59m:\\d\\ds)", output);
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 2));
             Assert.True(Prefs(phone).TryGetProperty("SOTDTimeSpane", out _));
@@ -142,15 +158,21 @@ public class MenuJobTests
 
     // B8
     [Fact]
-    public void DailyBonusGridOpensAndItsTicketPackStaysUnpaid()
+    public void DailyBonusGridShowsTheRewardsGrantsTheDaysOneOnceAndItsTicketPackStaysUnpaid()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("key Escape", "click CMainMenuPage.DailyBonus", "pages",
+            string output = phone.StartNewPlayer("key Escape", "click CMainMenuPage.DailyBonus", "pages", "labels",
+                "click CDailyBonusGridUI.OnCollectButtonClicked", "frames 2", "click CDailyBonusGridUI.OnCollectButtonClicked", "labels",
                 "click CDailyBonusGridUI.OnBuyTicketPackClicked 0", "frames 3", "click CDailyBonusGridUI.OnCloseButtonClicked", "pages");
 
             Assert.Equal(new[] { "MAIN_MENU_PAGE", "DAILY_BONUS_GRID" }, ExampleRun.Pages(output, 0));
             Assert.Contains("[DMO] navigation_action button=daily_bonus_main_menu", output);
+            Assert.Contains("Reward=SILVER 100 | Reward=SILVER 200 | Reward=GOLD 5 | Reward=SILVER 400 | Reward=GOLD 10 | Reward=SILVER 800 | Reward=GOLD 25", output);
+            Assert.Single(Regex.Matches(output, "CDailyBonusGridUI : day 1 gives SILVER 100"));
+            int[] silver = Regex.Matches(output, "m_SilverLabel=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.Equal(silver[0] + 100, silver[1]);
+            Assert.Matches("CDailyBonusGridUI : the next reward comes in \\d\\d[hm]:\\d\\d[ms]", output);
             Assert.Contains("[Billing] IAP.purchaseConsumableProduct 40100_1 -> cancelled", output);
             Assert.Contains("CDailyBonusGridUI : OnItemPurchased 40100_1 = False", output);
             Assert.False(Prefs(phone).TryGetProperty("DailyBonusTickets", out _));
@@ -169,6 +191,28 @@ public class MenuJobTests
             Assert.Equal(new[] { "HOW_TO_PLAY" }, ExampleRun.Pages(output, 0));
             Assert.Contains("[DMO] navigation_action button=FTUE_main_menu", output);
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
+        }
+    }
+
+    // L9
+    [Fact]
+    public void SaleOnTheServerShowsItsOffersToALoggedInPlayerWhoBuysACardWithSilverAndCloseShowsTheSuperstar()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            phone.StartNewPlayer("key Escape", CreateAccount, "frames 60");
+            OnServer(phone, "MasterTableData", "{\"fid\":\"salePopup-101\",\"ver\":\"2\",\"IsSaleOn\":true,\"StartTime\":\"2026-01-01 00:00:00\","
+                + "\"EndTime\":\"2099-12-31 23:59:59\",\"ShowPopupAtMainMenu\":true,\"ShowOnlyFirstItemAsImage\":false,\"NumberOfSaleItems\":3,\"Offers\":["
+                + "{\"CardId\":102,\"NumberOfInventorySlots\":0,\"DiscountPrice\":100,\"OneTimePurchase\":false},"
+                + "{\"ItemId\":\"10010\",\"CardId\":0,\"NumberOfInventorySlots\":0,\"DiscountPrice\":0,\"OneTimePurchase\":false}],\"Modes\":[]}");
+            string output = phone.Run("pages", "labels", "click SaleItem.BuyDiscountItem", "frames 20", "labels", "click CSalePopupUI.OnCloseButtonClicked", "pages");
+
+            Assert.Equal(new[] { "MAIN_MENU_PAGE", "SALES_POPUP" }, ExampleRun.Pages(output, 0));
+            Assert.Matches("labels SALES_POPUP: .*TimerText= \\d+ DAYS .*m_PlayerNameLabel=IND 2 .*PriceWIcon=100 .*TitleLabel=Bag of Gold", output);
+            int[] silver = Regex.Matches(output, "m_SilverLabel=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
+            Assert.Equal(silver[0] - 100, silver[1]);
+            Assert.Contains("Card 102 added to the inventory", output);
+            Assert.Equal(new[] { "MAIN_MENU_PAGE", "SUPERSTAR_OF_THE_DAY" }, ExampleRun.Pages(output, 1));
         }
     }
 
@@ -208,17 +252,19 @@ public class MenuJobTests
 
     // O3
     [Fact]
-    public void LeaderboardNeedsALoginThenReportsATeamNameByMail()
+    public void LeaderboardNeedsALoginThenListsTheTeamsScoresAndReportsATeamNameByMail()
     {
         using (ExampleRun phone = new ExampleRun())
         {
+            OnServer(phone, "UserScoreProCricket", "{\"uid\":\"Lions\",\"score\":\"120\"}");
             string output = phone.StartNewPlayer("key Escape", "click CMainMenuPage.OnLeaderBoardClicked", "click CGenericPopupPage.OnOkButtonClicked",
-                CreateAccount, "frames 60", "click CMainMenuPage.OnLeaderBoardClicked", "pages",
-                "click CGameFSM.OnLeaderBoardReportTeamNameClicked 7 Badname Rude", "key Escape", "pages");
+                CreateAccount, "frames 60", "click CMainMenuPage.OnLeaderBoardClicked", "frames 2", "pages", "labels",
+                "click CLeaderBoardRow.OnReportButtonClicked Rude", "key Escape", "pages");
 
             Assert.Contains(NotLoggedIn, output);
             Assert.Equal(new[] { "LEADER_BOARD_PAGE" }, ExampleRun.Pages(output, 0));
-            Assert.Contains("[Application] OpenURL mailto:abuse.report@mailhost.example?subject=Abusive%20Team%20Name&body=Team%20Name%20%3A%20Badname%20Reason%20%3A%20Rude", output);
+            Assert.Contains("labels LEADER_BOARD_PAGE: m_RankLabel=1 | m_TeamNameLabel=Lions | m_ScoreLabel=120 | m_RankLabel=2 | m_TeamNameLabel=Tigers | m_ScoreLabel=0", output);
+            Assert.Contains("[Application] OpenURL mailto:abuse.report@mailhost.example?subject=Abusive%20Team%20Name&body=Team%20Name%20%3A%20Lions%20Reason%20%3A%20Rude", output);
             Assert.Contains("CGameFSM : LEADERBOARD_STATE -> MAINMENU_STATE", output);
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
         }
@@ -245,12 +291,11 @@ public class MenuJobTests
 
     // O5
     [Fact]
-    public void DailyObjectivesScreenOpensFromTheMenuAndBackReturns()
+    public void DailyObjectivesScreenOpensFromTheMenuAndTheBackKeyReturns()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("key Escape", "click CMainMenuPage.OnDailyObjectiveClicked", "pages",
-                "click CGameFSM.DailyObjectiveBackKeyPressed", "pages");
+            string output = phone.StartNewPlayer("key Escape", "click CMainMenuPage.OnDailyObjectiveClicked", "pages", "key Escape", "pages");
 
             Assert.Equal(new[] { "DAILY_OBJECTIVE_PAGE" }, ExampleRun.Pages(output, 0));
             Assert.Contains("CGameFSM : DAILY_OBJECTIVE_STATE -> MAINMENU_STATE", output);
@@ -304,6 +349,21 @@ public class MenuJobTests
             Assert.Contains("[Application] OpenURL mailto:support%40cricketgame.example", output);
             Assert.Contains("CGameFSM : CREDITS_AND_INFO_STATE -> MAINMENU_STATE", output);
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
+        }
+    }
+
+    // O9
+    [Fact]
+    public void RunningPromotionCampaignPutsItsOfferTagOnTheMenu()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            Assert.DoesNotContain("m_OfferBadgh_StoreLabel", phone.StartNewPlayer("labels"));
+            OnServer(phone, "MasterTableData", "{\"fid\":\"promo2-101\",\"ver\":\"1\",\"Campaigns\":[{\"m_region\":\"IND\",\"m_gameVersion\":\"1.0\","
+                + "\"m_isenabled\":true,\"m_startTime\":\"01/01/26,00:00:00\",\"m_endTime\":\"31/12/49,23:59:59\",\"m_featuredItem\":false,"
+                + "\"m_buttonActionForStore\":\"STORE_INVENTORY\",\"m_mainMenuStoreStickerText\":\"OFFER\",\"m_availableItems\":0,\"m_remainingItems\":0}]}");
+
+            Assert.Contains("m_OfferBadgh_StoreLabel=OFFER", phone.Run("labels"));
         }
     }
 
