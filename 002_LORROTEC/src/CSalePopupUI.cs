@@ -165,7 +165,7 @@ public class CSalePopupUI : CUIPage
 
 		string _Error = string.Empty;
 
-		IAPProduct _iapProduct = m_productList_IAP.FirstOrDefault(item => item.productId == _ProductId);
+		IAPProduct _iapProduct = Singleton<CInAppManager>.Instance.ProductList_IAP.FirstOrDefault(item => item.productId == _ProductId);
 
 		Offer temp = SalePopup.Instance.Offers.FirstOrDefault(x => x.ItemId == _ProductId);
 		int index = SalePopup.Instance.Offers.IndexOf(temp);
