@@ -24,7 +24,6 @@ public class CNewWinLose : CUIPage
 	{
 		base.OnStart();
 		m_ResultLabel.text = GameFSM.MatchScoreManager.GetResultText();
-		DebugUtils.Log("CNewWinLose :: " + m_ResultLabel.text);
 	}
 
 	#endregion

@@ -31,7 +31,6 @@ public class CScorePage : CUIPage
 		CMatchScoreManager _score = GameFSM.MatchScoreManager;
 		m_FirstInningsLabel.text = GetInningsCard(_score, _score.Innings[0]);
 		m_SecondInningsLabel.text = GetInningsCard(_score, _score.Innings[1]);
-		DebugUtils.Log("CScorePage :: " + m_FirstInningsLabel.text + "\n" + m_SecondInningsLabel.text);
 	}
 
 	#endregion

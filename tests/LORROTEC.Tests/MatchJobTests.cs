@@ -88,9 +88,9 @@ public class MatchJobTests
             Match[] first = Regex.Matches(firstInnings, @"CMatchScoreManager :: (\d+)/(\d+) after (\d\.\d)").ToArray();
             Match chase = Regex.Matches(secondInnings, @"CMatchScoreManager :: (\d+)/(\d+) after").Last();
             int runs = int.Parse(first.Last().Groups[1].Value), chased = int.Parse(chase.Groups[1].Value);
-            Assert.Contains("CScorePage :: INDIA " + runs + "/" + first.Last().Groups[2] + " (" + first.Last().Groups[3] + " overs)\nIndia Player 1 ", firstInnings);
+            Assert.Contains("m_FirstInningsLabel=INDIA " + runs + "/" + first.Last().Groups[2] + " (" + first.Last().Groups[3] + " overs)\nIndia Player 1 ", firstInnings);
             Assert.Matches(@"\nPakistan Player \d+ 1\.0-" + runs + @"-\d\n", firstInnings);
-            Assert.Contains("CNewWinLose :: " + (runs > chased ? "INDIA won by " + (runs - chased) + " runs"
+            Assert.Contains("m_ResultLabel=" + (runs > chased ? "INDIA won by " + (runs - chased) + " runs"
                 : runs < chased ? "PAKISTAN won by " + (10 - int.Parse(chase.Groups[2].Value)) + " wickets" : "Match tied"), secondInnings);
             // G3: the cup ceremony, skipped, ends the match; with both tutorials seen the player is back at the team selection.
             Assert.Contains("TransitionTo() CupceremonyState", ceremony);
@@ -414,9 +414,10 @@ public class MatchJobTests
         }
 
         /// <summary>
-        /// Plays on as a player would until a_Done: closes the tutorials and the score and result cards, skips the
-        /// walk in, bats (taps the shot on every other ball, leaves the rest, runs after a hit, sends the next
-        /// batsman in after a wicket) and bowls (lets each ball go where the marker is). Returns what the game printed.
+        /// Plays on as a player would until a_Done: closes the tutorials, reads the score and result cards and closes
+        /// them, skips the walk in, bats (swipes the shot on every other ball, to either side in turn, leaves the rest,
+        /// runs after a hit, sends the next batsman in after a wicket) and bowls (drags the marker to either spot in
+        /// turn and lets the ball go). Returns what the game printed.
         /// </summary>
         public string PlayUntil(Func<bool> a_Done)
         {
@@ -440,8 +441,8 @@ public class MatchJobTests
             m_NewInGameState = false;
             if (Pages.Contains("FTUE_BATTING")) return "click cBattingFtue.onClickButtonSkip_Back";
             if (Pages.Contains("FTUE_BOWLING")) return "click cBowlingFtue.onClickButtonSkip_Back";
-            if (Pages.Contains("SCORE_CARD_PAGE")) return "click CScorePage.OnClickSkip";
-            if (Pages.Contains("RESULT_PAGE")) return "click CNewWinLose.ResultClickSkipCallback";
+            if (Pages.Contains("SCORE_CARD_PAGE")) return "labels\nclick CScorePage.OnClickSkip";
+            if (Pages.Contains("RESULT_PAGE")) return "labels\nclick CNewWinLose.ResultClickSkipCallback";
             if (Pages.Contains("RUNNING_CONTROL_PAGE") && !m_Ran)
             {
                 m_Ran = true;
