@@ -64,6 +64,9 @@ namespace Example
                     Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                     RunFrames(1);
                     break;
+                case "pause":
+                    Engine.PauseApplication(float.Parse(words[1], CultureInfo.InvariantCulture));
+                    break;
                 case "pages":
                     output.WriteLine("pages: " + string.Join(", ", Pages.Active()));
                     break;

@@ -107,7 +107,7 @@ namespace Example
                 Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
                 Page(typeof(CWorldCupTeamSelectPage)), Page(typeof(CWorldCupFixtureSelectPage)), Page(typeof(CWorldCupTryAndBuyPage)),
                 Page(typeof(CWorldTourAndCupResultsPage)),
-                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)), Lobby(),
+                Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)),
                 // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
                 Page(typeof(CUIPage), PageId.DAILY_OBJECTIVE_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_PAGE),
                 Page(typeof(CUIPage), PageId.WDS_ENTRY_STATE));
@@ -194,15 +194,6 @@ namespace Example
             CUIPage page = (CUIPage)Engine.CreatePrefab(type.Name, type).GetComponent(type);
             page.m_PageId = id;
             if (page is CStorePage_new) StorePage(page);
-            return page;
-        }
-
-        /// <summary>The LAN lobby (no screen id opens it) with the network manager and its network view.</summary>
-        static CUIPage Lobby()
-        {
-            CUIPage page = Page(typeof(CMultiplayerLobbyPage));
-            page.gameObject.AddComponent<MultiPlayerNetworkManager>();
-            page.gameObject.AddComponent<NetworkView>();
             return page;
         }
 

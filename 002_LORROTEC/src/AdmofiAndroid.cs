@@ -374,51 +374,51 @@ public class AdmofiAndroid  {
 		// The ID strings must match the plugin's unit IDs exactly, because Equals is
 		// case-sensitive. An unmatched ID posts no analytics event, and nothing is forwarded to
 		// CAdsManager here. A null appID would throw.
-		if(appID.Equals("ADMOFI_AD_UNIT_ID_GAME_LAUNCH"))
+		if(appID.Equals("YOUR_ADMOFI_GAME_LAUNCH_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Game Launch");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_GAME_EXIT"))
+		else if(appID.Equals("YOUR_ADMOFI_GAME_EXIT_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "game exit");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_POST_MENU"))
+		else if(appID.Equals("YOUR_ADMOFI_POST_MENU_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "post menu");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_OVER_COMPLETE"))
+		else if(appID.Equals("YOUR_ADMOFI_OVER_COMPLETE_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Over Complete");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_OVER_COMPLETE_QUICK_MATCH"))
+		else if(appID.Equals("YOUR_ADMOFI_OVER_COMPLETE_QUICK_MATCH_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Over Complete Quick Match");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_INNINGS_COMPLETE"))
+		else if(appID.Equals("YOUR_ADMOFI_INNINGS_COMPLETE_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Innings Complete");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_MATCH_COMPLETE"))
+		else if(appID.Equals("YOUR_ADMOFI_MATCH_COMPLETE_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Match Complete");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_BACK_TO_MAIN_MENU"))
+		else if(appID.Equals("YOUR_ADMOFI_MAIN_MENU_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Back to Main Menu");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_BANNER_1"))
+		else if(appID.Equals("YOUR_ADMOFI_BANNER_1_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received","Banner_ID_1");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_BANNER_2"))
+		else if(appID.Equals("YOUR_ADMOFI_BANNER_2_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Banner_ID_2");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_BANNER_3"))
+		else if(appID.Equals("YOUR_ADMOFI_BANNER_3_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Banner_ID_3");
 		}
-		else if(appID.Equals("ADMOFI_AD_UNIT_ID_BANNER_4"))
+		else if(appID.Equals("YOUR_ADMOFI_BANNER_4_ID"))
 		{
 			Singleton<CDMOEventPost>.Instance.PostAdPlacementAction ("fill_received", "Banner_ID_4");
 		}
@@ -430,8 +430,7 @@ public class AdmofiAndroid  {
 		CAdsManager.m_Instance.onAdmErrorNoNetwork(appID);
 	}
 	/// <summary>
-	/// This handler and the completed and exception handlers below only log. No game code sees
-	/// these events.
+	/// This handler and the exception handler below only log. No game code sees these events.
 	/// </summary>
 	public static void onAdmIllegalHttpStatusCodeEvent(string appID) 
 	{
@@ -446,6 +445,7 @@ public class AdmofiAndroid  {
 	public static void onAdmCompletedEvent(string appID) 
 	{
 		Debug.Log("AdmofiAndroid: onAdmCompletedEvent fired with appID"+appID);
+		CAdsManager.m_Instance.onAdmCompleted(appID);
 	}
 
 	public static void onAdmNoAdEvent(string appID) 

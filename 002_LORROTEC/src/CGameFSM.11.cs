@@ -26,6 +26,8 @@ public partial class CGameFSM : CFSM
 	{
 		Instance = this;
 		m_AnimationHashIDs = new CHashId();
+		// The game's time is counted from its start (CAdsManager moves it on past app pauses).
+		CGameSettings.startTimimg = Time.realtimeSinceStartup.ToString();
 	}
 
 	#endregion

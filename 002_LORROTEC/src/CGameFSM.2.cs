@@ -301,16 +301,16 @@ public partial class CGameFSM : CFSM
                 ModuleHandler.BatsmanModuleHandler.SortTeamByBattingData(MatchScoreManager.m_OpponentMatchData);
             }
 
-            // The initial interstitial is requested only once while IsAsLoadOnce stays true. The
-            // END one is shown on every changeover.
+            // The innings-complete interstitial is requested here only once while IsAsLoadOnce
+            // stays true. It is shown on every changeover.
             if (!IsAsLoadOnce)
             {
                 IsAsLoadOnce = true;
-                Debug.Log("Unity : AfterMatchOver : YOUR_INTERSTITIAL_ID_INITIAL");
-                CAdsManager.m_Instance.LoadInterstatial("YOUR_INTERSTITIAL_ID_INITIAL");
+                Debug.Log("Unity : AfterMatchOver : YOUR_ADMOFI_INNINGS_COMPLETE_ID");
+                CAdsManager.m_Instance.LoadInningsCompleteInterstatial();
             }
             
-            CAdsManager.m_Instance.ShowInterstatial("YOUR_INTERSTITIAL_ID_END");
+            CAdsManager.m_Instance.ShowInningsCompleteInterstatial();
           
             //Clearing State
             ModuleHandler.InGameChangeStateTo(CInGameState.StateEvents.None);
@@ -318,7 +318,7 @@ public partial class CGameFSM : CFSM
             TransitionTo(CGameState.StateEvents.SECOND_INNING_ENTRY_STATE);
 
             // The next interstitial is requested only after the transition has been started.
-            CAdsManager.m_Instance.LoadInterstatial("YOUR_INTERSTITIAL_ID_LAST");
+            CAdsManager.m_Instance.LoadInningsCompleteInterstatial();
 
         }
         else if (CurrentGameMode == EGameMode.WorldTour)

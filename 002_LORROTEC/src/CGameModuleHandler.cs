@@ -315,6 +315,11 @@ public class CGameModuleHandler : CObjectBehaviour
 		{
 			bool _bMatchOver = CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.SecondInning
 				|| CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.OnlyBatting;
+			if (_bMatchOver)
+			{
+				CAdsManager.m_Instance.LoadMatchCompleteInterstatial();
+				CAdsManager.m_Instance.ShowMatchCompleteInterstatial();
+			}
 			InGameChangeStateTo(_bMatchOver ? CInGameState.StateEvents.ResultState : CInGameState.StateEvents.ScoreState);
 			return;
 		}
@@ -327,6 +332,8 @@ public class CGameModuleHandler : CObjectBehaviour
 
 		if (!_bWide && MatchScoreManager.IsOverComplete)
 		{
+			CAdsManager.m_Instance.LoadOverCompleteInterstatial();
+			CAdsManager.m_Instance.ShowOverCompleteInterstatial();
 			// A new over comes from the other end, so the batsmen's roles swap.
 			_batsmen.SwapStrikerAndNonStriker();
 			if (CGameSettings.IsPlayerBatting)

@@ -397,7 +397,7 @@ public class CMainMenuPage : CUIPage, App42CallBack
         {
 			if(CGameFSM.PreviousState.m_stateEvent != CGameState.StateEvents.WORLD_TOUR_RESULTS_STATE)
 			{
-				CAdsManager.m_Instance.ShowInterstatial("YOUR_INTERSTITIAL_AD_UNIT_ID");
+				CAdsManager.m_Instance.ShowInterstatial("YOUR_ADMOFI_MAIN_MENU_ID");
 			}
         }
 
@@ -859,7 +859,7 @@ public class CMainMenuPage : CUIPage, App42CallBack
             }
             else
             {
-                CAdsManager.m_Instance.ShowInterstatial("YOUR_INCENTIVE_AD_UNIT_ID");
+                CAdsManager.m_Instance.ShowInterstatial("YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID");
             }
         }
         else

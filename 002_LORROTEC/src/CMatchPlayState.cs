@@ -18,6 +18,8 @@ public class CMatchPlayState : CGameState
 	{
 		base.OnExit();
 		m_GameFSM.ResetIsUserInGameBool();
+		DebugUtils.Log("CMatchPlayState : leaving play; start times: world tour " + CGameSettings.WorldTourStartTimimg
+			+ ", world cup " + CGameSettings.WorldCupStartTimimg + ", quick match " + CGameSettings.QuickstartTimimg);
 	}
 
 	#endregion

@@ -1,5 +1,6 @@
 // Stand-in for the phone: AndroidJavaClass/AndroidJavaObject record and print each call made into Java
-// and return default values (there is no Android runtime here).
+// and return default values (there is no Android runtime here); calls on the ad SDK's plugin object are
+// also handed to its stand-in (stubs/Other/AdmofiPlugin.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -26,7 +27,11 @@ namespace UnityEngine
             Console.WriteLine("[Android] " + call);
         }
 
-        public void Call(string methodName, params object[] args) { Record(methodName, args); }
+        public void Call(string methodName, params object[] args)
+        {
+            Record(methodName, args);
+            if (m_ClassName == AdmofiPlugin.Instance) AdmofiPlugin.Call(methodName, args);
+        }
         public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return Default<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { Record(methodName, args); return Default<T>(methodName); }

@@ -93,6 +93,9 @@ namespace UnityEngine
         }
 
         internal static void OnLevelLoaded() { s_LevelLoadTime = time; }
+
+        /// <summary>Time that passes while the app is paused: only the real-time clock moves.</summary>
+        internal static void Sleep(float seconds) { realtimeSinceStartup += seconds; }
     }
 
     public static class Input

@@ -152,6 +152,17 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>
+        /// The phone leaves the app and comes back <paramref name="seconds"/> later: OnApplicationPause(true), the real-time
+        /// clock moves on with no frame run, OnApplicationPause(false).
+        /// </summary>
+        public static void PauseApplication(float seconds)
+        {
+            SendApplicationMessage("OnApplicationPause", true);
+            Time.Sleep(seconds);
+            SendApplicationMessage("OnApplicationPause", false);
+        }
+
         static IEnumerable<MonoBehaviour> Behaviours()
         {
             return s_Objects.Where(g => !g.m_Destroyed).SelectMany(g => g.m_Components).OfType<MonoBehaviour>().Where(b => !b.m_Destroyed);

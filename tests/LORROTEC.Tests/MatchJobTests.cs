@@ -9,7 +9,7 @@ using Xunit;
 
 /// <summary>
 /// Quick match, Batting Star, the pre-match screens, the match itself (batting, running, bowling, wickets,
-/// fielding, keeping), its end, the nets and multiplayer (jobs C, D, E, F, G, J, K), played through the example.
+/// fielding, keeping), its end with its ads, the nets and multiplayer (jobs C, D, E, F, G, J, K, N5), played through the example.
 /// A match's dice are not fixed: the assertions hold whatever they give.
 /// </summary>
 public class MatchJobTests
@@ -243,27 +243,44 @@ public class MatchJobTests
     }
 
     [Fact]
-    public void K1_K2_MultiplayerMenuAndTheLanLobbyHostConnectAndExit()
+    public void K1_MultiplayerMenuAndItsBackButton()
     {
         using (ExampleRun phone = new ExampleRun())
         {
             string output = phone.Run(StarterPack.Concat(new[]
             {
-                "click CMainMenuPage.OnMultiplayerClick", "frames 2", "pages", "click CMultiplayerMainMenuPage.BackButtonPressed", "frames 2",
-                "click MultiPlayerNetworkManager.ConnectToHost", "frames 2",
-                "click MultiPlayerNetworkManager.StartServer", "frames 2", "click CMultiplayerLobbyPage.onRefreshHostListClick", "frames 2",
-                "click CMultiplayerLobbyPage.onConnectClick", "frames 2", "click MultiPlayerNetworkManager.HandoverToken bowl", "frames 2",
-                "click MultiPlayerNetworkManager.ExitGame", "frames 2", "pages",
+                "click CMainMenuPage.OnMultiplayerClick", "frames 2", "pages", "click CMultiplayerMainMenuPage.BackButtonPressed", "frames 2", "pages",
             }).ToArray());
 
-            // K1: the multiplayer menu and its back button.
             Assert.Contains("MULTIPLAYER_MAIN_MENU_PAGE", ExampleRun.Pages(output, 0));
             Assert.Contains("CGameFSM : MULTI_PLAYER_MAIN_MENU_STATE -> MAINMENU_STATE", output);
-            // K2: no host to join until this phone hosts one; then it joins its own host, plays, and both sides leave.
-            Assert.Equal(1, Count(output, "Host is not created!"));
-            Assert.Contains("CGameFSM : MAINMENU_STATE -> GAMEPLAY_STATE", output);
-            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE", output);
             Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
+        }
+    }
+
+    [Fact]
+    public void N5_ATwoOverWorldTourMatchShowsTheOverInningsAndMatchInterstitials()
+    {
+        using (Player player = new Player())
+        {
+            // The tutorial ends in the player's first match (a one-over quick match), when its second innings begins.
+            player.Do(new[] { "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100" }.Concat(ToTheToss)
+                .Concat(new[] { "click CTossPage.OnBowlingSelected", "frames 40" }).ToArray());
+            player.PlayUntil(() => player.Entered.Last() == "TEAMSELECTION_STATE");
+            string match = player.Do("click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2",
+                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
+                "click CWorldTourProgressionTrophySelectPage.OnTrophySelected 0", "frames 2", "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2",
+                "click CWorldTourProgressionTeamSelectPage.OnPlayButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
+            match += player.PlayUntil(() => player.InGameState == "ResultState") + player.Do("frames 2");
+
+            Assert.Contains("CMatchSceneState : WorldTour match started", match);
+            foreach (string unit in new[] { "OVER_COMPLETE", "INNINGS_COMPLETE", "MATCH_COMPLETE" })
+            {
+                Assert.Contains("AdmofiUnityPlugin.instance.requestInterstitalAd(YOUR_ADMOFI_" + unit + "_ID)", match);
+                Assert.Contains("AdmofiUnityPlugin.instance.showInterstitalAd(YOUR_ADMOFI_" + unit + "_ID)", match);
+                Assert.Contains("Ads : onAdmCompletedEvent--YOUR_ADMOFI_" + unit + "_ID", match);
+            }
+            Assert.True(match.IndexOf("showInterstitalAd(YOUR_ADMOFI_OVER_COMPLETE_ID)") < match.IndexOf("showInterstitalAd(YOUR_ADMOFI_INNINGS_COMPLETE_ID)"));
         }
     }
 

@@ -38,7 +38,7 @@ public class MenuJobTests
 
             Assert.Contains("CGameFSM : NETWORK_LOADING -> MAINMENU_STATE", output);
             Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output));
-            Assert.Contains("ShowInterstatial : YOUR_INTERSTITIAL_AD_UNIT_ID", output);
+            Assert.Contains("ShowInterstatial : YOUR_ADMOFI_MAIN_MENU_ID", output);
             Assert.Matches("IAP.requestProductData .*12500.*30100_1", output);
             Assert.Contains("[DMO] timings name=app_launch_to_menu", output);
             Assert.Contains(" Evet not there", output);

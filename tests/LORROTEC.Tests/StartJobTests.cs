@@ -40,7 +40,7 @@ public class StartJobTests
         OnServer(phone, "App42", "Users", "{\"userName\":\"" + name + "\",\"password\":\"" + password + "\",\"email\":\"" + email + "\"}");
     }
 
-    static string RunOffline(ExampleRun phone, params string[] commands)
+    internal static string RunOffline(ExampleRun phone, params string[] commands)
     {
         Environment.SetEnvironmentVariable("LORROTEC_OFFLINE", "1");
         try

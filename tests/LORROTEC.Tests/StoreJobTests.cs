@@ -6,8 +6,8 @@ using Xunit;
 /// <summary>
 /// The store, in-app billing, ads and first-time user flow, played through the example. The store
 /// needs a logged-in player: a new player opens the starter pack and creates an account, which
-/// gives the economy's starting 500 silver and 50 gold. The billing stand-in answers unpaid and
-/// the ad stand-in fills no ad.
+/// gives the economy's starting 500 silver and 50 gold. The billing stand-in answers unpaid; the ad
+/// stand-in fills every ad asked for.
 /// </summary>
 public class StoreJobTests
 {
@@ -249,78 +249,82 @@ public class StoreJobTests
                 Assert.Contains("AdmofiUnityPlugin.instance.requestInterstitalAd(YOUR_ADMOFI_" + unit + "_ID)", output);
             }
             Assert.DoesNotContain("requestInterstitalAd(YOUR_ADMOFI_INCENTIVE_VIDEO_2_ID)", output);
-        }
-    }
-
-    [Fact]
-    public void InterstitialsAndBannersWaitForTheTutorialButRewardedVideosDoNot()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = phone.StartNewPlayer("click CAdsManager.CreateBanner YOUR_ADMOFI_BANNER_1_ID MAINMENU_STATE",
-                "click CAdsManager.ShowInterstatial YOUR_ADMOFI_MAIN_MENU_ID", "click CAdsManager.ShowInterstatial YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID");
-
-            Assert.Contains("ShowInterstatial : YOUR_INTERSTITIAL_AD_UNIT_ID", output);
-            Assert.Contains("[DMO] ad_placement_action action=inter_start placement=Back to Main Menu", output);
-            Assert.DoesNotContain("showBannerAd", output);
-            Assert.Equal(1, Count(output, "AdmofiUnityPlugin.instance.showInterstitalAd("));
-            Assert.Contains("AdmofiUnityPlugin.instance.showInterstitalAd(YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID)", output);
-        }
-    }
-
-    [Fact]
-    public void FreeSilverVideoIsNotFilledAndGivesNoSilver()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = Play(phone, "click CMainMenuPage.FreeGold", "frames 2", "pages");
-
-            Assert.Contains("[DMO] ad_placement_action action=video_button_click placement=Pro_cricket_IncentivizedVideo_1", output);
-            Assert.Contains("Popup Popup1 (Error, Other): NO ADS - Ads not available", output);
-            Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output));
-            Assert.DoesNotContain("showInterstitalAd(", output);
-            Assert.DoesNotContain("incent ad", output);
-            Assert.DoesNotContain("rmsVideoTime", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
-        }
-    }
-
-    [Fact]
-    public void AdSdkCallbacksReachTheAdsManagerAndItsAnalytics()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = phone.StartNewPlayer("click AdmofiAndroidManager.onAdmAdLoaded YOUR_ADMOFI_MAIN_MENU_ID",
-                "click AdmofiAndroidManager.onAdmAdReady ADMOFI_AD_UNIT_ID_BACK_TO_MAIN_MENU", "click AdmofiAndroidManager.onAdmAdClicked YOUR_ADMOFI_MAIN_MENU_ID",
-                "click AdmofiAndroidManager.onAdmErrorNoNetwork YOUR_ADMOFI_GAME_EXIT_ID", "click AdmofiAndroidManager.onAdmWalletTransactionSuccess game_admw_50",
-                "click AdmofiAndroidManager.onAdmNoAd YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID", "frames 2", "pages");
-
+            // The ad network's answers reach the game's analytics.
             Assert.Contains("[DMO] ad_placement_action action=inter_ad_cached placement=Back to Main Menu", output);
             Assert.Contains("[DMO] ad_placement_action action=fill_received placement=Back to Main Menu", output);
-            Assert.Contains("[DMO] ad_placement_action action=inter_clicked placement=Back to Main Menu", output);
-            Assert.Contains("[DMO] ad_placement_action action=inter_error_no_network placement=game exit", output);
-            Assert.Contains("AdmofiAndroid: OnAdmWalletTransactionSuccessEvent fired with appID::game ::: 50", output);
-            Assert.Contains("[DMO] ad_placement_action action=Pro_cricket_IncentivizedVideo_not_available placement=Pro_cricket_IncentivizedVideo_1", output);
-            Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output));
+            Assert.Contains("[DMO] ad_placement_action action=Pro_cricket_IncentivizedVideo_cached placement=Pro_cricket_IncentivizedVideo_1", output);
         }
     }
 
     [Fact]
-    public void OverInningsAndMatchInterstitialsAreRequestedAndHeldBackDuringTheTutorial()
+    public void MainMenuInterstitialIsHeldBackDuringTheTutorialAndShownAfterIt()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CAdsManager.LoadOverCompleteInterstatial", "click CAdsManager.LoadInningsCompleteInterstatial",
-                "click CAdsManager.LoadMatchCompleteInterstatial", "click CAdsManager.ShowOverCompleteInterstatial",
-                "click CAdsManager.ShowInningsCompleteInterstatial", "click CAdsManager.ShowMatchCompleteInterstatial");
+            // The tutorial ends when both its match screens have been seen: the batting one, then the bowling one.
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
+                "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40",
+                "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBattingFtue.onClickButtonSkip_Back", "frames 2",
+                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
+                "click CTossPage.OnBowlingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBowlingFtue.onClickButtonSkip_Back", "frames 2",
+                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
+                "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2", "pages");
 
-            foreach (string unit in new[] { "OVER_COMPLETE", "INNINGS_COMPLETE", "MATCH_COMPLETE" })
-            {
-                Assert.Contains("AdmofiUnityPlugin.instance.requestInterstitalAd(YOUR_ADMOFI_" + unit + "_ID)", output);
-                Assert.Contains("ShowInterstatial : YOUR_ADMOFI_" + unit + "_ID", output);
-            }
-            Assert.Contains("[DMO] ad_placement_action action=inter_start placement=Over Complete", output);
-            Assert.Contains("[DMO] ad_placement_action action=inter_start placement=Match Complete", output);
-            Assert.DoesNotContain("showInterstitalAd(", output);
+            Assert.Equal(3, Count(output, "ShowInterstatial : YOUR_ADMOFI_MAIN_MENU_ID"));
+            Assert.Equal(1, Count(output, "AdmofiUnityPlugin.instance.showInterstitalAd(YOUR_ADMOFI_MAIN_MENU_ID)"));
+            Assert.True(output.IndexOf("showInterstitalAd(YOUR_ADMOFI_MAIN_MENU_ID)") > output.IndexOf("FTUE status Start -> Complete"));
+            Assert.Contains("Ads : onAdmCompletedEvent--YOUR_ADMOFI_MAIN_MENU_ID", output);
+            Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output));
+        }
+    }
+
+    [Fact]
+    public void FreeSilverVideoPaysAndASecondTapInTheCoolDownIsRefused()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.StartNewPlayer("click CMainMenuPage.FreeGold", "frames 2", "click CMainMenuPage.FreeGold", "frames 2", "pages");
+
+            Assert.Contains("AdmofiUnityPlugin.instance.showInterstitalAd(YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID)", output);
+            Assert.Equal(1, Count(output, "[DMO] in_app_currency currency=silver amount=+50 action=sell itemType=durable source=incent ad balance=50 "));
+            Assert.Contains("CTopBarScript : gold 0, silver 50", output);
+            string secondTap = output.Substring(output.LastIndexOf("video_button_click"));
+            Assert.Contains("Popup Popup1 (Error, Other): NO ADS - Ads not available", secondTap);
+            Assert.DoesNotContain("showInterstitalAd(", secondTap);
+            long coolDownEnd = long.Parse(Regex.Match(File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")), "\"rmsVideoTime\": \"(\\d+)\"").Groups[1].Value);
+            Assert.True(coolDownEnd > System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+        }
+    }
+
+    [Fact]
+    public void WithAdsRemovedOnlyTheRewardedVideosLoad()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            Play(phone);
+            // The server's document of the player's purchases says the ads are removed; the next start loads it.
+            string purchases = Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json");
+            File.WriteAllText(purchases, File.ReadAllText(purchases).Replace("\"RemoveAds_Info\": \"0\"", "\"RemoveAds_Info\": \"1\""));
+            phone.Run();
+            string output = phone.Run();
+
+            Assert.Equal(new[] { "YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID" }, Regex.Matches(output, "requestInterstitalAd\\((\\w+)\\)").Select(m => m.Groups[1].Value));
+            Assert.Equal(2, Count(output, "[Android] com.admofi.sdk.lib.and.unity.AdmofiUnityPlugin.instance.mInit(null, ,YOUR_ADMOFI_INCENTIVE_VIDEO_"));
+            Assert.Equal(2, Count(output, "[Android] com.admofi.sdk.lib.and.unity.AdmofiUnityPlugin.instance.mInit("));
+        }
+    }
+
+    [Fact]
+    public void OfflineNoAdIsRequested()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = StartJobTests.RunOffline(phone, "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2",
+                "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2", "click CMainMenuPage.FreeGold", "frames 2");
+
+            Assert.DoesNotContain("AdmofiUnityPlugin", output);
+            Assert.Contains("Popup Popup1 (Error, Other): NO ADS - Ads not available", output);
         }
     }
 

@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>World Tour (H1-H6) and World Cup (I1-I3), played through the example.</summary>
@@ -123,6 +125,25 @@ public class TourJobTests
             Assert.Contains("CToursData: 2 tours", output);
             Assert.Equal(0, fsm.CurrentTourData.Tour.OnGoingSeason.m_iID);
             Assert.Equal(0, fsm.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_iID);
+        }
+    }
+
+    [Fact]
+    public void N6_AnAppPauseDuringAWorldTourMatchMovesTheMatchsStartTimeOnByThePause()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(RegisteredPlayer.Concat(ToTheFirstMatch).Concat(new[]
+            {
+                "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBattingFtue.onClickButtonSkip_Back", "frames 2",
+                "pause 600", "frames 2", "pages", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
+            }).ToArray());
+
+            float started = float.Parse(Regex.Match(output, @"CMatchSceneState : WorldTour match started at ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+            float moved = float.Parse(Regex.Match(output, @"leaving play; start times: world tour ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+            Assert.InRange(moved - started, 599.99f, 600.01f);
+            // Coming back, the game is paused.
+            Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output));
         }
     }
 
