@@ -264,13 +264,10 @@ public class MatchJobTests
         using (Player player = new Player())
         {
             // The tutorial ends in the player's first match (a one-over quick match), when its second innings begins.
-            player.Do(new[] { "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100" }.Concat(ToTheToss)
-                .Concat(new[] { "click CTossPage.OnBowlingSelected", "frames 40" }).ToArray());
+            player.Do(TourJobTests.RegisteredPlayerWithCards.Concat(ToTheToss.Skip(StarterPack.Length)).Concat(new[] { "click CTossPage.OnBowlingSelected", "frames 40" }).ToArray());
             player.PlayUntil(() => player.Entered.Last() == "TEAMSELECTION_STATE");
-            string match = player.Do("click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2",
-                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
-                "click CWorldTourProgressionTrophySelectPage.OnTrophySelected 0", "frames 2", "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2",
-                "click CWorldTourProgressionTeamSelectPage.OnPlayButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
+            string match = player.Do(new[] { "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2" }
+                .Concat(TourJobTests.ToTheFirstMatch).Concat(new[] { "click CTossPage.OnBattingSelected", "frames 40" }).ToArray());
             match += player.PlayUntil(() => player.InGameState == "ResultState") + player.Do("frames 2");
 
             Assert.Contains("CMatchSceneState : WorldTour match started", match);

@@ -302,7 +302,8 @@ public class StoreJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            Play(phone);
+            phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+                "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100");
             // The server's document of the player's purchases says the ads are removed; the next start loads it.
             string purchases = Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json");
             File.WriteAllText(purchases, File.ReadAllText(purchases).Replace("\"RemoveAds_Info\": \"0\"", "\"RemoveAds_Info\": \"1\""));
