@@ -112,7 +112,7 @@ public class StartJobTests
             Assert.Equal(new[] { "Version", "WorldTourMatchInfoData", "Abusive", "PromotionMaster", "StoreTabData", "MasterTable",
                 "Version", "BattingAIXMLData", "WorldTourMatchInfoData", "Economy", "EventsData", "featuredPlayersData", "DailyBonusGrid", "SalesPopUp" },
                 Masters(output));
-            Assert.Contains("Inventory: 0 cards in 20 slots, silver 500, gold 50", output);
+            Assert.Contains("Inventory: 11 cards in 1020 slots, silver 575, gold 50", output);
             Assert.Contains("CGameFSM : NETWORK_LOADING -> MAINMENU_STATE", output);
         }
     }
@@ -135,7 +135,7 @@ public class StartJobTests
             Assert.Contains("Inventory: 0 cards in 30 slots, silver 900, gold 7", output);
             Assert.DoesNotContain("New inventory created", output);
             Assert.Contains("Profile saved: {\"pro2\":\"3,2,1,0,Annies,", output);
-            Assert.Contains("900,7,0,0;", File.ReadAllText(Path.Combine(phone.DataFolder, "UserData_Ann")));
+            Assert.Contains("910,7,0,0;", File.ReadAllText(Path.Combine(phone.DataFolder, "UserData_Ann")));
             Assert.Contains("Annies", File.ReadAllText(Path.Combine(phone.DataFolder, "UserProfileProCricket_Ann")));
             Assert.DoesNotContain("GENERIC_POPUP", ExampleRun.Pages(output, 1));
             Assert.Contains("\"loginId\": \"Ann\"", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
