@@ -264,7 +264,7 @@ public class MatchJobTests
         using (Player player = new Player())
         {
             // The tutorial ends in the player's first match (a one-over quick match), when its second innings begins.
-            player.Do(TourJobTests.RegisteredPlayerWithCards.Concat(ToTheToss.Skip(StarterPack.Length)).Concat(new[] { "click CTossPage.OnBowlingSelected", "frames 40" }).ToArray());
+            player.Do(TourJobTests.RegisteredAtTheLogin.Concat(ToTheToss.Skip(StarterPack.Length)).Concat(new[] { "click CTossPage.OnBowlingSelected", "frames 40" }).ToArray());
             player.PlayUntil(() => player.Entered.Last() == "TEAMSELECTION_STATE");
             string match = player.Do(new[] { "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2" }
                 .Concat(TourJobTests.ToTheFirstMatch).Concat(new[] { "click CTossPage.OnBattingSelected", "frames 40" }).ToArray());

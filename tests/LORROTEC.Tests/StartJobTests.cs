@@ -28,14 +28,14 @@ public class StartJobTests
     }
 
     /// <summary>A document the server holds before the phone first starts (the store's record format).</summary>
-    static void OnServer(ExampleRun phone, string db, string collection, string doc)
+    internal static void OnServer(ExampleRun phone, string db, string collection, string doc)
     {
         Directory.CreateDirectory(Path.Combine(phone.DataFolder, "App42", db));
         File.WriteAllText(Path.Combine(phone.DataFolder, "App42", db, collection + ".json"),
             "[{\"docId\":\"d1\",\"createdAt\":\"2026-01-01T00:00:00.000Z\",\"updatedAt\":\"2026-01-01T00:00:00.000Z\",\"doc\":" + doc + "}]");
     }
 
-    static void ServerUser(ExampleRun phone, string name, string password, string email)
+    internal static void ServerUser(ExampleRun phone, string name, string password, string email)
     {
         OnServer(phone, "App42", "Users", "{\"userName\":\"" + name + "\",\"password\":\"" + password + "\",\"email\":\"" + email + "\"}");
     }

@@ -265,10 +265,10 @@ public class StoreJobTests
             string output = phone.StartNewPlayer("click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
                 "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40",
                 "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBattingFtue.onClickButtonSkip_Back", "frames 2",
-                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
+                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
                 "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
                 "click CTossPage.OnBowlingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBowlingFtue.onClickButtonSkip_Back", "frames 2",
-                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
+                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
                 "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2", "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2", "pages");
 
             Assert.Equal(3, Count(output, "ShowInterstatial : YOUR_ADMOFI_MAIN_MENU_ID"));
@@ -302,12 +302,11 @@ public class StoreJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
-                "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100");
-            // The server's document of the player's purchases says the ads are removed; the next start loads it.
-            string purchases = Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json");
-            File.WriteAllText(purchases, File.ReadAllText(purchases).Replace("\"RemoveAds_Info\": \"0\"", "\"RemoveAds_Info\": \"1\""));
-            phone.Run();
+            // The server holds the player's account, whose purchases include the ad removal; he logs in on this phone.
+            StartJobTests.ServerUser(phone, "Ann", "pw", "ann@example.org");
+            StartJobTests.OnServer(phone, "MAIN", "UserData", "{\"uid\":\"Ann\",\"inv\":\"30,0;\",\"pro1\":\"900,7,0,0;\"}");
+            StartJobTests.OnServer(phone, "MAIN", "UserProfileProCricket", "{\"uid\":\"Ann\",\"pro2\":\"3,2,1,0,Annies,Start,-1,True,0,-1,0\",\"RemoveAds_Info\":\"1\"}");
+            phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked Ann pw True", "frames 100");
             string output = phone.Run();
 
             Assert.Equal(new[] { "YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID" }, Regex.Matches(output, "requestInterstitalAd\\((\\w+)\\)").Select(m => m.Groups[1].Value));

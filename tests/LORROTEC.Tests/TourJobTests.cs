@@ -17,25 +17,13 @@ public class TourJobTests
         "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
     };
 
-    static readonly string[] BuyACardPack =
-    {
-        "click CMainMenuPage.OnStoreButtonClicked", "frames 2", "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.StoreBuyButtonClicked",
-        "frames 2", "click CStorePage_new.PurchaseSuccessContinueButtonClicked", "click CStorePage_new.OpenAllCards", "frames 2", "click CStorePage_new.OpenAllCards", "frames 2",
-    };
-
-    static readonly string[] BackFromTheTeam = { "click CTeamManagementNewPage.OnManageTeamBack", "frames 2" };
-
-    /// <summary>
-    /// A new player who opens the starter pack, registers at the login that the World Tour asks for, and buys three card
-    /// packs with the account's silver: the fifteen cards the squad is picked from.
-    /// </summary>
-    internal static readonly string[] RegisteredPlayerWithCards = new[]
+    /// <summary>A new phone whose player opens the starter pack (11 cards), then registers at the login that the World Tour asks for.</summary>
+    internal static readonly string[] RegisteredAtTheLogin =
     {
         "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
         "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
         "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100",
-    }.Concat(BuyACardPack).Concat(new[] { "click cManagementFtue.onClickButtonSkip_Back", "frames 2" }).Concat(BackFromTheTeam)
-        .Concat(BuyACardPack).Concat(BackFromTheTeam).Concat(BuyACardPack).Concat(BackFromTheTeam).ToArray();
+    };
 
     internal static readonly string[] ToTheFirstMatch =
     {
@@ -153,10 +141,10 @@ public class TourJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.Run(RegisteredPlayerWithCards.Concat(ToTheFirstMatch).Concat(new[]
+            string output = phone.Run(RegisteredAtTheLogin.Concat(ToTheFirstMatch).Concat(new[]
             {
                 "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBattingFtue.onClickButtonSkip_Back", "frames 2",
-                "pause 600", "frames 2", "pages", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
+                "pause 600", "frames 2", "pages", "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
             }).ToArray());
 
             float started = float.Parse(Regex.Match(output, @"CMatchSceneState : WorldTour match started at ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
