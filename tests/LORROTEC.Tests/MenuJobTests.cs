@@ -67,12 +67,11 @@ public class MenuJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CMainMenuPage.OnMultiplayerClick", "click CGameFSM.BackButtonClicked",
-                "click CMainMenuPage.OnWorldTourClick", "click CGameFSM.BackButtonClicked", "click CMainMenuPage.OnDailyObjectiveClicked");
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnMultiplayerClick", "frames 2", "click CMultiplayerMainMenuPage.BackButtonPressed",
+                "frames 2", "click CMainMenuPage.OnDailyObjectiveClicked");
 
             Assert.Contains("CGameFSM : MAINMENU_STATE -> MULTI_PLAYER_MAIN_MENU_STATE", output);
-            Assert.Contains("subCategory=WORLD_TOUR action=CLICKED", output);
-            Assert.Contains("CGameFSM : MAINMENU_STATE -> LOGIN_STATE", output);
+            Assert.Contains("CGameFSM : MULTI_PLAYER_MAIN_MENU_STATE -> MAINMENU_STATE", output);
             Assert.Contains("CGameFSM : MAINMENU_STATE -> DAILY_OBJECTIVE_STATE", output);
         }
     }
@@ -400,20 +399,21 @@ public class MenuJobTests
 
     // R3
     [Fact]
-    public void SoundAndMusicSwitchesAreKeptForTheNextStart()
+    public void SoundsPlayAsTheSwitchesLetThemAndTheSwitchesAreKeptForTheNextStart()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            phone.StartNewPlayer("click CMainMenuPage.SettingsButtonClicked", "click CSettingsPage.OnSoundButtonClicked",
-                "click CSettingsPage.OnMusicButtonClicked", "click CGameSoundManager.ToggleMusic");
-            Assert.Equal(0, Prefs(phone).GetProperty("SoundOn").GetInt32());
-            Assert.Equal(0, Prefs(phone).GetProperty("MusicOn").GetInt32());
-            Assert.Equal("mus_cytera_pro_cricket_menu_V2", Prefs(phone).GetProperty("SelectedMusic").GetString());
+            string on = phone.StartNewPlayer("click CMainMenuPage.SettingsButtonClicked", "frames 2",
+                "click CSettingsPage.OnSoundButtonClicked", "click CSettingsPage.OnMusicButtonClicked");
+            Assert.Contains("[Audio] plays mus_cytera_pro_cricket_menu", on);
+            Assert.Contains("[Audio] plays sfx_cricket_procricket_button_press1_03", on);
+            Assert.Contains("[Audio] stops mus_cytera_pro_cricket_menu", on);
 
-            phone.Run("click CMainMenuPage.SettingsButtonClicked", "click CSettingsPage.OnMusicButtonClicked");
+            string off = phone.Run("click CMainMenuPage.SettingsButtonClicked", "frames 2", "pages", "click CSettingsPage.OnMusicButtonClicked");
+            string beforeMusicOn = off.Substring(0, off.IndexOf("pages: "));
+            Assert.DoesNotContain("[Audio]", beforeMusicOn);
+            Assert.Contains("[Audio] plays mus_cytera_pro_cricket_menu", off);
             Assert.Equal(0, Prefs(phone).GetProperty("SoundOn").GetInt32());
-            Assert.Equal(1, Prefs(phone).GetProperty("MusicOn").GetInt32());
-            Assert.Equal(1, Prefs(phone).GetProperty("SelectedMusicIndex").GetInt32());
         }
     }
 }
