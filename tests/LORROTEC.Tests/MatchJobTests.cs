@@ -65,9 +65,9 @@ public class MatchJobTests
             // E6: the skip ends the batsmen's walk in; the first batting and the first bowling show their tutorial once.
             Assert.Equal(1, Count(firstInnings, "CUIManager: added FTUE_BATTING"));
             Assert.Equal(1, Count(secondInnings, "CUIManager: added FTUE_BOWLING"));
-            // E2, E3: the shots are played and hit, each the way the player swiped (right on the screen is -x on the
+            // E2, E3: the shots are played and hit; those swiped to a side go that way (right on the screen is -x on the
             // ground), to both sides of the ground; the running controls come up and the batsmen run.
-            double[][] hits = played.Split("ReleaseBall()").Select(d => new[] { Regex.Match(d, @"OnSwipe (-?\d)"), Regex.Match(d, @"hit towards \((-?[\d.]+),") })
+            double[][] hits = played.Split("ReleaseBall()").Select(d => new[] { Regex.Match(d, @"OnSwipe (-?[1-9])"), Regex.Match(d, @"hit towards \((-?[\d.]+),") })
                 .Where(m => m[0].Success && m[1].Success).Select(m => m.Select(g => double.Parse(g.Groups[1].Value, CultureInfo.InvariantCulture)).ToArray()).ToArray();
             Assert.All(hits, h => Assert.Equal(-Math.Sign(h[0]), Math.Sign(h[1])));
             Assert.Equal(2, hits.Select(h => Math.Sign(h[1])).Distinct().Count());
@@ -357,6 +357,8 @@ public class MatchJobTests
         const int TapAfterFrames = 76;
         /// <summary>Where the player drags the marker, ball by ball in turn.</summary>
         static readonly string[] Markers = { "-0.4,0,2", "0.4,0,6" };
+        /// <summary>How the player swipes, shot by shot in turn: to the left, to the right, straight back.</summary>
+        static readonly string[] Swipes = { "-1,1,0", "1,1,0", "0,1,0" };
 
         readonly ExampleRun m_Phone, m_OwnPhone;
         readonly Process m_Process;
@@ -364,7 +366,7 @@ public class MatchJobTests
         public readonly List<string> Entered = new List<string>();
         public string InGameState = string.Empty;
         public string[] Pages = new string[0];
-        int m_Frame, m_TapFrame = -1, m_Balls;
+        int m_Frame, m_TapFrame = -1, m_Balls, m_Swipes;
         bool m_NewInGameState, m_Ran;
 
         public Player(ExampleRun a_Phone = null)
@@ -429,7 +431,7 @@ public class MatchJobTests
 
         /// <summary>
         /// Plays on as a player would until a_Done: closes the tutorials, reads the score and result cards and closes
-        /// them, skips the walk in, bats (swipes the shot on every other ball, to either side in turn, leaves the rest,
+        /// them, skips the walk in, bats (swipes the shot on every other ball, left, right or straight in turn, leaves the rest,
         /// runs after a hit, sends the next batsman in after a wicket) and bowls (drags the marker to either spot in
         /// turn and lets the ball go). Returns what the game printed.
         /// </summary>
@@ -482,7 +484,7 @@ public class MatchJobTests
                         return null;
                     }
                     m_TapFrame = -1;
-                    return "click CBattingControlPage.OnSwipe " + (m_Balls % 4 == 1 ? "-1,1,0" : "1,1,0");
+                    return "click CBattingControlPage.OnSwipe " + Swipes[m_Swipes++ % 3];
             }
             return null;
         }
