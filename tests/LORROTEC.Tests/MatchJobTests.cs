@@ -433,7 +433,8 @@ public class MatchJobTests
         /// Plays on as a player would until a_Done: closes the tutorials, reads the score and result cards and closes
         /// them, skips the walk in, bats (swipes the shot on every other ball, left, right or straight in turn, leaves the rest,
         /// runs after a hit, sends the next batsman in after a wicket) and bowls (drags the marker to either spot in
-        /// turn and lets the ball go). Returns what the game printed.
+        /// turn and lets the ball go; at an over's end he picks no one in particular, so the next in the order bowls).
+        /// Returns what the game printed.
         /// </summary>
         public string PlayUntil(Func<bool> a_Done)
         {
@@ -474,6 +475,8 @@ public class MatchJobTests
                     return "click CGameFSM.OnSkipButtonClick";
                 case "BattingSelectionState":
                     return "click CBattingOrderSelectionPage.OnNextButtonClicked 0 1";
+                case "BowlingSelectionState":
+                    return "click CBowlingOrderSelectionPage.OnBowlerSelected 0";
                 case "BowlingControlState":
                     return "click CBowlingControlPage.OnMarkerDragged " + Markers[m_Balls++ % 2] + "\nclick CBowlingControlPage.OnBowlButtonClicked";
                 case "BattingControlState":
