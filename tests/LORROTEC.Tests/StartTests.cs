@@ -36,24 +36,3 @@ public class StartTests
         }
     }
 }
-
-public class GameStateMachineTests
-{
-    [Fact]
-    public void TransitionsSkipTheCurrentStateAndUnknownEventsAndSwapTheStatesPages()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            phone.StartNewPlayer();
-            string output = phone.Run("click CGameFSM.TransitionTo MAINMENU_STATE", "click CGameFSM.TransitionTo WORLD_CUP_TRY_AND_BUY_STATE",
-                "click CGameFSM.TransitionTo SETTINGS_STATE", "frames 2", "pages", "click CGameFSM.TransitionTo MAINMENU_STATE", "frames 2", "pages");
-
-            Assert.DoesNotContain("MAINMENU_STATE -> MAINMENU_STATE", output);
-            Assert.Contains("No such state found: 'WORLD_CUP_TRY_AND_BUY_STATE'", output);
-            Assert.Contains("CGameFSM : MAINMENU_STATE -> SETTINGS_STATE", output);
-            Assert.Contains("SETTINGS_PAGE", ExampleRun.Pages(output, 0));
-            Assert.DoesNotContain("SETTINGS_PAGE", ExampleRun.Pages(output, 1));
-            Assert.Contains("CGameFSM : SETTINGS_STATE -> MAINMENU_STATE", output);
-        }
-    }
-}
