@@ -12,7 +12,8 @@ namespace Example
     /// The commands the example reads, one a line, playing the phone's touch screen:
     /// `frames N` runs N frames; `click Class.Method [args]` does what a tap on an NGUI button does (calls the
     /// public method on a component of a page that is shown, as the button's EventDelegate would; optional
-    /// parameters left out take their defaults; see Click); `key Escape`
+    /// parameters left out take their defaults; see Click); `tap Name [seconds]` touches the named object under
+    /// a shown page (held that long) as NGUI delivers a touch (see Tap); `key Escape`
     /// presses the back button for the next frame; `pages` lists the active pages; `labels` prints what they read;
     /// `quit` quits.
     /// </summary>
@@ -61,6 +62,9 @@ namespace Example
                     break;
                 case "click":
                     output.WriteLine(Click(words[1], words.Skip(2).ToArray()));
+                    break;
+                case "tap":
+                    output.WriteLine(Tap(words[1], words.Length > 2 ? float.Parse(words[2], CultureInfo.InvariantCulture) : 0f));
                     break;
                 case "key":
                     Input.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
@@ -154,6 +158,28 @@ namespace Example
                 return screens.Any(shown.ContainsKey) ? CGameFSM.Instance : null;
             }
             return shown.Values.Where(page => page != null).SelectMany(page => page.GetComponentsInChildren(type)).FirstOrDefault();
+        }
+
+        /// <summary>
+        /// A finger on the object of that name under a shown page, held for the seconds given (a frame at least;
+        /// frames run meanwhile): the messages NGUI's UICamera sends to it while it is active (OnPress, OnClick;
+        /// a button runs its onClick with UIButton.current set to it).
+        /// </summary>
+        public static string Tap(string name, float seconds)
+        {
+            GameObject target = CObjectBehaviourSingleton<CUIManager>.Instance.ActiveUIPageDictionary.Values.Where(page => page != null)
+                .SelectMany(page => page.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).FirstOrDefault(go => go.name == name);
+            if (target == null)
+            {
+                return "tap: " + name + " not reachable";
+            }
+            UICamera.currentTouch = target;
+            UICamera.Notify(target, "OnPress", true);
+            RunFrames(Math.Max(1, FramesFor(seconds)));
+            UICamera.Notify(target, "OnPress", false);
+            UICamera.Notify(target, "OnClick", null);
+            UICamera.currentTouch = null;
+            return "tapped " + name;
         }
 
         static object Convert(string text, Type type)

@@ -244,9 +244,31 @@ namespace Example
             handler.m_listOfPages.AddRange(pages);
         }
 
-        /// <summary>The store page prefab: the scripts its pop-ups, card pack area and list elements hold.</summary>
+        /// <summary>
+        /// The store page prefab: the scripts its pop-ups, card pack area and list elements hold; the tab buttons
+        /// Tab1..Tab6 and the tier buttons (named as the page parses them); each tab's content holds what it shows
+        /// (the cards tab: the catalogue, a card item per player, and the filters).
+        /// </summary>
         static void StorePage(CUIPage page)
         {
+            CStorePage_new store = (CStorePage_new)page;
+            for (int i = 1; i <= 6; i++)
+            {
+                store.m_Tabs.Add(Button(page.gameObject, "Tab" + i, page, "OnTabClicked"));
+            }
+            foreach (string tier in new[] { "All", "Bronze", "Silver", "Gold", "Platinum", "Legendary" })
+            {
+                Button(store.tierGrid.gameObject, tier, page, "OnTierSelected");
+            }
+            foreach ((Component part, GameObject content) in new (Component, GameObject)[] { (store.m_GoldGrid, store.goldContent), (store.m_SilverGrid, store.silverContent),
+                (store.m_InventorySlot_Price_Label, store.inventoryContent), (store.cardScrollView, store.cardGrid.gameObject), (store.cardGrid, store.cardContent),
+                (store.tierGrid, store.cardContent), (store.countryGrid, store.cardContent) })
+            {
+                part.transform.SetParent(content.transform, false);
+            }
+            store.cardScrollView.m_CardItem = Engine.CreatePrefab("CardItem", typeof(BoxCollider), typeof(UIEventTrigger), typeof(CCardData), typeof(CCardCDMHandler));
+            store.cardScrollView.m_CardItem.GetComponent<CCardData>().m_CardTypeSprite = Sprites(5);
+            store.cardScrollView.m_CardItem.GetComponent<CCardData>().m_PriceTagSprite.sprite2D = new Sprite();
             Hold(page, "m_CountryGridElement", typeof(CCountryName));
             Hold(page, "m_CardPackObject", typeof(CStoreCardPackPurchase));
             Hold(page, "m_GoldButtonObject", typeof(CGoldButtonsContents));
@@ -261,6 +283,14 @@ namespace Example
             Hold(page, "m_BuyConfirmation_PopUp", typeof(CBuyConfirmationScript));
             Hold(page, "m_Error_PopUp", typeof(CPopUpErrorScript));
             Hold(page, "m_PurchaseSuccessed_PopUp", typeof(CPurchaseSuccessfullScript));
+        }
+
+        /// <summary>A named button whose tap runs target.method, as the prefab's onClick would.</summary>
+        static GameObject Button(GameObject parent, string name, MonoBehaviour target, string method)
+        {
+            GameObject button = Child(parent, name, typeof(UIButton));
+            button.GetComponent<UIButton>().onClick.Add(new EventDelegate(target, method));
+            return button;
         }
 
         /// <summary>Adds a script to the object that a page's field refers to (a GameObject or a component's object).</summary>

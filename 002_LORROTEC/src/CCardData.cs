@@ -217,6 +217,8 @@ public class CCardData : MonoBehaviour
 				}
 				else if(CGameFSM.Instance.CurrentState.m_stateEvent ==  CGameState.StateEvents.STORE_STATE && CStorePage_new.Instance.m_SelectedTabId == CStorePage_new.EStoreTabId.Cards)
 				{
+					gameObject.GetComponent<CCardCDMHandler>().OnSelectedThis();
+					CStorePage_new.Instance.OnTapAndHoldButton(id);
 					holdingTime = 0;
 					yield return true;
 				}

@@ -1351,6 +1351,12 @@ public class CStorePage_new : CUIPage
     public void CardPackButtonClicked(int a_Id, string a_price = "")
     {
         PurchaseType = EPurchaseType.CardPacks;
+        // a pack holds five cards (GetCardsBasedOnCardPackProbability)
+        if (CUserInventory.Instance.GetEmptyInventorySlots() < 5)
+        {
+            ShowErrorPopupForInsufficientInventorySlots();
+            return;
+        }
         m_currentCardPackSelectedId = a_Id;
         m_currentCardPackSelectedPrice = price[a_Id, 1];
         if (!string.IsNullOrEmpty(a_price) && SalePopup.Instance.IsSalesOn())
@@ -1406,6 +1412,11 @@ public class CStorePage_new : CUIPage
     public void CardButtonClickedToBuy()
     {
         PurchaseType = EPurchaseType.Card;
+        if (CUserInventory.Instance.GetEmptyInventorySlots() < 1)
+        {
+            ShowErrorPopupForInsufficientInventorySlots();
+            return;
+        }
         int temPrice = CCardCDMHandler.selectedCard.getCardData().getPlayerData().CurrentBuyPrice;
         switch ((CGameConstants.CurrenySprite)CCardCDMHandler.selectedCard.getCardData().getPlayerData().m_BuyCurrencyType)
         {

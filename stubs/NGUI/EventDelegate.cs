@@ -49,10 +49,10 @@ public class EventDelegate
     Parameter[] mParameters;
     public bool oneShot = false;
 
-    Callback mCachedCallback;
-    bool mRawDelegate;
-    bool mCached;
-    MethodInfo mMethod;
+    [NonSerialized] Callback mCachedCallback;
+    [NonSerialized] bool mRawDelegate;
+    [NonSerialized] bool mCached;
+    [NonSerialized] MethodInfo mMethod;
 
     public EventDelegate() { }
     public EventDelegate(Callback call) { Set(call); }

@@ -1,7 +1,6 @@
 // Stand-in for NGUI 3.x helpers: NGUITools (SetActive with NGUI's recursive activation, SetActiveSelf,
 // GetActive, AddChild), NGUIMath.GetPivotOffset, Localization (no language files: Get returns the key,
-// nothing Exists), UILocalize, and the game's InfiniteListPopulator (which records the card list it gets).
-using System.Collections;
+// nothing Exists) and UILocalize.
 using UnityEngine;
 
 public static class NGUITools
@@ -95,19 +94,4 @@ public class UILocalize : MonoBehaviour
     void OnEnable() { if (mStarted) OnLocalize(); }
     void Start() { mStarted = true; OnLocalize(); }
     void OnLocalize() { if (!string.IsNullOrEmpty(key)) value = Localization.Get(key); }
-}
-
-/// <summary>The game's scrolling card list (an outside "infinite list" script, modified): here it records the
-/// list of cards it was asked to show.</summary>
-public class InfiniteListPopulator : MonoBehaviour
-{
-    /// <summary>The list last given to CreateCardList (not the script's API: what a test reads).</summary>
-    public IList CardList { get; private set; }
-    public int CreateCount { get; private set; }
-
-    public void CreateCardList(IList cards)
-    {
-        CardList = cards;
-        CreateCount++;
-    }
 }

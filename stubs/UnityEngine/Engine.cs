@@ -415,7 +415,7 @@ namespace UnityEngine
         }
 
         /// <summary>Copies field values the way Unity's serializer does for Instantiate: references into the
-        /// copied hierarchy point at the copies; lists and arrays are copied, other references are shared.</summary>
+        /// copied hierarchy point at the copies; lists, arrays and the stand-ins' serializable classes are copied, other references are shared.</summary>
         static void CopyFields(Object from, Object to, Dictionary<Object, Object> map)
         {
             for (Type t = from.GetType(); t != null && t != typeof(Component) && t != typeof(Object); t = t.BaseType)
@@ -441,6 +441,17 @@ namespace UnityEngine
             {
                 Array copy = (Array)array.Clone();
                 for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(array.GetValue(i), map), i);
+                return copy;
+            }
+            // A serializable class of the stand-ins (NGUI's EventDelegate and its Parameter) is copied by value.
+            Type type = value?.GetType();
+            if (type != null && type.IsClass && type.IsSerializable && type.Assembly == typeof(Engine).Assembly && !(value is Delegate))
+            {
+                object copy = Activator.CreateInstance(type, true);
+                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (!f.IsNotSerialized) f.SetValue(copy, Remap(f.GetValue(value), map));
+                }
                 return copy;
             }
             return value;

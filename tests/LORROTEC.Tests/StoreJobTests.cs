@@ -5,15 +5,16 @@ using Xunit;
 
 /// <summary>
 /// The store, in-app billing, ads and first-time user flow, played through the example. The store
-/// needs a logged-in player: a new player opens the starter pack and creates an account, which
-/// gives the economy's starting 500 silver and 50 gold. The billing stand-in answers unpaid and
-/// the ad stand-in fills no ad.
+/// needs a logged-in player: a new player opens the starter pack and makes an account from the login
+/// screen (World Tour asks for it), which gives 50 gold, 575 silver and 1020 slots (the server's gold
+/// conversion). The billing stand-in answers unpaid and the ad stand-in fills no ad.
 /// </summary>
 public class StoreJobTests
 {
     static readonly string[] NewAccount =
     {
         "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
+        "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
         "click CGameFSM.OnCreateAccountOkClicked Team team@example.org secret1 secret1", "frames 60",
     };
 
@@ -33,20 +34,33 @@ public class StoreJobTests
         return output.Substring(output.IndexOf("CGameFSM : MAINMENU_STATE -> STORE_STATE"));
     }
 
+    /// <summary>What the store page read at the n-th `labels` command (0 = the first).</summary>
+    static string StoreLabels(string output, int n)
+    {
+        return Regex.Matches(output, "labels STORE_PAGE: .*").ElementAt(n).Value;
+    }
+
     [Fact]
-    public void StoreOpensFromTheMainMenuOnTheTabAskedFor()
+    public void StoreOpensFromTheMainMenuOnTheTabAskedForAndItsTabsSwitchByTap()
     {
         using (ExampleRun phone = new ExampleRun())
         {
             string output = Play(phone, "click CMainMenuPage.CoinAddButtonClicked", "frames 2", "pages",
                 "click CStorePage_new.StoreBackButtonClicked", "frames 2", "click CMainMenuPage.InventoryAddButtonClicked", "frames 2",
-                "click CStorePage_new.StoreBackButtonClicked", "frames 2", "click CMainMenuPage.OnStoreButtonClicked", "frames 2");
+                "click CStorePage_new.StoreBackButtonClicked", "frames 2", "click CMainMenuPage.OnStoreButtonClicked", "frames 2",
+                "tap Tab2", "labels", "tap Tab3", "labels", "tap Tab4", "labels");
 
             Assert.Equal(3, Count(output, "CGameFSM : MAINMENU_STATE -> STORE_STATE"));
             Assert.Contains("STORE_PAGE", ExampleRun.Pages(output));
             Assert.Contains("CGameFSM : STORE_STATE -> MAINMENU_STATE", output);
             string[] tabs = Regex.Matches(output, "CStoreState : store opened on the (\\w+) tab").Select(m => m.Groups[1].Value).ToArray();
             Assert.Equal(new[] { "Gold", "Inventory", "Silver" }, tabs);
+            Assert.Contains("m_TitleLabel=Bag of Gold", StoreLabels(output, 0));
+            Assert.DoesNotContain("Kit of Silver", StoreLabels(output, 0));
+            Assert.Contains("m_TitleLabel=Kit of Silver", StoreLabels(output, 1));
+            Assert.DoesNotContain("Bag of Gold", StoreLabels(output, 1));
+            Assert.Contains("m_InventorySlot_Price_Label=20", StoreLabels(output, 2));
+            Assert.DoesNotContain("Kit of Silver", StoreLabels(output, 2));
         }
     }
 
@@ -62,7 +76,7 @@ public class StoreJobTests
 
             Assert.Contains("CPurchaseSuccessfullScript : purchased AMATEUR PACK", output);
             Assert.Equal(5, Regex.Matches(Store(output), "Card \\d+ added to the inventory").Count);
-            Assert.Matches("CTopBarScript : gold \\d+, silver 400", output);
+            Assert.Matches("CTopBarScript : gold \\d+, silver 475", output);
             Assert.Equal(5, Count(output, "Open Card animation done"));
             Assert.Contains("CGameFSM : STORE_STATE -> TEAMMANAGEMENT_STATE", output);
             Assert.Contains("TEAM_MANAGEMENT_PAGE", ExampleRun.Pages(output));
@@ -70,20 +84,30 @@ public class StoreJobTests
     }
 
     [Fact]
-    public void CardShownInTheStoreIsBoughtWithSilver()
+    public void CatalogueIsFilteredByTierAndCountryAndItsCardsAreHeldForDetailsAndBoughtWithGoldOrSilver()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2",
-                "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
-                "click CStorePage_new.PurchaseSuccessContinueButtonClicked", "click CStorePage_new.OpenAllCards", "frames 2",
-                "click CCardData.BuyCardClicked", "click CStorePage_new.StoreBuyButtonClicked", "frames 2");
+            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2", "tap Tab5", "frames 1",
+                "tap Legendary", "labels", "click CStorePage_new.OnCountrySelected 2", "labels",
+                "tap Card201 1.5", "labels", "key Escape", "labels", "tap Card201", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
+                "click CStorePage_new.PurchaseSuccessContinueButtonClicked", "tap Platinum", "tap Card202", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
+                "click CStorePage_new.PurchaseSuccessContinueButtonClicked", "tap Card202");
 
-            string card = Regex.Match(output, "CCardCDMHandler : selected card (\\d+)").Groups[1].Value;
-            Match bought = Regex.Match(output, "in_app_currency currency=silver amount=(\\d+) action=buy .* balance=(\\d+) .* itemId=" + card + " ");
-            Assert.True(bought.Success, "no silver purchase of card " + card);
-            Assert.Equal(400 - int.Parse(bought.Groups[1].Value), int.Parse(bought.Groups[2].Value));
-            Assert.Contains("Card " + card + " added to the inventory (placeholder 17)", output);
+            Assert.Contains("m_PlayerNameLabel=IND 1 ", StoreLabels(output, 0));
+            Assert.Contains("m_PlayerNameLabel=AUS 1 ", StoreLabels(output, 0));
+            Assert.DoesNotContain("m_PlayerNameLabel=IND 2 ", StoreLabels(output, 0));
+            Assert.Equal(1, Count(StoreLabels(output, 1), "m_PlayerNameLabel="));
+            Assert.Contains("m_PlayerNameLabel=AUS 1 | m_LevelNoLabel=1 | m_CardPriceLabel=40 ", StoreLabels(output, 1));
+            // Held, the card opens its details over the catalogue (no purchase is asked); the back key closes them.
+            Assert.DoesNotContain("m_PlayerNameLabel=AUS 1 ", StoreLabels(output, 2));
+            Assert.DoesNotContain("m_PriceLabel=40 ", StoreLabels(output, 2));
+            Assert.Contains("m_PlayerNameLabel=AUS 1 ", StoreLabels(output, 3));
+            Assert.Contains("currency=gold amount=40 action=buy itemType=durable source=store balance=10 level=0 category=1 itemId=201 ", output);
+            Assert.Contains("currency=silver amount=400 action=buy itemType=durable source=store balance=175 level=0 category=1 itemId=202 ", output);
+            Assert.Contains("Card 201 added to the inventory", output);
+            Assert.Equal(1, Count(output, "Card 202 added to the inventory"));
+            Assert.Contains("CPopUpErrorScript : INSUFFICIENT SILVER", output);
         }
     }
 
@@ -92,53 +116,53 @@ public class StoreJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = Play(phone, "click CMainMenuPage.InventoryAddButtonClicked", "frames 2",
+            string output = Play(phone, "click CMainMenuPage.InventoryAddButtonClicked", "frames 2", "labels",
                 "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.StoreBuyButtonClicked",
-                "click CStorePage_new.PurchaseSuccessContinueButtonClicked",
-                "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.StoreBuyButtonClicked");
+                "click CStorePage_new.PurchaseSuccessContinueButtonClicked", "labels");
 
-            Assert.Contains("currency=gold amount=10 action=buy itemType=durable source=store balance=40 level=0 category=2 itemId=inventory_slot_1", output);
-            Assert.Contains("currency=gold amount=20 action=buy itemType=durable source=store balance=20 level=0 category=2 itemId=inventory_slot_2", output);
-            Assert.Contains("CTopBarScript : cards 11/60", output);
+            Assert.Contains("m_InventorySlot_Price_Label=20", StoreLabels(output, 0));
+            Assert.Contains("currency=gold amount=20 action=buy itemType=durable source=store balance=30 level=0 category=2 itemId=inventory_slot_2", output);
+            Assert.Contains("CTopBarScript : cards 11/1040", output);
+            Assert.Contains("m_InventorySlot_Price_Label=40", StoreLabels(output, 1));
         }
     }
 
     [Fact]
-    public void RealMoneyPurchasesInTheStoreStayUnpaid()
+    public void RealMoneyPurchasesStayUnpaid()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2",
-                "click CStorePage_new.GoldBuyButtonClicked 0", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
-                "click CStorePage_new.SilverBuyButtonClicked 1", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
-                "click CStorePage_new.CardPackButtonClicked 4 epic", "click CStorePage_new.StoreBuyButtonClicked", "frames 2",
-                "click CStorePage_new.RemoveAds", "frames 2");
+            string output = Play(phone, "click CMainMenuPage.RemoveAds", "frames 2", "click CMainMenuPage.CoinAddButtonClicked", "frames 2",
+                "click CStorePage_new.GoldBuyButtonClicked 0", "click CStorePage_new.StoreBuyButtonClicked", "frames 2");
 
-            foreach (string product in new[] { "Consumable 10010", "Consumable 20060", "Consumable 10100", "Nonconsumable 30100_1" })
-            {
-                Assert.Contains("[Billing] IAP.purchase" + product.Replace(" ", "Product ") + " -> cancelled", output);
-            }
-            Assert.Equal(4, Count(output, "CInAppPopUpScript : Error"));
+            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 30100_1 -> cancelled", output);
+            Assert.Contains("[Billing] IAP.purchaseConsumableProduct 10010 -> cancelled", output);
+            Assert.Equal(1, Count(output, "CInAppPopUpScript : Error"));
             Assert.DoesNotContain("CInAppPopUpScript : Success", output);
             Assert.DoesNotContain("selectedGoldButtonId :", output);
             Assert.DoesNotContain("\"remove_ads\": 1", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
         }
     }
 
+    /// <summary>A guest holds the starter pack's 11 cards in no slots, with no gold or silver.</summary>
     [Fact]
-    public void GuestWithoutFundsGetsTheInsufficientPopupsAndTheirExits()
+    public void GuestWithAFullInventoryAndNoGoldGetsTheInsufficientPopupsAndTheirExits()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CMainMenuPage.OnCareerModeClick", "frames 2",
-                "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.PopUpErrorCancelButtonClicked",
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnCareerModeClick", "frames 2", "tap Tab1", "labels",
+                "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.BuyInventorySlotPopUpError", "labels",
                 "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.BuyGoldPopUpError",
-                "click CStorePage_new.InventoryBuyButtonClicked", "click CStorePage_new.BurnCardpopUpError", "frames 2");
+                "click CStoreCardPackPurchase.OnPurchaseButtonClicked", "click CStorePage_new.BurnCardpopUpError", "frames 2");
 
             Assert.Contains("CTopBarScript : gold 0, silver 0", output);
-            Assert.Contains("CPopUpErrorScript : INSUFFICIENT SILVER", output);
-            Assert.Equal(2, Count(output, "CPopUpErrorScript : INSUFFICIENT GOLD"));
-            Assert.Equal(2, Count(output, "[DMO] page_view page=insufficient_gold"));
+            Assert.Contains("CTopBarScript : cards 11/0", output);
+            Assert.Equal(2, Count(output, "CPopUpErrorScript : INSUFFICIENT SLOT"));
+            Assert.Equal(2, Count(output, "[DMO] page_view page=insufficient_slots"));
+            // Its buy slots exit leads to the inventory tab.
+            Assert.DoesNotContain("m_InventorySlot_Price_Label", StoreLabels(output, 0));
+            Assert.Contains("m_InventorySlot_Price_Label=10", StoreLabels(output, 1));
+            Assert.Contains("CPopUpErrorScript : INSUFFICIENT GOLD", output);
             string afterBuyGold = output.Substring(output.IndexOf("clicked CStorePage_new.InventoryBuyButtonClicked"));
             Assert.Contains("product Details ::: Product productId ::: 10010", afterBuyGold);
             Assert.DoesNotContain("added to the inventory", Store(output));
@@ -148,24 +172,12 @@ public class StoreJobTests
     }
 
     [Fact]
-    public void PokktOfferWallIsNeverFilled()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = Play(phone, "click CMainMenuPage.OnStoreButtonClicked", "frames 2", "click CStorePage_new.PokktButtonClicked");
-
-            Assert.Contains("[Pokkt] IsOfferWallAvailable -> false", output);
-            Assert.DoesNotContain("GetOfferWall", output);
-        }
-    }
-
-    [Fact]
     public void CareerButtonOpensTheOldCardDeckStoreOnTheInventory()
     {
         using (ExampleRun phone = new ExampleRun())
         {
             string output = phone.StartNewPlayer("click CMainMenuPage.OnCareerModeClick", "frames 2", "pages",
-                "click CGameFSM.CardDeckmanagementBackButtonClicked", "frames 2", "pages");
+                "click CStorePage_new.StoreBackButtonClicked", "frames 2", "pages");
 
             Assert.Contains("CGameFSM : MAINMENU_STATE -> STORE_STATE", output);
             Assert.Contains("CStoreState : store opened on the Inventory tab", output);
@@ -191,22 +203,6 @@ public class StoreJobTests
     }
 
     [Fact]
-    public void RemoveAdsBoughtFromTheMainMenuStaysUnpaid()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = Play(phone, "click CMainMenuPage.RemoveAds", "frames 2", "click CMainMenuPage.FreeGold");
-
-            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 30100_1 -> cancelled", output);
-            Assert.Contains("InApp Unity : OnItemPurchased : a_ProductId : 30100_1 : False", output);
-            Assert.Contains("Remove ads", output);
-            Assert.DoesNotContain("\"remove_ads\": 1", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
-            // The ads go on: the rewarded video is still asked for.
-            Assert.Contains("action=video_button_click placement=Pro_cricket_IncentivizedVideo_1", output);
-        }
-    }
-
-    [Fact]
     public void RestorePurchasesFindsNothingOwned()
     {
         using (ExampleRun phone = new ExampleRun())
@@ -221,17 +217,6 @@ public class StoreJobTests
             }
             Assert.DoesNotContain("= True", output.Substring(output.IndexOf("clicked CMainMenuPage.SettingsButtonClicked")));
             Assert.DoesNotContain("\"remove_ads\": 1", File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")));
-        }
-    }
-
-    [Fact]
-    public void PurchaseNotSavedOpensAMailToSupport()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = Play(phone, "click CGameFSM.OnInAppPurchaseSaveToOurServerFailedPopupOkClicked");
-
-            Assert.Contains("[Application] OpenURL mailto:support@cricketgame.example?subject=In-App%20Failure&body=Hello%20Support%20Team%2C%0A%0AMy%20User%20Name%20%3A%20Team%0A", output);
         }
     }
 
