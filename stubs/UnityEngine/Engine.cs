@@ -445,12 +445,12 @@ namespace UnityEngine
             }
             // A serializable class of the stand-ins (NGUI's EventDelegate and its Parameter) is copied by value.
             Type type = value?.GetType();
-            if (type != null && type.IsClass && type.IsSerializable && type.Assembly == typeof(Engine).Assembly && !(value is Delegate))
+            if (type != null && type.IsClass && type.IsDefined(typeof(SerializableAttribute), false) && type.Assembly == typeof(Engine).Assembly && !(value is Delegate))
             {
                 object copy = Activator.CreateInstance(type, true);
                 foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
                 {
-                    if (!f.IsNotSerialized) f.SetValue(copy, Remap(f.GetValue(value), map));
+                    if (!f.IsDefined(typeof(NonSerializedAttribute), false)) f.SetValue(copy, Remap(f.GetValue(value), map));
                 }
                 return copy;
             }
