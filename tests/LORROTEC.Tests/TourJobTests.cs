@@ -1,8 +1,10 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.Loader;
+using System.Text.RegularExpressions;
 using Xunit;
 
 /// <summary>World Tour (H1-H6) and World Cup (I1-I3), played through the example.</summary>
@@ -15,7 +17,15 @@ public class TourJobTests
         "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
     };
 
-    static readonly string[] ToTheFirstMatch =
+    /// <summary>A new phone whose player opens the starter pack (11 cards), then registers at the login that the World Tour asks for.</summary>
+    internal static readonly string[] RegisteredAtTheLogin =
+    {
+        "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
+        "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+        "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100",
+    };
+
+    internal static readonly string[] ToTheFirstMatch =
     {
         "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
         "click CWorldTourProgressionTrophySelectPage.OnTrophySelected 0", "frames 2",
@@ -123,6 +133,25 @@ public class TourJobTests
             Assert.Contains("CToursData: 2 tours", output);
             Assert.Equal(0, fsm.CurrentTourData.Tour.OnGoingSeason.m_iID);
             Assert.Equal(0, fsm.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_iID);
+        }
+    }
+
+    [Fact]
+    public void N6_AnAppPauseDuringAWorldTourMatchMovesTheMatchsStartTimeOnByThePause()
+    {
+        using (ExampleRun phone = new ExampleRun())
+        {
+            string output = phone.Run(RegisteredAtTheLogin.Concat(ToTheFirstMatch).Concat(new[]
+            {
+                "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBattingFtue.onClickButtonSkip_Back", "frames 2",
+                "pause 600", "frames 2", "pages", "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60",
+            }).ToArray());
+
+            float started = float.Parse(Regex.Match(output, @"CMatchSceneState : WorldTour match started at ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+            float moved = float.Parse(Regex.Match(output, @"leaving play; start times: world tour ([\d.]+)").Groups[1].Value, CultureInfo.InvariantCulture);
+            Assert.InRange(moved - started, 599.99f, 600.01f);
+            // Coming back, the game is paused.
+            Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output));
         }
     }
 
