@@ -246,8 +246,8 @@ namespace Example
 
         /// <summary>
         /// The store page prefab: the scripts its pop-ups, card pack area and list elements hold; the tab buttons
-        /// Tab1..Tab6 and the tier buttons (named as the page parses them); each tab's content holds what it shows
-        /// (the cards tab: the catalogue, a card item per player, and the filters).
+        /// Tab1..Tab6 and the tier buttons (named as the page parses them); the gold, silver, inventory and cards tabs'
+        /// contents hold what they show (the cards tab: the catalogue, a card item per player, and the filters).
         /// </summary>
         static void StorePage(CUIPage page)
         {
