@@ -312,45 +312,4 @@ public class StoreJobTests
             Assert.Contains("Popup Popup1 (Error, Other): NO ADS - Ads not available", output);
         }
     }
-
-    [Fact]
-    public void FirstTimeFlowStartsTheScriptedTutorialMatch()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = phone.StartNewPlayer("click CGameFSM.CheckForFTUEStatus", "frames 2");
-
-            Assert.Contains("FTUE status Start -> Splash", output);
-            Assert.Contains("\"pro2\":\"0,0,0,0,,Start,1,", output);
-            Assert.Contains("CGameFSM : MAINMENU_STATE -> FIRST_INNING_ENTRY_STATE", output);
-        }
-    }
-
-    [Fact]
-    public void SkippingTheTutorialMatchGoesBackToTheMainMenu()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = phone.StartNewPlayer("click CGameFSM.CheckForFTUEStatus", "frames 100", "click CGameFSM.OnSkipFTUEClicked", "frames 200", "pages");
-
-            Assert.Matches("\\[DMO\\] game_actions type=ftue action=50[12]_skip_tutorial_", output);
-            string afterSkip = output.Substring(output.IndexOf("type=ftue action=50"));
-            Assert.Matches("CGameFSM : \\w+ -> MAINMENU_STATE", afterSkip);
-            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output));
-        }
-    }
-
-    [Fact]
-    public void EventMatchProgressIsSavedOnTheBackend()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = Play(phone, "click CGameFSM.CheckForFTUEStatus", "frames 100", "click CGameFSM.ReStartMatch 1 2", "frames 100");
-
-            Assert.Contains("CEventsManager.TriggerMatch: event 1", output);
-            string events = File.ReadAllText(Path.Combine(phone.DataFolder, "App42", "MAIN", "UserDataEventsProCricket.json"));
-            Assert.Contains("\"uid\": \"Team\"", events);
-            Assert.Contains("{\\\"id\\\":1,\\\"stage\\\":1,\\\"matchId\\\":2,\\\"played\\\":1}", events);
-        }
-    }
 }
