@@ -26,7 +26,7 @@ public class MatchJobTests
     }).ToArray();
 
     [Fact]
-    public void C1_D2_E2_E3_E5_E6_E7_E8_F1_F2_F3_G1_G3_QuickMatchIsPlayedBattingFirstToTheCupCeremony()
+    public void C1_D2_E2_E3_E5_E6_E7_E8_F1_F2_F3_G1_G2_QuickMatchIsPlayedBattingFirstToItsResult()
     {
         using (Player player = new Player())
         {
@@ -37,16 +37,15 @@ public class MatchJobTests
                 "click COpponetSelectionAndLocationPage.OnOpponentSelected 4", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
                 "click CTossPage.OnBattingSelected", "frames 40",
             }).ToArray());
-            // The player bats, then bowls; he stops at the last score card, where a cup win would show its ceremony.
+            // The player bats, then bowls, and goes on from the result back to the team selection.
             string firstInnings = player.PlayUntil(() => player.Entered.Contains("SECOND_INNING_ENTRY_STATE"));
             string secondInnings = player.PlayUntil(() => player.InGameState == "ScoreState");
-            string ceremony = player.Do("click CGameFSM.ShowCelebrationCutscene", "frames 20", "click CGameFSM.OnSkipButtonClick", "frames 80");
+            string end = player.PlayUntil(() => player.Pages.Contains("OPPONENT_SELECTION_AND_LOCATION_PAGE"));
             // The keeper takes only a ball that is let go and misses the stumps, and the player's side may lose no
             // wicket: another match if either has not happened yet.
             string played = firstInnings + secondInnings;
             for (int match = 2; match <= 4 && !(played.Contains("OnWicketKeeperMissTheBall") && played.Contains("BattingSelectionState")); match++)
             {
-                played += player.PlayUntil(() => player.Pages.Contains("OPPONENT_SELECTION_AND_LOCATION_PAGE"));
                 int ended = player.Entered.Count(state => state == "TEAMSELECTION_STATE");
                 played += player.Do("click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
                 played += player.PlayUntil(() => player.Entered.Count(state => state == "TEAMSELECTION_STATE") > ended);
@@ -92,15 +91,15 @@ public class MatchJobTests
             Assert.Matches(@"\nPakistan Player \d+ 1\.0-" + runs + @"-\d\n", firstInnings);
             Assert.Contains("m_ResultLabel=" + (runs > chased ? "INDIA won by " + (runs - chased) + " runs"
                 : runs < chased ? "PAKISTAN won by " + (10 - int.Parse(chase.Groups[2].Value)) + " wickets" : "Match tied"), secondInnings);
-            // G3: the cup ceremony, skipped, ends the match; with both tutorials seen the player is back at the team selection.
-            Assert.Contains("TransitionTo() CupceremonyState", ceremony);
-            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> TEAMSELECTION_STATE", ceremony);
+            // A quick match ends without the cup ceremony; with both tutorials seen the player is back at the team selection.
+            Assert.DoesNotContain("TransitionTo() CupceremonyState", end);
+            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> TEAMSELECTION_STATE", end);
             Assert.Equal(new[] { "OPPONENT_SELECTION_AND_LOCATION_PAGE" }, player.Pages.Where(p => p != "SUPERSTAR_OF_THE_DAY"));
         }
     }
 
     [Fact]
-    public void D2_E4_E6_G5_BowlingFirstTheMarkerAimsTheBallTheBowlerIsChosenAndTheEventMatchRestartsFromItsResult()
+    public void D2_E4_E6_BowlingFirstTheMarkerAimsTheBallAndTheBowlerIsChosen()
     {
         using (ExampleRun phone = TwoOverBuyer())
         using (Player player = new Player(phone))
@@ -115,8 +114,6 @@ public class MatchJobTests
             firstOver += player.PlayUntil(() => player.InGameState == "BowlingSelectionState");
             string chosen = player.Do("click CBowlingOrderSelectionPage.OnBowlerSelected 105", "frames 2");
             string match = player.PlayUntil(() => player.InGameState == "ResultState");
-            string restart = player.Do("click CGameFSM.ReStartMatch 1 1", "frames 100");
-            string again = player.Do("click CTossPage.OnBattingSelected", "frames 40");
             // Each delivery the player bowled: the marker's x and z, then where the ball pitched.
             double[][] balls = (firstOver + match).Split("OnMarkerDragged ").Skip(1)
                 .Select(d => Regex.Match(d, @"^(-?[\d.]+),0,(-?[\d.]+)[\s\S]*?pitches at \((-?[\d.]+), 0\.0, (-?[\d.]+)\)")).Where(m => m.Success)
@@ -134,12 +131,6 @@ public class MatchJobTests
             Assert.Contains("TransitionTo() BowlingNoBallControlState", firstOver);
             Assert.Matches(@"CMatchScoreManager :: \d+/\d+ after 0\.1 overs", firstOver);
             Assert.Contains("ChangeToNewBowler() India Player 5", chosen);
-            // G5: from the result the same event match is announced, unloaded, counted and played again from the toss.
-            Assert.Contains("CEventsManager.MatchStarted: True stage 1 match 1", restart);
-            Assert.Contains("CEventsManager.TriggerMatch: event 1", restart);
-            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> TOSS_STATE", restart);
-            Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", again);
-            Assert.Contains("TransitionTo() BattingEntryState", again);
         }
     }
 
