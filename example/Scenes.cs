@@ -73,13 +73,12 @@ namespace Example
             PageState(states, StateEvents.PRACTICE_NETS_SETTINGS_PAGE_STATE, PageId.PRACTICE_NETS_SETTINGS_PAGE);
             PageState(states, StateEvents.ONLY_BATTING_TOURNAMENT_MAP_STATE, PageId.ONLY_BATTING_TOURNAMENT_MAP_PAGE);
             PageState(states, StateEvents.FIXTURE_STATE, PageId.TOURNAMENT_FIXTURE_PAGE);
-            PageState(states, StateEvents.WORLD_TOUR_MAIN_MAP_STATE, PageId.WORLD_TOUR_PROGRESSION_MAIN_MAP_PAGE);
+            PageState<CWorldTourPageState>(states, StateEvents.WORLD_TOUR_MAIN_MAP_STATE, PageId.WORLD_TOUR_PROGRESSION_MAIN_MAP_PAGE);
             PageState(states, StateEvents.WORLD_TOUR_TROPHY_SELECT_STATE, PageId.WORLD_TOUR_PROGRESSION_TROPHY_SELECT_PAGE);
-            PageState(states, StateEvents.WORLD_TOUR_TROPHY_FIXTURE_STATE, PageId.WORLD_TOUR_PROGRESSION_TROPHY_FIXTURES_PAGE);
-            PageState(states, StateEvents.WORLD_TOUR_TEAM_SELECT_STATE, PageId.WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE);
+            PageState<CWorldTourPageState>(states, StateEvents.WORLD_TOUR_TROPHY_FIXTURE_STATE, PageId.WORLD_TOUR_PROGRESSION_TROPHY_FIXTURES_PAGE);
+            PageState<CWorldTourPageState>(states, StateEvents.WORLD_TOUR_TEAM_SELECT_STATE, PageId.WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE);
             PageState(states, StateEvents.WORLD_CUP_TEAM_SELECT_STATE, PageId.WORLD_CUP_TEAM_SELECT_PAGE);
-            State<CWorldCupFixtureSelectState>(states, StateEvents.WORLD_CUP_FIXTURE_SELECT_STATE);
-            states.transform.Find(StateEvents.WORLD_CUP_FIXTURE_SELECT_STATE.ToString()).GetComponent<CPageState>().m_PageId = PageId.WORLD_CUP_FIXTURE_SELECT_PAGE;
+            PageState<CWorldCupFixtureSelectState>(states, StateEvents.WORLD_CUP_FIXTURE_SELECT_STATE, PageId.WORLD_CUP_FIXTURE_SELECT_PAGE);
             PageState(states, StateEvents.WORLD_CUP_RANK_TABLE_STATE, PageId.WORLD_CUP_RANK_TABLE_PAGE);
             PageState(states, StateEvents.TOSS_STATE, PageId.TossSelectionPage);
             Child(root, "ModuleHandler", typeof(CGameModuleHandler), typeof(CInGameModuleHandler), typeof(CBatsmanModuleHandler),
@@ -127,9 +126,9 @@ namespace Example
                 Page(typeof(CTeamManagementNewPage)), Page(typeof(CQuickMatchMainMenuPage)), Page(typeof(CPracticeNetSelectionPage)),
                 Page(typeof(CMultiplayerMainMenuPage), PageId.MULTIPLAYER_MAIN_MENU_PAGE), Page(typeof(COpponetSelectionAndLocationPage)),
                 Page(typeof(CWorldTourProgressionMainMapPage)), Page(typeof(CWorldTourProgressionTrophySelectPage)),
-                Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
+                Page(typeof(CWorldTourProgressionTrophyFixturesPage)), TeamSelectPage(),
                 Page(typeof(CWorldCupTeamSelectPage)), Page(typeof(CWorldCupFixtureSelectPage)), Page(typeof(CWorldCupTryAndBuyPage)),
-                Page(typeof(CWorldTourAndCupResultsPage)),
+                Page(typeof(CWorldTourAndCupResultsPage)), Page(typeof(CScorePage)), Page(typeof(CWorldCupRankTablePage)),
                 Page(typeof(CObjectivePopUpPage)), Page(typeof(cFtueHowToPlay)), Page(typeof(cManagementFtue)), Page(typeof(CTossPage)),
                 // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
                 Page(typeof(CUIPage), PageId.DAILY_OBJECTIVE_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_PAGE),
@@ -148,6 +147,14 @@ namespace Example
                 page.m_ListDailyObjectivesGoldText.Add(Child(row, "Gold", typeof(UILabel)).GetComponent<UILabel>());
                 page.m_ListDailyObjectivesCheckMark.Add(Child(row, "Tick", typeof(UIToggle)).GetComponent<UIToggle>());
             }
+            return page;
+        }
+
+        /// <summary>The world tour's team selection; its grid item prefab is a card that the player taps.</summary>
+        static CUIPage TeamSelectPage()
+        {
+            CUIPage page = Page(typeof(CWorldTourProgressionTeamSelectPage));
+            GridItem(page, typeof(BoxCollider), typeof(UIEventTrigger), typeof(CCardData), typeof(CCardCDMHandler)).GetComponent<CCardData>().m_CardTypeSprite = Sprites(5);
             return page;
         }
 
@@ -231,7 +238,7 @@ namespace Example
             UIScene(root,
                 Page(typeof(CInGameScoreHudPage)), Page(typeof(CScorePage)), Page(typeof(CNewWinLose)), Page(typeof(CPauseMenuPage)),
                 Page(typeof(CRunningControlPage)), Page(typeof(CTossPage)), Page(typeof(CBatsmanEntryPage)), Page(typeof(CTeamStrengthManager)),
-                Page(typeof(cBattingFtue)), Page(typeof(cBowlingFtue)), Page(typeof(CWorldTourAndCupResultsPage)),
+                Page(typeof(cBattingFtue)), Page(typeof(cBowlingFtue)),
                 Page(typeof(CGenericPopupPage)), Page(typeof(CGenericPopupPage), PageId.GENERIC_GAME_QUIT_POPUP),
                 Page(typeof(CObjectivePopUpPage)), Page(typeof(CZoomInBounceAnimation), PageId.IGZoomInOutBounceObject),
                 Page(typeof(CBattingControlPage)), Page(typeof(CBowlingControlPage)), Page(typeof(CBowlingNoBallControlPage)),
@@ -318,10 +325,15 @@ namespace Example
             Child(parent, stateEvent.ToString(), typeof(T)).GetComponent<T>().m_stateEvent = stateEvent;
         }
 
+        static void PageState<T>(GameObject parent, StateEvents stateEvent, PageId page) where T : CPageState
+        {
+            State<T>(parent, stateEvent);
+            parent.transform.Find(stateEvent.ToString()).GetComponent<T>().m_PageId = page;
+        }
+
         static void PageState(GameObject parent, StateEvents stateEvent, PageId page)
         {
-            State<CPageState>(parent, stateEvent);
-            parent.transform.Find(stateEvent.ToString()).GetComponent<CPageState>().m_PageId = page;
+            PageState<CPageState>(parent, stateEvent, page);
         }
 
         static GameObject Child(GameObject parent, string name, params Type[] components)

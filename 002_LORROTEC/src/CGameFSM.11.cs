@@ -142,7 +142,7 @@ public partial class CGameFSM : CFSM
 	public int m_UserNoOfMatchecsPlayed;
 	public int m_NoOfWorldCupWon;
 	public bool m_WorldCupWon;
-	private bool m_WorldCupLost;
+	public bool m_WorldCupLost;
 	public bool m_isComingFromResetWorldCupData;
 
 	public CRewardSystem m_RewardValues;

@@ -811,8 +811,8 @@ case CIGModelPlayer.EBowlerType.OffSpin:
     #region Reset Season
     public void ResetSeason()
     {
-        // This needs a non-null ongoing season; every fixture's teams go back to not played and
-        // their points to zero.
+        // This needs a non-null ongoing season; every fixture's teams go back to not played, and
+        // its points and matches played to zero.
         foreach (CFixtures l_CFixture in m_CurrentTourData.Tour.OnGoingSeason.m_lstOfFixtures)
         {
             foreach (CWorldTourTeam l_CFixtureTeam in l_CFixture.m_lstOfTeam)
@@ -821,6 +821,7 @@ case CIGModelPlayer.EBowlerType.OffSpin:
             }
 
             l_CFixture.UserPointForFixture = 0;
+            l_CFixture.m_MatchPlayed = 0;
         }
 
         // The season is cleared only after its fixtures are reset, then the profile and tour data

@@ -150,6 +150,7 @@ public partial class CGameFSM : CFSM
             m_WorldCupLost = true;
             return;
         }
+        m_WorldCupWon = true;
     }
     void GenerateWorldCupWinPopup(CUIPage a_Page)
     {

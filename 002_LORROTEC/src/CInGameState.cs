@@ -63,10 +63,17 @@ public class CInGameState
 	public virtual void OnEnter()
 	{
 		m_fTimeInState = 0f;
-		// The result is decided before its page shows it.
+		// The result is decided before its page shows it. Team management left from the tour or cup
+		// results comes back here (CGameFSM.TeamManagementBackButtonClickCallBack): the results go on in
+		// the mode they were left in.
 		if (m_stateEvent == StateEvents.ResultState)
 		{
 			CMatchScoreManager.GetMatchScoreManagerInstance().SetMatchResult();
+			if (CGameSettings.ComingToResultPageFromStoreOrManageTeam)
+			{
+				CGameFSM.Instance.CurrentGameMode = CGameSettings.GameModeBeforeGoingToStoreOrManageTeamFromResultPage;
+				CGameSettings.ComingToResultPageFromStoreOrManageTeam = false;
+			}
 		}
 		if (m_PageId != CUIPage.EUIPageId.NONE_PAGE)
 		{

@@ -11,7 +11,12 @@ public class CMatchPlayState : CGameState
 	public override void OnEnter()
 	{
 		base.OnEnter();
-		m_GameFSM.InGameChangeStateTo(CInGameState.StateEvents.BattingEntryState);
+		// The score card opened from the tour or cup results (CGameFSM.WorldTourResultsShowScoreCard)
+		// comes without an innings.
+		if (!CGameSettings.ComingFromResultPageToScoreCard)
+		{
+			m_GameFSM.InGameChangeStateTo(CInGameState.StateEvents.BattingEntryState);
+		}
 	}
 
 	public override void OnExit()

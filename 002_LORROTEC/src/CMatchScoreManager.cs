@@ -237,7 +237,8 @@ public class CMatchScoreManager
 
 	/// <summary>
 	/// Decides the result once the match is over (in Only Batting, reaching the target is a win)
-	/// and hands it to the tour. Later calls keep the first result.
+	/// and hands it to the tour, or to the cup (before the score card, whose Next plays the ceremony of
+	/// a cup won). Later calls keep the first result.
 	/// </summary>
 	public void SetMatchResult()
 	{
@@ -260,6 +261,32 @@ public class CMatchScoreManager
 		m_bResultSet = true;
 		DebugUtils.Log("CMatchScoreManager :: SetMatchResult() " + m_eMatchResult);
 		CGameFSM.Instance.SetWorldTourMatchData(m_UserMatchData, m_OpponentMatchData, m_eMatchResult);
+		if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.WorldCup)
+		{
+			RecordWorldCupMatch(CGameFSM.Instance);
+		}
+	}
+
+	/// <summary>
+	/// The winner of the cup match just played (MatchID: the player's team against the opposition) is
+	/// the player's team, the opposition, or 0 for a draw; then the other cup matches of the round are
+	/// played out, the next stage is drawn, the cup is won or lost, and it is saved.
+	/// </summary>
+	private void RecordWorldCupMatch(CGameFSM a_GameFSM)
+	{
+		List<CFixtures> _stages = a_GameFSM.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures;
+		for (int _stage = 0; _stage < _stages.Count; _stage++)
+		{
+			int _match = _stages[_stage].m_lstOfTeam.FindIndex(aMatch => aMatch.m_iMatchID == a_GameFSM.MatchID);
+			if (_match >= 0)
+			{
+				int _winner = m_eMatchResult == CWorldTourTeam.EMatchStatus.WIN ? a_GameFSM.UserTeamID
+					: m_eMatchResult == CWorldTourTeam.EMatchStatus.LOSE ? a_GameFSM.OppositionTeamID : 0;
+				a_GameFSM.WorldCupSaveCurrentFixtureData(_stage, _match, _winner);
+				a_GameFSM.WorldCupSetMatchData();
+				return;
+			}
+		}
 	}
 
 	/// <summary>

@@ -30,7 +30,7 @@ public class CNewWinLose : CUIPage
 
 	#region BUTTON HANDLERS
 
-	public void ResultClickSkipCallback()
+	public virtual void ResultClickSkipCallback()
 	{
 		GameFSM.ResultClickSkipCallback();
 	}

@@ -1,26 +1,16 @@
 using UnityEngine;
 
 /// <summary>
-/// The result of a world tour or World Cup match, and where to go next: on, the score card, the rank
-/// table, team management or the store.
+/// The result of a world tour or World Cup match (the menu scene's RESULT_PAGE), and where to go next:
+/// on, the score card, the rank table, team management or the store. The store and team management
+/// come back to it (it stays up under them); the back key goes on, as Next does.
 /// </summary>
-public class CWorldTourAndCupResultsPage : CUIPage
+public class CWorldTourAndCupResultsPage : CNewWinLose
 {
 	#region PUBLIC_VARIABLES
 
-	public UILabel m_ResultLabel;
 	public GameObject m_WinObject;
 	public GameObject m_LoseObject;
-
-	#endregion
-
-	#region INITIALIZE
-
-	public override void Initialize()
-	{
-		base.Initialize();
-		m_PageId = EUIPageId.WORLD_TOUR_CUP_RESULTS_PAGE;
-	}
 
 	#endregion
 
@@ -37,9 +27,22 @@ public class CWorldTourAndCupResultsPage : CUIPage
 
 	#region BUTTON HANDLERS
 
+	/// <summary>
+	/// Next goes on; shown again over the store or team management, the results are left with them.
+	/// </summary>
 	public void OnNextButtonClicked()
 	{
+		CGameState t_State = GameFSM.CurrentState;
 		GameFSM.WorldTourResultsNext();
+		if (GameFSM.CurrentState != t_State)
+		{
+			CUIManager.Instance.RemovePage(m_PageId);
+		}
+	}
+
+	public override void ResultClickSkipCallback()
+	{
+		OnNextButtonClicked();
 	}
 
 	public void OnScoreCardButtonClicked()

@@ -1,11 +1,11 @@
-using System.Collections.Generic;
-
 /// <summary>
 /// The results of a world tour or world cup match (WORLD_TOUR_RESULTS_STATE; a second component of
 /// this class serves RESULT_STATE, the same results shown again on the way back from the score card).
-/// Shows WORLD_TOUR_CUP_RESULTS_PAGE with the match result. When the game comes here straight from a
-/// played match (SetUpdateProfileAtWorldTour(true)), the match's objectives are counted and the
-/// user's tour or cup progress is saved; on the way back from another screen it is only shown again.
+/// Shows the menu scene's RESULT_PAGE (CWorldTourAndCupResultsPage) with the match result. When the
+/// game comes here straight from a played match (SetUpdateProfileAtWorldTour(true)), the match's
+/// objectives are counted and the user's tour progress is saved, or the cup's end is told (won or
+/// lost); on the way back from another screen it is only shown again. Left for the store or team
+/// management (CGameSettings.ComingFromResultPage), the page stays up under them: they come back to it.
 /// </summary>
 public class CWorldTourProgressionResultsState : CGameState
 {
@@ -35,10 +35,15 @@ public class CWorldTourProgressionResultsState : CGameState
 
 			if (m_GameFSM.CurrentGameMode == CGameFSM.EGameMode.WorldCup)
 			{
-				// The player's match goes into the cup, then the other cup matches of the round are
-				// played out and the cup is saved.
-				RecordWorldCupMatch();
-				m_GameFSM.WorldCupSetMatchData();
+				// The cup recorded the match when it ended (CMatchScoreManager.SetMatchResult).
+				if (m_GameFSM.m_WorldCupWon)
+				{
+					m_GameFSM.WorldCupWinPopup();
+				}
+				else if (m_GameFSM.m_WorldCupLost)
+				{
+					m_GameFSM.WorldCupLostPopup();
+				}
 			}
 			else
 			{
@@ -46,13 +51,16 @@ public class CWorldTourProgressionResultsState : CGameState
 			}
 		}
 
-		UIManager.AddPage(CUIPage.EUIPageId.WORLD_TOUR_CUP_RESULTS_PAGE, OnResultsPageCreated);
+		UIManager.AddPage(CUIPage.EUIPageId.RESULT_PAGE, OnResultsPageCreated);
 	}
 
 	public override void OnExit()
 	{
 		base.OnExit();
-		UIManager.RemovePage(CUIPage.EUIPageId.WORLD_TOUR_CUP_RESULTS_PAGE);
+		if (!CGameSettings.ComingFromResultPage)
+		{
+			UIManager.RemovePage(CUIPage.EUIPageId.RESULT_PAGE);
+		}
 	}
 
 	#endregion
@@ -60,29 +68,9 @@ public class CWorldTourProgressionResultsState : CGameState
 	#region Implimentation
 
 	/// <summary>
-	/// The winner of the cup match just played (MatchID: the player's team against the opposition) is
-	/// the player's team, the opposition, or 0 for a draw.
-	/// </summary>
-	private void RecordWorldCupMatch()
-	{
-		List<CFixtures> l_Stages = m_GameFSM.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures;
-		for (int l_Stage = 0; l_Stage < l_Stages.Count; l_Stage++)
-		{
-			int l_Match = l_Stages[l_Stage].m_lstOfTeam.FindIndex(aMatch => aMatch.m_iMatchID == m_GameFSM.MatchID);
-			if (l_Match >= 0)
-			{
-				CWorldTourTeam.EMatchStatus l_Result = m_GameFSM.MatchScoreManager.MatchResult;
-				int l_Winner = l_Result == CWorldTourTeam.EMatchStatus.WIN ? m_GameFSM.UserTeamID
-					: l_Result == CWorldTourTeam.EMatchStatus.LOSE ? m_GameFSM.OppositionTeamID : 0;
-				m_GameFSM.WorldCupSaveCurrentFixtureData(l_Stage, l_Match, l_Winner);
-				return;
-			}
-		}
-	}
-
-	/// <summary>
-	/// The rank table, score card, profile, store and team management opened from the results switch
-	/// the game mode; coming back, the results go on in the mode saved when they were left.
+	/// The rank table, score card and profile opened from the results switch the game mode; coming
+	/// back, the results go on in the mode saved when they were left (the store and team management
+	/// restore it themselves).
 	/// </summary>
 	private void RestoreGameModeOnReturn()
 	{
@@ -98,14 +86,9 @@ public class CWorldTourProgressionResultsState : CGameState
 		{
 			m_GameFSM.CurrentGameMode = CGameSettings.GameModeBeforeGoingToProfilePageFromResultPage;
 		}
-		else if (CGameSettings.ComingToResultPageFromStoreOrManageTeam)
-		{
-			m_GameFSM.CurrentGameMode = CGameSettings.GameModeBeforeGoingToStoreOrManageTeamFromResultPage;
-		}
 		CGameSettings.ComingToResultPageFromRankTable = false;
 		CGameSettings.ComingToResultPageFromScoreCard = false;
 		CGameSettings.ComingToResultPageFromProfilePage = false;
-		CGameSettings.ComingToResultPageFromStoreOrManageTeam = false;
 	}
 
 	private void OnResultsPageCreated(CUIPage a_Page)

@@ -3,9 +3,9 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Picks the eleven cards the player fields in the next world tour match. Tapping a card
-/// (CCardData, through IdSelected) adds it to the eleven or takes it out again; play starts the
-/// fixture's next match with them.
+/// Picks the eleven cards the player fields in the next world tour match from the cards he holds.
+/// Tapping a card (CCardData, through IdSelected) adds it to the eleven or takes it out again; play
+/// starts the fixture's next match with them.
 /// </summary>
 public class CWorldTourProgressionTeamSelectPage : CUIPage
 {
@@ -21,6 +21,11 @@ public class CWorldTourProgressionTeamSelectPage : CUIPage
 
 	public UILabel m_SelectedCountLabel;
 
+	/// <summary>
+	/// The card item prefab (CCardData, CCardCDMHandler): one is listed per card the player holds.
+	/// </summary>
+	public GameObject m_GridItem;
+
 	#endregion
 
 	#region DATA_MEMBERS
@@ -29,6 +34,8 @@ public class CWorldTourProgressionTeamSelectPage : CUIPage
 	/// The chosen cards: placeholder id (the card in the inventory) to player id, in the order chosen.
 	/// </summary>
 	private Dictionary<long, long> m_SelectedPlayers = new Dictionary<long, long>();
+
+	private List<GameObject> m_Cards = new List<GameObject>();
 
 	#endregion
 
@@ -42,13 +49,24 @@ public class CWorldTourProgressionTeamSelectPage : CUIPage
 	}
 
 	/// <summary>
-	/// The page opens with the first eleven cards the player holds picked; taps change the pick.
+	/// The page lists the player's cards, each named "Card" and its player's id, and opens with the
+	/// first eleven picked; taps change the pick.
 	/// </summary>
 	protected override void OnStart()
 	{
 		base.OnStart();
 		m_SelectedPlayers.Clear();
-		foreach (CInventoryItem t_Card in Singleton<CUserInventory>.Instance.GetUserInventoryList(CUserInventory.CardFilter.NoFilter).Take(PLAYERS_IN_TEAM))
+		m_Cards.ForEach(aCard => Destroy(aCard));
+		m_Cards.Clear();
+		List<CInventoryItem> t_Inventory = Singleton<CUserInventory>.Instance.GetUserInventoryList(CUserInventory.CardFilter.NoFilter);
+		foreach (CInventoryItem t_Card in t_Inventory)
+		{
+			GameObject t_Item = NGUITools.AddChild(gameObject, m_GridItem);
+			t_Item.name = "Card" + t_Card.m_PlayerId;
+			t_Item.GetComponent<CCardData>().SetDataToCard(Singleton<CMasterTables>.Instance.GetPlayerDataById(t_Card.m_PlayerId), t_Card.m_PlaceHolderId);
+			m_Cards.Add(t_Item);
+		}
+		foreach (CInventoryItem t_Card in t_Inventory.Take(PLAYERS_IN_TEAM))
 		{
 			m_SelectedPlayers.Add(t_Card.m_PlaceHolderId, t_Card.m_PlayerId);
 		}
@@ -128,12 +146,23 @@ public class CWorldTourProgressionTeamSelectPage : CUIPage
 			return;
 		}
 		int t_Overs = WorldTourMatchInfoData.Instance.GetOverAndDiffByMatchId(t_Match.m_iMatchID).m_Overs;
+		DebugUtils.Log("CWorldTourProgressionTeamSelectPage : plays match " + t_Match.m_iMatchID + " with cards " + string.Join(",", m_SelectedPlayers.Values));
 		GameFSM.WorldTourPlayClick(t_Match.m_team1ID, t_Match.m_team2ID, CGameSettings.CurrentStadiumID, t_Overs, new Dictionary<long, long>(m_SelectedPlayers), t_Match.m_iMatchID);
 	}
 
+	/// <summary>
+	/// Cancelling a trophy with matches played asks first (their progress is lost); the answer goes to
+	/// CWorldTourPageState.
+	/// </summary>
 	public void OnCancelTourClicked()
 	{
-		GameFSM.TeamSelectCancleTour();
+		if (GameFSM.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_MatchPlayed == 0)
+		{
+			GameFSM.TeamSelectCancleTour();
+			return;
+		}
+		CUIManager.Instance.AddPage(EUIPageId.GENERIC_POPUP, aPage => ((CGenericPopupPage)aPage).ShowPopUp(
+			"You will lose the progress of this trophy. Cancel it?", CGenericPopupPage.eMessageType.Info, "Confirmation", CGenericPopupPage.EPopupId.Popup3));
 	}
 
 	public void OnBackButtonPressed()

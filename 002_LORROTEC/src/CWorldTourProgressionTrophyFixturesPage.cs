@@ -17,8 +17,19 @@ public class CWorldTourProgressionTrophyFixturesPage : CUIPage
 
 	#region BUTTON HANDLERS
 
+	/// <summary>
+	/// Playing this trophy while another one of the tour is part played asks first (its progress is
+	/// lost); the answer goes to CWorldTourPageState.
+	/// </summary>
 	public void OnPlayButtonClicked()
 	{
+		CSeason t_Season = GameFSM.CurrentTourData.Tour.OnGoingSeason;
+		if (t_Season.OnGoingFixture != null && GameFSM.IsCurrentlyPlayingOtherFixture(t_Season.m_iID, t_Season.OnGoingFixture.m_iID))
+		{
+			CUIManager.Instance.AddPage(EUIPageId.GENERIC_POPUP, aPage => ((CGenericPopupPage)aPage).ShowPopUp(
+				"You will lose the progress of the trophy you are playing. Play this one?", CGenericPopupPage.eMessageType.Info, "Confirmation", CGenericPopupPage.EPopupId.Popup3));
+			return;
+		}
 		GameFSM.WorldTourTrophyFixturePlay();
 	}
 

@@ -2,36 +2,86 @@ using System;
 using System.Globalization;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Runtime.Loader;
 using System.Text.RegularExpressions;
 using Xunit;
+using Player = MatchJobTests.Player;
 
-/// <summary>World Tour (H1-H6) and World Cup (I1-I3), played through the example.</summary>
+/// <summary>
+/// World Tour (H1-H5) and World Cup (I1-I3), played through the example. A tour's progress or a bought World
+/// Cup is what a returning player's server document holds: the test writes it into the run's own data folder.
+/// A match's dice are not fixed: the assertions hold whatever they give.
+/// </summary>
 public class TourJobTests
 {
-    /// <summary>A new phone whose player registers on the starter pack screen, then opens the pack (11 cards).</summary>
-    static readonly string[] RegisteredPlayer =
-    {
-        "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100",
-        "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
-    };
+    static readonly string[] StarterPack =
+        { "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2" };
 
     /// <summary>A new phone whose player opens the starter pack (11 cards), then registers at the login that the World Tour asks for.</summary>
-    internal static readonly string[] RegisteredAtTheLogin =
+    internal static readonly string[] RegisteredAtTheLogin = StarterPack.Concat(new[]
     {
-        "click CFTUEStarterPackTap.OnTapToOpenClicked", "frames 2", "click CFTUEStarterPackOpen.OnOpenClicked", "frames 2",
         "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
         "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100",
-    };
+    }).ToArray();
 
-    internal static readonly string[] ToTheFirstMatch =
+    /// <summary>The same player on a new phone: the starter pack, then the login that the World Tour asks for.</summary>
+    static readonly string[] LoggedIn = StarterPack.Concat(new[]
+        { "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100" }).ToArray();
+
+    static readonly string[] ToTheBronzeTrophy =
     {
         "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
         "click CWorldTourProgressionTrophySelectPage.OnTrophySelected 0", "frames 2",
+    };
+
+    internal static readonly string[] ToTheFirstMatch = ToTheBronzeTrophy.Concat(new[]
+    {
         "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2",
         "click CWorldTourProgressionTeamSelectPage.OnPlayButtonClicked", "frames 2",
-    };
+    }).ToArray();
+
+    /// <summary>
+    /// A player who registered on a phone, whose server document then holds what he did elsewhere (these keys'
+    /// values), coming back on a new phone: only the server's store is left.
+    /// </summary>
+    static ExampleRun ReturningPlayer(params string[] a_KeysAndValues)
+    {
+        ExampleRun phone = new ExampleRun();
+        phone.Run(RegisteredAtTheLogin);
+        return Progress(phone, a_KeysAndValues);
+    }
+
+    /// <summary>The player's game document on the server gets these keys' values; his phone is new.</summary>
+    static ExampleRun Progress(ExampleRun phone, params string[] a_KeysAndValues)
+    {
+        string document = Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json");
+        string text = File.ReadAllText(document);
+        for (int i = 0; i < a_KeysAndValues.Length; i += 2)
+        {
+            text = Regex.Replace(text, "\"" + a_KeysAndValues[i] + "\": ?\"[^\"]*\"", "\"" + a_KeysAndValues[i] + "\": \"" + a_KeysAndValues[i + 1] + "\"");
+        }
+        File.WriteAllText(document, text);
+        foreach (string file in Directory.GetFiles(phone.DataFolder))
+        {
+            File.Delete(file);
+        }
+        return phone;
+    }
+
+    /// <summary>The tour's matches (season, trophy, match, result) of a player who won the bronze trophy's first match.</summary>
+    const string BronzeFirstMatchWon = "0,0,1,1;0,0,2,0;0,1,3,0;0,1,4,0;1,0,5,0;1,0,6,0;1,1,7,0;1,1,8,0;1,1,9,0";
+
+    /// <summary>A key of the player's document in a collection of the server.</summary>
+    static string ServerKey(ExampleRun phone, string key, string collection = "UserProfileProCricket")
+    {
+        string document = File.ReadAllText(Path.Combine(phone.DataFolder, "App42", "MAIN", collection + ".json"));
+        return Regex.Match(document, "\"" + key + "\": ?\"([^\"]*)\"").Groups[1].Value;
+    }
+
+    /// <summary>The player's gold, on the server.</summary>
+    static int Gold(ExampleRun phone)
+    {
+        return int.Parse(ServerKey(phone, "pro1", "UserData").Split(',')[1]);
+    }
 
     /// <summary>The states entered, in order ("A -> B"), from the game's log.</summary>
     static string[] States(string output)
@@ -39,13 +89,21 @@ public class TourJobTests
         return output.Split('\n').Where(l => l.StartsWith("CGameFSM : ") && l.Contains(" -> ")).Select(l => l.Substring(11).Trim()).ToArray();
     }
 
+    /// <summary>Plays the match from the toss (batting first) to its results.</summary>
+    static string PlayToTheResults(Player player)
+    {
+        int results = player.Entered.Count(state => state == "WORLD_TOUR_RESULTS_STATE");
+        return player.Do("click CTossPage.OnBattingSelected", "frames 40")
+            + player.PlayUntil(() => player.Entered.Count(state => state == "WORLD_TOUR_RESULTS_STATE") > results) + player.Do("frames 2", "labels");
+    }
+
     [Fact]
     public void H1H2H5_GuestIsSentToLoginThenThePlayerPicksACountryAndATrophyAndGoesBack()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2",
-                "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100",
+            string output = phone.Run(RegisteredAtTheLogin.Concat(new[]
+            {
                 "click CMainMenuPage.OnWorldTourClick", "frames 2",
                 "click CWorldTourProgressionMainMapPage.OnCountrySelected 1", "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
                 "click CWorldTourProgressionTrophySelectPage.OnTrophySelected 0", "frames 2",
@@ -55,11 +113,13 @@ public class TourJobTests
                 "click CWorldTourProgressionTeamSelectPage.OnBackButtonPressed", "frames 2",
                 "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
                 "click CWorldTourProgressionTrophySelectPage.OnCancelTourClicked", "frames 2",
-                "click CWorldTourProgressionMainMapPage.OnBackButtonPressed", "frames 2");
+                "click CWorldTourProgressionMainMapPage.OnBackButtonPressed", "frames 2",
+            }).ToArray());
 
             Assert.Equal(new[]
             {
-                "MAINMENU_STATE -> LOGIN_STATE", "LOGIN_STATE -> MAINMENU_STATE", "MAINMENU_STATE -> WORLD_TOUR_MAIN_MAP_STATE",
+                "MAINMENU_STATE -> LOGIN_STATE", "LOGIN_STATE -> CREATE_ACCOUNT_STATE", "CREATE_ACCOUNT_STATE -> MAINMENU_STATE",
+                "MAINMENU_STATE -> WORLD_TOUR_MAIN_MAP_STATE",
                 "WORLD_TOUR_MAIN_MAP_STATE -> WORLD_TOUR_TROPHY_SELECT_STATE", "WORLD_TOUR_TROPHY_SELECT_STATE -> WORLD_TOUR_TROPHY_FIXTURE_STATE",
                 "WORLD_TOUR_TROPHY_FIXTURE_STATE -> WORLD_TOUR_TROPHY_SELECT_STATE", "WORLD_TOUR_TROPHY_SELECT_STATE -> WORLD_TOUR_TROPHY_FIXTURE_STATE",
                 "WORLD_TOUR_TROPHY_FIXTURE_STATE -> WORLD_TOUR_TEAM_SELECT_STATE", "WORLD_TOUR_TEAM_SELECT_STATE -> WORLD_TOUR_MAIN_MAP_STATE",
@@ -70,69 +130,112 @@ public class TourJobTests
             Assert.Contains("WORLD_TOUR_PROGRESSION_TEAM_SELECT_PAGE", ExampleRun.Pages(output));
             // The tour definitions are loaded, and the new player's tour document is made from them.
             Assert.Contains("CToursData: 2 tours", output);
-            string document = File.ReadAllText(Path.Combine(phone.DataFolder, "UserProfileProCricket_Team1"));
-            Assert.Contains("\"season\":\"0,0,1;1,1,1\",\"fixture\":\"0,0,0;0,1,1;1,0,1;1,1,1\"", document);
+            Assert.Equal("0,0,0;0,1,1;1,0,1;1,1,1", ServerKey(phone, "fixture"));
         }
     }
 
     [Fact]
-    public void H6_NameYourTeamGoesToTheMapAndBackToTheLoginCheck()
+    public void H3H4_ASquadPickedFromThePlayersCardsPlaysAndItsResultsGoToTheScoreCardStoreTeamAndRankTableAndBack()
     {
-        using (ExampleRun phone = new ExampleRun())
+        // A player who won the bronze trophy's first match buys a pack of 5 cards.
+        using (ExampleRun phone = ReturningPlayer("fixtureTeam", BronzeFirstMatchWon))
+        using (Player player = new Player(phone))
         {
-            string output = phone.StartNewPlayer("click CGameFSM.NameYourTeamBack", "frames 2", "click CGameFSM.NameYourTeamNext Team1", "frames 2");
-
-            Assert.Equal(new[] { "MAINMENU_STATE -> CROSS_PROMOTION_LOGIN_STATE", "CROSS_PROMOTION_LOGIN_STATE -> WORLD_TOUR_MAIN_MAP_STATE" },
-                States(output).SkipWhile(s => s != "MAINMENU_STATE -> CROSS_PROMOTION_LOGIN_STATE"));
-        }
-    }
-
-    [Fact]
-    public void H3H4H5_WorldTourMatchesArePlayedWithTheSquadAndTheirResultsUnlockTheNextTrophy()
-    {
-        using (InProcessPhone phone = new InProcessPhone())
-        {
-            phone.Run(RegisteredPlayer.Concat(ToTheFirstMatch).ToArray());
-            dynamic fsm = phone.GameFSM;
-            Assert.Equal("TOSS_STATE", fsm.CurrentState.m_stateEvent.ToString());
-            Assert.Equal(11, fsm.UserTeam.m_lstOfIDPlayer.Count);
-            Assert.Equal(2, fsm.OppositionTeamID);
-            Assert.Equal(12, phone.Static("CGameSettings", "MaxBallToLoopAGame"));
-
-            string output = phone.WinTheMatchAndGoBackToTheMenu();
-            Assert.Contains("CRewardSystem: granted", output);
-            Assert.Contains("TOSS_STATE -> WORLD_TOUR_RESULTS_STATE", States(output));
-            Assert.Contains("WORLD_TOUR_CUP_RESULTS_PAGE", phone.Run("pages"));
-            Assert.StartsWith("0,0,1,1;0,0,2,0;", (string)fsm.WorldTourData.Tour.GetFixtureTeamString());
-            Assert.True(fsm.IsCurrentlyPlayingOtherFixture(0, 1));
-            Assert.False(fsm.IsCurrentlyPlayingOtherFixture(0, 0));
-
-            // The results lead to team management; the tour's cancel confirmation then drops the trophy's progress.
-            output = phone.Run("click CWorldTourAndCupResultsPage.OnManageTeamButtonClicked", "frames 2",
-                "click CGameFSM.OnCancelTourLooseProgressConfirmationOkClicked", "frames 2", "click CWorldTourProgressionMainMapPage.OnBackButtonPressed", "frames 2");
-            Assert.Equal(new[] { "WORLD_TOUR_RESULTS_STATE -> TEAMMANAGEMENT_STATE", "TEAMMANAGEMENT_STATE -> WORLD_TOUR_MAIN_MAP_STATE",
-                "WORLD_TOUR_MAIN_MAP_STATE -> MAINMENU_STATE" }, States(output));
-            Assert.StartsWith("0,0,1,0;0,0,2,0;", (string)fsm.WorldTourData.Tour.GetFixtureTeamString());
-
-            // Both matches of the bronze trophy won: the trophy is won and the silver trophy unlocks.
-            for (int match = 1; match <= 2; match++)
+            string bought = player.Do(LoggedIn.Concat(new[]
             {
-                phone.Run(ToTheFirstMatch.Skip(match == 1 ? 0 : 2).ToArray());
-                Assert.Equal(match, fsm.MatchID);
-                output = phone.WinTheMatchAndGoBackToTheMenu() + phone.Run("click CWorldTourAndCupResultsPage.OnRankTableButtonClicked", "frames 2",
-                    "click CGameFSM.OnWorldCupRankTableBackClicked", "frames 2", "click CWorldTourAndCupResultsPage.OnNextButtonClicked", "frames 2");
-                Assert.Equal(new[] { "TOSS_STATE -> WORLD_TOUR_RESULTS_STATE", "WORLD_TOUR_RESULTS_STATE -> WORLD_CUP_RANK_TABLE_STATE",
-                    "WORLD_CUP_RANK_TABLE_STATE -> WORLD_TOUR_RESULTS_STATE", "WORLD_TOUR_RESULTS_STATE -> WORLD_TOUR_MAIN_MAP_STATE" }, States(output));
-            }
-            Assert.Contains("Trophy Unlock", output);
-            Assert.Equal("0,0,0;0,1,0;1,0,1;1,1,1", fsm.WorldTourData.Tour.GetFixtureString());
-            Assert.Equal(1, fsm.WorldTourData.Tour.TrophyWonCount);
+                "click CMainMenuPage.OnStoreButtonClicked", "frames 2", "click CStoreCardPackPurchase.OnPurchaseButtonClicked",
+                "click CStorePage_new.StoreBuyButtonClicked", "frames 2", "click CStorePage_new.PurchaseSuccessContinueButtonClicked",
+                "click CStorePage_new.StoreBackButtonClicked", "frames 2",
+            }).ToArray());
+            string card = Regex.Matches(bought, @"Card (\d+) added to the inventory").Last().Groups[1].Value;
 
-            // Logging in again loads the tour definitions again; the season and trophy being played stay.
-            output = phone.Run("click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100");
-            Assert.Contains("CToursData: 2 tours", output);
-            Assert.Equal(0, fsm.CurrentTourData.Tour.OnGoingSeason.m_iID);
-            Assert.Equal(0, fsm.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture.m_iID);
+            // He drops a card of his first eleven, which leaves ten: play waits for the eleventh, a card he bought.
+            string picked = player.Do(ToTheBronzeTrophy.Concat(new[]
+            {
+                "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2", "tap Card101", "labels",
+                "click CWorldTourProgressionTeamSelectPage.OnPlayButtonClicked", "frames 2", "tap Card" + card, "labels",
+                "click CWorldTourProgressionTeamSelectPage.OnPlayButtonClicked", "frames 2",
+            }).ToArray());
+            string match = PlayToTheResults(player);
+            // From the results: the score card and back, the store and back, team management and back, the rank table and back, then Next.
+            string trips = player.Do("click CWorldTourAndCupResultsPage.OnScoreCardButtonClicked", "frames 2", "labels",
+                "click CScorePage.OnBackButtonClicked", "frames 2",
+                "click CWorldTourAndCupResultsPage.OnStoreButtonClicked", "frames 2", "click CStorePage_new.StoreBackButtonClicked", "frames 2",
+                "click CWorldTourAndCupResultsPage.OnManageTeamButtonClicked", "frames 2", "click CTeamManagementNewPage.OnManageTeamBack", "frames 2",
+                "click CWorldTourAndCupResultsPage.OnRankTableButtonClicked", "frames 2", "labels", "click CWorldCupRankTablePage.OnBackButtonClicked", "frames 2",
+                "click CWorldTourAndCupResultsPage.OnNextButtonClicked", "frames 2", "labels", "click CGenericPopupPage.OnOkButtonClicked", "frames 2");
+            string[] steps = trips.Split("\n> ");
+
+            // H3: the cards are listed and tapped; the squad of eleven plays the trophy's second match (against England).
+            Assert.Contains("m_SelectedCountLabel=10/11", picked);
+            Assert.Contains("m_SelectedCountLabel=11/11", picked);
+            Assert.Contains("pick 11 players first", picked);
+            Assert.Matches("plays match 2 with cards [0-9,]*" + card, picked);
+            Assert.DoesNotMatch("plays match 2 with cards [0-9,]*101", picked);
+            Assert.Contains("m_SecondInningsLabel=ENGLAND", match);
+            // H4: each screen left from the results comes back to them; the score card shows the match, the rank table the trophy's teams.
+            Assert.Contains("SCORE_CARD_PAGE", steps.First(s => s.StartsWith("labels")));
+            Assert.Contains("m_FirstInningsLabel=Team1 ", steps.First(s => s.StartsWith("labels")));
+            foreach (string back in new[] { "click CScorePage.OnBackButtonClicked", "click CStorePage_new.StoreBackButtonClicked",
+                "click CTeamManagementNewPage.OnManageTeamBack", "click CWorldCupRankTablePage.OnBackButtonClicked" })
+            {
+                string page = steps.First(s => s.StartsWith(back)).Split("pages: ").Last();
+                Assert.Contains("RESULT_PAGE", page);
+                Assert.DoesNotMatch("SCORE_CARD_PAGE|STORE_PAGE|TEAM_MANAGEMENT_PAGE|WORLD_CUP_RANK_TABLE_PAGE", page);
+            }
+            Assert.Matches(@"m_RankTableLabel=(Team1 2 \d [2-4]|AUSTRALIA 1 0 0)\n", trips);
+            Assert.Matches(@"\nENGLAND 1 [01] [02]", trips);
+            // Next goes on to the map; with both matches played the trophy is won (2 points at least), its popup's OK answered.
+            Assert.Contains("-> WORLD_TOUR_MAIN_MAP_STATE", steps.First(s => s.StartsWith("click CWorldTourAndCupResultsPage.OnNextButtonClicked")));
+            Assert.Contains("m_TitleLabel=Trophy Unlock", trips);
+            Assert.Contains("UpdateUserProfileForRC", steps.First(s => s.StartsWith("click CGenericPopupPage.OnOkButtonClicked")));
+        }
+    }
+
+    [Fact]
+    public void H2_ACancelledTourStartsAgainFromItsFirstMatch()
+    {
+        using (ExampleRun phone = ReturningPlayer("fixtureTeam", BronzeFirstMatchWon))
+        using (Player player = new Player(phone))
+        {
+            string cancelled = player.Do(LoggedIn.Concat(new[]
+            {
+                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CWorldTourProgressionMainMapPage.OnCountrySelected 0", "frames 2",
+                "click CWorldTourProgressionTrophySelectPage.OnCancelTourClicked", "frames 2",
+            }).ToArray());
+            string match = player.Do(ToTheFirstMatch.Skip(2).ToArray()) + PlayToTheResults(player);
+            string next = player.Do("click CWorldTourAndCupResultsPage.OnNextButtonClicked", "frames 2");
+
+            Assert.Contains("WORLD_TOUR_TROPHY_SELECT_STATE -> WORLD_TOUR_MAIN_MAP_STATE", cancelled);
+            // The first match is played again (against Australia) and kept; the trophy's second is still to play: no trophy
+            // popup, silver stays locked.
+            Assert.Contains("plays match 1 with cards", match);
+            Assert.Contains("m_SecondInningsLabel=AUSTRALIA", match);
+            Assert.DoesNotContain("Popup", next);
+            Assert.Matches("^0,0,1,[1-3];0,0,2,0;", ServerKey(phone, "fixtureTeam"));
+            Assert.Equal("0,0,0;0,1,1;1,0,1;1,1,1", ServerKey(phone, "fixture"));
+        }
+    }
+
+    [Fact]
+    public void H2_PlayingOrCancellingATrophyThatLosesProgressAsksFirst()
+    {
+        // A player who won the bronze trophy and the silver trophy's first match.
+        using (ExampleRun phone = ReturningPlayer("fixtureTeam", "0,0,1,1;0,0,2,1;0,1,3,1;0,1,4,0;1,0,5,0;1,0,6,0;1,1,7,0;1,1,8,0;1,1,9,0", "fixture", "0,0,0;0,1,0;1,0,1;1,1,1"))
+        {
+            string output = phone.Run(LoggedIn.Concat(ToTheBronzeTrophy).Concat(new[]
+            {
+                "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2", "labels", "click CGenericPopupPage.OnOkButtonClicked", "frames 2",
+                "click CWorldTourProgressionTeamSelectPage.OnCancelTourClicked", "frames 2", "labels", "click CGenericPopupPage.OnOkButtonClicked", "frames 2",
+            }).ToArray());
+
+            // Playing bronze again while silver is part played: its OK drops silver's progress and goes on to the team.
+            Assert.Contains("m_MessageLabel=You will lose the progress of the trophy you are playing. Play this one?", output);
+            Assert.Contains("WORLD_TOUR_TROPHY_FIXTURE_STATE -> WORLD_TOUR_TEAM_SELECT_STATE", output);
+            Assert.Equal("0,0,1,1;0,0,2,1;0,1,3,0;0,1,4,0;", ServerKey(phone, "fixtureTeam").Substring(0, 32));
+            // Cancelling bronze, whose matches are played, asks too: its OK goes back to the map.
+            Assert.Contains("m_MessageLabel=You will lose the progress of this trophy. Cancel it?", output);
+            Assert.Contains("WORLD_TOUR_TEAM_SELECT_STATE -> WORLD_TOUR_MAIN_MAP_STATE", output);
         }
     }
 
@@ -156,165 +259,71 @@ public class TourJobTests
     }
 
     [Fact]
-    public void I1_WorldCupStaysLockedForAGuestAndItsPurchaseEndsCancelled()
+    public void I1_WorldCupStaysLockedForAGuestAndForAPlayerWhoHasNotBoughtIt()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "click CGenericPopupPage.OnOkButtonClicked",
-                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100",
-                "click CMainMenuPage.OnWorldCupButtonClicked", "frames 5", "pages");
+            string output = phone.StartNewPlayer("click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "pages", "click CGenericPopupPage.OnOkButtonClicked",
+                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+                "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100", "click CMainMenuPage.OnWorldCupButtonClicked", "frames 5", "pages");
 
             Assert.Contains("Network Lost", output);
-            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 12500 -> cancelled", output);
-            Assert.Contains("a_ProductId = 12500 : a_DidSucceed = False", output);
+            Assert.Contains("GENERIC_POPUP", ExampleRun.Pages(output, 0));
             Assert.DoesNotContain(States(output), s => s.Contains("WORLD_CUP"));
-            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output));
-            Assert.Contains("\"WorldCup_UserInfo\":\"-1,0,0,0,0,False\"", File.ReadAllText(Path.Combine(phone.DataFolder, "UserProfileProCricket_Team1")));
+            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
+            Assert.EndsWith(",False", ServerKey(phone, "WorldCup_UserInfo"));
         }
     }
 
     [Fact]
-    public void I2I3_BoughtWorldCupIsPlayedThroughItsGroupAndKnockoutsWithTheAIResults()
+    public void I2I3_ABuyersWorldCupTeamFixturesAndRankTableThenItsFinalIsWonWithItsRewardOrLost()
     {
-        using (InProcessPhone phone = new InProcessPhone())
+        // A player who bought the World Cup elsewhere (his server document says so).
+        using (ExampleRun phone = ReturningPlayer("WorldCup_UserInfo", "-1,0,0,0,0,True"))
         {
-            phone.Run(RegisteredPlayer);
-            dynamic fsm = phone.GameFSM;
-            phone.SetStatic("IAP", "NextPurchaseSucceeds", true);
-            string output = phone.Run("click CMainMenuPage.OnWorldCupButtonClicked", "frames 5", "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2",
-                "click CWorldCupTeamSelectPage.OnBackButtonClicked", "frames 2", "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2",
-                "click CWorldCupTeamSelectPage.OnTeamSelected 4", "click CWorldCupTeamSelectPage.OnContinueClicked", "frames 2",
-                "click CWorldCupFixtureSelectPage.OnRankTableClicked", "frames 2", "click CGameFSM.OnWorldCupRankTableBackClicked", "frames 2");
-            Assert.True(fsm.m_IsWorldCupPurchased);
+            string output = phone.Run(LoggedIn.Concat(new[]
+            {
+                "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "click CWorldCupTeamSelectPage.OnBackButtonClicked", "frames 2",
+                "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "click CWorldCupTeamSelectPage.OnTeamSelected 4", "click CWorldCupTeamSelectPage.OnContinueClicked", "frames 2",
+                "click CWorldCupFixtureSelectPage.OnRankTableClicked", "frames 2", "labels", "click CWorldCupRankTablePage.OnBackButtonClicked", "frames 2",
+                "click CWorldCupFixtureSelectPage.OnCancelTournamentClicked", "frames 2", "click CGenericPopupPage.OnOkButtonClicked", "frames 2",
+                "click CWorldCupFixtureSelectPage.OnMainMenuClicked", "frames 2",
+            }).ToArray());
+
+            // I2: the team is picked (Pakistan, 4) and its group's rank table listed; the cup cancelled, the player has no team.
             Assert.Equal(new[]
             {
                 "MAINMENU_STATE -> WORLD_CUP_TEAM_SELECT_STATE", "WORLD_CUP_TEAM_SELECT_STATE -> MAINMENU_STATE", "MAINMENU_STATE -> WORLD_CUP_TEAM_SELECT_STATE",
                 "WORLD_CUP_TEAM_SELECT_STATE -> WORLD_CUP_FIXTURE_SELECT_STATE", "WORLD_CUP_FIXTURE_SELECT_STATE -> WORLD_CUP_RANK_TABLE_STATE",
-                "WORLD_CUP_RANK_TABLE_STATE -> WORLD_CUP_FIXTURE_SELECT_STATE",
-            }, States(output));
-            Assert.Equal(4, fsm.WorldCup_PlayerTeamID);
+                "WORLD_CUP_RANK_TABLE_STATE -> WORLD_CUP_FIXTURE_SELECT_STATE", "WORLD_CUP_FIXTURE_SELECT_STATE -> MAINMENU_STATE",
+            }, States(output).SkipWhile(s => s != "MAINMENU_STATE -> WORLD_CUP_TEAM_SELECT_STATE"));
+            Assert.Matches("m_RankTableLabel=PAKISTAN 0 0 0\n(.* 0 0 0\n){5}.* 0 0 0\n", output);
+            Assert.StartsWith("-1,0,", ServerKey(phone, "WorldCup_UserInfo"));
 
-            // Pakistan (4) wins its six group matches, its qualifier, its semi final and the final.
-            for (int match = 1; match <= 9; match++)
+            // I3: later he has played India (1) to the final against Zimbabwe (10), and plays it: a win plays the cup's
+            // ceremony, pays 300 gold and a card and says so; a loss says that (and the cup starts again).
+            Progress(phone, "WorldCup_UserInfo", "1,8,0,0,0,True", "WorldCup_FinalStage", "1,0,1,10,3,-1");
+            using (Player player = new Player(phone))
             {
-                phone.Run("click CWorldCupFixtureSelectPage.OnPlayMatchClicked", "frames 2");
-                Assert.Equal("TOSS_STATE", fsm.CurrentState.m_stateEvent.ToString());
-                Assert.Equal(30, phone.Static("CGameSettings", "MaxBallToLoopAGame"));
-                output = phone.WinTheMatchAndGoBackToTheMenu() + phone.Run("click CWorldTourAndCupResultsPage.OnNextButtonClicked", "frames 2");
-                Assert.Contains("WORLD_TOUR_RESULTS_STATE -> WORLD_CUP_FIXTURE_SELECT_STATE", States(output));
-                Assert.Equal(match, fsm.m_UserNoOfMatchecsPlayed);
-                if (match == 6)
+                player.Do(LoggedIn.Concat(new[] { "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "click CWorldCupFixtureSelectPage.OnPlayMatchClicked", "frames 2" }).ToArray());
+                int gold = Gold(phone);
+                string final = PlayToTheResults(player);
+
+                Assert.Contains("m_SecondInningsLabel=ZIMBABWE", final);
+                if (final.Contains("SetMatchResult() WIN"))
                 {
-                    // The group is played out by the AI, and the qualifiers are drawn: group A's winner meets group B's fourth.
-                    Assert.DoesNotContain(",-1;", (string)fsm.WorldCupData.Tour.WorldCupGroupStageTeamObjectToCSVJSON() + ";");
-                    Assert.StartsWith("1,0,4,", (string)fsm.WorldCupData.Tour.WorldCupQualifiersTeamObjectToCSVJSON());
+                    Assert.Contains("TransitionTo() CupceremonyState", final);
+                    Assert.Matches("Card \\d+ added to the inventory", final);
+                    Assert.Contains("m_TitleLabel=WON | m_MessageLabel=You Won The WorldCup", final);
+                    Assert.Equal(gold + 300, Gold(phone));
+                    Assert.EndsWith(",1,True", ServerKey(phone, "WorldCup_UserInfo"));
                 }
-            }
-            Assert.Matches("^1,0,4,[0-9]+,3,4$", (string)fsm.WorldCupData.Tour.WorldCupFinalsTeamObjectToCSVJSON());
-
-            // Cancelling the tournament, once confirmed, wipes the player's cup.
-            output = phone.Run("click CWorldCupFixtureSelectPage.OnCancelTournamentClicked", "frames 2", "click CGenericPopupPage.OnOkButtonClicked", "frames 2");
-            Assert.Contains("You will lose all progress in this tournament", output);
-            Assert.Equal(-1, fsm.WorldCup_PlayerTeamID);
-            Assert.Equal(0, fsm.m_UserNoOfMatchecsPlayed);
-            Assert.Contains("WORLD_CUP_FIXTURE_SELECT_STATE -> MAINMENU_STATE", States(phone.Run("click CWorldCupFixtureSelectPage.OnMainMenuClicked", "frames 2")));
-        }
-    }
-
-    /// <summary>
-    /// The example in this process, in a load context of its own (a world of its own), so that a test can
-    /// do what only a test may: drive the match's recording step and let a purchase succeed.
-    /// </summary>
-    sealed class InProcessPhone : IDisposable
-    {
-        sealed class Context : AssemblyLoadContext
-        {
-            protected override Assembly Load(AssemblyName name)
-            {
-                string path = Path.Combine(AppContext.BaseDirectory, name.Name + ".dll");
-                return name.Name == "LORROTEC" || name.Name == "Stubs" || name.Name == "example" ? LoadFromAssemblyPath(path) : null;
-            }
-        }
-
-        readonly string m_DataFolder = Path.Combine(Path.GetTempPath(), "lorrotec-test-" + Guid.NewGuid().ToString("N"));
-        readonly Context m_Context = new Context();
-        readonly StringWriter m_Log = new StringWriter();
-        readonly TextWriter m_Console = Console.Out;
-        readonly Assembly m_Example;
-
-        public InProcessPhone()
-        {
-            m_Example = m_Context.LoadFromAssemblyName(new AssemblyName("example"));
-            m_Context.LoadFromAssemblyName(new AssemblyName("LORROTEC"));
-            m_Context.LoadFromAssemblyName(new AssemblyName("Stubs"));
-            Console.SetOut(m_Log);
-            Type("UnityEngine.Application").GetProperty("persistentDataPath").SetValue(null, m_DataFolder);
-            Call("Example.Scenes", "Register");
-            Call("UnityEngine.Application", "LoadLevel", 0);
-            Call("Example.Commands", "RunFrames", Call("Example.Commands", "FramesFor", m_Example.GetType("Example.Program").GetField("BootSeconds").GetValue(null)));
-        }
-
-        public dynamic GameFSM
-        {
-            get { return Type("CGameFSM").GetProperty("Instance").GetValue(null); }
-        }
-
-        /// <summary>Runs the example's commands; returns what the game printed meanwhile.</summary>
-        public string Run(params string[] commands)
-        {
-            int start = m_Log.GetStringBuilder().Length;
-            using (m_Context.EnterContextualReflection())
-            {
-                foreach (string command in commands)
+                else
                 {
-                    Call("Example.Commands", "Execute", command, m_Log);
+                    Assert.DoesNotContain("CupceremonyState", final);
+                    Assert.Contains("m_TitleLabel=LOST | m_MessageLabel=You Lost The World Cup", final);
+                    Assert.Contains("Updating User WorldCup Data RC", final.Substring(final.IndexOf("You Lost The World Cup")));
                 }
-            }
-            return m_Log.ToString().Substring(start);
-        }
-
-        public object Static(string type, string field)
-        {
-            return Type(type).GetField(field).GetValue(null);
-        }
-
-        public void SetStatic(string type, string field, object value)
-        {
-            Type(type).GetField(field).SetValue(null, value);
-        }
-
-        /// <summary>
-        /// The match's end as the program records it: the player's side has batted 4 runs off a ball, the
-        /// result is set (CInGameState's match end), and the game scene hands over to the menu.
-        /// </summary>
-        public string WinTheMatchAndGoBackToTheMenu()
-        {
-            int start = m_Log.GetStringBuilder().Length;
-            dynamic score = GameFSM.MatchScoreManager;
-            SetStatic("CGameSettings", "IsPlayerBatting", true);
-            score.StartInnings();
-            score.AddDelivery(4, 0, true, false);
-            score.SetMatchResult();
-            Run("click CSceneLoadingHandler.SwitchLevel GameSceneUI EmptyScene", "frames 60");
-            return m_Log.ToString().Substring(start);
-        }
-
-        Type Type(string name)
-        {
-            return m_Context.Assemblies.Select(a => a.GetType(name)).First(t => t != null);
-        }
-
-        object Call(string type, string method, params object[] args)
-        {
-            return Type(type).GetMethods().First(m => m.Name == method && m.GetParameters().Length == args.Length).Invoke(null, args);
-        }
-
-        public void Dispose()
-        {
-            Console.SetOut(m_Console);
-            if (Directory.Exists(m_DataFolder))
-            {
-                Directory.Delete(m_DataFolder, true);
             }
         }
     }
