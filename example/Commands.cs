@@ -105,7 +105,9 @@ namespace Example
             { "OnCreateAccountOkClicked", new[] { CUIPage.EUIPageId.CREATE_ACCOUNT_PAGE } },
             { "OnCreateAccountBackClicked", new[] { CUIPage.EUIPageId.CREATE_ACCOUNT_PAGE } },
             { "DailyObjectiveBackKeyPressed", new[] { CUIPage.EUIPageId.DAILY_OBJECTIVE_PAGE } },
+            { "StadiumViewClickSkipCallback", new[] { CUIPage.EUIPageId.STADIUM_VIEW_PAGE } },
             { "WeatherReportNextButtonClicked", new[] { CUIPage.EUIPageId.WEATHER_REPORT_PAGE } },
+            { "OnContinueVersusScreen", new[] { CUIPage.EUIPageId.VERSUS_SCREEN } },
             { "OnSkipButtonClick", new[] { CUIPage.EUIPageId.SKIP } },
         };
 

@@ -27,6 +27,14 @@ namespace Example
             Engine.RegisterScene(7, CGameSettings.EGameScenes.GameSceneUI.ToString(), GameUI);
             // The bowling markers' prefabs hold the script that keeps them on the pitch.
             foreach (string marker in new[] { "MARKER", "MARKER_ACCURACY" }) ((GameObject)Resources.Load("Prefabs/" + marker)).AddComponent<CMarkerAdjustment>();
+            // The player prefab: a customisable body whose part objects are named by part and id (three heads, two hair
+            // styles, a beard, the teams' logos).
+            GameObject player = (GameObject)Resources.Load("Prefabs/Player");
+            player.AddComponent<CCustomizePlayer>();
+            foreach ((Type part, int count) in new[] { (typeof(CCustomizeHead), 3), (typeof(CCustomizeHair), 2), (typeof(CCustomizeBeard), 1), (typeof(CCustomizeLogo), CGameSettings.TOTAL_TEAMS) })
+            {
+                for (int i = 1; i <= count; i++) Child(player, part.Name.Substring("CCustomize".Length) + i, part);
+            }
         }
 
         /// <summary>The splash: the ads manager and the UI manager (kept across scenes) and the script that switches to BaseScene.</summary>
@@ -124,7 +132,7 @@ namespace Example
                 DailyBonusPage(), SuperStarPage(), SalePage(), Page(typeof(CPromotionalPopupPage)), Page(typeof(CWDSEntryPage)),
                 Page(typeof(CFTUEStarterPackTap)), Page(typeof(CFTUEStarterPackOpen)), Page(typeof(CGameVersionCheckPopupPage)),
                 Page(typeof(CGuestUserLoginDetails)), Page(typeof(CDataSyncPopupPage)), Page(typeof(CWhatsYourFavTeamPage)),
-                Page(typeof(CTeamManagementNewPage)), Page(typeof(CQuickMatchMainMenuPage)), Page(typeof(CPracticeNetSelectionPage)),
+                Page(typeof(CTeamManagementNewPage)), Page(typeof(CQuickMatchMainMenuPage)), Page(typeof(CPracticeNetSelectionPage)), Page(typeof(COnlyBattingTournamentMapPage)),
                 Page(typeof(CMultiplayerMainMenuPage), PageId.MULTIPLAYER_MAIN_MENU_PAGE), Page(typeof(COpponetSelectionAndLocationPage)),
                 Page(typeof(CWorldTourProgressionMainMapPage)), Page(typeof(CWorldTourProgressionTrophySelectPage)),
                 Page(typeof(CWorldTourProgressionTrophyFixturesPage)), Page(typeof(CWorldTourProgressionTeamSelectPage)),
@@ -134,7 +142,8 @@ namespace Example
                 // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
                 Page(typeof(CUIPage), PageId.DAILY_OBJECTIVE_PAGE), Page(typeof(CUIPage), PageId.CROSS_PROMOTION_PAGE),
                 Page(typeof(CUIPage), PageId.LOGIN_PAGE),
-                Page(typeof(CUIPage), PageId.CROSS_PROMOTION_LOGIN_PAGE), Page(typeof(CUIPage), PageId.CREATE_ACCOUNT_PAGE));
+                Page(typeof(CUIPage), PageId.CROSS_PROMOTION_LOGIN_PAGE), Page(typeof(CUIPage), PageId.CREATE_ACCOUNT_PAGE),
+                Page(typeof(CUIPage), PageId.STADIUM_VIEW_PAGE), Page(typeof(CUIPage), PageId.WEATHER_REPORT_PAGE), Page(typeof(CUIPage), PageId.VERSUS_SCREEN));
         }
 
         /// <summary>The main menu; its prefab holds the daily objectives panel's three rows (name, gold, tick).</summary>
@@ -237,7 +246,7 @@ namespace Example
                 Page(typeof(CBattingControlPage)), Page(typeof(CBowlingControlPage)), Page(typeof(CBowlingNoBallControlPage)),
                 Page(typeof(CBattingOrderSelectionPage)), Page(typeof(CBowlingOrderSelectionPage)),
                 // Screens whose page class the files don't hold: a plain page with the id the prefab would carry.
-                Page(typeof(CUIPage), PageId.SKIP), Page(typeof(CUIPage), PageId.WEATHER_REPORT_PAGE));
+                Page(typeof(CUIPage), PageId.SKIP));
         }
 
         static void UIScene(GameObject root, params CUIPage[] pages)

@@ -234,6 +234,7 @@ public class CBallModuleHandler : CBaseModuleHandler
 	#endregion
 
 	#region Struck flight
+	/// <summary>The struck ball flies on. In the nets no one fields it: its delivery is over where it first lands.</summary>
 	public void UpdateShotFlight()
 	{
 		Vector3 _position = m_PredictProjectile.GetBallPositionByTime(Time.timeSinceLevelLoad - m_fHitTime);
@@ -241,6 +242,10 @@ public class CBallModuleHandler : CBaseModuleHandler
 		if (!CGameSettings.IsFirstBounce && _position.y <= 0.01f)
 		{
 			CGameSettings.IsFirstBounce = true;
+			if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.Nets)
+			{
+				CGameModuleHandler.Instance.SetGameReadyForReset(false);
+			}
 		}
 	}
 	#endregion

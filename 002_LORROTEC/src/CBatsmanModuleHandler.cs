@@ -161,7 +161,7 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 		yield return null;
 	}
 
-	/// <summary>In the nets one batsman (the first of the players) faces every ball.</summary>
+	/// <summary>In the nets one batsman (the first of the players, with the hand and tier chosen in the nets settings) faces every ball.</summary>
 	public override IEnumerator SetupAvatarForNets()
 	{
 		IEnumerator _setup = SetupAvatar();
@@ -169,7 +169,9 @@ public class CBatsmanModuleHandler : CBaseModuleHandler
 		m_BattingTeam = null;
 		m_lstBattingOrder.Clear();
 		m_setBattedIds.Clear();
-		m_lstBattingOrder.Add(CGameFSM.Instance.PlayerData.GetFirstBatsman());
+		CGameFSM _gameFSM = CGameFSM.Instance;
+		m_lstBattingOrder.Add(_gameFSM.PlayerData.GetFirstBatsman().ForNets(_gameFSM.m_NetsBatsmanHanded, _gameFSM.m_NetsBatsmanTier));
+		DebugUtils.Log("CBatsmanModuleHandler :: SetupAvatarForNets() " + m_lstBattingOrder[0].m_strPlayerName + " bats " + _gameFSM.m_NetsBatsmanHanded + "-handed");
 		yield return null;
 	}
 

@@ -158,7 +158,7 @@ public class CBowlingModuleHandler : CBaseModuleHandler
 		yield return null;
 	}
 
-	/// <summary>In the nets the bowler is the first of the bowling style chosen in the nets settings, and bowls every ball.</summary>
+	/// <summary>In the nets the bowler is the first of the bowling style chosen in the nets settings, with the hand and tier chosen there, and bowls every ball.</summary>
 	public override IEnumerator SetupAvatarForNets()
 	{
 		IEnumerator _setup = SetupAvatar();
@@ -169,6 +169,7 @@ public class CBowlingModuleHandler : CBaseModuleHandler
 		m_lstBowlingOrder.Clear();
 		if (_netsBowler != null)
 		{
+			_netsBowler = _netsBowler.ForNets(CGameFSM.Instance.m_NetsBowlerHanded, CGameFSM.Instance.m_NetsBowlerTier);
 			m_lstBowlingTeam.Add(_netsBowler);
 			m_lstBowlingOrder.Add(_netsBowler);
 		}
@@ -542,7 +543,7 @@ public class CBowlingModuleHandler : CBaseModuleHandler
 			m_BowlingTeam.m_CurrentBowlerId = _next.m_iID;
 		}
 		CGameModuleHandler.Instance.FieldingModuleHandler.GiveBallTo(_next);
-		DebugUtils.Log("CBowlingModuleHandler :: ChangeToNewBowler() " + _next.m_strPlayerName);
+		DebugUtils.Log("CBowlingModuleHandler :: ChangeToNewBowler() " + _next.m_strPlayerName + " (" + _next.PlayerBowlerType + ")");
 	}
 	#endregion
 

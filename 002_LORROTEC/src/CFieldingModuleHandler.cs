@@ -296,6 +296,7 @@ public class CFieldingModuleHandler : CBaseModuleHandler
 			return;
 		}
 		m_ChasingFielder.LookAtBall = false;
+		DebugUtils.Log("CFieldingModuleHandler :: BeginFielding() " + m_ChasingFielder.name + " goes after the ball");
 		if (a_State.m_stateEvent == CFieldingState.StateEvents.FielderCatchingState)
 		{
 			m_ChasingFielder.PlayAnimation(CAnimationEnums.FielderAnimation.fielder_catch);
@@ -377,6 +378,7 @@ public class CFieldingModuleHandler : CBaseModuleHandler
 	{
 		CGameFSM.Instance.setThrowPosition(m_ChasingFielder);
 		Transform _target = CGameFSM.Instance.getThrowTargetTransform();
+		DebugUtils.Log("CFieldingModuleHandler :: ThrowBall() " + m_ChasingFielder.name + " throws it in");
 		CBallModuleHandler _ballModule = CObjectBehaviourSingleton<CBallModuleHandler>.Instance;
 		_ballModule.ThrowTo(_target);
 		CStumps _nonStrikerStumps = CObjectBehaviourSingleton<CStumpsModuleHandler>.Instance.NonStrikerStumps;

@@ -257,6 +257,22 @@ public class CIGModelPlayer
 	}
 
 	/// <summary>
+	/// This player as the nets set him up: a copy with his looks that bats and bowls with a_eHand
+	/// and wears the a_eTier kit (the player himself is left as he is).
+	/// </summary>
+	public CIGModelPlayer ForNets(CPlayerModel.EPlayerHandness a_eHand, EPlayerTier a_eTier)
+	{
+		CIGModelPlayer _player = (CIGModelPlayer)MemberwiseClone();
+		_player.m_PlayerModelDetail = new CPlayerModel();
+		_player.SetBodyEnums(m_PlayerModelDetail);
+		_player.m_PlayerModelDetail.BattingHand = a_eHand;
+		_player.m_PlayerModelDetail.BowlingHand = a_eHand;
+		_player.m_eBattingTier = a_eTier;
+		_player.m_eBowlingTier = a_eTier;
+		return _player;
+	}
+
+	/// <summary>
 	/// The style of a bowler type without the hand: Medium_LH gives Medium, Fast gives Fast.
 	/// </summary>
 	public static EBowlerType GetBowlingStyle(EBowlerType a_eType)

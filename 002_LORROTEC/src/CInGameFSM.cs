@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// State machine of a match in progress (weather report, innings entry, batsman entry and exit,
+/// State machine of a match in progress (its intro: stadium view, weather report, versus screen; innings entry, batsman entry and exit,
 /// batting and bowling controls, the wait before each ball, pause, score card, result, cup
 /// ceremony). It is built like CWicketKeeperFSM. There is one for the whole game, made on first use
 /// and kept across scenes, so it can be asked for its state at any time; outside a match it rests

@@ -9,7 +9,9 @@ public class CInGameState
 	public enum StateEvents
 	{
 		None = 0,
+		StadiumViewState,
 		WeatherReportState,
+		VersusScreenState,
 		BattingEntryState,
 		BatsmanEntry,
 		BatsmanExit,
@@ -146,7 +148,9 @@ public class CInGameState
 	{
 		switch (a_stateEvent)
 		{
+			case StateEvents.StadiumViewState: return CUIPage.EUIPageId.STADIUM_VIEW_PAGE;
 			case StateEvents.WeatherReportState: return CUIPage.EUIPageId.WEATHER_REPORT_PAGE;
+			case StateEvents.VersusScreenState: return CUIPage.EUIPageId.VERSUS_SCREEN;
 			case StateEvents.BattingEntryState: return CUIPage.EUIPageId.TEAM_STRENGTH_ON_ENTRY;
 			case StateEvents.BatsmanEntry: return CUIPage.EUIPageId.BATSMAN_ENTRY;
 			case StateEvents.BatsmanExit: return CUIPage.EUIPageId.BATSMAN_EXIT;

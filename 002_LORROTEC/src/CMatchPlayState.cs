@@ -1,8 +1,11 @@
 /// <summary>
 /// A match being played (GAMEPLAY_STATE; NETS_GAMEPLEY_STATE for the nets). Entering it starts the
 /// innings in the in-game machine at its entry (the batting entry); a caller that wants another
-/// in-game state, such as the score card, sets it after the move. Leaving it, the user is no longer in
-/// the game.
+/// in-game state, such as the score card, sets it after the move. A button of a menu screen that goes
+/// straight into play (quick play, super over, bowl-out, the multiplayer matches) comes with no match
+/// set up: the sides CGameFSM keeps (UserTeamID, OppositionTeamID) are set up and the match intro comes
+/// first (the stadium view and the weather report, or the versus screen for a multiplayer match), which
+/// leads to the toss. Leaving it, the user is no longer in the game.
 /// </summary>
 public class CMatchPlayState : CGameState
 {
@@ -11,12 +14,25 @@ public class CMatchPlayState : CGameState
 	public override void OnEnter()
 	{
 		base.OnEnter();
+		if (CGameFSM.PreviousState is CPageState)
+		{
+			m_GameFSM.MatchScoreManager.InitialiseTeams();
+			m_GameFSM.InGameChangeStateTo(CGameFSM.PreviousState.m_stateEvent == StateEvents.MULTI_PLAYER_MAIN_MENU_STATE
+				? CInGameState.StateEvents.VersusScreenState : CInGameState.StateEvents.StadiumViewState);
+			return;
+		}
 		m_GameFSM.InGameChangeStateTo(CInGameState.StateEvents.BattingEntryState);
 	}
 
 	public override void OnExit()
 	{
 		base.OnExit();
+		// Leaving the match intro for the toss, the intro's screen goes.
+		CInGameState.StateEvents _inGameState = CInGameFSM.InGameFSM.GetCurrentState().m_stateEvent;
+		if (_inGameState == CInGameState.StateEvents.WeatherReportState || _inGameState == CInGameState.StateEvents.VersusScreenState)
+		{
+			m_GameFSM.InGameChangeStateTo(CInGameState.StateEvents.None);
+		}
 		m_GameFSM.ResetIsUserInGameBool();
 		DebugUtils.Log("CMatchPlayState : leaving play; start times: world tour " + CGameSettings.WorldTourStartTimimg
 			+ ", world cup " + CGameSettings.WorldCupStartTimimg + ", quick match " + CGameSettings.QuickstartTimimg);

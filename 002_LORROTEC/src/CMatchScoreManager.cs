@@ -236,8 +236,8 @@ public class CMatchScoreManager
 	}
 
 	/// <summary>
-	/// Decides the result once the match is over (in Only Batting, reaching the target is a win)
-	/// and hands it to the tour. Later calls keep the first result.
+	/// Decides the result once the match is over (in Only Batting, reaching the target is a win,
+	/// kept for the final's cup ceremony) and hands it to the tour. Later calls keep the first result.
 	/// </summary>
 	public void SetMatchResult()
 	{
@@ -249,6 +249,7 @@ public class CMatchScoreManager
 		if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.OnlyBatting)
 		{
 			m_eMatchResult = _userRuns >= Target ? CWorldTourTeam.EMatchStatus.WIN : CWorldTourTeam.EMatchStatus.LOSE;
+			CGameFSM.Instance.m_onlybattingmatchwin = m_eMatchResult == CWorldTourTeam.EMatchStatus.WIN;
 		}
 		else
 		{

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// How a player looks and plays with which hand: the id of each body part and kit item (the part
@@ -65,6 +66,13 @@ public class CPlayerModel
 	/// </summary>
 	[NonSerialized]
 	public List<KeyValuePair<string, int>> m_lstBodyParts = new List<KeyValuePair<string, int>>();
+
+	/// <summary>
+	/// The part objects of the body being built (CCustomizePlayer's, each named by its part and id:
+	/// Head2, Hair1 ...): those the model chooses are on, the others off.
+	/// </summary>
+	[NonSerialized]
+	public CCustomizeBodyPart[] m_Parts = new CCustomizeBodyPart[0];
 	#endregion
 
 	#region Properties
@@ -84,8 +92,9 @@ public class CPlayerModel
 	#region Public Methods
 	/// <summary>
 	/// Lists the parts of the batsman's body: the whole body with the batting kit (bat, gloves,
-	/// pads and helmet; a batsman wears no cap or goggles under the helmet). Every skill type is
-	/// built from this body first (CCustomizePlayer.MakeWholeBodyByParts).
+	/// pads and helmet; a batsman wears no cap or goggles under the helmet), and turns on those of
+	/// the body's part objects. Every skill type is built from this body first
+	/// (CCustomizePlayer.MakeWholeBodyByParts).
 	/// </summary>
 	public void MakeBatsmanPlayerModel()
 	{
@@ -105,6 +114,10 @@ public class CPlayerModel
 		m_lstBodyParts.Add(new KeyValuePair<string, int>("Gloves", (int)m_PlayerGloves));
 		m_lstBodyParts.Add(new KeyValuePair<string, int>("Pad", (int)m_PlayerPad));
 		m_lstBodyParts.Add(new KeyValuePair<string, int>("Helmet", (int)m_PlayerHelmet));
+		foreach (CCustomizeBodyPart _part in m_Parts)
+		{
+			_part.gameObject.SetActive(m_lstBodyParts.Any(aPart => _part.name == aPart.Key + aPart.Value));
+		}
 		DebugUtils.Log("CPlayerModel: batsman model built from " + m_lstBodyParts.Count + " parts, skill " + m_SkillType, (int)DebugLev.TRACE, DebugCategory.ALL);
 	}
 	#endregion

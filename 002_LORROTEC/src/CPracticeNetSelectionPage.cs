@@ -28,6 +28,19 @@ public class CPracticeNetSelectionPage : CUIPage
 
 	#region BUTTON HANDLERS
 
+	public void OnBatsmanSelected(CPlayerModel.EPlayerHandness a_Hand, CIGModelPlayer.EPlayerTier a_Tier)
+	{
+		m_BatsmanHand = a_Hand;
+		m_BatsmanTier = a_Tier;
+	}
+
+	public void OnBowlerSelected(CPlayerModel.EPlayerHandness a_Hand, CIGModelPlayer.EPlayerTier a_Tier, CIGModelPlayer.EBowlerType a_Type)
+	{
+		m_BowlerHand = a_Hand;
+		m_BowlerTier = a_Tier;
+		m_BowlerType = a_Type;
+	}
+
 	public void OnNextButtonClicked()
 	{
 		GameFSM.CurrentGameMode = CGameFSM.EGameMode.Nets;

@@ -198,6 +198,7 @@ public class CWicketKeeperModuleHandler : CBaseModuleHandler
 			}
 			else if (_ballModule.BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.BowlingProjectile)
 			{
+				DebugUtils.Log("CWicketKeeperModuleHandler :: the keeper takes the ball");
 				_ballModule.GiveToWicketKeeper(m_WicketKeeper.HandTransform != null ? m_WicketKeeper.HandTransform : m_WicketKeeper.transform);
 			}
 		}

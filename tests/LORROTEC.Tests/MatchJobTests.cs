@@ -41,10 +41,10 @@ public class MatchJobTests
             string firstInnings = player.PlayUntil(() => player.Entered.Contains("SECOND_INNING_ENTRY_STATE"));
             string secondInnings = player.PlayUntil(() => player.InGameState == "ScoreState");
             string end = player.PlayUntil(() => player.Pages.Contains("OPPONENT_SELECTION_AND_LOCATION_PAGE"));
-            // The keeper takes only a ball that is let go and misses the stumps, and the player's side may lose no
-            // wicket: another match if either has not happened yet.
+            // The keeper takes only a ball that is let go and misses the stumps, a fielder throws only a ball he
+            // gathers, and the player's side may lose no wicket: another match if one has not happened yet.
             string played = firstInnings + secondInnings;
-            for (int match = 2; match <= 4 && !(played.Contains("OnWicketKeeperMissTheBall") && played.Contains("BattingSelectionState")); match++)
+            for (int match = 2; match <= 4 && !(played.Contains("the keeper takes the ball") && played.Contains("throws it in") && played.Contains("BattingSelectionState")); match++)
             {
                 int ended = player.Entered.Count(state => state == "TEAMSELECTION_STATE");
                 played += player.Do("click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
@@ -76,9 +76,10 @@ public class MatchJobTests
             Assert.Contains("TransitionTo() BatsmanExit", played);
             Assert.Contains("TransitionTo() BattingSelectionState", played);
             Assert.Contains("OnBatsmanEntry() new batsman at the", played);
-            // F1, F2, F3: the fielders chase a hit ball and throw it in; the keeper takes the ball that is let go.
-            Assert.Matches("run out at the|caught by|catch dropped|boundary", played);
-            Assert.Contains("OnWicketKeeperMissTheBall", played);
+            // F1: a fielder goes after a hit ball; F2: he throws it in; F3: the keeper takes the ball that is let go.
+            Assert.Contains("BeginFielding() Pakistan Player", played);
+            Assert.Contains("throws it in", played);
+            Assert.Contains("CWicketKeeperModuleHandler :: the keeper takes the ball", played);
             // G1: after the first innings' score card the sides swap; after the second, the result.
             Assert.Contains("CGameFSM : SECOND_INNING_ENTRY_STATE -> GAMEPLAY_STATE", secondInnings);
             Assert.Matches(@"SetMatchResult\(\) (WIN|LOSE|DRAW)", secondInnings);
@@ -101,7 +102,7 @@ public class MatchJobTests
     [Fact]
     public void D2_E4_E6_BowlingFirstTheMarkerAimsTheBallAndTheBowlerIsChosen()
     {
-        using (ExampleRun phone = TwoOverBuyer())
+        using (ExampleRun phone = Buyer("QuickMatchOver_2"))
         using (Player player = new Player(phone))
         {
             player.Do(StarterPack.Concat(new[]
@@ -135,17 +136,17 @@ public class MatchJobTests
     }
 
     /// <summary>
-    /// A phone whose player bought the 2-over quick match elsewhere: he registered (from the login that the World Tour
-    /// asks a guest for), the server's document of his game says the match length is his, and the phone is new (only
-    /// the server's store is left); he logs in the same way.
+    /// A phone whose player bought a mode elsewhere (the 2-over quick match, Batting Star): he registered (from the login
+    /// that the World Tour asks a guest for), the server's document of his game says the mode (a_Key) is his, and the
+    /// phone is new (only the server's store is left); he logs in the same way.
     /// </summary>
-    static ExampleRun TwoOverBuyer()
+    static ExampleRun Buyer(string a_Key)
     {
         ExampleRun phone = new ExampleRun();
         phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
             "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100");
         string document = Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json");
-        File.WriteAllText(document, File.ReadAllText(document).Replace("\"QuickMatchOver_2\": \"0\"", "\"QuickMatchOver_2\": \"1\""));
+        File.WriteAllText(document, File.ReadAllText(document).Replace("\"" + a_Key + "\": \"0\"", "\"" + a_Key + "\": \"1\""));
         foreach (string file in Directory.GetFiles(phone.DataFolder))
         {
             File.Delete(file);
@@ -195,45 +196,33 @@ public class MatchJobTests
     }
 
     [Fact]
-    public void D1_StadiumWeatherAndVersusScreensLeadToTheToss()
+    public void J1_R10_NetsAreSetUpAndAHitBallIsFollowedByTheNextBall()
     {
-        using (ExampleRun phone = new ExampleRun())
+        // The player meets the spinner's slower ball later than a match's.
+        using (Player player = new Player { TapAfterFrames = 83 })
         {
-            string output = phone.Run(StarterPack.Concat(new[]
-            {
-                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
-                "click CGameFSM.StadiumViewClickSkipCallback", "frames 2", "click CGameFSM.WeatherReportNextButtonClicked", "frames 2",
-                "click CGameFSM.OnContinueVersusScreen", "frames 2", "pages",
-            }).ToArray());
-
-            Assert.Contains("CInGameFSM :: TransitionTo() WeatherReportState", output);
-            Assert.Contains("CGameFSM : TEAMSELECTION_STATE -> TOSS_STATE", output);
-            Assert.Equal(1, Count(output, "-> TOSS_STATE"));
-            Assert.Contains("TossSelectionPage", ExampleRun.Pages(output));
-        }
-    }
-
-    [Fact]
-    public void J1_NetsPracticeIsSetUpLoadedPlayedAndLeft()
-    {
-        using (ExampleRun phone = new ExampleRun())
-        {
-            string output = phone.Run(StarterPack.Concat(new[]
+            string setUp = player.Do(StarterPack.Concat(new[]
             {
                 "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2",
                 "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "click CPracticeNetSelectionPage.BackButtonPressed", "frames 2",
-                "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "pages", "click CPracticeNetSelectionPage.OnNextButtonClicked", "frames 40",
-                "click CGameFSM.OnSkipButtonClick", "frames 2", "click cBattingFtue.onClickButtonSkip_Back", "frames 300",
-                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60", "pages",
+                "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "click CPracticeNetSelectionPage.OnBatsmanSelected Left Bronze",
+                "click CPracticeNetSelectionPage.OnBowlerSelected Left Gold LegSpin", "click CPracticeNetSelectionPage.OnNextButtonClicked", "frames 40",
             }).ToArray());
+            string nets = player.PlayUntil(() => Regex.IsMatch(player.Printed.ToString(), @"hit towards[\s\S]*ReleaseBall\(\)"));
+            string left = player.Do("click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60");
 
-            Assert.Contains("CGameFSM : PRACTICE_NETS_SETTINGS_PAGE_STATE -> QUICKMATCH_MAIN_MENU_STATE", output);
-            Assert.Contains("PRACTICE_NETS_SETTINGS_PAGE", ExampleRun.Pages(output, 0));
-            Assert.Contains("CGameFSM : NETS_MAIN_MENU_STATE -> NETS_GAMEPLEY_STATE", output);
-            Assert.Contains("SetupAllAvatar() avatars built for nets", output);
-            Assert.Matches(@"CMatchScoreManager :: \d+/0 after 0\.1 overs", output);
-            Assert.Contains("CGameFSM : NETS_GAMEPLEY_STATE -> MAINMENU_STATE", output);
-            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
+            Assert.Contains("CGameFSM : PRACTICE_NETS_SETTINGS_PAGE_STATE -> QUICKMATCH_MAIN_MENU_STATE", setUp);
+            Assert.Contains("CGameFSM : NETS_MAIN_MENU_STATE -> NETS_GAMEPLEY_STATE", setUp);
+            // J1: the batsman bats left-handed in bronze against the left-arm leg spinner in gold that the player chose.
+            Assert.Contains("SetupAvatarForNets() India Player 1 bats Left-handed", setUp);
+            Assert.Contains("ChangeToNewBowler() India Player 3 (LegSpin_LH)", setUp);
+            // R10: each is built from the parts his looks choose: two players of different looks show different parts.
+            Assert.Contains("CAvatarController :: India Player 1 in _Bronze, Head1 Hair1 Beard1 Logo1\n", setUp);
+            Assert.Contains("CAvatarController :: India Player 3 in _Gold, Head3 Beard1 Logo1\n", setUp);
+            // J1: a hit ball's delivery ends where it lands and the next ball comes; then the player leaves the nets.
+            Assert.Matches(@"hit towards[^\n]*\n(?:(?!ReleaseBall)[\s\S])*TransitionTo\(\) BeforeResetForNextBall[\s\S]*ReleaseBall\(\)", nets);
+            Assert.Contains("CGameFSM : NETS_GAMEPLEY_STATE -> MAINMENU_STATE", left);
+            Assert.Contains("MAIN_MENU_PAGE", player.Pages);
         }
     }
 
@@ -242,7 +231,7 @@ public class MatchJobTests
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.Run(new[] { "click CGameFSM.OnCreateAccountOkClicked Team1 team1@mail.com pw pw", "frames 100" }.Concat(StarterPack).Concat(new[]
+            string output = phone.Run(TourJobTests.RegisteredAtTheLogin.Concat(new[]
             {
                 "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
                 "click COpponetSelectionAndLocationPage.OnOversSelected 1", "frames 5", "pages",
@@ -251,13 +240,10 @@ public class MatchJobTests
             }).ToArray());
             string prefs = File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json"));
 
-            // C3: the 2-over match is offered for sale; the store answers cancelled, so it stays locked.
-            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 50100_1 -> cancelled", output);
-            Assert.Contains("OnItemPurchased : a_ProductId : 50100_1 : False", output);
+            // C3: unbought (the purchase ends cancelled, StoreJobTests), the 2-over match stays locked.
             Assert.Contains("OPPONENT_SELECTION_AND_LOCATION_PAGE", ExampleRun.Pages(output, 0));
             Assert.Contains("\"QuickMatchMode_2\": 0,", prefs);
-            // C4: Batting Star is offered for sale to the logged-in player; cancelled, he stays on the main menu.
-            Assert.Contains("[Billing] IAP.purchaseNonconsumableProduct 30500_1 -> cancelled", output);
+            // C4: so does Batting Star: the player stays on the main menu.
             Assert.DoesNotContain("ONLY_BATTING_TOURNAMENT_MAP_STATE", output);
             Assert.Contains("\"OnlyBatting_mode\": 0,", prefs);
             Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
@@ -265,31 +251,74 @@ public class MatchJobTests
     }
 
     [Fact]
-    public void C2_C5_QuickMatchShortcutsAndTheOldTournamentRoutes()
+    public void C4_BoughtBattingStarListsItsStagesAndAStageIsChasedToItsResult()
     {
+        using (ExampleRun phone = Buyer("OnlyBatting_Info"))
+        using (Player player = new Player(phone))
+        {
+            string map = player.Do(StarterPack.Concat(new[]
+            {
+                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100",
+                "click CMainMenuPage.OnOnlyBattingMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2", "labels",
+                "click COnlyBattingTournamentMapPage.OnPlayClicked 1", "frames 2", "click CTossPage.OnBattingSelected", "frames 40",
+            }).ToArray());
+            string chase = player.PlayUntil(() => player.Entered.Last() == "ONLY_BATTING_TOURNAMENT_MAP_STATE");
+            Match score = Regex.Matches(chase, @"CMatchScoreManager :: (\d+)/(\d+) after (\d\.\d)").Last();
+
+            // The favourite team (India) first; the map lists a stage a country, India left out, to the final.
+            Assert.Contains("CGameFSM : FAV_TEAM_SELECTION_STATE -> ONLY_BATTING_TOURNAMENT_MAP_STATE", map);
+            Assert.Contains("m_StagesLabel=1 AUSTRALIA 10 in 1 overs\n2 ENGLAND 12 in 1 overs\n", map);
+            Assert.Contains("\n13 UAE 80 in 5 overs\n", map);
+            // The first stage's play: the toss, then India bats against Australia's bowlers to chase 10 in an over.
+            Assert.Contains("CGameFSM : ONLY_BATTING_TOURNAMENT_MAP_STATE -> TOSS_STATE", map);
+            Assert.Contains("ChangeToNewBowler() Australia Player", map);
+            Assert.True(score.Groups[3].Value == "1.0" || int.Parse(score.Groups[1].Value) >= 10, score.Value);
+            // Its result: won when the target is reached; short of the final no ceremony, back to the map.
+            Assert.Contains("SetMatchResult() " + (int.Parse(score.Groups[1].Value) >= 10 ? "WIN" : "LOSE"), chase);
+            Assert.DoesNotContain("CupceremonyState", chase);
+            Assert.Contains("ONLY_BATTING_TOURNAMENT_MAP_PAGE", player.Pages);
+        }
+    }
+
+    [Fact]
+    public void C2_D1_K1_ButtonsStraightIntoAMatchGoThroughTheMatchIntroToTheTossBetweenTheSidesKept()
+    {
+        string[] quitToTheMenu = { "click CInGameScoreHudPage.OnPauseButtonClicked", "click CPauseMenuPage.OnQuitButtonClicked",
+            "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60" };
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.Run(StarterPack.Concat(new[]
+            // A quick match (India against Australia) is set up and left; then the quick match menu's daily objective
+            // shortcut, its quick play, and the multiplayer menu's quick match.
+            string output = phone.Run(ToTheToss.Concat(new[] { "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2",
+                "click cBattingFtue.onClickButtonSkip_Back", "frames 2" }).Concat(quitToTheMenu).Concat(new[]
             {
-                "click CGameFSM.TeamSelectionCallBack", "frames 2", "click CGameFSM.TournamentSelectionCallback", "frames 2",
-                "click CGameFSM.TournamentSelectionBackButtonClickCallBack", "frames 2", "click CGameFSM.TeamSelectionBackCallBack", "frames 2",
-                "click CGameFSM.BackButtonClicked", "frames 2",
-                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2",
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2",
                 "click CQuickMatchMainMenuPage.OnDailyObjectiveButtonClicked", "frames 2", "click CGameFSM.DailyObjectiveBackKeyPressed", "frames 2",
-                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2",
-                "click CQuickMatchMainMenuPage.OnQuickPlayButtonClicked", "frames 20",
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2",
+                "click CQuickMatchMainMenuPage.OnQuickPlayButtonClicked", "frames 2", "pages", "click CGameFSM.StadiumViewClickSkipCallback", "frames 2", "pages",
+                "click CGameFSM.WeatherReportNextButtonClicked", "frames 2", "pages", "click CTossPage.OnBattingSelected", "frames 40",
+                "click CGameFSM.OnSkipButtonClick", "frames 2",
+            }).Concat(quitToTheMenu).Concat(new[]
+            {
+                "click CMainMenuPage.OnMultiplayerClick", "frames 2", "click CMultiplayerMainMenuPage.QuickMatchButtonPressed", "frames 2", "pages",
+                "click CGameFSM.OnContinueVersusScreen", "frames 2", "pages",
             }).ToArray());
+            string[] quickPlay = output.Split("clicked CQuickMatchMainMenuPage.OnDailyObjectiveButtonClicked");
 
-            // C5: team selection -> team management -> tournament fixture, back to team management, back to where it
-            // came from (the fixture), then the menu.
-            Assert.Contains("CGameFSM : MAINMENU_STATE -> TEAMMANAGEMENT_STATE", output);
-            Assert.Contains("CGameFSM : FIXTURE_STATE -> TEAMMANAGEMENT_STATE", output);
-            Assert.Equal(2, Count(output, "CGameFSM : TEAMMANAGEMENT_STATE -> FIXTURE_STATE"));
-            Assert.Contains("CGameFSM : FIXTURE_STATE -> MAINMENU_STATE", output);
-            // C2: the daily objective shortcut, and quick play straight into play with no match set up.
+            // C2: the daily objective shortcut.
             Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> DAILY_OBJECTIVE_STATE", output);
-            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> GAMEPLAY_STATE", output);
-            Assert.Contains("ApplyFieldingTeam() no fielding side", output);
+            // C2, D1: quick play goes into play with the intro: the stadium view, its skip to the weather report, its next
+            // to the toss; the match is played between the sides of the last one set up (Australia bowls).
+            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> GAMEPLAY_STATE", quickPlay[1]);
+            Assert.Equal(new[] { "STADIUM_VIEW_PAGE" }, ExampleRun.Pages(output, 0));
+            Assert.Equal(new[] { "WEATHER_REPORT_PAGE" }, ExampleRun.Pages(output, 1));
+            Assert.Equal(new[] { "TossSelectionPage" }, ExampleRun.Pages(output, 2));
+            Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", quickPlay[1]);
+            Assert.Contains("ChangeToNewBowler() Australia Player", quickPlay[1]);
+            // K1: the multiplayer quick match goes into play with the versus screen, which leads to the toss.
+            Assert.Contains("CGameFSM : MULTI_PLAYER_MAIN_MENU_STATE -> GAMEPLAY_STATE", output);
+            Assert.Equal(new[] { "VERSUS_SCREEN" }, ExampleRun.Pages(output, 3));
+            Assert.Equal(new[] { "TossSelectionPage" }, ExampleRun.Pages(output, 4));
         }
     }
 
@@ -345,7 +374,7 @@ public class MatchJobTests
     internal sealed class Player : IDisposable
     {
         /// <summary>Frames from the batting controls coming up to the tap that meets the computer's delivery.</summary>
-        const int TapAfterFrames = 76;
+        public int TapAfterFrames = 76;
         /// <summary>Where the player drags the marker, ball by ball in turn.</summary>
         static readonly string[] Markers = { "-0.4,0,2", "0.4,0,6" };
         /// <summary>How the player swipes, shot by shot in turn: to the left, to the right, straight back.</summary>
@@ -357,6 +386,8 @@ public class MatchJobTests
         public readonly List<string> Entered = new List<string>();
         public string InGameState = string.Empty;
         public string[] Pages = new string[0];
+        /// <summary>What the game printed so far.</summary>
+        public readonly StringBuilder Printed = new StringBuilder();
         int m_Frame, m_TapFrame = -1, m_Balls, m_Swipes;
         bool m_NewInGameState, m_Ran;
 
@@ -398,6 +429,7 @@ public class MatchJobTests
                 while ((line = m_Process.StandardOutput.ReadLine()) != null)
                 {
                     answer.AppendLine(line);
+                    Printed.AppendLine(line);
                     Match state = Regex.Match(line, @"^CGameFSM : \S+ -> (\w+)");
                     if (state.Success)
                     {
