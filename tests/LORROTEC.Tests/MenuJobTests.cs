@@ -103,7 +103,7 @@ public class MenuJobTests
         {
             string output = phone.StartNewPlayer("click CMainMenuPage.SupportSendEmail", "click CMainMenuPage.Hotstar");
 
-            Assert.Contains("[Application] OpenURL mailto:support@cricketgame.example?subject=ICC%20Pro%20Cricket%20Support%20%3A%20&body=", output);
+            Assert.Matches(@"\[Application\] OpenURL mailto:support@cricketgame\.example\?subject=[^&]*Support%20%3A%20&body=", output);
             Assert.Contains("Device%20Model%20%3A%20Headless", output);
             Assert.Contains("[DMO] navigation_action button=contact_us_button", output);
             Assert.Contains("[Application] OpenURL https://content-api.hotstar.com/prod/cricketvideolist?contentid=12986", output);

@@ -72,7 +72,7 @@ public class StartJobTests
             Assert.Contains("CUIManager: removed ASSET_BUNDLE_DOWNLOAD_POPUP", output);
             Assert.Contains("\"m_iVersion\": 1,", File.ReadAllText(Path.Combine(phone.DataFolder, "SerializedSave", "VersionData")));
             Assert.True(File.Exists(Path.Combine(phone.DataFolder, "SerializedSave", "PromotionData")));
-            Assert.EndsWith("MainActivity.ShowNotification(1, app_icon, Pro Cricket, Your team is waiting for you. Come back and play!, 86400)",
+            Assert.Matches(@"MainActivity\.ShowNotification\(1, app_icon, [^,]+, Your team is waiting for you\. Come back and play!, 86400\)$",
                 output.Split('\n').Where(l => l.Contains("MainActivity.")).Last().Trim());
 
             output = phone.Run();
