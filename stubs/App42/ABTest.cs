@@ -10,29 +10,16 @@ namespace com.shephertz.app42.paas.sdk.csharp.abTest
         internal ABTestService() { }
     }
 
+    /// <summary>Never made here: only what the game's handler calls on one.</summary>
     public class ABTest : App42Response
     {
-        readonly string m_Name;
-        readonly List<Variant> m_VariantList = new List<Variant>();
-
-        internal ABTest(string name) { m_Name = name; }
-
-        public string GetName() { return m_Name; }
-        public IList<Variant> GetVariantList() { return m_VariantList; }
+        public string GetName() { return null; }
+        public IList<Variant> GetVariantList() { return new List<Variant>(); }
 
         public class Variant
         {
-            readonly string m_Name;
-            readonly string m_ProfileJSON;
-
-            internal Variant(string name, string profileJSON)
-            {
-                m_Name = name;
-                m_ProfileJSON = profileJSON;
-            }
-
-            public string GetName() { return m_Name; }
-            public string GetProfileJSON() { return m_ProfileJSON; }
+            public string GetName() { return null; }
+            public string GetProfileJSON() { return null; }
         }
     }
 }

@@ -43,30 +43,16 @@ namespace com.shephertz.app42.paas.sdk.csharp
 
     public static class App42API
     {
-        internal static string s_ApiKey;
-        internal static string s_SecretKey;
-
-        /// <summary>Recorded only: the stand-in checks no keys.</summary>
-        public static void Initialize(string apiKey, string secretKey)
-        {
-            s_ApiKey = apiKey;
-            s_SecretKey = secretKey;
-        }
+        /// <summary>The stand-in checks no keys.</summary>
+        public static void Initialize(string apiKey, string secretKey) { }
 
         public static UserService BuildUserService() { return new UserService(); }
     }
 
     public class ServiceAPI
     {
-        readonly string m_ApiKey;
-        readonly string m_SecretKey;
-
-        /// <summary>Recorded only: the stand-in checks no keys.</summary>
-        public ServiceAPI(string apiKey, string secretKey)
-        {
-            m_ApiKey = apiKey;
-            m_SecretKey = secretKey;
-        }
+        /// <summary>The stand-in checks no keys.</summary>
+        public ServiceAPI(string apiKey, string secretKey) { }
 
         public StorageService BuildStorageService() { return new StorageService(); }
         public UserService BuildUserService() { return new UserService(); }

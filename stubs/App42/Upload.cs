@@ -12,17 +12,6 @@ namespace com.shephertz.app42.paas.sdk.csharp.upload
     {
         internal UploadService() { }
 
-        /// <summary>Fails with 2102 when the folder holds no file.</summary>
-        public void GetAllFiles(App42CallBack callBack)
-        {
-            App42Backend.Answer(callBack, () =>
-            {
-                List<string> files = Files().ToList();
-                if (files.Count == 0) throw App42Backend.Fault(404, 2102, "Not Found", "Files do not exist.");
-                return new Upload(files);
-            });
-        }
-
         /// <summary>Matches the file name with or without its extension; fails with 2101 when none does.</summary>
         public void GetFileByName(string name, App42CallBack callBack)
         {

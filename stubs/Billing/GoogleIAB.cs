@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class GooglePurchase
 {
-    public enum GooglePurchaseState { Purchased, Canceled, Refunded }
+    public enum GooglePurchaseState { Purchased }
 
     public string orderId;
     public string productId;

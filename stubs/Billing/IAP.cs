@@ -1,7 +1,7 @@
 // Stand-in for Prime31's IAP Combo (IAP, IAPProduct) on top of the GoogleIAB stand-in. The store answers
 // unpaid: every purchase ends on a later frame as failed (cancelled), unless a test's own call set
 // IAP.NextPurchaseSucceeds. requestProductData answers with one product per id asked for, priced
-// IAP.DefaultPrice / IAP.DefaultCurrencyCode, and nothing owned.
+// $0.99 (USD), and nothing owned. Each call is printed.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,17 +27,11 @@ public static class IAP
 
     /// <summary>Test hook: the next purchase succeeds (then it is false again). Only a test sets it.</summary>
     public static bool NextPurchaseSucceeds = false;
-    /// <summary>Settings: the price string and currency of every product listed.</summary>
-    public static string DefaultPrice = "$0.99";
-    public static string DefaultCurrencyCode = "USD";
-    /// <summary>Every call made into the store, in order (what a test reads).</summary>
-    public static readonly List<string> Calls = new List<string>();
 
     static int s_Orders;
 
     internal static void Record(string call)
     {
-        Calls.Add(call);
         Console.WriteLine("[Billing] " + call);
     }
 
@@ -55,8 +49,8 @@ public static class IAP
         {
             productId = id,
             title = id,
-            price = DefaultPrice,
-            currencyCode = DefaultCurrencyCode
+            price = "$0.99",
+            currencyCode = "USD"
         }).ToList();
         Engine.Post(() => { if (completionHandler != null) completionHandler(products); });
     }

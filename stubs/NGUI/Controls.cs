@@ -10,7 +10,7 @@ public abstract class UIWidgetContainer : MonoBehaviour { }
 
 public class UIButtonColor : UIWidgetContainer
 {
-    public enum State { Normal, Hover, Pressed, Disabled }
+    public enum State { Normal, Pressed, Disabled }
 
     /// <summary>The object the button tints and swaps sprites on; its own object when not set.</summary>
     [NonSerialized] public GameObject tweenTarget;
@@ -19,7 +19,6 @@ public class UIButtonColor : UIWidgetContainer
     protected State mState = State.Normal;
 
     public Color defaultColor { get { return mDefaultColor; } set { mDefaultColor = value; } }
-    public State state { get { return mState; } }
     public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
 
     protected GameObject Target { get { return tweenTarget != null ? tweenTarget : gameObject; } }
@@ -84,156 +83,40 @@ public class UIButton : UIButtonColor
 
 public class UIGrid : UIWidgetContainer
 {
-    public enum Arrangement { Horizontal, Vertical, CellSnap }
-    public enum Sorting { None, Alphabetic, Horizontal, Vertical }
+    /// <summary>The child at <paramref name="index"/>; null past the last one.</summary>
+    public Transform GetChild(int index) { return index < transform.childCount ? transform.GetChild(index) : null; }
 
-    public Arrangement arrangement = Arrangement.Horizontal;
-    public Sorting sorting = Sorting.None;
-    public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
-    public int maxPerLine = 0;
-    public float cellWidth = 200f;
-    public float cellHeight = 200f;
-    public bool hideInactive = false;
-
-    public bool sorted { get { return sorting == Sorting.Alphabetic; } set { sorting = value ? Sorting.Alphabetic : Sorting.None; } }
-
-    /// <summary>The children the grid lays out, in NGUI's order (sorted when asked).</summary>
-    public List<Transform> GetChildList()
+    /// <summary>Lays the children out in one row, a cell (200) apart, as NGUI's default grid does.</summary>
+    public void Reposition()
     {
-        List<Transform> list = new List<Transform>();
         for (int i = 0; i < transform.childCount; ++i)
         {
             Transform t = transform.GetChild(i);
-            if (!hideInactive || NGUITools.GetActive(t.gameObject)) list.Add(t);
+            t.localPosition = new Vector3(200f * i, 0f, t.localPosition.z);
         }
-        if (arrangement != Arrangement.CellSnap)
-        {
-            if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.Compare(a.name, b.name));
-            else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
-            else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-        }
-        return list;
-    }
-
-    public Transform GetChild(int index)
-    {
-        List<Transform> list = GetChildList();
-        return index < list.Count ? list[index] : null;
-    }
-
-    void Start()
-    {
-        Reposition();
-        enabled = false;
-    }
-
-    /// <summary>Lays the children out cell by cell (cellWidth x cellHeight, maxPerLine per line) from the pivot, as NGUI does.</summary>
-    public virtual void Reposition()
-    {
-        List<Transform> list = GetChildList();
-        int x = 0, y = 0, maxX = 0, maxY = 0;
-        foreach (Transform t in list)
-        {
-            Vector3 pos = t.localPosition;
-            if (arrangement == Arrangement.CellSnap)
-            {
-                if (cellWidth > 0) pos.x = Mathf.Round(pos.x / cellWidth) * cellWidth;
-                if (cellHeight > 0) pos.y = Mathf.Round(pos.y / cellHeight) * cellHeight;
-            }
-            else pos = arrangement == Arrangement.Horizontal ? new Vector3(cellWidth * x, -cellHeight * y, pos.z) : new Vector3(cellWidth * y, -cellHeight * x, pos.z);
-            t.localPosition = pos;
-            maxX = Math.Max(maxX, x);
-            maxY = Math.Max(maxY, y);
-            if (++x >= maxPerLine && maxPerLine > 0) { x = 0; ++y; }
-        }
-        if (pivot == UIWidget.Pivot.TopLeft) return;
-        Vector2 po = NGUIMath.GetPivotOffset(pivot);
-        float fx, fy;
-        if (arrangement == Arrangement.Horizontal)
-        {
-            fx = Mathf.Lerp(0f, maxX * cellWidth, po.x);
-            fy = Mathf.Lerp(-maxY * cellHeight, 0f, po.y);
-        }
-        else
-        {
-            fx = Mathf.Lerp(0f, maxY * cellWidth, po.x);
-            fy = Mathf.Lerp(-maxX * cellHeight, 0f, po.y);
-        }
-        foreach (Transform t in list) t.localPosition = t.localPosition - new Vector3(fx, fy, 0f);
     }
 }
 
 public class UIProgressBar : UIWidgetContainer
 {
-    public static UIProgressBar current;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-
     float mValue = 1f;
 
-    /// <summary>0..1; a change runs onChange with <see cref="current"/> set.</summary>
-    public float value
-    {
-        get { return mValue; }
-        set
-        {
-            float v = Mathf.Clamp01(value);
-            if (mValue == v) return;
-            mValue = v;
-            if (current != null) return;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = null; }
-        }
-    }
+    /// <summary>0..1.</summary>
+    public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
 }
 
 public class UIToggle : UIWidgetContainer
 {
-    public static UIToggle current;
-    public List<EventDelegate> onChange = new List<EventDelegate>();
-
-    bool mIsActive;
-
-    /// <summary>On or off; a change runs onChange with <see cref="current"/> set.</summary>
-    public bool value
-    {
-        get { return mIsActive; }
-        set
-        {
-            if (mIsActive == value) return;
-            mIsActive = value;
-            if (current != null) return;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = null; }
-        }
-    }
+    /// <summary>On or off.</summary>
+    public bool value { get; set; }
 }
 
 public class UIPopupList : UIWidgetContainer
 {
-    public static UIPopupList current;
     public List<string> items = new List<string>();
-    public List<EventDelegate> onChange = new List<EventDelegate>();
 
-    string mSelectedItem;
-
-    /// <summary>The selected item (the first item once started, if none was chosen); a change runs onChange with <see cref="current"/> set.</summary>
-    public string value
-    {
-        get { return mSelectedItem; }
-        set
-        {
-            if (mSelectedItem == value) return;
-            mSelectedItem = value;
-            if (current != null) return;
-            current = this;
-            try { EventDelegate.Execute(onChange); }
-            finally { current = null; }
-        }
-    }
-
-    void Start() { if (string.IsNullOrEmpty(mSelectedItem) && items.Count > 0) value = items[0]; }
+    /// <summary>The selected item.</summary>
+    public string value { get; set; }
 }
 
 public class UIInput : MonoBehaviour

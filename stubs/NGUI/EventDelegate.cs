@@ -1,6 +1,6 @@
 // Stand-in for NGUI 3.x EventDelegate: a callback, or a target MonoBehaviour and a method name called by
 // reflection with Parameters whose values are read from obj.field when the delegate runs. Two delegates
-// with the same target and method are equal, so Remove/RemoveOnFinished(new EventDelegate(cb)) work.
+// with the same target and method are equal, so RemoveOnFinished(new EventDelegate(cb)) works.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -16,19 +16,15 @@ public class EventDelegate
     {
         public UnityEngine.Object obj;
         public string field;
-        public Type expectedType = typeof(void);
-        object mValue;
 
         public Parameter() { }
         public Parameter(UnityEngine.Object obj, string field) { this.obj = obj; this.field = field; }
-        public Parameter(object val) { mValue = val; }
 
-        /// <summary>The value handed to the method: a set value, else obj.field (property or field) read now, else obj.</summary>
+        /// <summary>The value handed to the method: obj.field (property or field) read now, else obj.</summary>
         public object value
         {
             get
             {
-                if (mValue != null) return mValue;
                 if (!ReferenceEquals(obj, null) && !string.IsNullOrEmpty(this.field))
                 {
                     Type type = obj.GetType();
@@ -40,7 +36,6 @@ public class EventDelegate
                 if (!ReferenceEquals(obj, null)) return obj;
                 return null;
             }
-            set { mValue = value; }
         }
     }
 
@@ -132,20 +127,19 @@ public class EventDelegate
             mMethod = null;
             return;
         }
-        ParameterInfo[] info = mMethod.GetParameters();
-        if (info.Length == 0)
+        int count = mMethod.GetParameters().Length;
+        if (count == 0)
         {
             mCachedCallback = (Callback)Delegate.CreateDelegate(typeof(Callback), mTarget, mMethod);
             mParameters = null;
             return;
         }
         mCachedCallback = null;
-        if (mParameters == null || mParameters.Length != info.Length)
+        if (mParameters == null || mParameters.Length != count)
         {
-            mParameters = new Parameter[info.Length];
+            mParameters = new Parameter[count];
             for (int i = 0; i < mParameters.Length; ++i) mParameters[i] = new Parameter();
         }
-        for (int i = 0; i < mParameters.Length; ++i) mParameters[i].expectedType = info[i].ParameterType;
     }
 
     /// <summary>Runs the delegate; true if there was something to run.</summary>
@@ -200,7 +194,7 @@ public class EventDelegate
     #region list helpers
 
     /// <summary>Runs every delegate of the list; one-shot ones are removed after they ran. An exception is
-    /// logged (and recorded in Engine.Exceptions) and the rest still run, as NGUI does.</summary>
+    /// logged and the rest still run, as NGUI does.</summary>
     public static void Execute(List<EventDelegate> list)
     {
         if (list == null) return;
@@ -210,11 +204,7 @@ public class EventDelegate
             if (del != null)
             {
                 try { del.Execute(); }
-                catch (Exception e)
-                {
-                    Engine.Exceptions.Add(e);
-                    Debug.LogException(e);
-                }
+                catch (Exception e) { Debug.LogException(e); }
                 if (i >= list.Count) break;
                 if (list[i] != del) continue;
                 if (del.oneShot)
@@ -225,22 +215,6 @@ public class EventDelegate
             }
             ++i;
         }
-    }
-
-    public static EventDelegate Set(List<EventDelegate> list, Callback callback)
-    {
-        if (list == null) return null;
-        EventDelegate del = new EventDelegate(callback);
-        list.Clear();
-        list.Add(del);
-        return del;
-    }
-
-    public static void Set(List<EventDelegate> list, EventDelegate del)
-    {
-        if (list == null) return;
-        list.Clear();
-        list.Add(del);
     }
 
     public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
@@ -283,21 +257,6 @@ public class EventDelegate
         {
             EventDelegate del = list[i];
             if (del != null && del.Equals(callback))
-            {
-                list.RemoveAt(i);
-                return true;
-            }
-        }
-        return false;
-    }
-
-    public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-    {
-        if (list == null) return false;
-        for (int i = 0; i < list.Count; ++i)
-        {
-            EventDelegate del = list[i];
-            if (del != null && del.Equals(ev))
             {
                 list.RemoveAt(i);
                 return true;

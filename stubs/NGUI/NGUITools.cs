@@ -1,6 +1,5 @@
 // Stand-in for NGUI 3.x helpers: NGUITools (SetActive with NGUI's recursive activation, SetActiveSelf,
-// GetActive, AddChild), NGUIMath.GetPivotOffset, Localization (no language files: Get returns the key,
-// nothing Exists) and UILocalize.
+// GetActive, AddChild), Localization (no language files: no key Exists) and UILocalize (its key).
 using UnityEngine;
 
 public static class NGUITools
@@ -27,14 +26,6 @@ public static class NGUITools
 
     public static bool GetActive(GameObject go) { return go && go.activeInHierarchy; }
 
-    /// <summary>A new empty child of <paramref name="parent"/> on its layer.</summary>
-    public static GameObject AddChild(GameObject parent)
-    {
-        GameObject go = new GameObject();
-        if (parent != null) Attach(go, parent);
-        return go;
-    }
-
     /// <summary>A copy of <paramref name="prefab"/> made a child of <paramref name="parent"/>, with a reset
     /// local transform and the parent's layer, as NGUI does.</summary>
     public static GameObject AddChild(GameObject parent, GameObject prefab)
@@ -55,43 +46,14 @@ public static class NGUITools
     }
 }
 
-public static class NGUIMath
-{
-    public static Vector2 GetPivotOffset(UIWidget.Pivot pv)
-    {
-        Vector2 v = Vector2.zero;
-        if (pv == UIWidget.Pivot.Top || pv == UIWidget.Pivot.Center || pv == UIWidget.Pivot.Bottom) v.x = 0.5f;
-        else if (pv == UIWidget.Pivot.TopRight || pv == UIWidget.Pivot.Right || pv == UIWidget.Pivot.BottomRight) v.x = 1f;
-        if (pv == UIWidget.Pivot.Left || pv == UIWidget.Pivot.Center || pv == UIWidget.Pivot.Right) v.y = 0.5f;
-        else if (pv == UIWidget.Pivot.TopLeft || pv == UIWidget.Pivot.Top || pv == UIWidget.Pivot.TopRight) v.y = 1f;
-        return v;
-    }
-}
-
-/// <summary>No language files are shipped: every key is its own text and no key exists.</summary>
+/// <summary>No language files are shipped: no key exists.</summary>
 public static class Localization
 {
-    public static string Get(string key) { return key; }
     public static bool Exists(string key) { return false; }
 }
 
-/// <summary>Puts Localization.Get(key) on the label of its object when it starts and when enabled again.</summary>
+/// <summary>The localisation key of a label (nothing is localised here).</summary>
 public class UILocalize : MonoBehaviour
 {
     public string key;
-    bool mStarted;
-
-    public string value
-    {
-        set
-        {
-            if (string.IsNullOrEmpty(value)) return;
-            UILabel label = GetComponent<UILabel>();
-            if (label != null) label.text = value;
-        }
-    }
-
-    void OnEnable() { if (mStarted) OnLocalize(); }
-    void Start() { mStarted = true; OnLocalize(); }
-    void OnLocalize() { if (!string.IsNullOrEmpty(key)) value = Localization.Get(key); }
 }

@@ -1,7 +1,8 @@
 // Stand-in for NGUI 3.x tweens (UITweener, TweenScale, TweenPosition, TweenVolume): a tween moves its value
 // linearly from `from` to `to` over `duration` seconds in Update, one frame at a time, then disables itself
 // and runs onFinished once (one-shot delegates are dropped, the others kept for the next run), as NGUI
-// does. Begin(go, duration, to) adds the tween to the object or reuses the one there and restarts it.
+// does. TweenScale/TweenPosition.Begin(go, duration, to) adds the tween to the object or reuses the one
+// there and restarts it; a TweenVolume is played forward from the values set on it.
 // Time is unscaled (NGUI's default ignoreTimeScale = true), so buttons still animate while the game is
 // paused with timeScale 0.
 using System.Collections.Generic;
@@ -12,13 +13,9 @@ public abstract class UITweener : MonoBehaviour
     /// <summary>The tween whose onFinished list is running.</summary>
     public static UITweener current;
 
-    public bool ignoreTimeScale = true;
-    public float delay = 0f;
     public float duration = 1f;
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
-    bool mStarted;
-    float mStartTime;
     float mDuration;
     float mAmountPerDelta = 1000f;
     float mFactor;
@@ -42,16 +39,7 @@ public abstract class UITweener : MonoBehaviour
 
     protected virtual void Update()
     {
-        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
-        float time = ignoreTimeScale ? Time.unscaledTime : Time.time;
-        if (!mStarted)
-        {
-            mStarted = true;
-            mStartTime = time + delay;
-        }
-        if (time < mStartTime) return;
-
-        mFactor += amountPerDelta * delta;
+        mFactor += amountPerDelta * Time.unscaledDeltaTime;
         if (duration != 0f && mFactor <= 1f && mFactor >= 0f)
         {
             Sample(mFactor, false);
@@ -73,9 +61,6 @@ public abstract class UITweener : MonoBehaviour
         }
         finally { current = null; }
     }
-
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-    public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
 
     /// <summary>Removes a delegate equal to <paramref name="del"/> (same target and method), also while the list runs.</summary>
     public void RemoveOnFinished(EventDelegate del)
@@ -101,7 +86,6 @@ public abstract class UITweener : MonoBehaviour
     {
         T comp = go.GetComponent<T>();
         if (comp == null) comp = go.AddComponent<T>();
-        comp.mStarted = false;
         comp.duration = duration;
         comp.mFactor = 0f;
         comp.mAmountPerDelta = Mathf.Abs(comp.amountPerDelta);
@@ -167,25 +151,11 @@ public class TweenVolume : UITweener
         get { return GetComponent<AudioSource>() ?? GetComponentInChildren<AudioSource>(); }
     }
 
-    public float value
-    {
-        get { AudioSource s = Source; return s != null ? s.volume : 0f; }
-        set { AudioSource s = Source; if (s != null) s.volume = value; }
-    }
-
     protected override void OnUpdate(float factor, bool isFinished)
     {
-        value = from * (1f - factor) + to * factor;
         AudioSource s = Source;
-        if (s != null) s.enabled = s.volume > 0.01f;
-    }
-
-    public static TweenVolume Begin(GameObject go, float duration, float targetVolume)
-    {
-        TweenVolume comp = Begin<TweenVolume>(go, duration);
-        comp.from = comp.value;
-        comp.to = targetVolume;
-        comp.SampleEndIfInstant();
-        return comp;
+        if (s == null) return;
+        s.volume = from * (1f - factor) + to * factor;
+        s.enabled = s.volume > 0.01f;
     }
 }

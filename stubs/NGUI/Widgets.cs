@@ -1,6 +1,6 @@
 // Stand-in for NGUI 3.x's drawing side (UIRect, UIWidget, UIBasicSprite, UISprite, UITexture, UI2DSprite,
 // UILabel, UIPanel, UIRoot, UICamera): nothing is drawn; each widget keeps the values set on it (text,
-// spriteName, color, alpha, size, fillAmount ...) for the scripts and tests to read back.
+// spriteName, color, alpha, width ...) for the scripts and tests to read back.
 // ShouldUpdate on UIRect/UIPanel is what the game's modified NGUI copy adds.
 using UnityEngine;
 
@@ -8,35 +8,26 @@ public abstract class UIRect : MonoBehaviour
 {
     /// <summary>Member of the game's modified NGUI copy: false while the page holding the rect is hidden.</summary>
     public bool ShouldUpdate = true;
-
-    protected float mAlpha = 1f;
-    public virtual float alpha { get { return mAlpha; } set { mAlpha = value; } }
 }
 
 public class UIWidget : UIRect
 {
-    public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
-
     protected Color mColor = Color.white;
     protected int mWidth = 100;
-    protected int mHeight = 100;
     protected Texture mTexture;
 
     public Color color { get { return mColor; } set { mColor = value; } }
-    public override float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
+    public float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
     public int width { get { return mWidth; } set { mWidth = value; } }
-    public int height { get { return mHeight; } set { mHeight = value; } }
     public virtual Texture mainTexture { get { return mTexture; } set { mTexture = value; } }
 }
 
 public abstract class UIBasicSprite : UIWidget
 {
-    public enum Flip { Nothing, Horizontally, Vertically, Both }
+    public enum Flip { Nothing, Horizontally }
 
-    protected float mFillAmount = 1f;
     protected Flip mFlip = Flip.Nothing;
 
-    public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
     public Flip flip { get { return mFlip; } set { mFlip = value; } }
 }
 
@@ -62,10 +53,8 @@ public class UILabel : UIWidget
 
 public class UIPanel : UIRect
 {
-    /// <summary>How many times the scripts asked the panel to redraw (not NGUI API: what a test reads).</summary>
-    public int RefreshCount { get; private set; }
-
-    public void Refresh() { RefreshCount++; }
+    /// <summary>Nothing is drawn, so there is nothing to redraw.</summary>
+    public void Refresh() { }
 }
 
 public class UIRoot : MonoBehaviour { }

@@ -117,6 +117,5 @@ public class JSON : IEnumerable
     public static explicit operator JSON(string text) { return text == null ? null : new JSON(text); }
     public static explicit operator int(JSON j) { return int.Parse((string)j, NumberStyles.Integer, CultureInfo.InvariantCulture); }
     public static explicit operator float(JSON j) { return float.Parse((string)j, NumberStyles.Float, CultureInfo.InvariantCulture); }
-    public static explicit operator double(JSON j) { return double.Parse((string)j, NumberStyles.Float, CultureInfo.InvariantCulture); }
     public static explicit operator bool(JSON j) { return bool.Parse((string)j); }
 }

@@ -32,13 +32,9 @@ namespace UnityEngine
             Record(methodName, args);
             if (m_ClassName == AdmofiPlugin.Instance) AdmofiPlugin.Call(methodName, args);
         }
-        public T Call<T>(string methodName, params object[] args) { Record(methodName, args); return Default<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { Record(methodName, args); }
         public T CallStatic<T>(string methodName, params object[] args) { Record(methodName, args); return Default<T>(methodName); }
-        public T Get<T>(string fieldName) { Record(fieldName, null); return Default<T>(fieldName); }
         public T GetStatic<T>(string fieldName) { Record(fieldName, null); return Default<T>(fieldName); }
-        public void Set<T>(string fieldName, T value) { Record(fieldName, new object[] { value }); }
-        public void SetStatic<T>(string fieldName, T value) { Record(fieldName, new object[] { value }); }
 
         T Default<T>(string member)
         {

@@ -11,8 +11,8 @@ using Newtonsoft.Json;
 namespace UnityEngine
 {
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
-    public enum LogType { Error, Assert, Warning, Log, Exception }
-    public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
+    public enum LogType { Error, Warning, Log, Exception }
+    public enum NetworkReachability { NotReachable, ReachableViaLocalAreaNetwork }
 
     public static class Application
     {
@@ -35,20 +35,8 @@ namespace UnityEngine
         }
         public static string dataPath { get { return AppContext.BaseDirectory; } }
         public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-        public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-        public static bool isEditor { get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor; } }
-        public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
-        public static string version { get; set; } = "1.0";
-        public static string bundleIdentifier { get; set; } = "com.lorrotec.cricket";
-        public static bool isPlaying { get { return true; } }
-        public static int targetFrameRate { get; set; }
-        public static bool runInBackground { get; set; }
         public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
         public static bool HasQuit { get; private set; }
-        public static event Action<string, string, LogType> logMessageReceived;
-
-        public static int loadedLevel { get { return Engine.LoadedLevel; } }
-        public static string loadedLevelName { get { return Engine.LoadedLevelName; } }
 
         public static void OpenURL(string url) { Console.WriteLine("[Application] OpenURL " + url); }
         public static void Quit()
@@ -58,14 +46,8 @@ namespace UnityEngine
         }
 
         public static void LoadLevel(int index) { Engine.LoadLevel(index, false, false); }
-        public static void LoadLevelAdditive(int index) { Engine.LoadLevel(index, true, false); }
         public static AsyncOperation LoadLevelAsync(int index) { return Engine.LoadLevel(index, false, true); }
         public static AsyncOperation LoadLevelAdditiveAsync(int index) { return Engine.LoadLevel(index, true, true); }
-
-        internal static void Log(string message, LogType type)
-        {
-            logMessageReceived?.Invoke(message, "", type);
-        }
     }
 
     public static class Time
@@ -75,12 +57,9 @@ namespace UnityEngine
         public static float deltaTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
         public static float time { get; private set; }
-        public static float unscaledTime { get { return realtimeSinceStartup; } }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
         public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float fixedTime { get { return time; } }
-        public static int frameCount { get { return Engine.FrameCount; } }
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = Math.Max(0f, value); } }
         static float s_LevelLoadTime;
 
@@ -107,27 +86,10 @@ namespace UnityEngine
         internal static void EndFrame() { s_Down.Clear(); }
 
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
-        public static bool GetKey(KeyCode key) { return s_Down.Contains(key); }
-        public static bool GetMouseButtonDown(int button) { return false; }
-        public static bool GetMouseButton(int button) { return false; }
-        public static bool GetMouseButtonUp(int button) { return false; }
-        public static Vector3 mousePosition { get { return Vector3.zero; } }
-        public static int touchCount { get { return 0; } }
-        public static bool anyKeyDown { get { return s_Down.Count > 0; } }
-        public static bool multiTouchEnabled { get; set; }
     }
 
-    public enum KeyCode
-    {
-        None = 0, Backspace = 8, Tab = 9, Return = 13, Escape = 27, Space = 32,
-        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
-        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
-        UpArrow = 273, DownArrow, RightArrow, LeftArrow,
-        Menu = 319, Mouse0 = 323, Mouse1, Mouse2,
-        JoystickButton0 = 330, JoystickButton1, JoystickButton2, JoystickButton3, JoystickButton4, JoystickButton5,
-        JoystickButton6, JoystickButton7, JoystickButton8, JoystickButton9, JoystickButton10
-    }
+    /// <summary>The keys the game reads: the phone's back button (Escape) and a joystick's back button.</summary>
+    public enum KeyCode { Escape = 27, JoystickButton1 = 331 }
 
     public static class PlayerPrefs
     {
@@ -161,12 +123,9 @@ namespace UnityEngine
         public static void Save() { File.WriteAllText(FilePath, JsonConvert.SerializeObject(Values, Formatting.Indented)); }
 
         public static void SetInt(string key, int value) { Set(key, value); }
-        public static void SetFloat(string key, float value) { Set(key, value); }
         public static void SetString(string key, string value) { Set(key, value); }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { return Values.TryGetValue(key, out object v) && v is int i ? i : defaultValue; }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue) { return Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
@@ -188,7 +147,6 @@ namespace UnityEngine
         public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
-        public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
 
         /// <summary>A file's extension says what asset it is, as in Unity; a file that holds no text is a blank
         /// placeholder of its kind (missing art).</summary>
@@ -211,28 +169,19 @@ namespace UnityEngine
         }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation { isDone = true }; }
-        public static void UnloadAsset(Object asset) { }
     }
 
     public static class Debug
     {
-        public static bool isDebugBuild { get { return true; } }
         public static void Log(object message) { Write(message, LogType.Log); }
-        public static void Log(object message, Object context) { Write(message, LogType.Log); }
         public static void LogWarning(object message) { Write(message, LogType.Warning); }
-        public static void LogWarning(object message, Object context) { Write(message, LogType.Warning); }
         public static void LogError(object message) { Write(message, LogType.Error); }
-        public static void LogError(object message, Object context) { Write(message, LogType.Error); }
         public static void LogException(Exception exception) { Write(exception, LogType.Exception); }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void Break() { }
 
         static void Write(object message, LogType type)
         {
             string text = message == null ? "Null" : message.ToString();
             Console.WriteLine(type == LogType.Log ? text : type + ": " + text);
-            Application.Log(text, type);
         }
     }
 
@@ -241,8 +190,6 @@ namespace UnityEngine
         public static int width { get; set; } = 1280;
         public static int height { get; set; } = 720;
         public static int sleepTimeout { get; set; }
-        public static float dpi { get { return 320f; } }
-        public static bool fullScreen { get; set; } = true;
     }
 
     public static class SleepTimeout
@@ -254,10 +201,7 @@ namespace UnityEngine
     public static class SystemInfo
     {
         public static string deviceModel { get { return "Headless"; } }
-        public static string deviceUniqueIdentifier { get { return "headless-device"; } }
-        public static string deviceName { get { return Environment.MachineName; } }
         public static string operatingSystem { get { return "Android OS (stand-in)"; } }
-        public static int systemMemorySize { get { return 2048; } }
     }
 
     public static class Caching
@@ -270,40 +214,30 @@ namespace UnityEngine
     }
 
     /// <summary>Reads local files only (file:// or a path); any other address fails as offline.</summary>
-    public class WWW : IDisposable
+    public class WWW
     {
         public WWW(string url)
         {
-            this.url = url;
             string path = url.StartsWith("file://") ? url.Substring(7) : url;
             if (File.Exists(path))
             {
                 bytes = File.ReadAllBytes(path);
                 text = System.Text.Encoding.UTF8.GetString(bytes);
-                texture = new Texture2D(2, 2) { name = Path.GetFileNameWithoutExtension(path) };
+                texture = new Texture2D { name = Path.GetFileNameWithoutExtension(path) };
             }
             else error = "Could not resolve host: " + url;
             isDone = true;
         }
-        public string url { get; private set; }
         public bool isDone { get; private set; }
         public string error { get; private set; }
         public string text { get; private set; }
         public byte[] bytes { get; private set; }
         public Texture2D texture { get; private set; }
-        public float progress { get { return isDone ? 1f : 0f; } }
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
-        public void Dispose() { }
     }
 
     public static class GUI
     {
-        public static Color color { get; set; }
         public static void Label(Rect position, string text) { }
-        public static void Label(Rect position, string text, GUIStyle style) { }
-        public static bool Button(Rect position, string text) { return false; }
-        public static void Box(Rect position, string text) { }
     }
-
-    public class GUIStyle { public int fontSize; }
 }

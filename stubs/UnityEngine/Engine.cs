@@ -19,7 +19,6 @@ namespace UnityEngine
     }
 
     public sealed class WaitForEndOfFrame : YieldInstruction { }
-    public sealed class WaitForFixedUpdate : YieldInstruction { }
 
     public abstract class CustomYieldInstruction : IEnumerator
     {
@@ -35,31 +34,27 @@ namespace UnityEngine
         internal int m_DueFrame;
         public bool isDone { get; internal set; }
         public float progress { get { return isDone ? 1f : 0f; } }
-        public bool allowSceneActivation { get; set; } = true;
-        public int priority { get; set; }
     }
 
     public sealed class Coroutine : YieldInstruction
     {
         internal MonoBehaviour m_Owner;
         internal IEnumerator m_Routine;
-        internal string m_MethodName;
         internal object m_Wait;
         internal float m_WaitUntil;
         internal int m_YieldFrame;
         internal bool m_Done;
-        internal Coroutine m_Parent;
     }
 
     public static class Engine
     {
-        class Invocation { public MonoBehaviour Target; public string Method; public float Due; public float Repeat; }
+        class Invocation { public MonoBehaviour Target; public string Method; public float Due; }
         class Scene { public string Name; public Action<GameObject> Build; }
 
         static readonly List<GameObject> s_Objects = new List<GameObject>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
         static readonly List<Invocation> s_Invokes = new List<Invocation>();
-        static readonly List<(Object obj, float due)> s_ToDestroy = new List<(Object, float)>();
+        static readonly List<Object> s_ToDestroy = new List<Object>();
         static readonly List<AsyncOperation> s_Operations = new List<AsyncOperation>();
         static readonly Dictionary<int, Scene> s_Scenes = new Dictionary<int, Scene>();
         static readonly List<Action> s_Posted = new List<Action>();
@@ -67,8 +62,6 @@ namespace UnityEngine
         static int s_Loading;
         static float s_FixedAccumulator;
 
-        /// <summary>Exceptions that scripts threw inside messages, coroutines or invokes (logged, as Unity does).</summary>
-        public static readonly List<Exception> Exceptions = new List<Exception>();
         public static int FrameCount { get; private set; }
 
         #region frames
@@ -109,10 +102,10 @@ namespace UnityEngine
             StepCoroutines(true);
             Input.EndFrame();
 
-            foreach (var d in s_ToDestroy.Where(d => d.due <= Time.time).ToList())
+            foreach (Object d in s_ToDestroy.ToList())
             {
                 s_ToDestroy.Remove(d);
-                DestroyNow(d.obj);
+                DestroyNow(d);
             }
         }
 
@@ -130,7 +123,7 @@ namespace UnityEngine
                     if (b.m_Destroyed || b.m_Started) continue;
                     b.m_Started = true;
                     object r = CallMessage(b, "Start");
-                    if (r is IEnumerator e) StartCoroutine(b, e, "Start");
+                    if (r is IEnumerator e) StartCoroutine(b, e);
                 }
             }
         }
@@ -229,11 +222,7 @@ namespace UnityEngine
             catch (Exception e) { LogException(e); }
         }
 
-        static void LogException(Exception e)
-        {
-            Exceptions.Add(e);
-            Debug.LogException(e);
-        }
+        static void LogException(Exception e) { Debug.LogException(e); }
 
         #endregion
 
@@ -468,10 +457,10 @@ namespace UnityEngine
             return value;
         }
 
-        internal static void Destroy(Object obj, float delay)
+        internal static void Destroy(Object obj)
         {
             if (ReferenceEquals(obj, null) || obj.m_Destroyed) return;
-            s_ToDestroy.Add((obj, Time.time + delay));
+            s_ToDestroy.Add(obj);
         }
 
         internal static void DestroyNow(Object obj)
@@ -531,9 +520,6 @@ namespace UnityEngine
             s_Scenes[buildIndex] = new Scene { Name = name, Build = build };
         }
 
-        public static int LoadedLevel { get; private set; } = -1;
-        public static string LoadedLevelName { get; private set; } = "";
-
         internal static AsyncOperation LoadLevel(int index, bool additive, bool async)
         {
             AsyncOperation op = new AsyncOperation { m_DueFrame = FrameCount + 1 };
@@ -554,8 +540,6 @@ namespace UnityEngine
             {
                 foreach (GameObject g in LiveObjects().Where(g => g.transform.parent == null && !g.m_DontDestroy && !g.m_IsPrefab)) DestroyNow(g);
             }
-            LoadedLevel = index;
-            LoadedLevelName = scene.Name;
             Time.OnLevelLoaded();
             int first = s_Objects.Count;
             GameObject root = new GameObject(scene.Name) { tag = scene.Name };
@@ -572,9 +556,9 @@ namespace UnityEngine
 
         #region coroutines and invokes
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string methodName)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
-            Coroutine co = new Coroutine { m_Owner = owner, m_Routine = routine, m_MethodName = methodName };
+            Coroutine co = new Coroutine { m_Owner = owner, m_Routine = routine };
             if (routine == null) { co.m_Done = true; return co; }
             s_Coroutines.Add(co);
             Step(co);
@@ -608,7 +592,7 @@ namespace UnityEngine
             }
             if (!more || co.m_Owner.m_Destroyed) { Finish(co); return; }
             object wait = co.m_Routine.Current;
-            if (wait is IEnumerator nested && !(wait is CustomYieldInstruction)) wait = StartCoroutine(co.m_Owner, nested, null);
+            if (wait is IEnumerator nested && !(wait is CustomYieldInstruction)) wait = StartCoroutine(co.m_Owner, nested);
             co.m_Wait = wait;
             co.m_YieldFrame = FrameCount;
             if (wait is WaitForSeconds w) co.m_WaitUntil = Time.time + w.m_Seconds;
@@ -638,19 +622,14 @@ namespace UnityEngine
             }
         }
 
-        internal static void Invoke(MonoBehaviour target, string method, float delay, float repeat)
+        internal static void Invoke(MonoBehaviour target, string method, float delay)
         {
-            s_Invokes.Add(new Invocation { Target = target, Method = method, Due = Time.time + delay, Repeat = repeat });
+            s_Invokes.Add(new Invocation { Target = target, Method = method, Due = Time.time + delay });
         }
 
         internal static void CancelInvoke(MonoBehaviour target, string method)
         {
-            s_Invokes.RemoveAll(i => i.Target == target && (method == null || i.Method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return s_Invokes.Any(i => i.Target == target && i.Method == method);
+            s_Invokes.RemoveAll(i => i.Target == target && i.Method == method);
         }
 
         static void RunInvokes()
@@ -658,7 +637,7 @@ namespace UnityEngine
             foreach (Invocation i in s_Invokes.Where(i => i.Due <= Time.time).ToList())
             {
                 if (!s_Invokes.Contains(i)) continue;
-                if (i.Repeat > 0f) i.Due += i.Repeat; else s_Invokes.Remove(i);
+                s_Invokes.Remove(i);
                 if (!i.Target.m_Destroyed) Call(i.Target, i.Method, new object[0], true);
             }
         }

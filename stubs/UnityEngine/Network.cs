@@ -5,22 +5,19 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public enum RPCMode { Server = 0, Others = 1, OthersBuffered = 5, All = 2, AllBuffered = 6 }
-    public enum MasterServerEvent { RegistrationFailedGameName, RegistrationFailedGameType, RegistrationFailedNoServer, RegistrationSucceeded, HostListReceived }
+    public enum RPCMode { Others = 1, All = 2, AllBuffered = 6 }
+    public enum MasterServerEvent { RegistrationFailedNoServer = 2, RegistrationSucceeded, HostListReceived }
     public enum NetworkConnectionError { NoError = 0, CreateSocketOrThreadFailure = -1 }
 
     public struct NetworkPlayer
     {
         internal int m_Index;
-        public string ipAddress { get { return "127.0.0.1"; } }
         public override string ToString() { return m_Index.ToString(); }
     }
 
     public class HostData
     {
-        public string gameType, gameName, comment;
-        public int connectedPlayers, playerLimit;
-        public string[] ip = { "127.0.0.1" };
+        public string gameType, gameName;
         public int port;
     }
 
@@ -28,7 +25,6 @@ namespace UnityEngine
     {
         static readonly List<NetworkPlayer> s_Connections = new List<NetworkPlayer>();
         public static bool isServer { get; private set; }
-        public static bool isClient { get; private set; }
         public static NetworkPlayer[] connections { get { return s_Connections.ToArray(); } }
         internal static int s_Port;
 
@@ -43,17 +39,15 @@ namespace UnityEngine
         public static NetworkConnectionError Connect(HostData host)
         {
             if (!isServer || host.port != s_Port) return NetworkConnectionError.CreateSocketOrThreadFailure;
-            isClient = true;
             NetworkPlayer player = new NetworkPlayer { m_Index = s_Connections.Count + 1 };
             s_Connections.Add(player);
-            host.connectedPlayers++;
             Engine.Post(() => Engine.SendApplicationMessage("OnConnectedToServer"));
             Engine.Post(() => Engine.SendApplicationMessage("OnPlayerConnected", player));
             return NetworkConnectionError.NoError;
         }
         public static void Disconnect()
         {
-            isServer = isClient = false;
+            isServer = false;
             s_Connections.Clear();
             MasterServer.s_Hosts.Clear();
         }
@@ -67,7 +61,7 @@ namespace UnityEngine
         public static void RegisterHost(string gameTypeName, string gameName, string comment)
         {
             bool ok = Network.isServer;
-            if (ok) s_Hosts.Add(new HostData { gameType = gameTypeName, gameName = gameName, comment = comment, playerLimit = 2, port = Network.s_Port });
+            if (ok) s_Hosts.Add(new HostData { gameType = gameTypeName, gameName = gameName, port = Network.s_Port });
             Engine.Post(() => Engine.SendApplicationMessage("OnMasterServerEvent", ok ? MasterServerEvent.RegistrationSucceeded : MasterServerEvent.RegistrationFailedNoServer));
         }
         public static void RequestHostList(string gameTypeName)
