@@ -34,9 +34,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    // NGUI steps once in Start too, so a new tween moves two steps in its first frame.
-    protected virtual void Start() { Update(); }
-
     protected virtual void Update()
     {
         mFactor += amountPerDelta * Time.unscaledDeltaTime;
