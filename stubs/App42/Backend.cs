@@ -1,6 +1,6 @@
-// Stand-in for the App42 cloud itself (ShepHertz's servers), in process. Not part of the SDK's API: the
-// settings the example and the tests set, the document store on local files, and the dispatch that answers an
-// App42CallBack at the start of the next frame (UnityEngine.Engine.Post).
+// Stand-in for the App42 cloud itself (ShepHertz's servers), in process. Not part of the SDK's API: where
+// its files are, the document store on local files, and the dispatch that answers an App42CallBack at the
+// start of the next frame (UnityEngine.Engine.Post).
 //
 // Store: <StorePath>/<dbName>/<collection>.json, one file per collection, a JSON array of records
 //     {"docId":"<24 hex>","createdAt":"<ISO UTC>","updatedAt":"<ISO UTC>","doc":{ ...the document body... }}
@@ -27,30 +27,14 @@ namespace com.shephertz.app42.paas.sdk.csharp
     {
         internal const string LicenceCollection = "DRMKeysCollection";
 
-        static string s_StorePath;
-        static string s_SeedPath;
-        static string s_UploadPath;
+        /// <summary>The store's folder: persistentDataPath/App42.</summary>
+        public static string StorePath { get { return Path.Combine(Application.persistentDataPath, "App42"); } }
 
-        /// <summary>The store's folder. Default: persistentDataPath/App42.</summary>
-        public static string StorePath
-        {
-            get { return s_StorePath ?? Path.Combine(Application.persistentDataPath, "App42"); }
-            set { s_StorePath = value; }
-        }
+        /// <summary>The seed folder an empty store is filled from: App42Seed beside the program.</summary>
+        public static string SeedPath { get { return Path.Combine(AppContext.BaseDirectory, "App42Seed"); } }
 
-        /// <summary>The seed folder an empty store is filled from. Default: App42Seed beside the program.</summary>
-        public static string SeedPath
-        {
-            get { return s_SeedPath ?? Path.Combine(AppContext.BaseDirectory, "App42Seed"); }
-            set { s_SeedPath = value; }
-        }
-
-        /// <summary>The folder whose files the upload service lists. Default: App42Upload beside the program.</summary>
-        public static string UploadPath
-        {
-            get { return s_UploadPath ?? Path.Combine(AppContext.BaseDirectory, "App42Upload"); }
-            set { s_UploadPath = value; }
-        }
+        /// <summary>The folder whose files the upload service lists: App42Upload beside the program.</summary>
+        public static string UploadPath { get { return Path.Combine(AppContext.BaseDirectory, "App42Upload"); } }
 
         /// <summary>The phone has no network (Application.internetReachability): every call fails (later) with app error code 0.</summary>
         public static bool Offline { get { return Application.internetReachability == NetworkReachability.NotReachable; } }

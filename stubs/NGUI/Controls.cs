@@ -115,16 +115,14 @@ public class UIPopupList : UIWidgetContainer
 {
     public List<string> items = new List<string>();
 
-    /// <summary>The selected item.</summary>
-    public string value { get; set; }
+    /// <summary>The selected item (none: nothing is chosen here).</summary>
+    public string value { get { return null; } }
 }
 
 public class UIInput : MonoBehaviour
 {
-    string mValue = "";
-
-    /// <summary>The typed text.</summary>
-    public string value { get { return mValue; } set { mValue = value ?? ""; } }
+    /// <summary>The typed text (none: nothing is typed here).</summary>
+    public string value { get { return ""; } }
 }
 
 /// <summary>Named by the game only (it checks whether an object has one).</summary>

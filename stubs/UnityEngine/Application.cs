@@ -59,7 +59,7 @@ namespace UnityEngine
         public static float time { get; private set; }
         public static float realtimeSinceStartup { get; private set; }
         public static float timeSinceLevelLoad { get { return time - s_LevelLoadTime; } }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
+        public static float fixedDeltaTime { get; } = 0.02f;
         public static float timeScale { get { return s_TimeScale; } set { s_TimeScale = Math.Max(0f, value); } }
         static float s_LevelLoadTime;
 
@@ -144,7 +144,7 @@ namespace UnityEngine
         static readonly Dictionary<string, Object> s_Loaded = new Dictionary<string, Object>();
 
         /// <summary>The game's Resources folder: 002_LORROTEC/Resources, copied beside the program.</summary>
-        public static string Root { get; set; } = Path.Combine(AppContext.BaseDirectory, "Resources");
+        public static string Root { get; } = Path.Combine(AppContext.BaseDirectory, "Resources");
 
         public static Object Load(string path) { return Load(path, typeof(Object)); }
 
@@ -187,8 +187,8 @@ namespace UnityEngine
 
     public static class Screen
     {
-        public static int width { get; set; } = 1280;
-        public static int height { get; set; } = 720;
+        public static int width { get; } = 1280;
+        public static int height { get; } = 720;
         public static int sleepTimeout { get; set; }
     }
 

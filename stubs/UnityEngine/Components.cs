@@ -16,7 +16,7 @@ namespace UnityEngine
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; set; } = new Texture2D();
+        public Texture2D texture { get; } = new Texture2D();
     }
 
     public class Shader : Object
@@ -33,7 +33,7 @@ namespace UnityEngine
     public class Mesh : Object { }
     public class AudioClip : Object { }
     public class RuntimeAnimatorController : Object { }
-    public class AnimationClip : Object { public float length { get; set; } = 1f; }
+    public class AnimationClip : Object { public float length { get; } = 1f; }
 
     public class Renderer : Component
     {
@@ -97,7 +97,7 @@ namespace UnityEngine
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> m_States = new Dictionary<string, AnimationState>();
-        public AnimationClip clip { get; set; } = new AnimationClip();
+        public AnimationClip clip { get; } = new AnimationClip();
         public AnimationState this[string name]
         {
             get
