@@ -1,4 +1,5 @@
-// Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Color, Color32, Rect, Mathf, Random): real math.
+// Stand-in for Unity's math types (Vector2, Vector3, Quaternion, Color, Color32, Mathf, Random): real math.
+// Rect holds nothing: only GUI.Label, which draws nothing, takes one.
 using System;
 
 namespace UnityEngine
