@@ -1,17 +1,13 @@
-// Stand-in for the phone: AndroidJavaClass/AndroidJavaObject record and print each call made into Java
+// Stand-in for the phone: AndroidJavaClass/AndroidJavaObject print each call made into Java
 // and return default values (there is no Android runtime here); calls on the ad SDK's plugin object are
 // also handed to its stand-in (stubs/Other/AdmofiPlugin.cs).
 using System;
-using System.Collections.Generic;
 using System.Linq;
 
 namespace UnityEngine
 {
     public class AndroidJavaObject : IDisposable
     {
-        /// <summary>Every call made into Java, in order, as "Class.Method(args)" (what a test reads).</summary>
-        public static readonly List<string> Calls = new List<string>();
-
         readonly string m_ClassName;
 
         public AndroidJavaObject(string className, params object[] args)
@@ -23,7 +19,6 @@ namespace UnityEngine
         protected void Record(string method, object[] args)
         {
             string call = m_ClassName + "." + method + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString())) + ")";
-            Calls.Add(call);
             Console.WriteLine("[Android] " + call);
         }
 

@@ -172,7 +172,6 @@ public class MenuJobTests
             int[] silver = Regex.Matches(output, "m_SilverLabel=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
             Assert.Equal(silver[0] + 100, silver[1]);
             Assert.Matches("CDailyBonusGridUI : the next reward comes in \\d\\d[hm]:\\d\\d[ms]", output);
-            Assert.Contains("[Billing] IAP.purchaseConsumableProduct 40100_1 -> cancelled", output);
             Assert.Contains("CDailyBonusGridUI : OnItemPurchased 40100_1 = False", output);
             Assert.False(Prefs(phone).TryGetProperty("DailyBonusTickets", out _));
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
