@@ -236,9 +236,9 @@ public class CMatchScoreManager
 	}
 
 	/// <summary>
-	/// Decides the result once the match is over (in Only Batting, reaching the target is a win)
-	/// and hands it to the tour, or to the cup (before the score card, whose Next plays the ceremony of
-	/// a cup won). Later calls keep the first result.
+	/// Decides the result once the match is over (in Only Batting, reaching the target is a win,
+	/// kept for the final's cup ceremony) and hands it to the tour, or to the cup (before the score
+	/// card, whose Next plays the ceremony of a cup won). Later calls keep the first result.
 	/// </summary>
 	public void SetMatchResult()
 	{
@@ -250,6 +250,7 @@ public class CMatchScoreManager
 		if (CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.OnlyBatting)
 		{
 			m_eMatchResult = _userRuns >= Target ? CWorldTourTeam.EMatchStatus.WIN : CWorldTourTeam.EMatchStatus.LOSE;
+			CGameFSM.Instance.m_onlybattingmatchwin = m_eMatchResult == CWorldTourTeam.EMatchStatus.WIN;
 		}
 		else
 		{

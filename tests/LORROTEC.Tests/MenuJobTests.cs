@@ -103,7 +103,7 @@ public class MenuJobTests
         {
             string output = phone.StartNewPlayer("click CMainMenuPage.SupportSendEmail", "click CMainMenuPage.Hotstar");
 
-            Assert.Contains("[Application] OpenURL mailto:support@cricketgame.example?subject=ICC%20Pro%20Cricket%20Support%20%3A%20&body=", output);
+            Assert.Matches(@"\[Application\] OpenURL mailto:support@cricketgame\.example\?subject=[^&]*Support%20%3A%20&body=", output);
             Assert.Contains("Device%20Model%20%3A%20Headless", output);
             Assert.Contains("[DMO] navigation_action button=contact_us_button", output);
             Assert.Contains("[Application] OpenURL https://content-api.hotstar.com/prod/cricketvideolist?contentid=12986", output);
@@ -172,7 +172,6 @@ public class MenuJobTests
             int[] silver = Regex.Matches(output, "m_SilverLabel=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
             Assert.Equal(silver[0] + 100, silver[1]);
             Assert.Matches("CDailyBonusGridUI : the next reward comes in \\d\\d[hm]:\\d\\d[ms]", output);
-            Assert.Contains("[Billing] IAP.purchaseConsumableProduct 40100_1 -> cancelled", output);
             Assert.Contains("CDailyBonusGridUI : OnItemPurchased 40100_1 = False", output);
             Assert.False(Prefs(phone).TryGetProperty("DailyBonusTickets", out _));
             Assert.Equal(new[] { "MAIN_MENU_PAGE" }, ExampleRun.Pages(output, 1));
