@@ -183,8 +183,9 @@ public class TourJobTests
                 Assert.Contains("RESULT_PAGE", page);
                 Assert.DoesNotMatch("SCORE_CARD_PAGE|STORE_PAGE|TEAM_MANAGEMENT_PAGE|WORLD_CUP_RANK_TABLE_PAGE", page);
             }
-            Assert.Matches(@"m_RankTableLabel=(Team1 2 \d [2-4]|AUSTRALIA 1 0 0)\n", trips);
-            Assert.Matches(@"\nENGLAND 1 [01] [02]", trips);
+            Assert.Matches(@"m_RankTableLabel=Team1 2 [12] [2-4]\n", trips);
+            Assert.Matches(@"\nENGLAND 1 [01] [0-2]", trips);
+            Assert.Contains("\nAUSTRALIA 1 0 0", trips);
             // Next goes on to the map; with both matches played the trophy is won (2 points at least), its popup's OK answered.
             Assert.Contains("-> WORLD_TOUR_MAIN_MAP_STATE", steps.First(s => s.StartsWith("click CWorldTourAndCupResultsPage.OnNextButtonClicked")));
             Assert.Contains("m_TitleLabel=Trophy Unlock", trips);
