@@ -147,7 +147,8 @@ public class TourJobTests
                 "click CStorePage_new.StoreBuyButtonClicked", "frames 2", "click CStorePage_new.PurchaseSuccessContinueButtonClicked",
                 "click CStorePage_new.StoreBackButtonClicked", "frames 2",
             }).ToArray());
-            string card = Regex.Matches(bought, @"Card (\d+) added to the inventory").Last().Groups[1].Value;
+            // A bought card that is none of the starter pack's (101-111).
+            string card = Regex.Matches(bought, @"Card (\d+) added to the inventory").Select(m => m.Groups[1].Value).Last(id => int.Parse(id) < 101 || int.Parse(id) > 111);
 
             // He drops a card of his first eleven, which leaves ten: play waits for the eleventh, a card he bought.
             string picked = player.Do(ToTheBronzeTrophy.Concat(new[]
