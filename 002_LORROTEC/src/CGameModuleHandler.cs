@@ -40,6 +40,8 @@ public class CGameModuleHandler : CObjectBehaviour
 	#region Fields & Properties
 	private readonly List<CBaseModuleHandler> m_ListOfModuleHandlers = new List<CBaseModuleHandler>();
 	private bool m_bAvatarsReady = false;
+	/// <summary>An over ended with a wicket: the bowler is chosen after the new batsman's entry.</summary>
+	private bool m_bBowlerSelectionAfterEntry;
 
 	public CInGameModuleHandler InGameModuleHandler
 	{
@@ -235,10 +237,15 @@ public class CGameModuleHandler : CObjectBehaviour
 		InGameModuleHandler.SetGameReadyForReset(a_bResetNow);
 	}
 
-	/// <summary>Sends play to the batting controls when the player bats, else to the bowling controls.</summary>
+	/// <summary>Sends play to the batting controls when the player bats, else to the bowling controls (to the bowler choice first when the over ended with a wicket).</summary>
 	internal void CheckBattingOrBowling()
 	{
-		if (CGameSettings.IsPlayerBatting)
+		if (m_bBowlerSelectionAfterEntry)
+		{
+			m_bBowlerSelectionAfterEntry = false;
+			InGameChangeStateTo(CInGameState.StateEvents.BowlingSelectionState);
+		}
+		else if (CGameSettings.IsPlayerBatting)
 		{
 			InGameChangeStateTo(CInGameState.StateEvents.BattingControlState);
 		}
@@ -325,27 +332,30 @@ public class CGameModuleHandler : CObjectBehaviour
 			return;
 		}
 
-		if (_bWicket)
-		{
-			InGameChangeStateTo(CInGameState.StateEvents.BatsmanExit);
-			return;
-		}
-
-		if (!_bWide && MatchScoreManager.IsOverComplete)
+		bool _bOverComplete = !_bWide && MatchScoreManager.IsOverComplete;
+		if (_bOverComplete)
 		{
 			CAdsManager.m_Instance.LoadOverCompleteInterstatial();
 			CAdsManager.m_Instance.ShowOverCompleteInterstatial();
-			// A new over comes from the other end, so the batsmen's roles swap.
+			// A new over comes from the other end, so the batsmen's roles swap (a new batsman takes the out one's place).
 			_batsmen.SwapStrikerAndNonStriker();
 			if (CGameSettings.IsPlayerBatting)
 			{
 				ChangeToNewBowler();
-				CheckBattingOrBowling();
 			}
-			else
-			{
-				InGameChangeStateTo(CInGameState.StateEvents.BowlingSelectionState);
-			}
+		}
+
+		if (_bWicket)
+		{
+			// The player picks the new over's bowler once the new batsman is in.
+			m_bBowlerSelectionAfterEntry = _bOverComplete && !CGameSettings.IsPlayerBatting;
+			InGameChangeStateTo(CInGameState.StateEvents.BatsmanExit);
+			return;
+		}
+
+		if (_bOverComplete && !CGameSettings.IsPlayerBatting)
+		{
+			InGameChangeStateTo(CInGameState.StateEvents.BowlingSelectionState);
 			return;
 		}
 

@@ -375,6 +375,12 @@ public class MatchJobTests
     {
         /// <summary>Frames from the batting controls coming up to the tap that meets the computer's delivery.</summary>
         public int TapAfterFrames = 76;
+        /// <summary>
+        /// Swipes at every ball, to the left or right in turn, and never runs: how a final is won. He also times his
+        /// swipe to the bowler he sees coming on: sooner for a fast one, later for a spinner.
+        /// </summary>
+        public bool Aggressive;
+        string m_BowlerType = string.Empty;
         /// <summary>Where the player drags the marker, ball by ball in turn.</summary>
         static readonly string[] Markers = { "-0.4,0,2", "0.4,0,6" };
         /// <summary>How the player swipes, shot by shot in turn: to the left, to the right, straight back.</summary>
@@ -435,6 +441,11 @@ public class MatchJobTests
                     {
                         Entered.Add(state.Groups[1].Value);
                     }
+                    Match bowler = Regex.Match(line, @"ChangeToNewBowler\(\) .* \((\w+)_\w+\)$");
+                    if (bowler.Success)
+                    {
+                        m_BowlerType = bowler.Groups[1].Value;
+                    }
                     Match inGame = Regex.Match(line, @"CInGameFSM :: TransitionTo\(\) (\w+)");
                     if (inGame.Success)
                     {
@@ -464,7 +475,7 @@ public class MatchJobTests
             StringBuilder played = new StringBuilder();
             for (int step = 0; !a_Done(); step++)
             {
-                Assert.True(step < 5000, "the match did not get there");
+                Assert.True(step < 20000, "the match did not get there");
                 played.Append(Do("frames 2"));
                 string move = a_Done() ? null : NextMove();
                 if (move != null)
@@ -483,7 +494,7 @@ public class MatchJobTests
             if (Pages.Contains("FTUE_BOWLING")) return "click cBowlingFtue.onClickButtonSkip_Back";
             if (Pages.Contains("SCORE_CARD_PAGE")) return "labels\nclick CScorePage.OnClickSkip";
             if (Pages.Contains("RESULT_PAGE")) return "labels\nclick CNewWinLose.ResultClickSkipCallback";
-            if (Pages.Contains("RUNNING_CONTROL_PAGE") && !m_Ran)
+            if (Pages.Contains("RUNNING_CONTROL_PAGE") && !m_Ran && !Aggressive)
             {
                 m_Ran = true;
                 return "click CRunningControlPage.OnUpButtonClicked";
@@ -506,11 +517,12 @@ public class MatchJobTests
                     if (entered)
                     {
                         m_Ran = false;
-                        m_TapFrame = m_Balls++ % 2 == 0 ? m_Frame + TapAfterFrames : -1;
+                        int _timing = !Aggressive ? 0 : m_BowlerType == "Fast" ? -2 : m_BowlerType.EndsWith("Spin") ? 4 : 0;
+                        m_TapFrame = m_Balls++ % 2 == 0 || Aggressive ? m_Frame + TapAfterFrames + _timing : -1;
                         return null;
                     }
                     m_TapFrame = -1;
-                    return "click CBattingControlPage.OnSwipe " + Swipes[m_Swipes++ % 3];
+                    return "click CBattingControlPage.OnSwipe " + Swipes[m_Swipes++ % (Aggressive ? 2 : 3)];
             }
             return null;
         }

@@ -89,10 +89,10 @@ public class TourJobTests
     }
 
     /// <summary>Plays the match from the toss (batting first) to its results.</summary>
-    static string PlayToTheResults(Player player)
+    static string PlayToTheResults(Player player, string a_Toss = "OnBattingSelected")
     {
         int results = player.Entered.Count(state => state == "WORLD_TOUR_RESULTS_STATE");
-        return player.Do("click CTossPage.OnBattingSelected", "frames 40")
+        return player.Do("click CTossPage." + a_Toss, "frames 40")
             + player.PlayUntil(() => player.Entered.Count(state => state == "WORLD_TOUR_RESULTS_STATE") > results) + player.Do("frames 2", "labels");
     }
 
@@ -277,7 +277,7 @@ public class TourJobTests
     }
 
     [Fact]
-    public void I2I3_ABuyersWorldCupTeamFixturesAndRankTableThenItsFinalIsWonWithItsRewardOrLost()
+    public void I2I3_ABuyersWorldCupTeamFixturesAndRankTableThenItsFinalWonWithItsRewardAndLost()
     {
         // A player who bought the World Cup elsewhere (his server document says so).
         using (ExampleRun phone = ReturningPlayer("WorldCup_UserInfo", "-1,0,0,0,0,True"))
@@ -301,30 +301,36 @@ public class TourJobTests
             Assert.Matches("m_RankTableLabel=PAKISTAN 0 0 0\n(.* 0 0 0\n){5}.* 0 0 0\n", output);
             Assert.StartsWith("-1,0,", ServerKey(phone, "WorldCup_UserInfo"));
 
-            // I3: later he has played India (1) to the final against Zimbabwe (10), and plays it: a win plays the cup's
-            // ceremony, pays 300 gold and a card and says so; a loss says that (and the cup starts again).
+            // I3: later he has played India (1) to the final against Zimbabwe (10). He bowls first, then hits every ball:
+            // the win plays the cup's ceremony, pays 300 gold and a card and says so.
+            string[] toTheFinal = LoggedIn.Concat(new[] { "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "click CWorldCupFixtureSelectPage.OnPlayMatchClicked", "frames 2" }).ToArray();
             Progress(phone, "WorldCup_UserInfo", "1,8,0,0,0,True", "WorldCup_FinalStage", "1,0,1,10,3,-1");
-            using (Player player = new Player(phone))
+            using (Player player = new Player(phone) { Aggressive = true })
             {
-                player.Do(LoggedIn.Concat(new[] { "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "click CWorldCupFixtureSelectPage.OnPlayMatchClicked", "frames 2" }).ToArray());
+                player.Do(toTheFinal);
                 int gold = Gold(phone);
+                string final = PlayToTheResults(player, "OnBowlingSelected");
+
+                Assert.Contains("m_SecondInningsLabel=INDIA", final);
+                Assert.Contains("SetMatchResult() WIN", final);
+                Assert.Contains("TransitionTo() CupceremonyState", final);
+                Assert.Matches("Card \\d+ added to the inventory", final);
+                Assert.Contains("m_TitleLabel=WON | m_MessageLabel=You Won The WorldCup", final);
+                Assert.Equal(gold + 300, Gold(phone));
+                Assert.EndsWith(",1,True", ServerKey(phone, "WorldCup_UserInfo"));
+            }
+
+            // At the final again, he never meets the ball: the loss says so, and the cup starts again.
+            Progress(phone, "WorldCup_UserInfo", "1,8,0,0,0,True", "WorldCup_FinalStage", "1,0,1,10,3,-1");
+            using (Player player = new Player(phone) { TapAfterFrames = 100000 })
+            {
+                player.Do(toTheFinal);
                 string final = PlayToTheResults(player);
 
-                Assert.Contains("m_SecondInningsLabel=ZIMBABWE", final);
-                if (final.Contains("SetMatchResult() WIN"))
-                {
-                    Assert.Contains("TransitionTo() CupceremonyState", final);
-                    Assert.Matches("Card \\d+ added to the inventory", final);
-                    Assert.Contains("m_TitleLabel=WON | m_MessageLabel=You Won The WorldCup", final);
-                    Assert.Equal(gold + 300, Gold(phone));
-                    Assert.EndsWith(",1,True", ServerKey(phone, "WorldCup_UserInfo"));
-                }
-                else
-                {
-                    Assert.DoesNotContain("CupceremonyState", final);
-                    Assert.Contains("m_TitleLabel=LOST | m_MessageLabel=You Lost The World Cup", final);
-                    Assert.Contains("Updating User WorldCup Data RC", final.Substring(final.IndexOf("You Lost The World Cup")));
-                }
+                Assert.Contains("SetMatchResult() LOSE", final);
+                Assert.DoesNotContain("CupceremonyState", final);
+                Assert.Contains("m_TitleLabel=LOST | m_MessageLabel=You Lost The World Cup", final);
+                Assert.Contains("Updating User WorldCup Data RC", final.Substring(final.IndexOf("You Lost The World Cup")));
             }
         }
     }
