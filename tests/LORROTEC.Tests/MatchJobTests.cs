@@ -468,14 +468,14 @@ public class MatchJobTests
         /// them, skips the walk in, bats (swipes the shot on every other ball, left, right or straight in turn, leaves the rest,
         /// runs after a hit, sends the next batsman in after a wicket) and bowls (drags the marker to either spot in
         /// turn and lets the ball go; at an over's end he picks no one in particular, so the next in the order bowls).
-        /// Returns what the game printed.
+        /// Returns what the game printed; fails when a_Done takes more than a_MaxSteps moves.
         /// </summary>
-        public string PlayUntil(Func<bool> a_Done)
+        public string PlayUntil(Func<bool> a_Done, int a_MaxSteps = 5000)
         {
             StringBuilder played = new StringBuilder();
             for (int step = 0; !a_Done(); step++)
             {
-                Assert.True(step < 20000, "the match did not get there");
+                Assert.True(step < a_MaxSteps, "the match did not get there");
                 played.Append(Do("frames 2"));
                 string move = a_Done() ? null : NextMove();
                 if (move != null)

@@ -88,12 +88,12 @@ public class TourJobTests
         return output.Split('\n').Where(l => l.StartsWith("CGameFSM : ") && l.Contains(" -> ")).Select(l => l.Substring(11).Trim()).ToArray();
     }
 
-    /// <summary>Plays the match from the toss (batting first) to its results.</summary>
+    /// <summary>Plays the match from the toss (batting first) to its results, which a five-over final takes many moves to reach.</summary>
     static string PlayToTheResults(Player player, string a_Toss = "OnBattingSelected")
     {
         int results = player.Entered.Count(state => state == "WORLD_TOUR_RESULTS_STATE");
         return player.Do("click CTossPage." + a_Toss, "frames 40")
-            + player.PlayUntil(() => player.Entered.Count(state => state == "WORLD_TOUR_RESULTS_STATE") > results) + player.Do("frames 2", "labels");
+            + player.PlayUntil(() => player.Entered.Count(state => state == "WORLD_TOUR_RESULTS_STATE") > results, 20000) + player.Do("frames 2", "labels");
     }
 
     [Fact]
