@@ -170,8 +170,8 @@ public class TourJobTests
             Assert.Contains("m_SelectedCountLabel=10/11", picked);
             Assert.Contains("m_SelectedCountLabel=11/11", picked);
             Assert.Contains("pick 11 players first", picked);
-            Assert.Matches("plays match 2 with cards [0-9,]*" + card, picked);
-            Assert.DoesNotMatch("plays match 2 with cards [0-9,]*101", picked);
+            Assert.Matches("plays match 2 with cards ([0-9]+,)*" + card + "\\b", picked);
+            Assert.DoesNotMatch("plays match 2 with cards ([0-9]+,)*101\\b", picked);
             Assert.Contains("m_SecondInningsLabel=ENGLAND", match);
             // H4: each screen left from the results comes back to them; the score card shows the match, the rank table the trophy's teams.
             Assert.Contains("SCORE_CARD_PAGE", steps.First(s => s.StartsWith("labels")));
