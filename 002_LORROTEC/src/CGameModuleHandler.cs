@@ -40,8 +40,8 @@ public class CGameModuleHandler : CObjectBehaviour
 	#region Fields & Properties
 	private readonly List<CBaseModuleHandler> m_ListOfModuleHandlers = new List<CBaseModuleHandler>();
 	private bool m_bAvatarsReady = false;
-	/// <summary>An over ended with a wicket: the bowler is chosen after the new batsman's entry.</summary>
-	private bool m_bBowlerSelectionAfterEntry;
+	/// <summary>An over ended with the player bowling: he chooses the next over's bowler before its first ball.</summary>
+	private bool m_bBowlerSelectionPending;
 
 	public CInGameModuleHandler InGameModuleHandler
 	{
@@ -237,12 +237,12 @@ public class CGameModuleHandler : CObjectBehaviour
 		InGameModuleHandler.SetGameReadyForReset(a_bResetNow);
 	}
 
-	/// <summary>Sends play to the batting controls when the player bats, else to the bowling controls (to the bowler choice first when the over ended with a wicket).</summary>
+	/// <summary>Sends play to the batting controls when the player bats, else to the bowling controls (to the bowler choice first when the player's over has ended).</summary>
 	internal void CheckBattingOrBowling()
 	{
-		if (m_bBowlerSelectionAfterEntry)
+		if (m_bBowlerSelectionPending)
 		{
-			m_bBowlerSelectionAfterEntry = false;
+			m_bBowlerSelectionPending = false;
 			InGameChangeStateTo(CInGameState.StateEvents.BowlingSelectionState);
 		}
 		else if (CGameSettings.IsPlayerBatting)
@@ -284,7 +284,7 @@ public class CGameModuleHandler : CObjectBehaviour
 		CMatchScoreManager.CInningsScore _innings = MatchScoreManager.CurrentInnings;
 		if (_hud != null && _innings != null)
 		{
-			_hud.SetScore(_innings.m_iRuns + "/" + _innings.m_iWickets + " (" + _innings.CompletedOvers + "." + _innings.m_iLegalBalls % CMatchScoreManager.BALLS_PER_OVER + ")");
+			_hud.SetScore(_innings.m_iRuns + "/" + _innings.m_iWickets + " (" + CMatchScoreManager.GetOvers(_innings.m_iLegalBalls) + ")");
 		}
 	}
 
@@ -345,17 +345,11 @@ public class CGameModuleHandler : CObjectBehaviour
 			}
 		}
 
+		// The player picks the new over's bowler before its first ball (once the new batsman is in, after a wicket).
+		m_bBowlerSelectionPending = _bOverComplete && !CGameSettings.IsPlayerBatting;
 		if (_bWicket)
 		{
-			// The player picks the new over's bowler once the new batsman is in.
-			m_bBowlerSelectionAfterEntry = _bOverComplete && !CGameSettings.IsPlayerBatting;
 			InGameChangeStateTo(CInGameState.StateEvents.BatsmanExit);
-			return;
-		}
-
-		if (_bOverComplete && !CGameSettings.IsPlayerBatting)
-		{
-			InGameChangeStateTo(CInGameState.StateEvents.BowlingSelectionState);
 			return;
 		}
 

@@ -61,6 +61,12 @@ public class CMatchScoreManager
 		get { return m_eMatchResult; }
 	}
 
+	/// <summary>Legal balls as overs.balls: 13 gives 2.1.</summary>
+	public static string GetOvers(int a_iBalls)
+	{
+		return a_iBalls / BALLS_PER_OVER + "." + a_iBalls % BALLS_PER_OVER;
+	}
+
 	/// <summary>The first and the second innings.</summary>
 	public CInningsScore[] Innings
 	{
@@ -171,7 +177,7 @@ public class CMatchScoreManager
 		{
 			_innings.m_iWickets++;
 		}
-		DebugUtils.Log("CMatchScoreManager :: " + _innings.m_iRuns + "/" + _innings.m_iWickets + " after " + _innings.CompletedOvers + "." + (_innings.m_iLegalBalls % BALLS_PER_OVER) + " overs");
+		DebugUtils.Log("CMatchScoreManager :: " + _innings.m_iRuns + "/" + _innings.m_iWickets + " after " + GetOvers(_innings.m_iLegalBalls) + " overs");
 	}
 
 	/// <summary>

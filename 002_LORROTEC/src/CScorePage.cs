@@ -46,21 +46,16 @@ public class CScorePage : CUIPage
 			return string.Empty;
 		}
 		CMatchDataVO _bowling = _batting == a_Score.m_UserMatchData ? a_Score.m_OpponentMatchData : a_Score.m_UserMatchData;
-		string _card = _batting.m_strTeamName + " " + a_Innings.m_iRuns + "/" + a_Innings.m_iWickets + " (" + GetOvers(a_Innings.m_iLegalBalls) + " overs)";
+		string _card = _batting.m_strTeamName + " " + a_Innings.m_iRuns + "/" + a_Innings.m_iWickets + " (" + CMatchScoreManager.GetOvers(a_Innings.m_iLegalBalls) + " overs)";
 		foreach (CMatchPlayerDataVO _batsman in _batting.m_TeamData.Where(aPlayer => aPlayer.m_iBallsFaced > 0 || aPlayer.m_iRuns > 0))
 		{
 			_card += "\n" + _batsman.ModelPlayer.m_strPlayerName + " " + _batsman.m_iRuns + " (" + _batsman.m_iBallsFaced + ")";
 		}
 		foreach (CMatchPlayerDataVO _bowler in _bowling.m_TeamData.Where(aPlayer => aPlayer.m_iBallsBowled > 0 || aPlayer.m_iRunsConceded > 0))
 		{
-			_card += "\n" + _bowler.ModelPlayer.m_strPlayerName + " " + GetOvers(_bowler.m_iBallsBowled) + "-" + _bowler.m_iRunsConceded + "-" + _bowler.m_iWickets;
+			_card += "\n" + _bowler.ModelPlayer.m_strPlayerName + " " + CMatchScoreManager.GetOvers(_bowler.m_iBallsBowled) + "-" + _bowler.m_iRunsConceded + "-" + _bowler.m_iWickets;
 		}
 		return _card;
-	}
-
-	private static string GetOvers(int a_iBalls)
-	{
-		return a_iBalls / CMatchScoreManager.BALLS_PER_OVER + "." + a_iBalls % CMatchScoreManager.BALLS_PER_OVER;
 	}
 
 	public void ActiveBackButton(bool a_Active)
