@@ -134,7 +134,9 @@ namespace Example
                 .FirstOrDefault(m => m.Name == methodName && m.GetParameters().Length >= args.Length && m.GetParameters().Count(p => !p.IsOptional) <= args.Length);
             if (method == null)
             {
-                return "click: " + className + " has no public " + methodName + " taking " + args.Length + " argument(s)";
+                // A method that is not public is code that no button reaches.
+                return type.GetMethods(BindingFlags.Instance | BindingFlags.Public).Any(m => m.Name == methodName)
+                    ? "click: " + target + " does not take " + args.Length + " argument(s)" : "click: " + target + " not reachable";
             }
             object component = Shown(type, methodName);
             if (component == null)
@@ -162,18 +164,31 @@ namespace Example
             {
                 return screens.Any(shown.ContainsKey) ? CGameFSM.Instance : null;
             }
-            return shown.Values.Where(page => page != null).SelectMany(page => page.GetComponentsInChildren(type)).FirstOrDefault();
+            // A component whose buttons for this method are all off (collider disabled, or hidden) can't be tapped.
+            UIButton[] buttons = shown.Values.Where(page => page != null).SelectMany(page => page.GetComponentsInChildren<UIButton>(true)).ToArray();
+            return shown.Values.Where(page => page != null).SelectMany(page => page.GetComponentsInChildren(type)).FirstOrDefault(component =>
+            {
+                UIButton[] its = buttons.Where(b => b.onClick.Any(d => d.target == (object)component && d.methodName == methodName)).ToArray();
+                return its.Length == 0 || its.Any(b => Touchable(b.gameObject));
+            });
+        }
+
+        /// <summary>What a finger can touch: an active object whose collider, if it has one, is on.</summary>
+        static bool Touchable(GameObject go)
+        {
+            Collider collider = go.GetComponent<Collider>();
+            return go.activeInHierarchy && (collider == null || collider.enabled);
         }
 
         /// <summary>
         /// A finger on the object of that name under a shown page, held for the seconds given (a frame at least;
         /// frames run meanwhile): the messages NGUI's UICamera sends to it while it is active (OnPress, OnClick;
-        /// a button runs its onClick with UIButton.current set to it).
+        /// a button runs its onClick with UIButton.current set to it); an object whose collider is off is not touched.
         /// </summary>
         public static string Tap(string name, float seconds)
         {
             GameObject target = CObjectBehaviourSingleton<CUIManager>.Instance.ActiveUIPageDictionary.Values.Where(page => page != null)
-                .SelectMany(page => page.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).FirstOrDefault(go => go.name == name);
+                .SelectMany(page => page.GetComponentsInChildren<Transform>()).Select(t => t.gameObject).FirstOrDefault(go => go.name == name && Touchable(go));
             if (target == null)
             {
                 return "tap: " + name + " not reachable";

@@ -145,10 +145,15 @@ namespace Example
                 Page(typeof(CUIPage), PageId.STADIUM_VIEW_PAGE), Page(typeof(CUIPage), PageId.WEATHER_REPORT_PAGE), Page(typeof(CUIPage), PageId.VERSUS_SCREEN));
         }
 
-        /// <summary>The main menu; its prefab holds the daily objectives panel's three rows (name, gold, tick).</summary>
+        /// <summary>
+        /// The main menu; its prefab holds the daily objectives panel's three rows (name, gold, tick) and the free silver
+        /// button (its collider and button on one object, the tap running FreeGold).
+        /// </summary>
         static CUIPage MainMenuPage()
         {
             CMainMenuPage page = (CMainMenuPage)Page(typeof(CMainMenuPage));
+            page.FreeSilverBut = page.FreeSilverButton.gameObject.AddComponent<UIButton>();
+            page.FreeSilverBut.onClick.Add(new EventDelegate(page, "FreeGold"));
             for (int i = 0; i < CObjectiveAndAchievementSaveData.DAILY_OBJECTIVE_COUNT; i++)
             {
                 GameObject row = Child(page.m_DailyObjectivePanel, "Objective" + i);
@@ -202,12 +207,15 @@ namespace Example
 
         /// <summary>
         /// The sale popup; its grid item prefab is an offer with the views SaleItem shows: a card, a card pack
-        /// (five pack sprites), and the gold and silver packs (sprite, title and count; four silver box sprites).
+        /// (five pack sprites), and the gold and silver packs (sprite, title and count; four silver box sprites). The offer
+        /// is its buy button: its collider and a button whose tap runs BuyDiscountItem.
         /// </summary>
         static CUIPage SalePage()
         {
             CUIPage page = Page(typeof(CSalePopupUI), PageId.SALES_POPUP);
-            SaleItem item = GridItem(page, typeof(SaleItem), typeof(UISprite)).GetComponent<SaleItem>();
+            SaleItem item = GridItem(page, typeof(SaleItem), typeof(UISprite), typeof(BoxCollider), typeof(UIButton)).GetComponent<SaleItem>();
+            item.BuyButton = item.GetComponent<BoxCollider>();
+            item.GetComponent<UIButton>().onClick.Add(new EventDelegate(item, "BuyDiscountItem"));
             Child(item.Card, "Card", typeof(BoxCollider), typeof(CCardData)).GetComponent<CCardData>().m_CardTypeSprite = Sprites(5);
             foreach (GameObject pack in new[] { item.GoldPack, item.SilverPack })
             {

@@ -201,12 +201,13 @@ public class MenuJobTests
             phone.StartNewPlayer("key Escape", CreateAccount, "frames 60");
             OnServer(phone, "MasterTableData", "{\"fid\":\"salePopup-101\",\"ver\":\"2\",\"IsSaleOn\":true,\"StartTime\":\"2026-01-01 00:00:00\","
                 + "\"EndTime\":\"2099-12-31 23:59:59\",\"ShowPopupAtMainMenu\":true,\"ShowOnlyFirstItemAsImage\":false,\"NumberOfSaleItems\":3,\"Offers\":["
-                + "{\"CardId\":102,\"NumberOfInventorySlots\":0,\"DiscountPrice\":100,\"OneTimePurchase\":false},"
-                + "{\"ItemId\":\"10010\",\"CardId\":0,\"NumberOfInventorySlots\":0,\"DiscountPrice\":0,\"OneTimePurchase\":false}],\"Modes\":[]}");
-            string output = phone.Run("pages", "labels", "click SaleItem.BuyDiscountItem", "frames 20", "labels", "click CSalePopupUI.OnCloseButtonClicked", "pages");
+                + "{\"ItemId\":\"10010\",\"CardId\":0,\"NumberOfInventorySlots\":0,\"DiscountPrice\":0,\"OneTimePurchase\":false},"
+                + "{\"CardId\":102,\"NumberOfInventorySlots\":0,\"DiscountPrice\":100,\"OneTimePurchase\":false}],\"Modes\":[]}");
+            string output = phone.Run("pages", "labels", "tap 1", "frames 20", "labels", "click CSalePopupUI.OnCloseButtonClicked", "pages");
 
             Assert.Equal(new[] { "MAIN_MENU_PAGE", "SALES_POPUP" }, ExampleRun.Pages(output, 0));
-            Assert.Matches("labels SALES_POPUP: .*TimerText= \\d+ DAYS .*m_PlayerNameLabel=IND 2 .*PriceWIcon=100 .*TitleLabel=Bag of Gold", output);
+            Assert.Matches("labels SALES_POPUP: .*TimerText= \\d+ DAYS .*TitleLabel=Bag of Gold .*m_PlayerNameLabel=IND 2 .*PriceWIcon=100", output);
+            // The second offer, the card, is bought with silver.
             int[] silver = Regex.Matches(output, "m_SilverLabel=(\\d+)").Select(m => int.Parse(m.Groups[1].Value)).ToArray();
             Assert.Equal(silver[0] - 100, silver[1]);
             Assert.Contains("Card 102 added to the inventory", output);

@@ -265,20 +265,23 @@ public class StoreJobTests
     }
 
     [Fact]
-    public void FreeSilverVideoPaysAndASecondTapInTheCoolDownIsRefused()
+    public void FreeSilverVideoPaysAndItsButtonIsOffInTheCoolDownAfterARestart()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            string output = phone.StartNewPlayer("click CMainMenuPage.FreeGold", "frames 2", "click CMainMenuPage.FreeGold", "frames 2", "pages");
+            string output = phone.StartNewPlayer("click CMainMenuPage.FreeGold", "frames 2");
+            string restart = phone.Run("labels", "click CMainMenuPage.FreeGold", "frames 2");
 
             Assert.Contains("AdmofiUnityPlugin.instance.showInterstitalAd(YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID)", output);
             Assert.Equal(1, Count(output, "[DMO] in_app_currency currency=silver amount=+50 action=sell itemType=durable source=incent ad balance=50 "));
             Assert.Contains("CTopBarScript : gold 0, silver 50", output);
-            string secondTap = output.Substring(output.LastIndexOf("video_button_click"));
-            Assert.Contains("Popup Popup1 (Error, Other): NO ADS - Ads not available", secondTap);
-            Assert.DoesNotContain("showInterstitalAd(", secondTap);
             long coolDownEnd = long.Parse(Regex.Match(File.ReadAllText(Path.Combine(phone.DataFolder, "PlayerPrefs.json")), "\"rmsVideoTime\": \"(\\d+)\"").Groups[1].Value);
             Assert.True(coolDownEnd > System.DateTimeOffset.UtcNow.ToUnixTimeSeconds());
+            // Back within the cool-down, the button is off and shows the time left: the tap doesn't reach it, nothing is paid.
+            Assert.Matches("FreeSilverTimer=\\d+:\\d+", restart);
+            Assert.Contains("click: CMainMenuPage.FreeGold not reachable", restart);
+            Assert.DoesNotContain("video_button_click", restart);
+            Assert.DoesNotContain("in_app_currency", restart);
         }
     }
 
