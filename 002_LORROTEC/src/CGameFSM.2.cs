@@ -402,24 +402,28 @@ public partial class CGameFSM : CFSM
         {
             if (UserOnlyBatsFavTeamsId == 10 && OnlyBattingOpponentTeamLevel == 12 && m_onlybattingmatchwin)
             {
-                // Only these two win conditions show the cup ceremony. Both PlayerPrefs keys are
-                // reset to 0, while the in-memory fields keep their current values.
+                // Only these two win conditions show the cup ceremony. The favourite's PlayerPrefs key
+                // is reset to 0, while its in-memory field keeps its value; the level goes back to 0.
                 ShowCelebrationCutscene();
                 PlayerPrefs.SetInt("UserOnlyBatsFavTeamsId", 0);
 				//ENG-65925: ODI modes never unlocking animations for remaining teams
-                PlayerPrefs.SetInt("OnlyBattingLevel", 0);
+                SaveOnlyBattingLevel(0);
             }
 			//ENG-55611: Can't get Pakistan Unlocked even after achieving revised target which was 330
             else if (OnlyBattingOpponentTeamLevel == 13 && m_onlybattingmatchwin)
             {
                 ShowCelebrationCutscene();
                 PlayerPrefs.SetInt("UserOnlyBatsFavTeamsId", 0);
-                PlayerPrefs.SetInt("OnlyBattingLevel", 0);
+                SaveOnlyBattingLevel(0);
             }
             else
             {
                 // Without a ceremony the match ends directly, and the win flag is cleared so the
-                // next match starts without it.
+                // next match starts without it. A stage won past the player's level opens the next.
+                if (m_onlybattingmatchwin && OnlyBattingOpponentTeamLevel > PlayerPrefs.GetInt("OnlyBattingLevel"))
+                {
+                    SaveOnlyBattingLevel(OnlyBattingOpponentTeamLevel);
+                }
                 RemoveSkipPage();
                 ModuleHandler.DestroyAllAvatar();
                 AfterMatchOver();
@@ -434,6 +438,19 @@ public partial class CGameFSM : CFSM
         }
     }
     
+    /// <summary>
+    /// Keeps the player's Batting Star level (the stages won: stage a_Level + 1 is the furthest open) on
+    /// the phone and in his game document, which the profile's save sends to the server.
+    /// </summary>
+    private void SaveOnlyBattingLevel(int a_Level)
+    {
+        DebugUtils.Log("CGameFSM : OnlyBattingLevel " + a_Level, (int)DebugLev.DEBUG, DebugCategory.ALL);
+        m_OnlyBattingLevel = a_Level;
+        PlayerPrefs.SetInt("OnlyBattingLevel", a_Level);
+        Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserOnlyBattingLevel, false);
+        CUserProfileRC.Instance.SaveAllData(true);
+    }
+
     public void OnScoreCardShow()
     { }
 

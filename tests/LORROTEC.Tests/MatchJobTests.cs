@@ -251,32 +251,49 @@ public class MatchJobTests
     }
 
     [Fact]
-    public void C4_BoughtBattingStarListsItsStagesAndAStageIsChasedToItsResult()
+    public void C4_BoughtBattingStarOpensAStageWhenTheOneBeforeIsWonAndKeepsItOnTheServer()
     {
+        string open = "m_StagesLabel=1 AUSTRALIA 10 in 1 overs\n2 ENGLAND 12 in 1 overs\n3 PAKISTAN 14 in 1 overs, locked\n";
         using (ExampleRun phone = Buyer("OnlyBatting_Info"))
-        using (Player player = new Player(phone))
         {
-            string map = player.Do(StarterPack.Concat(new[]
+            // He swipes at every ball, timed to the bowler: how a chase is won.
+            using (Player player = new Player(phone) { Aggressive = true })
             {
-                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100",
-                "click CMainMenuPage.OnOnlyBattingMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2", "labels",
-                "click COnlyBattingTournamentMapPage.OnPlayClicked 1", "frames 2", "click CTossPage.OnBattingSelected", "frames 40",
-            }).ToArray());
-            string chase = player.PlayUntil(() => player.Entered.Last() == "ONLY_BATTING_TOURNAMENT_MAP_STATE");
-            Match score = Regex.Matches(chase, @"CMatchScoreManager :: (\d+)/(\d+) after (\d\.\d)").Last();
+                string map = player.Do(StarterPack.Concat(new[]
+                {
+                    "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100",
+                    "click CMainMenuPage.OnOnlyBattingMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2", "labels",
+                    "click COnlyBattingTournamentMapPage.OnPlayClicked 3", "frames 2",
+                }).ToArray());
+                string play = player.Do("click COnlyBattingTournamentMapPage.OnPlayClicked 1", "frames 2", "click CTossPage.OnBattingSelected", "frames 40");
+                string chase = player.PlayUntil(() => player.Entered.Last() == "ONLY_BATTING_TOURNAMENT_MAP_STATE");
+                Match score = Regex.Matches(chase, @"CMatchScoreManager :: (\d+)/(\d+) after (\d\.\d)").Last();
+                string after = player.Do("labels");
 
-            // The favourite team (India) first; the map lists a stage a country, India left out, to the final.
-            Assert.Contains("CGameFSM : FAV_TEAM_SELECTION_STATE -> ONLY_BATTING_TOURNAMENT_MAP_STATE", map);
-            Assert.Contains("m_StagesLabel=1 AUSTRALIA 10 in 1 overs\n2 ENGLAND 12 in 1 overs\n", map);
-            Assert.Contains("\n13 UAE 80 in 5 overs\n", map);
-            // The first stage's play: the toss, then India bats against Australia's bowlers to chase 10 in an over.
-            Assert.Contains("CGameFSM : ONLY_BATTING_TOURNAMENT_MAP_STATE -> TOSS_STATE", map);
-            Assert.Contains("ChangeToNewBowler() Australia Player", map);
-            Assert.True(score.Groups[3].Value == "1.0" || int.Parse(score.Groups[1].Value) >= 10, score.Value);
-            // Its result: won when the target is reached; short of the final no ceremony, back to the map.
-            Assert.Contains("SetMatchResult() " + (int.Parse(score.Groups[1].Value) >= 10 ? "WIN" : "LOSE"), chase);
-            Assert.DoesNotContain("CupceremonyState", chase);
-            Assert.Contains("ONLY_BATTING_TOURNAMENT_MAP_PAGE", player.Pages);
+                // The favourite team (India) first; the map lists a stage a country, India left out, to the final; only the
+                // first is open, and the third's play is refused.
+                Assert.Contains("CGameFSM : FAV_TEAM_SELECTION_STATE -> ONLY_BATTING_TOURNAMENT_MAP_STATE", map);
+                Assert.Contains("m_StagesLabel=1 AUSTRALIA 10 in 1 overs\n2 ENGLAND 12 in 1 overs, locked\n", map);
+                Assert.Contains("\n13 UAE 80 in 5 overs, locked\n", map);
+                Assert.Contains("stage 3 is locked", map);
+                Assert.DoesNotContain("TOSS_STATE", map);
+                // The first stage's play: the toss, then India bats against Australia's bowlers and reaches 10 in the over.
+                Assert.Contains("CGameFSM : ONLY_BATTING_TOURNAMENT_MAP_STATE -> TOSS_STATE", play);
+                Assert.Contains("ChangeToNewBowler() Australia Player", play);
+                Assert.True(int.Parse(score.Groups[1].Value) >= 10, score.Value);
+                // Won: short of the final no ceremony, back to the map, where the second stage is open.
+                Assert.Contains("SetMatchResult() WIN", chase);
+                Assert.DoesNotContain("CupceremonyState", chase);
+                Assert.Contains("ONLY_BATTING_TOURNAMENT_MAP_PAGE", player.Pages);
+                Assert.Contains(open, after);
+            }
+
+            // Back on the same phone, the server's level keeps the second stage open, and it is played.
+            string again = phone.Run("click CMainMenuPage.OnOnlyBattingMatch", "frames 2", "labels", "click COnlyBattingTournamentMapPage.OnPlayClicked 2", "frames 2");
+
+            Assert.Contains("\"OnlyBattingLevel_Info\": \"1\"", File.ReadAllText(Path.Combine(phone.DataFolder, "App42", "MAIN", "UserProfileProCricket.json")));
+            Assert.Contains(open, again);
+            Assert.Contains("CGameFSM : ONLY_BATTING_TOURNAMENT_MAP_STATE -> TOSS_STATE", again);
         }
     }
 
