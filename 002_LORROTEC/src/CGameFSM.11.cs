@@ -197,6 +197,8 @@ public partial class CGameFSM : CFSM
 	public int OnlyBattingTargetScore;
 	public int OnlyBattingOpponentTeamLevel;
 	public bool m_onlybattingmatchwin;
+	// The mode of a button straight into a match that waits for the favourite team's pick (None: no button waits).
+	private EGameMode m_StraightInMatchMode = EGameMode.None;
 	public bool isBowlerbowlling;
 	public List<CInventoryItem> m_CurrentSquadList;
 

@@ -195,12 +195,12 @@ public partial class CGameFSM : CFSM
     
     public void MultiplayerQuickMatchButtonPressed()
     {
-        TransitionTo(CGameState.StateEvents.GAMEPLAY_STATE);
+        GoStraightIntoMatch();
     }
 
     public void MultiplayerFriendButtonPressed()
     {
-        TransitionTo(CGameState.StateEvents.GAMEPLAY_STATE);
+        GoStraightIntoMatch();
     }
     //WeatherReport
 
@@ -622,17 +622,41 @@ public partial class CGameFSM : CFSM
     public void QuickMatchMainMenuPageBowlOutButtonPressed()
     {
         PlayScreenTransitionSound();
-        TransitionTo(CGameState.StateEvents.GAMEPLAY_STATE);
+        GoStraightIntoMatch();
     }
 
     public void QuickMatchQuickPlayButtonClicked()
     {
-        TransitionTo(CGameState.StateEvents.GAMEPLAY_STATE);
+        GoStraightIntoMatch();
     }
 
     public void QuickMatchSuperOverButtonPressed()
     {
         PlayScreenTransitionSound();
+        GoStraightIntoMatch();
+    }
+
+    /// <summary>
+    /// A menu button straight into a match (quick play, super over, bowl-out, the multiplayer matches).
+    /// With no favourite team stored, the player picks it first, as for the ODI (in quick match mode,
+    /// so that HomeTeamSelected keeps it as the home favourite), and goes on to this match after the
+    /// pick. With no match set up in the run, the player's side is his favourite team and the
+    /// opposition another team, picked as SetGameToStartOfFTUE picks it.
+    /// </summary>
+    private void GoStraightIntoMatch()
+    {
+        if (UserHomeFavTeamsId == -1)
+        {
+            m_StraightInMatchMode = CurrentGameMode;
+            CurrentGameMode = EGameMode.QuickMatch;
+            TransitionTo(CGameState.StateEvents.FAV_TEAM_SELECTION_STATE);
+            return;
+        }
+        if (UserTeamID == 0)
+        {
+            UserTeamID = UserHomeFavTeamsId;
+            OppositionTeamID = TeamData.m_lstOfTeams.FindAll(team => !(team.m_iID == UserTeamID))[Random.Range(0, TeamData.m_lstOfTeams.Count - 2)].m_iID;
+        }
         TransitionTo(CGameState.StateEvents.GAMEPLAY_STATE);
     }
 
@@ -655,6 +679,14 @@ public partial class CGameFSM : CFSM
             COpponetSelectionAndLocationPage.Instance.UpdateDataForUnlock();
 
             PlayerPrefs.SetInt("UserHomeFavTeamsId", a_TeamID);
+            if (m_StraightInMatchMode != EGameMode.None)
+            {
+                // The favourite was asked for by a button straight into a match: on to that match.
+                CurrentGameMode = m_StraightInMatchMode;
+                m_StraightInMatchMode = EGameMode.None;
+                GoStraightIntoMatch();
+                return;
+            }
             TransitionTo(CGameState.StateEvents.TEAMSELECTION_STATE);
         }
         else
@@ -675,6 +707,7 @@ public partial class CGameFSM : CFSM
 
     public void OnHomeTeamSelectBackClick()
     {
+        m_StraightInMatchMode = EGameMode.None;
         TransitionTo(CGameState.StateEvents.QUICKMATCH_MAIN_MENU_STATE);
     }
 

@@ -2,8 +2,8 @@
 /// A match being played (GAMEPLAY_STATE; NETS_GAMEPLEY_STATE for the nets). Entering it starts the
 /// innings in the in-game machine at its entry (the batting entry); a caller that wants another
 /// in-game state, such as the score card, sets it after the move. A button of a menu screen that goes
-/// straight into play (quick play, super over, bowl-out, the multiplayer matches) comes with no match
-/// set up: the sides CGameFSM keeps (UserTeamID, OppositionTeamID) are set up and the match intro comes
+/// straight into play (quick play, super over, bowl-out, the multiplayer matches; CGameFSM.GoStraightIntoMatch)
+/// comes with no match set up: the sides CGameFSM keeps (UserTeamID, OppositionTeamID) are set up and the match intro comes
 /// first (the stadium view and the weather report, or the versus screen for a multiplayer match), which
 /// leads to the toss. Leaving it, the user is no longer in the game.
 /// </summary>
@@ -23,7 +23,7 @@ public class CMatchPlayState : CGameState
 		if (CGameFSM.PreviousState is CPageState)
 		{
 			m_GameFSM.MatchScoreManager.InitialiseTeams();
-			m_GameFSM.InGameChangeStateTo(CGameFSM.PreviousState.m_stateEvent == StateEvents.MULTI_PLAYER_MAIN_MENU_STATE
+			m_GameFSM.InGameChangeStateTo(m_GameFSM.CurrentGameMode == CGameFSM.EGameMode.Multiplayer
 				? CInGameState.StateEvents.VersusScreenState : CInGameState.StateEvents.StadiumViewState);
 			return;
 		}

@@ -281,44 +281,70 @@ public class MatchJobTests
     }
 
     [Fact]
-    public void C2_D1_K1_ButtonsStraightIntoAMatchGoThroughTheMatchIntroToTheTossBetweenTheSidesKept()
+    public void C2_D1_K1_ANewPlayersButtonsStraightIntoAMatchAskForHisFavouriteTeamThenPlayItThroughTheIntroAndQuitToTheMenu()
     {
-        string[] quitToTheMenu = { "click CInGameScoreHudPage.OnPauseButtonClicked", "click CPauseMenuPage.OnQuitButtonClicked",
-            "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60" };
-        using (ExampleRun phone = new ExampleRun())
+        string[] buttons = { "CQuickMatchMainMenuPage.OnQuickPlayButtonClicked", "CQuickMatchMainMenuPage.OnSuperOverButtonClicked",
+            "CQuickMatchMainMenuPage.OnBowlOutButtonClicked", "CMultiplayerMainMenuPage.FriendMatchButtonPressed", "CMultiplayerMainMenuPage.QuickMatchButtonPressed" };
+        using (Player player = new Player())
         {
-            // A quick match (India against Australia) is set up and left; then the quick match menu's daily objective
-            // shortcut, its quick play, and the multiplayer menu's quick match.
-            string output = phone.Run(ToTheToss.Concat(new[] { "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2",
-                "click cBattingFtue.onClickButtonSkip_Back", "frames 2" }).Concat(quitToTheMenu).Concat(new[]
+            // A new player goes back from the favourite team page to the quick match menu and taps each button there straight
+            // into a match, then the multiplayer menu's (after the quick match menu's daily objective shortcut); each sends him
+            // to pick his favourite team first. He goes back from it but for the last, where he picks England.
+            player.Do(StarterPack.Concat(new[] { "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2" }).ToArray());
+            List<string[]> asked = new List<string[]>();
+            string picked = string.Empty;
+            foreach (string button in buttons)
             {
-                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2",
-                "click CQuickMatchMainMenuPage.OnDailyObjectiveButtonClicked", "frames 2", "click CGameFSM.DailyObjectiveBackKeyPressed", "frames 2",
-                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2",
-                "click CQuickMatchMainMenuPage.OnQuickPlayButtonClicked", "frames 2", "pages", "click CGameFSM.StadiumViewClickSkipCallback", "frames 2", "pages",
-                "click CGameFSM.WeatherReportNextButtonClicked", "frames 2", "pages", "click CTossPage.OnBattingSelected", "frames 40",
-                "click CGameFSM.OnSkipButtonClick", "frames 2",
-            }).Concat(quitToTheMenu).Concat(new[]
+                if (button.StartsWith("CMultiplayer"))
+                {
+                    player.Do(button == buttons[3] ? new[] { "click CQuickMatchMainMenuPage.OnDailyObjectiveButtonClicked", "frames 2", "click CGameFSM.DailyObjectiveBackKeyPressed", "frames 2" }
+                        : new[] { "click CQuickMatchMainMenuPage.BackButtonPressed", "frames 2" });
+                    player.Do("click CMainMenuPage.OnMultiplayerClick", "frames 2");
+                }
+                player.Do("click " + button, "frames 2");
+                asked.Add(player.Pages);
+                picked = player.Do(button == buttons[4] ? "click CWhatsYourFavTeamPage.OnTeamSelected 3" : "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2");
+            }
+            // Then each button, from the last, plays a match through its intro to the toss and the first ball, and pause, quit,
+            // quit to menu leave it for the menu.
+            List<string> matches = new List<string>();
+            List<string[]> menus = new List<string[]>();
+            foreach (string button in Enumerable.Reverse(buttons))
             {
-                "click CMainMenuPage.OnMultiplayerClick", "frames 2", "click CMultiplayerMainMenuPage.QuickMatchButtonPressed", "frames 2", "pages",
-                "click CGameFSM.OnContinueVersusScreen", "frames 2", "pages",
-            }).ToArray());
-            string[] quickPlay = output.Split("clicked CQuickMatchMainMenuPage.OnDailyObjectiveButtonClicked");
+                bool multiplayer = button.StartsWith("CMultiplayer");
+                string match = matches.Count == 0 ? picked : player.Do((multiplayer ? new[] { "click CMainMenuPage.OnMultiplayerClick", "frames 2" }
+                    : new[] { "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnBackButtonClicked", "frames 2" })
+                    .Concat(new[] { "click " + button, "frames 2" }).ToArray());
+                matches.Add(match + player.Do((multiplayer ? new[] { "click CGameFSM.OnContinueVersusScreen", "frames 2" }
+                    : new[] { "click CGameFSM.StadiumViewClickSkipCallback", "frames 2", "click CGameFSM.WeatherReportNextButtonClicked", "frames 2" })
+                    .Concat(new[] { "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2" })
+                    .Concat(matches.Count == 0 ? new[] { "click cBattingFtue.onClickButtonSkip_Back" } : new string[0])
+                    .Concat(new[] { "frames 100", "click CInGameScoreHudPage.OnPauseButtonClicked", "click CPauseMenuPage.OnQuitButtonClicked",
+                        "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60" }).ToArray()));
+                menus.Add(player.Pages);
+            }
+            string opposition = Regex.Match(matches[0], @"ChangeToNewBowler\(\) (.+?) Player").Groups[1].Value;
 
+            // C2, K1: each button asks for the favourite team first; the pick is kept as the quick match's favourite.
+            Assert.All(asked, pages => Assert.Contains("WHATS_YOUR_FAV_TEAM_PAGE", pages));
+            Assert.Contains("\"UserHomeFavTeamsId\": 3,", player.PlayerPrefs);
             // C2: the daily objective shortcut.
-            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> DAILY_OBJECTIVE_STATE", output);
-            // C2, D1: quick play goes into play with the intro: the stadium view, its skip to the weather report, its next
-            // to the toss; the match is played between the sides of the last one set up (Australia bowls).
-            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> GAMEPLAY_STATE", quickPlay[1]);
-            Assert.Equal(new[] { "STADIUM_VIEW_PAGE" }, ExampleRun.Pages(output, 0));
-            Assert.Equal(new[] { "WEATHER_REPORT_PAGE" }, ExampleRun.Pages(output, 1));
-            Assert.Equal(new[] { "TossSelectionPage" }, ExampleRun.Pages(output, 2));
-            Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", quickPlay[1]);
-            Assert.Contains("ChangeToNewBowler() Australia Player", quickPlay[1]);
-            // K1: the multiplayer quick match goes into play with the versus screen, which leads to the toss.
-            Assert.Contains("CGameFSM : MULTI_PLAYER_MAIN_MENU_STATE -> GAMEPLAY_STATE", output);
-            Assert.Equal(new[] { "VERSUS_SCREEN" }, ExampleRun.Pages(output, 3));
-            Assert.Equal(new[] { "TossSelectionPage" }, ExampleRun.Pages(output, 4));
+            Assert.Contains("CGameFSM : QUICKMATCH_MAIN_MENU_STATE -> DAILY_OBJECTIVE_STATE", player.Printed.ToString());
+            // D1, K1: each match goes through its intro (the versus screen for the multiplayer matches, the stadium view and the
+            // weather report for the others) to the toss; his side, England, bats against one other team, kept from match to
+            // match; the first ball is bowled, and the player is back on the main menu.
+            Assert.NotEqual(string.Empty, opposition);
+            Assert.NotEqual("England", opposition);
+            for (int i = 0; i < matches.Count; i++)
+            {
+                Assert.Matches(i < 2 ? @"added VERSUS_SCREEN[\s\S]*GAMEPLAY_STATE -> TOSS_STATE"
+                    : @"added STADIUM_VIEW_PAGE[\s\S]*added WEATHER_REPORT_PAGE[\s\S]*GAMEPLAY_STATE -> TOSS_STATE", matches[i]);
+                Assert.Contains("loaded for England Player", matches[i]);
+                Assert.Contains("ChangeToNewBowler() " + opposition + " Player", matches[i]);
+                Assert.Contains("ReleaseBall()", matches[i]);
+                Assert.Contains("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE", matches[i]);
+                Assert.Contains("MAIN_MENU_PAGE", menus[i]);
+            }
         }
     }
 
