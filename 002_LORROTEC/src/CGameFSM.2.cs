@@ -495,6 +495,7 @@ public partial class CGameFSM : CFSM
         OnQuitToMenuButtonClicked();
         PauseGame = false;
         Time.timeScale = 1f;
+        ModuleHandler.DestroyAllAvatar();
         ModuleHandler.CleanUpAfterMatch();
         MBSingleton<CSceneLoadingHandler>.Instance.SwitchLevel(CGameSettings.EGameScenes.GameSceneUI, CGameSettings.EGameScenes.EmptyScene);
     }
@@ -867,6 +868,11 @@ public partial class CGameFSM : CFSM
         if (CurrentGameMode != EGameMode.Nets)
         {
             ModuleHandler.GetBallValuesInSimulationForFieldingAIWhenWKMissTheBall();
+        }
+        else
+        {
+            // In the nets no fielder goes after the ball the keeper missed: its delivery is over.
+            ModuleHandler.SetGameReadyForReset(false);
         }
     }
     private void SetBallSpeedDisplay()

@@ -319,7 +319,9 @@ public class CGameModuleHandler : CObjectBehaviour
 		CGameFSM.Instance.DeleteBowlingMarker();
 		CGameFSM.Instance.UnLoadRunningControlPage();
 
-		if (MatchScoreManager.IsInningsOver(_batsmen.BattingTeamSize))
+		// The nets have no innings and no overs to end: one batsman faces one bowler ball after ball.
+		bool _bNets = CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.Nets;
+		if (!_bNets && MatchScoreManager.IsInningsOver(_batsmen.BattingTeamSize))
 		{
 			bool _bMatchOver = CGameSettings.ECurrentInning == CGameSettings.EMatchInnings.SecondInning
 				|| CGameFSM.Instance.CurrentGameMode == CGameFSM.EGameMode.OnlyBatting;
@@ -332,7 +334,7 @@ public class CGameModuleHandler : CObjectBehaviour
 			return;
 		}
 
-		bool _bOverComplete = !_bWide && MatchScoreManager.IsOverComplete;
+		bool _bOverComplete = !_bNets && !_bWide && MatchScoreManager.IsOverComplete;
 		if (_bOverComplete)
 		{
 			CAdsManager.m_Instance.LoadOverCompleteInterstatial();

@@ -195,8 +195,15 @@ public class MatchJobTests
         }
     }
 
+    /// <summary>From the quick match menu, the nets: a left-handed batsman in bronze against a left-arm off spinner in gold.</summary>
+    static readonly string[] ToTheNets =
+    {
+        "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "click CPracticeNetSelectionPage.OnBatsmanSelected Left Bronze",
+        "click CPracticeNetSelectionPage.OnBowlerSelected Left Gold OffSpin", "click CPracticeNetSelectionPage.OnNextButtonClicked", "frames 40",
+    };
+
     [Fact]
-    public void J1_R10_NetsAreSetUpAndAHitBallIsFollowedByTheNextBall()
+    public void J1_R10_NetsGoOnBallAfterBallUntilThePlayerLeavesThemAndASecondSessionIsSetUpAlike()
     {
         // The player meets the spinner's slower ball later than a match's.
         using (Player player = new Player { TapAfterFrames = 83 })
@@ -205,24 +212,47 @@ public class MatchJobTests
             {
                 "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2",
                 "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "click CPracticeNetSelectionPage.BackButtonPressed", "frames 2",
-                "click CQuickMatchMainMenuPage.OnNetsButtonClicked", "frames 2", "click CPracticeNetSelectionPage.OnBatsmanSelected Left Bronze",
-                "click CPracticeNetSelectionPage.OnBowlerSelected Left Gold LegSpin", "click CPracticeNetSelectionPage.OnNextButtonClicked", "frames 40",
-            }).ToArray());
-            string nets = player.PlayUntil(() => Regex.IsMatch(player.Printed.ToString(), @"hit towards[\s\S]*ReleaseBall\(\)"));
+            }).Concat(ToTheNets).ToArray());
+            // The deliveries since a_From: what was printed from each ball's release on (the last one is still under way).
+            Func<int, string[]> deliveries = a_From => player.Printed.ToString().Substring(a_From).Split("ReleaseBall()").Skip(1).ToArray();
+            // The player swipes at every other ball and leaves the rest; the keeper misses some of those he leaves
+            // (a ball wide of his reach, by the bowler's dice): he plays past twelve balls, and on until the keeper has missed one.
+            Func<string, bool> missed = d => d.Contains("OnWicketKeeperMissTheBall") && !d.Contains("the keeper takes the ball");
+            string nets = player.PlayUntil(() =>
+            {
+                string[] d = deliveries(0);
+                return d.Length > 13 && d.SkipLast(1).Any(missed);
+            }, 2000);
+            string[] balls = deliveries(0).SkipLast(1).ToArray();
             string left = player.Do("click CInGameScoreHudPage.OnPauseButtonClicked", "frames 2", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60");
+            string[] menu = player.Pages;
+            // The next nets session in the same run.
+            int second = player.Printed.Length;
+            string again = player.Do(new[] { "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnBackButtonClicked", "frames 2" }
+                .Concat(ToTheNets).ToArray());
+            again += player.PlayUntil(() => deliveries(second).Length > 1, 300);
 
             Assert.Contains("CGameFSM : PRACTICE_NETS_SETTINGS_PAGE_STATE -> QUICKMATCH_MAIN_MENU_STATE", setUp);
             Assert.Contains("CGameFSM : NETS_MAIN_MENU_STATE -> NETS_GAMEPLEY_STATE", setUp);
-            // J1: the batsman bats left-handed in bronze against the left-arm leg spinner in gold that the player chose.
+            // J1: the batsman bats left-handed in bronze against the left-arm off spinner in gold that the player chose.
             Assert.Contains("SetupAvatarForNets() India Player 1 bats Left-handed", setUp);
-            Assert.Contains("ChangeToNewBowler() India Player 3 (LegSpin_LH)", setUp);
+            Assert.Contains("ChangeToNewBowler() India Player 4 (OffSpin_LH)", setUp);
             // R10: each is built from the parts his looks choose: two players of different looks show different parts.
             Assert.Contains("CAvatarController :: India Player 1 in _Bronze, Head1 Hair1 Beard1 Logo1\n", setUp);
-            Assert.Contains("CAvatarController :: India Player 3 in _Gold, Head3 Beard1 Logo1\n", setUp);
-            // J1: a hit ball's delivery ends where it lands and the next ball comes; then the player leaves the nets.
+            Assert.Contains("CAvatarController :: India Player 4 in _Gold, Hair1 Logo1\n", setUp);
+            // J1: every delivery, hit, left or missed by the keeper, ends and the next ball comes: a hit ball's where it lands.
+            Assert.All(balls, d => Assert.Contains("TransitionTo() BeforeResetForNextBall", d));
             Assert.Matches(@"hit towards[^\n]*\n(?:(?!ReleaseBall)[\s\S])*TransitionTo\(\) BeforeResetForNextBall[\s\S]*ReleaseBall\(\)", nets);
+            // The nets have no innings to end: no score card, no second innings, ball after ball until the player leaves.
+            Assert.DoesNotContain("ScoreState", nets);
+            Assert.DoesNotContain("INNING_ENTRY_STATE", nets);
             Assert.Contains("CGameFSM : NETS_GAMEPLEY_STATE -> MAINMENU_STATE", left);
-            Assert.Contains("MAIN_MENU_PAGE", player.Pages);
+            Assert.Contains("MAIN_MENU_PAGE", menu);
+            // J1: the second session is set up as the first one: the avatars for the nets, the batsman and the bowler; its balls come one after another.
+            Assert.Contains("SetupAllAvatar() avatars built for nets", again);
+            Assert.Contains("SetupAvatarForNets() India Player 1 bats Left-handed", again);
+            Assert.Contains("ChangeToNewBowler() India Player 4 (OffSpin_LH)", again);
+            Assert.Contains("TransitionTo() BeforeResetForNextBall", deliveries(second)[0]);
         }
     }
 
