@@ -287,7 +287,8 @@ public partial class CGameFSM : CFSM
     public IEnumerator AllDataRetrive()
     {
         DebugUtils.Log("################# All data retrive : ", 4, DebugCategory.USER5);
-		if (CDebugSettings.Instance.m_bLoadOnlyFromLocal && LocalUserLoggedInOrNot())
+		// Offline, a player logged in on this phone has no server to load from: his data is what the phone keeps.
+		if ((CDebugSettings.Instance.m_bLoadOnlyFromLocal || !Singleton<NetworkManager>.Instance.IsOnline) && LocalUserLoggedInOrNot())
 		{
             if (!Singleton<NetworkManager>.Instance.IsOnline || ignorecalls == true)
             {

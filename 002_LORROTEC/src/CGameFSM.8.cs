@@ -915,6 +915,8 @@ public partial class CGameFSM : CFSM
         {
             Singleton<StorageManager>.Instance.UpdateGameCollection(LoadUpdateNetworkCall.UpdateUserWorldCUPDataRC,false);
         }
+        // Online, the game document goes to the server, whose answer (NCBSyncUserData) brings the player to the main menu.
+        CUserProfileRC.Instance.SaveAllData(true);
     }
         
     /// <summary>

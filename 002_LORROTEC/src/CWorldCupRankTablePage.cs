@@ -23,7 +23,8 @@ public class CWorldCupRankTablePage : CUIPage
 	}
 
 	/// <summary>
-	/// The teams are the player's and those his matches of the group or trophy are against.
+	/// The teams are the player's and those his matches of the group or trophy are against; a player whose cup
+	/// was reset (team -1) has none.
 	/// </summary>
 	protected override void OnStart()
 	{
@@ -33,7 +34,7 @@ public class CWorldCupRankTablePage : CUIPage
 		List<CWorldTourTeam> t_Matches = (t_Cup ? GameFSM.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures[0]
 			: GameFSM.CurrentTourData.Tour.OnGoingSeason.OnGoingFixture).m_lstOfTeam;
 		IEnumerable<int> t_Teams = t_Matches.Where(aMatch => aMatch.m_team1ID == t_UserTeamID || aMatch.m_team2ID == t_UserTeamID)
-			.Select(aMatch => aMatch.m_team1ID == t_UserTeamID ? aMatch.m_team2ID : aMatch.m_team1ID).Prepend(t_UserTeamID).Distinct();
+			.Select(aMatch => aMatch.m_team1ID == t_UserTeamID ? aMatch.m_team2ID : aMatch.m_team1ID).Prepend(t_UserTeamID).Distinct().Where(aTeam => aTeam != -1);
 		m_RankTableLabel.text = string.Join("\n", t_Teams.Select(aTeam => GetRow(aTeam, t_Matches, t_Cup)).OrderByDescending(aRow => aRow.Value).Select(aRow => aRow.Key));
 	}
 

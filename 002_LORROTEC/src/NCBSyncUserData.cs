@@ -3,7 +3,8 @@ using com.shephertz.app42.paas.sdk.csharp;
 
 /// <summary>
 /// Runs after the game document (RC profile, objectives, tours, World Cup, purchases) was synced to the
-/// server: the server's doc id and save time are kept, and the device's copy takes the saved document.
+/// server: the server's doc id and save time are kept, and the device's copy takes the saved document; a World Cup
+/// reset (CGameFSM.ResetWorldCupUserData) that waited for the save ends on the main menu.
 /// </summary>
 class NCBSyncUserData : IGNetworkCallBack
 {
@@ -21,6 +22,12 @@ class NCBSyncUserData : IGNetworkCallBack
         CGameFSM.Instance.ServerUpdatedOnTimeGameData = jsonDocList[0].GetUpdatedAt();
         PlayerPrefs.SetString("UpdatedOnGameDataLocal_" + CGameFSM.Instance.LastLoggedInUser, jsonDocList[0].GetUpdatedAt());
         Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(string.Empty, StorageManager.m_GameSpecificUserDataCollection, StorageManager.m_userIdKey, CGameFSM.Instance.LastLoggedInUser, FirstJsonDoc(), false, false);
+        if (CGameFSM.Instance.m_isComingFromResetWorldCupData)
+        {
+            CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.NETWORK_CALLBACK_WAIT);
+            CGameFSM.Instance.ChangeStateToMainMenu();
+            CGameFSM.Instance.m_isComingFromResetWorldCupData = false;
+        }
 
         ResetStorageData();
     }

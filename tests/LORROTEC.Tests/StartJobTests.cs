@@ -197,11 +197,11 @@ public class StartJobTests
     }
 
     [Fact]
-    public void OfflineStartRenamesTheOldSaveFilesAndWarnsWhenTheUsersDataIsMissing()
+    public void OfflineStartRenamesTheOldSaveFilesKeepsTheAccountsSilverAndGoldAndWarnsWhenTheUsersDataIsMissing()
     {
         using (ExampleRun phone = new ExampleRun())
         {
-            phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
+            string online = phone.StartNewPlayer("click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginCreateAccountClicked", "frames 2",
                 "click CGameFSM.OnCreateAccountOkClicked Team team@example.org pw pw", "frames 100");
             File.Move(Path.Combine(phone.DataFolder, "UserData_Team"), Path.Combine(phone.DataFolder, "UserData"));
             File.Move(Path.Combine(phone.DataFolder, "UserProfileProCricket_Team"), Path.Combine(phone.DataFolder, "UserProfileProCricket"));
@@ -214,6 +214,8 @@ public class StartJobTests
             Assert.False(File.Exists(Path.Combine(phone.DataFolder, "UserData")));
             Assert.DoesNotContain("Internet Required", output);
             Assert.Contains("CGameFSM : NETWORK_LOADING -> MAINMENU_STATE", output);
+            // The account's silver and gold, kept on the phone as its cards are.
+            Assert.Contains(online.Split('\n').Last(l => l.StartsWith("CTopBarScript : gold ")), output);
             Assert.Contains("Popup Popup1 (Error, Other): Internet Connectivity Lost - You are not connected to Internet. Kindly Check your internet Connection", output);
             Assert.Contains("Popup Popup1 (Error, Other): Error - Internet Connection is not available", output);
             Assert.DoesNotContain("UserManager.LoginUsingShepHertz", output);

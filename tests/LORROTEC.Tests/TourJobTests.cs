@@ -277,7 +277,7 @@ public class TourJobTests
     }
 
     [Fact]
-    public void I2I3_ABuyersWorldCupTeamFixturesAndRankTableThenItsFinalWonWithItsRewardAndLost()
+    public void I2I3_ABuyersWorldCupTeamFixturesAndRankTableThenItsFinalWonWithItsRewardAndLostEachEndingOnTheMainMenu()
     {
         // A player who bought the World Cup elsewhere (his server document says so).
         using (ExampleRun phone = ReturningPlayer("WorldCup_UserInfo", "-1,0,0,0,0,True"))
@@ -288,10 +288,10 @@ public class TourJobTests
                 "click CMainMenuPage.OnWorldCupButtonClicked", "frames 2", "click CWorldCupTeamSelectPage.OnTeamSelected 4", "click CWorldCupTeamSelectPage.OnContinueClicked", "frames 2",
                 "click CWorldCupFixtureSelectPage.OnRankTableClicked", "frames 2", "labels", "click CWorldCupRankTablePage.OnBackButtonClicked", "frames 2",
                 "click CWorldCupFixtureSelectPage.OnCancelTournamentClicked", "frames 2", "click CGenericPopupPage.OnOkButtonClicked", "frames 2",
-                "click CWorldCupFixtureSelectPage.OnMainMenuClicked", "frames 2",
             }).ToArray());
 
-            // I2: the team is picked (Pakistan, 4) and its group's rank table listed; the cup cancelled, the player has no team.
+            // I2: the team is picked (Pakistan, 4) and its group's rank table listed; the cup cancelled, the player has no team
+            // and is back on the main menu.
             Assert.Equal(new[]
             {
                 "MAINMENU_STATE -> WORLD_CUP_TEAM_SELECT_STATE", "WORLD_CUP_TEAM_SELECT_STATE -> MAINMENU_STATE", "MAINMENU_STATE -> WORLD_CUP_TEAM_SELECT_STATE",
@@ -318,6 +318,14 @@ public class TourJobTests
                 Assert.Contains("m_TitleLabel=WON | m_MessageLabel=You Won The WorldCup", final);
                 Assert.Equal(gold + 300, Gold(phone));
                 Assert.EndsWith(",1,True", ServerKey(phone, "WorldCup_UserInfo"));
+
+                // Next starts a new cup, saved on the server; its answer brings him to the main menu. The rank table,
+                // tapped before the answer, has no team to list.
+                string next = player.Do("click CGenericPopupPage.OnOkButtonClicked", "click CWorldTourAndCupResultsPage.OnNextButtonClicked",
+                    "click CWorldTourAndCupResultsPage.OnRankTableButtonClicked", "frames 2");
+                Assert.DoesNotContain("NullReferenceException", next);
+                Assert.Contains("-> MAINMENU_STATE", next);
+                Assert.Equal("-1,0,0,0,1,True", ServerKey(phone, "WorldCup_UserInfo"));
             }
 
             // At the final again, he never meets the ball: the loss says so, and the cup starts again.
@@ -330,8 +338,10 @@ public class TourJobTests
                 Assert.Contains("SetMatchResult() LOSE", final);
                 Assert.DoesNotContain("CupceremonyState", final);
                 Assert.Contains("m_TitleLabel=LOST | m_MessageLabel=You Lost The World Cup", final);
-                Assert.Contains("Updating User WorldCup Data RC", final.Substring(final.IndexOf("You Lost The World Cup")));
+                Assert.Contains("CGameFSM : WORLD_TOUR_RESULTS_STATE -> MAINMENU_STATE", final + player.Do("click CGenericPopupPage.OnOkButtonClicked", "frames 2"));
             }
+            // The lost cup was saved: his next start offers a new one.
+            Assert.Contains("MAINMENU_STATE -> WORLD_CUP_TEAM_SELECT_STATE", phone.Run("click CMainMenuPage.OnWorldCupButtonClicked", "frames 2"));
         }
     }
 }
