@@ -918,6 +918,19 @@ public partial class CGameFSM : CFSM
         // Online, the game document goes to the server, whose answer (NCBSyncUserData) brings the player to the main menu.
         CUserProfileRC.Instance.SaveAllData(true);
     }
+
+    /// <summary>
+    /// The answer to a save: a World Cup reset that waited for it ends on the main menu.
+    /// </summary>
+    internal void EndWorldCupResetIfWaiting()
+    {
+        if (m_isComingFromResetWorldCupData)
+        {
+            CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.NETWORK_CALLBACK_WAIT);
+            ChangeStateToMainMenu();
+            m_isComingFromResetWorldCupData = false;
+        }
+    }
         
     /// <summary>
     /// Called for updating scores after some match of each fixture

@@ -22,12 +22,7 @@ class NCBSyncUserData : IGNetworkCallBack
         CGameFSM.Instance.ServerUpdatedOnTimeGameData = jsonDocList[0].GetUpdatedAt();
         PlayerPrefs.SetString("UpdatedOnGameDataLocal_" + CGameFSM.Instance.LastLoggedInUser, jsonDocList[0].GetUpdatedAt());
         Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(string.Empty, StorageManager.m_GameSpecificUserDataCollection, StorageManager.m_userIdKey, CGameFSM.Instance.LastLoggedInUser, FirstJsonDoc(), false, false);
-        if (CGameFSM.Instance.m_isComingFromResetWorldCupData)
-        {
-            CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.NETWORK_CALLBACK_WAIT);
-            CGameFSM.Instance.ChangeStateToMainMenu();
-            CGameFSM.Instance.m_isComingFromResetWorldCupData = false;
-        }
+        CGameFSM.Instance.EndWorldCupResetIfWaiting();
 
         ResetStorageData();
     }

@@ -21,12 +21,7 @@ class NCBUpdateUserData : IGNetworkCallBack
         ResetStorageData();
         Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(string.Empty, StorageManager.m_userInventoryCollection, StorageManager.m_userIdKey, CGameFSM.Instance.LastLoggedInUser, l_json, false, false);
 
-        if (CGameFSM.Instance.m_isComingFromResetWorldCupData)
-        {
-            CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.NETWORK_CALLBACK_WAIT);
-            CGameFSM.Instance.ChangeStateToMainMenu();
-            CGameFSM.Instance.m_isComingFromResetWorldCupData = false;
-        }
+        CGameFSM.Instance.EndWorldCupResetIfWaiting();
         if (CInAppManager.Instance.m_IsComingFromUserInventory)
         {
             CInAppManager.Instance.m_IsComingFromUserInventory = false;

@@ -1581,12 +1581,7 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
                     break;
                 case NetworkCall.UpdateUserData:
                     Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.None;
-                    if(CGameFSM.Instance.m_isComingFromResetWorldCupData)
-                    {
-                        CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.NETWORK_CALLBACK_WAIT);
-                        CGameFSM.Instance.ChangeStateToMainMenu();
-                        CGameFSM.Instance.m_isComingFromResetWorldCupData = false;
-                    }
+                    CGameFSM.Instance.EndWorldCupResetIfWaiting();
 
                     DebugUtils.Log("StorageManager:: CInAppManager.Instance.m_IsComingFromUserInventory = " + CInAppManager.Instance.m_IsComingFromUserInventory, (int)DebugLev.TRACE, DebugCategory.ALL);                    
                     if(CInAppManager.Instance.m_IsComingFromUserInventory)
