@@ -199,6 +199,8 @@ public partial class CGameFSM : CFSM
 	public bool m_onlybattingmatchwin;
 	// The mode of a button straight into a match that waits for the favourite team's pick (None: no button waits).
 	private EGameMode m_StraightInMatchMode = EGameMode.None;
+	// The wait after the striker is bowled (ShowStrikerOut); quitting the match stops it.
+	private Coroutine m_ShowStrikerOut;
 	public bool isBowlerbowlling;
 	public List<CInventoryItem> m_CurrentSquadList;
 

@@ -512,6 +512,10 @@ public partial class CGameFSM : CFSM
         OnQuitToMenuButtonClicked();
         PauseGame = false;
         Time.timeScale = 1f;
+        if (m_ShowStrikerOut != null)
+        {
+            StopCoroutine(m_ShowStrikerOut);
+        }
         ModuleHandler.DestroyAllAvatar();
         ModuleHandler.CleanUpAfterMatch();
         MBSingleton<CSceneLoadingHandler>.Instance.SwitchLevel(CGameSettings.EGameScenes.GameSceneUI, CGameSettings.EGameScenes.EmptyScene);

@@ -364,7 +364,7 @@ public partial class CGameFSM : CFSM
 		{
 			GetStriker().m_IsBatsmanOut = true;
 			CGameSettings.WicketType = CGameSettings.EWicketType.BOWLED;
-			StartCoroutine(ShowStrikerOut());
+			m_ShowStrikerOut = StartCoroutine(ShowStrikerOut());
 			CGameSettings.BallCanBeHit = false;
 			ProcessInlineFeedback();
 			CObjectBehaviourSingleton<CWicketKeeperModuleHandler>.Instance.ChangeStateTo(CWicketKeeperState.EStateEvents.WicketKeeperCelebrationState);

@@ -205,7 +205,7 @@ public class CGameModuleHandler : CObjectBehaviour
 		CameraStateCheck();
 	}
 
-	/// <summary>Puts every module back to its state before the first match.</summary>
+	/// <summary>Puts every module, and the delivery's flags, back to their state before the first match.</summary>
 	public void CleanUpAfterMatch()
 	{
 		InGameModuleHandler.CleanUp();
@@ -217,6 +217,7 @@ public class CGameModuleHandler : CObjectBehaviour
 		StumpsModuleHandler.CleanUp();
 		CameraModuleHandler.CleanUp();
 		CFieldingSetting.m_IsFieldingAiCalculationDone = false;
+		ResetDeliveryFlags();
 		CGameFSM.Instance.DeleteBowlingMarker();
 		CGameFSM.Instance.UnLoadRunningControlPage();
 	}

@@ -277,6 +277,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>,  App42Cal
 		yield return new WaitForEndOfFrame ();
 		DebugUtils.Log ("12 test : "+(Time.realtimeSinceStartup-a_startTime));
 		TestGameEndReason ();
+		DeletionOfLoadingScene ();
 		
 		DebugUtils.Log ("13 test : "+(Time.realtimeSinceStartup-a_startTime));
 		CAdsManager.m_Instance.DestroyBanner ();

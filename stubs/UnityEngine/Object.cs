@@ -248,6 +248,7 @@ namespace UnityEngine
             return Engine.StartCoroutine(this, routine);
         }
         public void StopAllCoroutines() { Engine.StopCoroutines(this, c => true); }
+        public void StopCoroutine(Coroutine routine) { Engine.StopCoroutines(this, c => c == routine); }
 
         public void Invoke(string methodName, float time) { Engine.Invoke(this, methodName, time); }
         public void CancelInvoke(string methodName) { Engine.CancelInvoke(this, methodName); }

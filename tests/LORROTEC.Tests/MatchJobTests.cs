@@ -96,6 +96,14 @@ public class MatchJobTests
             Assert.DoesNotContain("TransitionTo() CupceremonyState", end);
             Assert.Contains("CGameFSM : GAMEPLAY_STATE -> TEAMSELECTION_STATE", end);
             Assert.Equal(new[] { "OPPONENT_SELECTION_AND_LOCATION_PAGE" }, player.Pages.Where(p => p != "SUPERSTAR_OF_THE_DAY"));
+            // After the match the back key leads back to the main menu and asks there before quitting.
+            string back = string.Empty;
+            for (int press = 0; press < 5 && !player.Pages.Contains("GENERIC_GAME_QUIT_POPUP"); press++)
+            {
+                back += player.Do("key Escape", "frames 2");
+            }
+            Assert.Contains("Quit Game ?", back);
+            Assert.Equal(new[] { "MAIN_MENU_PAGE", "GENERIC_GAME_QUIT_POPUP" }, player.Pages);
         }
     }
 
@@ -155,43 +163,76 @@ public class MatchJobTests
     }
 
     [Fact]
-    public void E1_G2_PauseShowsTheScoreCardResumeGoesOnAndAfterQuittingToTheMenuANewMatchPlays()
+    public void E1_G2_PauseShowsTheScoreCardResumeGoesOnAndAMatchLeftAtAnyMomentLeadsToTheMenuWithItsBackKeyAndANewMatchThatPlays()
     {
-        using (ExampleRun phone = new ExampleRun())
+        // He leaves every ball.
+        using (Player player = new Player { TapAfterFrames = 100000 })
         {
-            string output = phone.Run(ToTheToss.Concat(new[]
+            player.Do(ToTheToss.Concat(new[]
             {
                 "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 2",
-                "click cBattingFtue.onClickButtonSkip_Back", "frames 2",
-                "click CInGameScoreHudPage.OnPauseButtonClicked", "frames 200", "pages",
-                "click CPauseMenuPage.OnReplayButtonClicked", "frames 2", "pages",
-                "click CScorePage.OnBackButtonClicked", "frames 2", "pages",
-                "click CPauseMenuPage.OnResumeButtonClicked", "frames 2", "pages",
-                "key Escape", "frames 2", "pages", "key Escape", "frames 100", "pages",
-                "click CInGameScoreHudPage.OnPauseButtonClicked", "click CPauseMenuPage.OnQuitButtonClicked",
-                "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60", "pages",
-                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
-                "click CTossPage.OnBattingSelected", "frames 40", "click CGameFSM.OnSkipButtonClick", "frames 100",
+                "click cBattingFtue.onClickButtonSkip_Back", "frames 2", "click CInGameScoreHudPage.OnPauseButtonClicked",
             }).ToArray());
-            string paused = output.Substring(0, output.IndexOf("clicked CPauseMenuPage.OnResumeButtonClicked"));
-            string[] resumed = output.Substring(paused.Length).Split("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE");
+            string paused = player.Do("frames 200");
+            string[] pause = player.Pages;
+            player.Do("click CPauseMenuPage.OnReplayButtonClicked", "frames 2");
+            string[] scoreCard = player.Pages;
+            player.Do("click CScorePage.OnBackButtonClicked", "frames 2");
+            string[] backToPause = player.Pages;
+            player.Do("click CPauseMenuPage.OnResumeButtonClicked", "frames 2");
+            string[] resumed = player.Pages;
+            string backKey = player.Do("key Escape", "frames 2");
+            string[] pausedByKey = player.Pages;
+            string resumedPlay = player.Do("key Escape", "frames 100");
+            string[] resumedByKey = player.Pages;
+            string[] quit = { "click CInGameScoreHudPage.OnPauseButtonClicked", "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60" };
+            string[] next = { "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2" };
+            string left = player.Do(quit);
+            string[] menu = player.Pages;
+            string asked = player.Do("key Escape", "frames 2");
+            string[] quitPopup = player.Pages;
+            player.Do("click CGenericPopupPage.OnCancelButtonClicked", "frames 2");
+            string[] kept = player.Pages;
+            // He bowls a match and leaves it after a hit, the ball dead; in the next he bowls, its first ball ends and the next comes.
+            player.Do(next.Append("click CTossPage.OnBowlingSelected").Append("frames 40").ToArray());
+            int from = player.Printed.Length;
+            player.PlayUntil(() => player.Printed.ToString(from, player.Printed.Length - from).Contains("hit towards") && player.Pages.Contains("SKIP"));
+            player.Do(quit.Concat(next).Append("click CTossPage.OnBowlingSelected").Append("frames 40").ToArray());
+            from = player.Printed.Length;
+            player.PlayUntil(() => Count(player.Printed.ToString(from, player.Printed.Length - from), "ReleaseBall()") == 2, 400);
+            left += player.Do(quit);
+            // He bats again and quits within a second of his batsman being bowled (at his first ball bowling in a match where
+            // none bowls him; the tutorial then ends and the team selection follows the match, where the Next button is).
+            string played = string.Empty;
+            for (int match = 1; !played.Contains("bowled_out"); match++)
+            {
+                Assert.True(match <= 5, "no ball bowled him");
+                played = player.Do(next.Append("click CTossPage.OnBattingSelected").Append("frames 40").ToArray());
+                from = player.Printed.Length;
+                played += player.PlayUntil(() => player.Printed.ToString(from, player.Printed.Length - from).Contains("bowled_out") || player.InGameState == "BowlingControlState");
+                left += player.Do(quit);
+            }
 
             // E1: paused, the game stands still (no ball is bowled); resumed, the back button pauses again and resumes
-            // again, and the ball is bowled; quitting leaves the match for the menu, and the next match is played.
-            Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output, 0));
+            // again, and the ball is bowled; quitting leaves the match for the menu with nothing thrown, also just after
+            // an out; the next match is played (above), also a bowling one after one left with its ball dead.
+            Assert.Contains("PAUSE_PAGE", pause);
             Assert.DoesNotContain("ReleaseBall()", paused);
-            Assert.DoesNotContain("PAUSE_PAGE", ExampleRun.Pages(output, 3));
-            Assert.Contains("-------BACK BUTTON", output);
-            Assert.Contains("PAUSE_PAGE", ExampleRun.Pages(output, 4));
-            Assert.DoesNotContain("PAUSE_PAGE", ExampleRun.Pages(output, 5));
-            Assert.Contains("ReleaseBall()", resumed[0]);
-            Assert.Equal(2, resumed.Length);
-            Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 6));
-            Assert.Contains("CGameFSM : HOME_TEAM_SELECTION_STATE -> GAMEPLAY_STATE", resumed[1]);
-            Assert.Contains("ReleaseBall()", resumed[1]);
+            Assert.DoesNotContain("PAUSE_PAGE", resumed);
+            Assert.Contains("-------BACK BUTTON", backKey);
+            Assert.Contains("PAUSE_PAGE", pausedByKey);
+            Assert.DoesNotContain("PAUSE_PAGE", resumedByKey);
+            Assert.Contains("ReleaseBall()", resumedPlay);
+            Assert.Contains("CGameFSM : GAMEPLAY_STATE -> MAINMENU_STATE", left);
+            Assert.DoesNotContain("Exception", left);
+            Assert.Equal(new[] { "MAIN_MENU_PAGE" }, menu);
+            // After a match the back key asks before quitting, and the cancel keeps the menu.
+            Assert.Contains("Quit Game ?", asked);
+            Assert.Equal(new[] { "MAIN_MENU_PAGE", "GENERIC_GAME_QUIT_POPUP" }, quitPopup);
+            Assert.Equal(new[] { "MAIN_MENU_PAGE" }, kept);
             // G2: the pause's score card, and its back button to the pause.
-            Assert.Contains("SCORE_CARD_PAGE", ExampleRun.Pages(output, 1));
-            Assert.Equal(new[] { "INGAME_SCORE_HUD_PAGE", "PAUSE_PAGE" }, ExampleRun.Pages(output, 2));
+            Assert.Contains("SCORE_CARD_PAGE", scoreCard);
+            Assert.Equal(new[] { "INGAME_SCORE_HUD_PAGE", "PAUSE_PAGE" }, backToPause);
         }
     }
 
