@@ -202,7 +202,7 @@ public class MatchJobTests
             player.PlayUntil(() => Count(player.Printed.ToString(from, player.Printed.Length - from), "ReleaseBall()") == 2, 400);
             left += player.Do(quit);
             // He bats again and quits within a second of his batsman being bowled (at his first ball bowling in a match where
-            // none bowls him; the tutorial then ends and the team selection follows the match, where the Next button is).
+            // none bowls him; with both tutorials seen, a match left leads to the team selection, where the Next button is).
             string played = string.Empty;
             for (int match = 1; !played.Contains("bowled_out"); match++)
             {
