@@ -187,6 +187,8 @@ public class MatchJobTests
             string[] resumedByKey = player.Pages;
             string[] quit = { "click CInGameScoreHudPage.OnPauseButtonClicked", "click CPauseMenuPage.OnQuitButtonClicked", "click CPauseMenuPage.OnQuitToMenuButtonClicked", "frames 60" };
             string[] next = { "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2" };
+            // What the game printed since a_From (a length of player.Printed).
+            string PrintedSince(int a_From) => player.Printed.ToString(a_From, player.Printed.Length - a_From);
             string left = player.Do(quit);
             string[] menu = player.Pages;
             string asked = player.Do("key Escape", "frames 2");
@@ -196,10 +198,10 @@ public class MatchJobTests
             // He bowls a match and leaves it after a hit, the ball dead; in the next he bowls, its first ball ends and the next comes.
             player.Do(next.Append("click CTossPage.OnBowlingSelected").Append("frames 40").ToArray());
             int from = player.Printed.Length;
-            player.PlayUntil(() => player.Printed.ToString(from, player.Printed.Length - from).Contains("hit towards") && player.Pages.Contains("SKIP"));
+            player.PlayUntil(() => PrintedSince(from).Contains("hit towards") && player.Pages.Contains("SKIP"));
             player.Do(quit.Concat(next).Append("click CTossPage.OnBowlingSelected").Append("frames 40").ToArray());
             from = player.Printed.Length;
-            player.PlayUntil(() => Count(player.Printed.ToString(from, player.Printed.Length - from), "ReleaseBall()") == 2, 400);
+            player.PlayUntil(() => Count(PrintedSince(from), "ReleaseBall()") == 2, 400);
             left += player.Do(quit);
             // He bats again and quits within a second of his batsman being bowled (at his first ball bowling in a match where
             // none bowls him; with both tutorials seen, a match left leads to the team selection, where the Next button is).
@@ -209,7 +211,7 @@ public class MatchJobTests
                 Assert.True(match <= 5, "no ball bowled him");
                 played = player.Do(next.Append("click CTossPage.OnBattingSelected").Append("frames 40").ToArray());
                 from = player.Printed.Length;
-                played += player.PlayUntil(() => player.Printed.ToString(from, player.Printed.Length - from).Contains("bowled_out") || player.InGameState == "BowlingControlState");
+                played += player.PlayUntil(() => PrintedSince(from).Contains("bowled_out") || player.InGameState == "BowlingControlState");
                 left += player.Do(quit);
             }
 
