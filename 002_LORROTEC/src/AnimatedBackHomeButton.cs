@@ -59,6 +59,8 @@ public class AnimatedBackHomeButton : UIButton
 	{
 		yield return new WaitForSeconds(totalAnimationTime + 0.2f);
 
+		// Back to the place the press started from, which Initialise keeps as the normal position.
+		gameObject.transform.localPosition = m_NormalPoitions;
 		Initialise();
 		
 		CGameSettings.m_CurrentButtonInUse = false;
@@ -102,7 +104,7 @@ public class AnimatedBackHomeButton : UIButton
 		{
 			StartScaleUpAnimation();
 		}
-		else if (gameObject.activeInHierarchy)
+		else if (startAnimation && gameObject.activeInHierarchy)
 		{
 			StartCoroutine (ResetButton ());
 		}

@@ -103,9 +103,10 @@ public class AnimatedButton : UIButton
 			StartScaleUpAnimation();
 		}
 		else 
-		if (gameObject.activeInHierarchy)
+		if (startAnimation && gameObject.activeInHierarchy)
 		{
-			ResetButton ();
+			// Once the shrink has had its time, as the other animated buttons wait.
+			Invoke ("ResetButton", totalAnimationTime + 0.2f);
 		}
 		else
 		{

@@ -100,7 +100,7 @@ public class AnimatedButtonMainMenuButtons : UIButton
 			StartScaleUpAnimation();
 		}
 		else 
-		if (gameObject.activeInHierarchy)
+		if (startAnimation && gameObject.activeInHierarchy)
 		{
 			StartCoroutine (ResetButton ());
 		}

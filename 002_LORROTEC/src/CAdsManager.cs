@@ -209,11 +209,7 @@ public class CAdsManager : MonoBehaviour
             return;
         }
 
-        if (PlayerPrefs.GetInt("remove_ads", 0) == 1)
-        {
-            return;
-        }
-
+        // Hidden also after the ad removal was bought: a banner shown before the purchase goes away.
         AdmofiAndroid.hideBanner(a_bannerAdUnitId, true);
     }
 
@@ -256,7 +252,7 @@ public class CAdsManager : MonoBehaviour
         }
         else
         {
-            AdmofiAndroid.requestInterstitalAd("YOUR_ADMOFI_OVER_COMPLETE_ID");
+            AdmofiAndroid.requestInterstitalAd("YOUR_ADMOFI_OVER_COMPLETE_QUICK_MATCH_ID");
         }
     }
 
@@ -598,17 +594,10 @@ public class CAdsManager : MonoBehaviour
 
     public void onAdmErrorNoNetwork(System.String empty)
     {
-        if (!Singleton<NetworkManager>.Instance.IsOnline)
-        {
-
-            return;
-        }
-
-        // Only rewarded video 1 passes the removal filter here, so a video 2 no-network event
-        // after purchase is dropped silently.
+        // With ad removal, only rewarded-video events go on to be processed.
         if (PlayerPrefs.GetInt("remove_ads", 0) == 1)
         {
-            if (empty == "YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID")
+            if (empty == "YOUR_ADMOFI_INCENTIVE_VIDEO_1_ID" || empty == "YOUR_ADMOFI_INCENTIVE_VIDEO_2_ID")
             {
 
             }

@@ -38,7 +38,7 @@ public class CAssetBundleDownloadedPopupPage : CUIPage {
 			if(m_Percentage<provalue)
 			{
 			 
-				m_Percentage = ((float)VersionData.CurrentEssAssetBundleIndex / VersionData.Instance.EssAssestBundlesInfo.Count)+0.3f ;
+				m_Percentage = 0.3f + 0.7f * ((float)VersionData.CurrentEssAssetBundleIndex / VersionData.Instance.EssAssestBundlesInfo.Count);
 				m_DownloadProgressBar.value = m_Percentage;		
 	      		MBSingleton<CSceneLoadingHandler>.Instance.progressBar.value = m_Percentage;
 				int num = (int)(m_DownloadProgressBar.value * 100f);

@@ -75,9 +75,8 @@ public class CBlendingAnimations :  MonoBehaviour
     void PlayAnimation(string a_AnimName)
     {
         animation.Play(a_AnimName);
-        // The wait uses the length of animation.clip, the component's default clip, which may
-        // differ from the clip just played.
-        StartCoroutine(PlaySecondAnimation(animation.clip.length));
+        // The wait is the length of the clip just played.
+        StartCoroutine(PlaySecondAnimation(animation[a_AnimName].length));
     }
     IEnumerator PlaySecondAnimation(float a_Time)
     {
@@ -86,17 +85,16 @@ public class CBlendingAnimations :  MonoBehaviour
         yield return new WaitForSeconds(a_Time);
         if (m_AnimationType.value.ToString() == EAnimationType.Blend.ToString())
         {
-            // float.Parse throws on empty or non-numeric input, which ends the coroutine before
-            // the second clip plays.
-            m_CrossFadeValue = float.Parse(m_InputCrossFadeValue.value.ToString());
-            m_FadeValue = float.Parse(m_InputFadeValue.value.ToString());
+            // Empty or non-numeric input reads as 0, and the second clip still plays.
+            float.TryParse(m_InputCrossFadeValue.value.ToString(), out m_CrossFadeValue);
+            float.TryParse(m_InputFadeValue.value.ToString(), out m_FadeValue);
             // Blend takes a target weight then a fade length in seconds, so the first field acts
             // as weight here.
             animation.Blend(m_SecondAnimation.value.ToString(), m_CrossFadeValue, m_FadeValue);
         }
 		else if (m_AnimationType.value.ToString() == EAnimationType.CrossFadeQueued.ToString())
 		{
-			m_CrossFadeValue = float.Parse(m_InputCrossFadeValue.value.ToString());
+			float.TryParse(m_InputCrossFadeValue.value.ToString(), out m_CrossFadeValue);
 			// PlayNow starts the cross-fade at once instead of waiting for the current clips to
 			// end.
 			animation.CrossFadeQueued(m_SecondAnimation.value.ToString(), m_CrossFadeValue, QueueMode.PlayNow);
@@ -104,11 +102,11 @@ public class CBlendingAnimations :  MonoBehaviour
 		else
 		{
             // Any mode other than Blend or CrossFadeQueued falls back to a plain CrossFade.
-            m_CrossFadeValue = float.Parse(m_InputCrossFadeValue.value.ToString());
+            float.TryParse(m_InputCrossFadeValue.value.ToString(), out m_CrossFadeValue);
             animation.CrossFade(m_SecondAnimation.value.ToString(), m_CrossFadeValue);
 		}
         Vector3 a_Vect = new Vector3(m_RelativeTransform.position.x, transform.position.y, m_RelativeTransform.position.z);
-        Vector3.Lerp(a_Vect, transform.position, 0.15f);
+        transform.position = Vector3.Lerp(a_Vect, transform.position, 0.15f);
     }
     void Print(string str)
     {

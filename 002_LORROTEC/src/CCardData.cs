@@ -194,7 +194,8 @@ public class CCardData : MonoBehaviour
 	
 	/// <summary>
 	/// Runs once per frame while pressed; each pass starts the next one, so the chain stops on the
-	/// first frame isPressed is false.
+	/// first frame isPressed is false, or once the hold has counted (its time back at zero, so the
+	/// release is no tap).
 	/// </summary>
 	IEnumerator HoldingCheck()
 	{
@@ -213,19 +214,19 @@ public class CCardData : MonoBehaviour
 					CTeamManagementNewPage.Instance.OnTapAndHoldButton(id);
 					
 					holdingTime = 0;
-					yield return true;
+					yield break;
 				}
 				else if(CGameFSM.Instance.CurrentState.m_stateEvent ==  CGameState.StateEvents.STORE_STATE && CStorePage_new.Instance.m_SelectedTabId == CStorePage_new.EStoreTabId.Cards)
 				{
 					gameObject.GetComponent<CCardCDMHandler>().OnSelectedThis();
 					CStorePage_new.Instance.OnTapAndHoldButton(id);
 					holdingTime = 0;
-					yield return true;
+					yield break;
 				}
 				else if(CGameFSM.Instance.CurrentState.m_stateEvent ==  CGameState.StateEvents.WORLD_TOUR_TEAM_SELECT_STATE)
 				{
 					holdingTime = 0;
-					yield return true;
+					yield break;
 				}
 				
 			}

@@ -43,7 +43,7 @@ public class CCustomizePlayer : CObjectBehaviour
 	{
 		foreach(CActiveObject a_selGameObj in m_lstGameObject )
 		{
-			a_selGameObj.m_Object.SetActive(a_selGameObj.m_Active);
+			a_selGameObj.m_Object.SetActive(a_selGameObj.m_Active == a_bActive);
 		}
 	}
 }

@@ -284,7 +284,7 @@ public partial class CGameFSM : CFSM
         }
 		foreach (CPlayerData lCPlayerData in lCPlayerDataList)
 		{
-			CIGTeam newTeam = m_TeamData.GetTeamByID(lCPlayerData.m_TeamId);
+			CIGTeam newTeam = m_TeamData != null ? m_TeamData.GetTeamByID(lCPlayerData.m_TeamId) : null;
 
             if(newTeam != null && newTeam.m_ModeType == CIGTeam.ETeamModeType.International)
             {

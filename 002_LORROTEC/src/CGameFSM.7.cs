@@ -35,7 +35,7 @@ public partial class CGameFSM : CFSM
 					if(CurrentGameMode == EGameMode.WorldTour)
 						CDMOEventPost.Instance.PostNavigationAction("FTUE", "UAE_batting", "2_batting_screen", string.Empty);
 					else
-						CDMOEventPost.Instance.PostNavigationAction("FTUE", "quickmatch_batting", "1_bowling_screen", string.Empty);
+						CDMOEventPost.Instance.PostNavigationAction("FTUE", "quickmatch_batting", "1_batting_screen", string.Empty);
 					
 					// The flag is written before the check below, so the check counts this
 					// tutorial as done. Overall FTUE completion is recorded only once both the
@@ -680,11 +680,11 @@ public partial class CGameFSM : CFSM
 							{
 								foreach (CSeason seasons in m_CurrentTourData.Tour.m_lstOfSeason)
 								{
-									// With unlock-all set, every season takes this entry's lock
-									// value, so the last entry wins. m_bActive is left unchanged.
+									// With unlock-all set, every season is unlocked. m_bActive is
+									// left unchanged.
 									if (CDebugSettings.Instance.m_bUnlockAllTour)
 									{
-										seasons.m_bLock = (seasonLock == 0);
+										seasons.m_bLock = false;
 									}
 									else
 									{
@@ -757,10 +757,10 @@ public partial class CGameFSM : CFSM
 									foreach (CFixtures fixtures in seasons.m_lstOfFixtures)
 									{
 										// With unlock-all set, every fixture of the matching
-										// season takes this entry's lock value.
+										// season is unlocked.
 										if (CDebugSettings.Instance.m_bUnlockAllTour)
 										{
-											fixtures.m_bLock = (seasonLock == 0);						
+											fixtures.m_bLock = false;
 										}
 										else
 										{

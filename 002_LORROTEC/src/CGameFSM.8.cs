@@ -849,12 +849,12 @@ public partial class CGameFSM : CFSM
                     int l_WeightTeam2 = l_TeamObj.m_WinningWeightTeam2;
 
                     // The upper bound of the int overload of Random.Range is exclusive, so result
-                    // runs from 0 to w1 + w2 - 1. With the <= test below, team1 wins w1 + 1 of
-                    // those w1 + w2 outcomes. For example, weights 3 and 2 give results 0 to 4,
-                    // and team1 wins on 0 to 3 (4 in 5).
+                    // runs from 0 to w1 + w2 - 1, and team1 wins w1 of those w1 + w2 outcomes.
+                    // For example, weights 3 and 2 give results 0 to 4, and team1 wins on 0 to 2
+                    // (3 in 5).
                     int result = UnityEngine.Random.Range(0, (l_WeightTeam1) + (l_WeightTeam2));
 
-                    if ((0 <= result) && (result <= l_WeightTeam1))
+                    if ((0 <= result) && (result < l_WeightTeam1))
                     {
                         l_TeamObj.m_winningTeamID = l_TeamObj.m_team1ID;
                     }

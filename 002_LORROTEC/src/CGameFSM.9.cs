@@ -275,12 +275,12 @@ public partial class CGameFSM : CFSM
                     int _iTotalWinningWeight = _CWorldTourTeam.m_WinningWeightTeam2 + _iWinningWeightA;
 
                     // Random.Range with ints excludes the upper bound, so the roll is 0 to
-                    // total-1. Because the team-1 test uses <=, team 1 wins on weight+1 of the
-                    // total values. Example: weights 3 and 2 give team 1 the rolls 0..3 (4 of 5)
-                    // and team 2 only the roll 4.
+                    // total-1, and team 1 wins on its weight of the total values. Example:
+                    // weights 3 and 2 give team 1 the rolls 0..2 (3 of 5) and team 2 the rolls 3
+                    // and 4.
                     int _tempRandomInt = UnityEngine.Random.Range(0, _iTotalWinningWeight);
 
-                    if (_tempRandomInt >= 0 && _tempRandomInt <= _iWinningWeightA)
+                    if (_tempRandomInt >= 0 && _tempRandomInt < _iWinningWeightA)
                     {
                         _CWorldTourTeam.m_winningTeamID = _CWorldTourTeam.m_team1ID;
                     }
@@ -316,11 +316,10 @@ public partial class CGameFSM : CFSM
                     int _iTotalWinningWeight = _CWorldTourTeam.m_WinningWeightTeam2 + _iWinningWeightA;
 
                     // Same weighted roll as in the group stage: the result lies in 0..total-1 and
-                    // team 1 wins ties at its own weight, so it gets one extra value out of the
-                    // total.
+                    // team 1 wins on the values below its own weight.
                     int _tempRandomInt = UnityEngine.Random.Range(0, _iTotalWinningWeight);
 
-                    if (_tempRandomInt >= 0 && _tempRandomInt <= _iWinningWeightA)
+                    if (_tempRandomInt >= 0 && _tempRandomInt < _iWinningWeightA)
                     {
                         _CWorldTourTeam.m_winningTeamID = _CWorldTourTeam.m_team1ID;
                     }
@@ -355,10 +354,10 @@ public partial class CGameFSM : CFSM
                     int _iTotalWinningWeight = _CWorldTourTeam.m_WinningWeightTeam2 + _iWinningWeightA;
 
                     // Same weighted roll as in the earlier stages; team 1 wins whenever the roll
-                    // is at most its weight.
+                    // is below its weight.
                     int _tempRandomInt = UnityEngine.Random.Range(0, _iTotalWinningWeight);
 
-                    if (_tempRandomInt >= 0 && _tempRandomInt <= _iWinningWeightA)
+                    if (_tempRandomInt >= 0 && _tempRandomInt < _iWinningWeightA)
                     {
                         _CWorldTourTeam.m_winningTeamID = _CWorldTourTeam.m_team1ID;
                     }

@@ -77,6 +77,7 @@ public partial class CGameFSM : CFSM
          Singleton<EventManager>.Instance.DeRegisterEvent(EventManager.eGameEvents.LoginCompleted, LoginCompleted);
          Singleton<EventManager>.Instance.DeRegisterEvent(EventManager.eGameEvents.ResetPasswordResponse, ForgotPasswordCallBack);
          Singleton<EventManager>.Instance.DeRegisterEvent(EventManager.eGameEvents.FB_LogIn_Completed, OnFacebookLoginCompleted);
+         Singleton<EventManager>.Instance.DeRegisterEvent(EventManager.eGameEvents.NetworkConnectionGained, OnNetowrkGained);
         
     }    
     // Update is called once per frame

@@ -119,7 +119,7 @@ public class CGameManager : CObjectBehaviour
 
     protected override void OnFixGameUpdate(float a_fDeltaTime)
     {
-        base.OnLateGameUpdate(a_fDeltaTime);
+        base.OnFixGameUpdate(a_fDeltaTime);
         if (m_lstAllManager != null)
         {
             for (int i = 0; i < m_lstAllManager.Count; i++)

@@ -208,10 +208,10 @@ public class CGameSoundManager : CIGGameManager
 			
 		for(int i = 0; i < m_Sounds.Count; i++)
 		{	
-			if( m_Sounds[i].m_type == a_Type)
+			if( m_Sounds[i].m_type == a_Type && m_Sounds[i].m_Source != null)
 			{				
-				// Moves the source of the first entry of this type, then plays with default volume
-				// and pitch.
+				// Moves the source of the first entry of this type that has one, then plays with
+				// default volume and pitch.
 				m_Sounds[i].m_Source.transform.position = a_AudioSourcePos;
 				PlaySound(a_Type);	
 				break;

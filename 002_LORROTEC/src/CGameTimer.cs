@@ -99,6 +99,7 @@ public class CGameTimer : MBSingleton<CGameTimer>, App42CallBack
         else
         {
             timerServiceApp42 = null;
+            serverTimeService = ServerTimeService.LOCAL_DEVICE;
             FetchServerTime_LocalDevice();
         }
 
@@ -549,11 +550,11 @@ public class CGameTimer : MBSingleton<CGameTimer>, App42CallBack
         remaining = remaining > 0 ? remaining : 0;
         TimeSpan t = TimeSpan.FromSeconds(remaining);
 
-        // With a day or more left this prints only the hours part, so 90000 s (1 day 1 h) shows "1
+        // With a day or more left this prints the whole hours, so 90000 s (1 day 1 h) shows "25
         // HOURS".
         if (t.Days > 0)
         {
-            return t.Hours + " HOURS";
+            return (int)t.TotalHours + " HOURS";
         }
         if (t.Hours > 0)
         {

@@ -476,7 +476,10 @@ public class CMainMenuPage : CUIPage, App42CallBack
         PlayerPrefs.SetInt("remove_ads", CGameFSM.Instance.m_IsRemoveAdPurchased);
         if (PlayerPrefs.GetInt("remove_ads", 0) == 1)
         {
-            CAdsManager.m_Instance.DestroyBanner();
+            if (CAdsManager.m_Instance != null)
+            {
+                CAdsManager.m_Instance.DestroyBanner();
+            }
             RemoveAdButton.SetActive(false);
         }
 
@@ -510,10 +513,10 @@ public class CMainMenuPage : CUIPage, App42CallBack
 			if (workdcupProduct != null)
 			{
 				WorldcupPrice = workdcupProduct.price;
-				if (battingStarProduct != null)
-				{
-					BattingStarPrice.text = battingStarProduct.price;
-				}
+			}
+			if (battingStarProduct != null)
+			{
+				BattingStarPrice.text = battingStarProduct.price;
 			}
 
 			WorldCupPrice.text = WorldcupPrice;
@@ -847,7 +850,7 @@ public class CMainMenuPage : CUIPage, App42CallBack
     public void FreeGold()
     {
         Singleton<CDMOEventPost>.Instance.PostAdPlacementAction("video_button_click", "Pro_cricket_IncentivizedVideo_1");
-        if (CAdsManager.m_Instance.incetiveVideoAdsLoaded1)
+        if (CAdsManager.m_Instance != null && CAdsManager.m_Instance.incetiveVideoAdsLoaded1)
         {
             videoButtonEnableTime = MBSingleton<CGameTimer>.Instance.serverTimeAdjusted + long.Parse(CGameFSM.Instance.m_promotionalValues.aGetSilverRewardPoints.m_TimeSpan);
             PlayerPrefs.SetString("rmsVideoTime", string.Empty + videoButtonEnableTime);

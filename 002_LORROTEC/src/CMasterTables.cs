@@ -101,7 +101,7 @@ public class CMasterTables : Singleton<CMasterTables>, ISingleton
 		string loginPassword = PlayerPrefs.GetString("loginPassword", string.Empty);
 
 
-		m_bHaveMastersLoadedOnce = m_bHaveMastersLoadedOnce && true;
+		m_bHaveMastersLoadedOnce = true;
 		
 		// Logs in only when a login id was saved earlier.
 		if (loginId != string.Empty)
@@ -151,12 +151,13 @@ public class CMasterTables : Singleton<CMasterTables>, ISingleton
 	
 	int m_SellTimeFactor = 3;
 	/// <summary>
-	/// Adds train times back to the nearest level where level+1 is a multiple of 3; level 4 gives
-	/// Train(2)+Train(3)+Train(4), level 5 gives Train(5) alone.
+	/// Adds train times back to the nearest level where level+1 is a multiple of 3, or to level 0;
+	/// level 4 gives Train(2)+Train(3)+Train(4), level 5 gives Train(5) alone, level 1
+	/// Train(0)+Train(1).
 	/// </summary>
 	public int GetUpgradeTime(int a_level)
 	{
-		if((a_level+1)%3==0)
+		if((a_level+1)%3==0 || a_level == 0)
 		{
 			return GetTrainTime(a_level);
 		}

@@ -527,6 +527,7 @@ public class CStorePage_new : CUIPage
             if(m_TabValueList[i].m_Type == CTabValues.TabType.Disabled)
             {
                 m_TabValueList.RemoveAt(i);
+                i--;
             }
         }
 

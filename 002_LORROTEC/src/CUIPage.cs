@@ -247,10 +247,11 @@ public class CUIPage : CObjectBehaviour
 
     private void OnDestroy()
     {
-		if(CUIManager.Instance != null)
+		CUIPage l_RegisteredPage;
+		if(CUIManager.Instance != null && !(CUIManager.Instance.AvailableUIPageDictionary.TryGetValue(m_PageId, out l_RegisteredPage) && l_RegisteredPage != this))
 		{
 			// Removing a missing key is a no-op, so this holds for pages that were never active or
-			// fallbacks.
+			// fallbacks. A second page of an id, skipped in Awake, leaves the registered page's entries.
 			CUIManager.Instance.AvailableUIPageDictionary.Remove(m_PageId);
 			CUIManager.Instance.ActiveUIPageDictionary.Remove(m_PageId);
 			CUIManager.Instance.FallBackPageDictionary.Remove(m_PageId);

@@ -435,9 +435,9 @@ public class CWicketKeeper : CFielder
         {
             DebugUtils.Log("OnWicketKeeperMissTheBall + SendFieldersToIdleStateAfterMissBall");
             // The ball is handed to the keeper only while it is still in its bowled flight and the
-            // wicket type is HitWicket. For any other ball state or wicket type this event changes
-            // no ball or fielder state.
-            if (CObjectBehaviourSingleton<CBallModuleHandler>.Instance.BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.BowlingProjectile && CGameSettings.WicketType == CGameSettings.EWicketType.HitWicket)
+            // wicket type is not HitWicket. For any other ball state this event changes no ball or
+            // fielder state.
+            if (CObjectBehaviourSingleton<CBallModuleHandler>.Instance.BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.BowlingProjectile && CGameSettings.WicketType != CGameSettings.EWicketType.HitWicket)
             {
                 if (CGameSettings.m_bWicketkeeperMissTheBall)
                 {
@@ -472,11 +472,9 @@ public class CWicketKeeper : CFielder
     }
     /// <summary>
     /// Slides only the x coordinate from its current value to a_FinalX over a_BallTravelTime,
-    /// keeping y and z as they are each frame. The step is Time.fixedDeltaTime per yielded frame,
-    /// so the real duration follows the frame count rather than the wall clock. With
-    /// a_BallTravelTime 0.5 and a fixedDeltaTime of 0.02, the loop runs 25 frames. If
-    /// a_BallTravelTime is zero or negative, the loop never runs and the keeper does not move, so
-    /// the division by it is never reached.
+    /// keeping y and z as they are each frame. The step is Time.deltaTime per yielded frame, so
+    /// the slide lasts the ball's travel time. If a_BallTravelTime is zero or negative, the loop
+    /// never runs and the keeper does not move, so the division by it is never reached.
     /// </summary>
     private IEnumerator SlideWicketkeeperXDirection(float a_BallTravelTime, float a_FinalX)
     {
@@ -489,7 +487,7 @@ public class CWicketKeeper : CFielder
             // The lerp fraction is taken before the timer advances, so the last frame stays just
             // short of a_FinalX. The keeper stops there instead of landing exactly on it.
             yield return 0;
-            a_timer += Time.fixedDeltaTime;
+            a_timer += Time.deltaTime;
         }
     }
     /// <summary>

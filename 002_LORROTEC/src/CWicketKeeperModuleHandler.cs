@@ -196,8 +196,9 @@ public class CWicketKeeperModuleHandler : CBaseModuleHandler
 					CGameFSM.Instance.OnWicketKeeperMissTheBall();
 				}
 			}
-			else if (_ballModule.BallFSM.CurrentState.m_stateEvent == CBallState.StateEvents.BowlingProjectile)
+			else
 			{
+				// His catch event took the ball out of its flight (but in the batting tutorial); it goes to his hands.
 				DebugUtils.Log("CWicketKeeperModuleHandler :: the keeper takes the ball");
 				_ballModule.GiveToWicketKeeper(m_WicketKeeper.HandTransform != null ? m_WicketKeeper.HandTransform : m_WicketKeeper.transform);
 			}

@@ -48,18 +48,22 @@ public class CZoomInBounceAnimation : CUIPage
 	
 	void InitialiseZoomInAnimation()
 	{
+		// A run still pending from an earlier press is dropped: its timers and its stage handlers.
+		CancelInvoke("InvokeTriggerScaleAnimationOver");
+		CancelInvoke("InvokeFinishAnimation");
 		m_Rotation = 0f;
 		isScaleAnimationDone = false;
 		gameObject.transform.localScale = new Vector3 (0,0,0);
 		// Overshoot to MAX_SCALE (default 1.2) before the bounce down to MIN_SCALE and back to 1.
 		twScale = TweenScale.Begin(gameObject, m_ZoomInAnimationTime, new Vector3(MAX_SCALE,MAX_SCALE,MAX_SCALE));
+		twScale.onFinished.Clear();
 
 		// Each stage removes its own finished handler before starting the next, so a stage does
 		// not fire again when the tween is reused.
 		EventDelegate.Add(twScale.onFinished, OnScaleInAnimationOver);
 		
-		m_InnerSprite.gameObject.transform.Rotate(new Vector3(0,0,0));
-		m_OuterSprite.gameObject.transform.Rotate(new Vector3(0,0,0));
+		m_InnerSprite.gameObject.transform.localRotation = Quaternion.identity;
+		m_OuterSprite.gameObject.transform.localRotation = Quaternion.identity;
 	}
 
 	void InitialiseZoomOutAnimation()

@@ -35,6 +35,9 @@ public class CZoomInOutAnimation : CUIPage
 	
 	void InitialiseZoomInAnimation()
 	{
+		// The timers still pending from an earlier press are dropped.
+		CancelInvoke("InvokeTriggerScaleAnimationOver");
+		CancelInvoke("InvokeFinishAnimation");
 		m_Rotation = 0f;
 		isScaleAnimationDone = false;
 		gameObject.transform.localScale = new Vector3 (0,0,0);
@@ -43,8 +46,8 @@ public class CZoomInOutAnimation : CUIPage
 		TweenScale twScale = TweenScale.Begin(gameObject, m_ZoomInAnimationTime, new Vector3(1,1,1));
 		EventDelegate.Add(twScale.onFinished, OnScaleInAnimationOver);
 		
-		m_InnerSprite.gameObject.transform.Rotate(new Vector3(0,0,0));
-		m_OuterSprite.gameObject.transform.Rotate(new Vector3(0,0,0));
+		m_InnerSprite.gameObject.transform.localRotation = Quaternion.identity;
+		m_OuterSprite.gameObject.transform.localRotation = Quaternion.identity;
 	}
 
 	void InitialiseZoomOutAnimation()

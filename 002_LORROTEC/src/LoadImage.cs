@@ -18,20 +18,21 @@ public class LoadImage : MBSingleton<LoadImage> , ISingleton
 
 	IEnumerator DownloadImage(Offer off)
 	{
-		WWW wwwData = new WWW(off.ImageUrl);
+		using (WWW wwwData = new WWW(off.ImageUrl))
+		{
+			while(!wwwData.isDone)
+			{
+				yield return null;
+			}
 
-		while(!wwwData.isDone)
-		{
-			yield return null;
-		}
-
-		if(wwwData.error == null)
-		{
-			Images.Add(wwwData.texture);
-		}
-		else
-		{
-			Debug.Log( "Data fail");
+			if(wwwData.error == null)
+			{
+				Images.Add(wwwData.texture);
+			}
+			else
+			{
+				Debug.Log( "Data fail");
+			}
 		}
 	}
 

@@ -1,10 +1,11 @@
 using UnityEngine;
 using com.shephertz.app42.paas.sdk.csharp;
+using com.shephertz.app42.paas.sdk.csharp.storage;
 
 /// <summary>
-/// Runs after the server saved an update of the user's documents: the device's copy takes the saved
-/// document, the flows that waited for the save (the World Cup reset, an in-app purchase, objectives) end,
-/// and the profile save is reported to the game.
+/// Runs after the server saved an update of the user's documents: the device's copy of that collection takes
+/// the saved document, the flows that waited for the save (the World Cup reset, an in-app purchase, objectives)
+/// end, and the profile save is reported to the game.
 /// </summary>
 class NCBUpdateUserData : IGNetworkCallBack
 {
@@ -19,7 +20,8 @@ class NCBUpdateUserData : IGNetworkCallBack
         base.OnSuccess(response);
         string l_json = FirstJsonDoc();
         ResetStorageData();
-        Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(string.Empty, StorageManager.m_userInventoryCollection, StorageManager.m_userIdKey, CGameFSM.Instance.LastLoggedInUser, l_json, false, false);
+        Storage l_storage = response as Storage;
+        Singleton<StorageManager>.Instance.SaveOrUpdateDocumentByKeyValueInLocal(string.Empty, l_storage != null ? l_storage.GetCollectionName() : StorageManager.m_userInventoryCollection, StorageManager.m_userIdKey, CGameFSM.Instance.LastLoggedInUser, l_json, false, false);
 
         CGameFSM.Instance.EndWorldCupResetIfWaiting();
         if (CInAppManager.Instance.m_IsComingFromUserInventory)

@@ -201,6 +201,11 @@ public class SaleItem : MonoBehaviour
 			// The sprite and unlock level are chosen by the pack's position in the tab list, not
 			// by m_ItemOrderNo. Reordering the tab contents changes both.
 			int indexContent = TabCardPack.m_Contents.IndexOf(contentCardPack);
+			// A pack the tab does not list has no sprite or unlock level to show.
+			if (indexContent < 0)
+			{
+				return;
+			}
 			if (indexContent == 0)
 			{
 				CardPackType.sprite2D = CardsArray[4];
@@ -614,9 +619,8 @@ public class SaleItem : MonoBehaviour
 		}
 		else
 		{
-			// This check uses strictly greater than, so gold equal to the price is not enough
-			// here, unlike BuyInventory.
-			if (Singleton<CUserInventory>.Instance.UserProfile.Gold > offer.DiscountPrice)
+			// Gold equal to the price is enough, as in BuyInventory.
+			if (Singleton<CUserInventory>.Instance.UserProfile.Gold >= offer.DiscountPrice)
 			{
 				// Converts m_ItemOrderNo from 1-based to 0-based. It selects both the probability
 				// table and the analytics pack name below: 0 is bronze, 1 silver, 2 gold, 3

@@ -455,12 +455,12 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
         if (a_dictionary.ContainsKey("eventId"))
         {
             l_key = "eventId";
-            Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.GetHighestScoreTournaments;
+            Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.GetHighestScoreMatches;
         }
         else if (a_dictionary.ContainsKey("tournamentId"))
         {
             l_key = "tournamentId";
-            Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.GetHighestScoreMatches;
+            Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.GetHighestScoreTournaments;
         }
 
         m_StorageService.FindDocumentByKeyValue(m_dbName, m_eventCollection, "topScore_" + l_key, a_dictionary[l_key], new NCBGetStorageScores(Singleton<NetworkManager>.Instance.NetwokCallToken));
@@ -894,23 +894,26 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
             l_content = CUtilities.DictionaryToJson(dictionary);
         }
 
-        // Changes to the game collection are written only in local-only mode. An update with
-        // nothing in it gives empty content and is skipped by the local writer.
+        // Local-only mode writes the local file; otherwise the keys go to the server once the
+        // game document's id is known, as UpdateCommonCollection sends the inventory's. An update
+        // with nothing in it gives empty content and is skipped.
         if (CDebugSettings.Instance.m_bLoadOnlyFromLocal)
         {
             Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.UpdateUserData;
             SaveOrUpdateDocumentByKeyValueInLocal(m_dbName, m_GameSpecificUserDataCollection, m_userIdKey, UserManager.Instance.UserName, l_content, a_ShallChangeState, true);
         }
+        else if (m_userDataDocId != string.Empty && l_content != string.Empty)
+        {
+            m_StorageService.AddOrUpdateKeys(m_dbName, m_GameSpecificUserDataCollection, m_userDataDocId, l_content, GetCallBack(NetworkCall.UpdateUserData));
+        }
     }
     public void StartSyncToServer(string UserSaveFileString)
     {
-        // The in-progress flag is set before the online check, so it is still true after an
-        // offline return.
-        SyncToServerInProgress = true;
         if (!Singleton<NetworkManager>.Instance.IsOnline)
         {
             return;
         }
+        SyncToServerInProgress = true;
 
         if (UserManager.Instance.IsLoggedin)
         {
@@ -1136,15 +1139,13 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
         string saveFilePath = a_OldFilePath;
 
         string l_content = File.ReadAllText(saveFilePath);
-        // The same file content is used for both the game and user data, so this path returns as
-        // soon as the content is non-empty.
+        // The same file content is used for both the game and user data.
         return CompareLocalAndServerData(l_content, l_content);
     }
 
     /// <summary>
-    /// Returns an empty result (IsChanged false) as soon as either local string is non-empty, so
-    /// the field-by-field comparison below runs only when both local strings are null or empty; in
-    /// that case the null check that follows also ends the method early.
+    /// Compares the local game and user data with the server's documents field by field; an empty
+    /// local string, or a document the server did not give, leaves an empty result (IsChanged false).
     /// </summary>
     private DataCompareResult CompareLocalAndServerData(string gameSpecificData, string userData)
     {
@@ -1160,7 +1161,6 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
         {
             fromLocalGameData = new JSON(gameSpecificData);
             DebugUtils.Log("fromLocalGameData - " + fromLocalGameData.ToString(), (int)DebugLev.DEBUG, DebugCategory.ALL);
-            return l_result;
         }
 
         DebugUtils.Log("userData - " + userData, (int)DebugLev.DEBUG, DebugCategory.ALL);
@@ -1168,7 +1168,6 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
         {
             fromLocalUserData = new JSON(userData);
             DebugUtils.Log("fromLocalUserData - " + fromLocalUserData.ToString(), (int)DebugLev.DEBUG, DebugCategory.ALL);
-            return l_result;
         }
 
         JSON fromServerGameData = CGameFSM.Instance.savedJsonResponseFromLoad;
@@ -1207,12 +1206,11 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
             l_result.IsChanged = true;
         }
 
-        // Double quotes are stripped before comparing. The result of the Replace on the next line
-        // is discarded, so spaces are kept and still count as differences.
+        // Double quotes and spaces are stripped before comparing.
         string strSeverInv = fromServerProfileData[m_userInventoryKey].ToString().Replace("\"", string.Empty);
-        strSeverInv.Replace(" ", string.Empty);
+        strSeverInv = strSeverInv.Replace(" ", string.Empty);
         string strLocalInv = fromLocalUserData[m_userInventoryKey].ToString().Replace("\"", string.Empty);
-        strLocalInv.Replace(" ", string.Empty);
+        strLocalInv = strLocalInv.Replace(" ", string.Empty);
 
         if (string.Compare(strSeverInv, strLocalInv) == 0)
         {
@@ -1234,13 +1232,13 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
             l_result.IsChanged = true;
         }
 
-        // The five World Cup strings are joined with OR, so a change is flagged only when every
-        // one of them differs; a single matching field makes the whole group count as unchanged.
+        // The five World Cup strings are joined with AND: any one of them that differs flags a
+        // change.
         if (string.Compare((String)fromServerGameData[m_userWorldCup_infoKey], (String)fromLocalGameData[m_userWorldCup_infoKey]) == 0
-                                || string.Compare((String)fromServerGameData[m_userWorldCupGroupStageKey], (String)fromLocalGameData[m_userWorldCupGroupStageKey]) == 0
-                                || string.Compare((String)fromServerGameData[m_userWorldCupQualifierStageKey], (String)fromLocalGameData[m_userWorldCupQualifierStageKey]) == 0
-                                || string.Compare((String)fromServerGameData[m_userWorldCupSemifinalStageKey], (String)fromLocalGameData[m_userWorldCupSemifinalStageKey]) == 0
-                                || string.Compare((String)fromServerGameData[m_userWorldCupFinalStageKey], (String)fromLocalGameData[m_userWorldCupFinalStageKey]) == 0
+                                && string.Compare((String)fromServerGameData[m_userWorldCupGroupStageKey], (String)fromLocalGameData[m_userWorldCupGroupStageKey]) == 0
+                                && string.Compare((String)fromServerGameData[m_userWorldCupQualifierStageKey], (String)fromLocalGameData[m_userWorldCupQualifierStageKey]) == 0
+                                && string.Compare((String)fromServerGameData[m_userWorldCupSemifinalStageKey], (String)fromLocalGameData[m_userWorldCupSemifinalStageKey]) == 0
+                                && string.Compare((String)fromServerGameData[m_userWorldCupFinalStageKey], (String)fromLocalGameData[m_userWorldCupFinalStageKey]) == 0
                             )
         {
         }
@@ -1250,11 +1248,11 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
             l_result.IsChanged = true;
         }
 
-        // The same OR rule applies here: season, fixture and fixture team all have to differ
-        // before the tour counts as changed.
+        // The same AND rule applies here: a change in the season, the fixture or the fixture team
+        // counts as a tour change.
         if (string.Compare((String)fromServerGameData[m_userSeasonKey], (String)fromLocalGameData[m_userSeasonKey]) == 0
-            || string.Compare((String)fromServerGameData[m_userFixtureKey], (String)fromLocalGameData[m_userFixtureKey]) == 0
-            || string.Compare((String)fromServerGameData[m_userFixtureTeamKey], (String)fromLocalGameData[m_userFixtureTeamKey]) == 0)
+            && string.Compare((String)fromServerGameData[m_userFixtureKey], (String)fromLocalGameData[m_userFixtureKey]) == 0
+            && string.Compare((String)fromServerGameData[m_userFixtureTeamKey], (String)fromLocalGameData[m_userFixtureTeamKey]) == 0)
         {
         }
         else

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 
 using UnityEngine;
@@ -94,9 +95,9 @@ public class CStoreUIValues
 						aTabContent.m_Name = (string)ContentUiJSON[j]["m_Name"];
 						aTabContent.m_Discription = (string)ContentUiJSON[j]["m_Discription"];
 						int.TryParse((string)ContentUiJSON[j]["m_QuantityYouGet"], out aTabContent.m_QuantityYouGet);
-						// Parsed with the current culture, matching the ToString used when
-						// writing.
-						float.TryParse((string)ContentUiJSON[j]["m_Price"], out aTabContent.m_Price);
+						// Parsed with the invariant culture, matching the ToString used when
+						// writing, whatever the device's culture.
+						float.TryParse((string)ContentUiJSON[j]["m_Price"], NumberStyles.Float, CultureInfo.InvariantCulture, out aTabContent.m_Price);
 						
 						aTabContent.m_Currency = CUtilities.ConvertStringToEnum<CTabContentValue.BuyCurrency>((string)ContentUiJSON[j]["m_Currency"]);
 						
@@ -107,7 +108,7 @@ public class CStoreUIValues
 						aTabContent.m_OfferSticker1Text = (string)ContentUiJSON[j]["m_OfferSticker1Text"];
 						aTabContent.m_OfferSticker2Text = (string)ContentUiJSON[j]["m_OfferSticker2Text"];
 						
-						float.TryParse((string)ContentUiJSON[j]["m_OfferPrice"], out aTabContent.m_OfferPrice);
+						float.TryParse((string)ContentUiJSON[j]["m_OfferPrice"], NumberStyles.Float, CultureInfo.InvariantCulture, out aTabContent.m_OfferPrice);
 						int.TryParse((string)ContentUiJSON[j]["m_OfferQuantity"], out aTabContent.m_OfferQuantity);
 						
 						aTabContent.m_OfferEndTime = (string)ContentUiJSON[j]["m_OfferEndTime"];
@@ -183,7 +184,7 @@ public class CStoreUIValues
                     TabContentsDictionary.Add("m_Name", aTabContent.m_Name.ToString());
                     TabContentsDictionary.Add("m_Discription", aTabContent.m_Discription.ToString());
                     TabContentsDictionary.Add("m_QuantityYouGet", aTabContent.m_QuantityYouGet.ToString());
-                    TabContentsDictionary.Add("m_Price", aTabContent.m_Price.ToString());
+                    TabContentsDictionary.Add("m_Price", aTabContent.m_Price.ToString(CultureInfo.InvariantCulture));
                     TabContentsDictionary.Add("m_Currency", aTabContent.m_Currency.ToString());
 
                     TabContentsDictionary.Add("m_InAppIdAndroid", aTabContent.m_InAppIdAndroid.ToString());
@@ -193,7 +194,7 @@ public class CStoreUIValues
                     TabContentsDictionary.Add("m_IsOfferAvailable", aTabContent.m_IsOfferAvailable.ToString());
                     TabContentsDictionary.Add("m_OfferSticker1Text", aTabContent.m_OfferSticker1Text.ToString());
                     TabContentsDictionary.Add("m_OfferSticker2Text", aTabContent.m_OfferSticker2Text.ToString());
-                    TabContentsDictionary.Add("m_OfferPrice", aTabContent.m_OfferPrice.ToString());
+                    TabContentsDictionary.Add("m_OfferPrice", aTabContent.m_OfferPrice.ToString(CultureInfo.InvariantCulture));
                     TabContentsDictionary.Add("m_OfferQuantity", aTabContent.m_OfferQuantity.ToString());
                     TabContentsDictionary.Add("m_OfferEndTime", aTabContent.m_OfferEndTime.ToString());
                     TabContentsDictionary.Add("m_AvailableItems", aTabContent.m_AvailableItems.ToString());
@@ -202,9 +203,8 @@ public class CStoreUIValues
                     int h = 0;
                     foreach (KeyValuePair<string, string> pair in TabContentsDictionary)
                     {
-                        // Values are inserted without escaping, so a quote or backslash in a name,
-                        // description or sticker text produces invalid JSON.
-                        tabContentListString += "\"" + pair.Key + "\":\"" + pair.Value + "\"";
+                        // A quote or backslash in a name, description or sticker text is escaped.
+                        tabContentListString += "\"" + pair.Key + "\":\"" + pair.Value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
 
                         if (h < TabContentsDictionary.Count - 1)
                         {
@@ -238,7 +238,7 @@ public class CStoreUIValues
                     // which goes in raw as an array.
                     if (pair.Key != "m_Contents" || (pair.Key == "m_Contents" && string.IsNullOrEmpty(tabContentListString)))
                     {
-                        storeJSONString += "\"" + pair.Key + "\":\"" + pair.Value + "\"";
+                        storeJSONString += "\"" + pair.Key + "\":\"" + pair.Value.Replace("\\", "\\\\").Replace("\"", "\\\"") + "\"";
                     }
                     else
                     {

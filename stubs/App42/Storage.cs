@@ -108,9 +108,11 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
     public class Storage : App42Response
     {
         readonly List<JSONDocument> m_JsonDocList = new List<JSONDocument>();
+        readonly string m_CollectionName;
 
         internal Storage(string dbName, string collectionName, IEnumerable<Record> records)
         {
+            m_CollectionName = collectionName;
             JArray jsonDoc = new JArray();
             foreach (Record record in records)
             {
@@ -126,6 +128,8 @@ namespace com.shephertz.app42.paas.sdk.csharp.storage
         }
 
         public IList<JSONDocument> GetJsonDocList() { return m_JsonDocList; }
+
+        public string GetCollectionName() { return m_CollectionName; }
 
         public class JSONDocument
         {

@@ -213,8 +213,9 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>Reads local files only (file:// or a path); any other address fails as offline.</summary>
-    public class WWW
+    /// <summary>Reads local files only (file:// or a path); any other address fails as offline. It holds
+    /// nothing once read, so Dispose has nothing to release.</summary>
+    public class WWW : IDisposable
     {
         public WWW(string url)
         {
@@ -234,6 +235,7 @@ namespace UnityEngine
         public byte[] bytes { get; private set; }
         public Texture2D texture { get; private set; }
         public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+        public void Dispose() { }
     }
 
     public static class GUI

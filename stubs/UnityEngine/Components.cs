@@ -92,7 +92,7 @@ namespace UnityEngine
     public enum QueueMode { PlayNow }
     public enum WrapMode { Once = 1, Loop = 2 }
 
-    public class AnimationState { public WrapMode wrapMode; }
+    public class AnimationState { public WrapMode wrapMode; public float length; }
 
     public class Animation : Behaviour
     {

@@ -321,6 +321,24 @@ public class MatchJobTests
             Assert.Contains("\"OnlyBatting_mode\": 0,", prefs);
             Assert.Contains("MAIN_MENU_PAGE", ExampleRun.Pages(output, 1));
         }
+
+        // C3: bought (his server document says so), the 2-over match is played: its first over's end asks for the quick
+        // match's own interstitial.
+        using (ExampleRun phone = Buyer("QuickMatchOver_2"))
+        using (Player player = new Player(phone) { TapAfterFrames = 100000 })
+        {
+            player.Do(StarterPack.Concat(new[]
+            {
+                "click CMainMenuPage.OnWorldTourClick", "frames 2", "click CGameFSM.OnLoginOkClicked team1@mail.com pw False", "frames 100",
+                "click CMainMenuPage.OnClickQuickMatch", "frames 2", "click CWhatsYourFavTeamPage.OnTeamSelected 1", "frames 2",
+                "click COpponetSelectionAndLocationPage.OnOversSelected 1", "click COpponetSelectionAndLocationPage.OnNextButtonClicked", "frames 2",
+                "click CTossPage.OnBattingSelected", "frames 40",
+            }).ToArray());
+            string over = player.PlayUntil(() => player.Printed.ToString().Contains("LoadOverCompleteInterstatial"));
+
+            Assert.Matches(@"CMatchScoreManager :: \d+/\d+ after 1\.0", over);
+            Assert.Contains("AdmofiUnityPlugin.instance.requestInterstitalAd(YOUR_ADMOFI_OVER_COMPLETE_QUICK_MATCH_ID)", over);
+        }
     }
 
     [Fact]

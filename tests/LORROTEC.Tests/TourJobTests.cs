@@ -149,10 +149,11 @@ public class TourJobTests
             // A bought card that is none of the starter pack's (101-111).
             string card = Regex.Matches(bought, @"Card (\d+) added to the inventory").Select(m => m.Groups[1].Value).Last(id => int.Parse(id) < 101 || int.Parse(id) > 111);
 
-            // He drops a card of his first eleven, which leaves ten: play waits for the eleventh, a card he bought.
+            // He holds a card of his first eleven, which leaves it in; he drops another, which leaves ten: play waits for
+            // the eleventh, a card he bought.
             string picked = player.Do(ToTheBronzeTrophy.Concat(new[]
             {
-                "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2", "tap Card101", "labels",
+                "click CWorldTourProgressionTrophyFixturesPage.OnPlayButtonClicked", "frames 2", "tap Card102 1.5", "tap Card101", "labels",
                 "click CWorldTourProgressionTeamSelectPage.OnPlayButtonClicked", "frames 2", "tap Card" + card, "labels",
                 "click CWorldTourProgressionTeamSelectPage.OnPlayButtonClicked", "frames 2",
             }).ToArray());
@@ -168,6 +169,7 @@ public class TourJobTests
 
             // H3: the cards are listed and tapped; the squad of eleven plays the trophy's second match (against England).
             Assert.Contains("m_SelectedCountLabel=10/11", picked);
+            Assert.DoesNotContain("m_SelectedCountLabel=9/11", picked);
             Assert.Contains("m_SelectedCountLabel=11/11", picked);
             Assert.Contains("pick 11 players first", picked);
             Assert.Matches("plays match 2 with cards ([0-9]+,)*" + card + "\\b", picked);

@@ -4,7 +4,7 @@ using Xunit;
 public class UITests
 {
     [Fact]
-    public void AnimatedButtonTapShrinksThenGrowsBackBeforeItsClickRuns()
+    public void AnimatedButtonTapShrinksThenGrowsBackBeforeItsClickRunsAndAShiftingButtonLetGoOffItComesBackToItsPlace()
     {
         GameObject go = new GameObject("PlayButton", typeof(AnimatedButton));
         int clicks = 0;
@@ -22,6 +22,24 @@ public class UITests
         Assert.Equal(1, clicks);
         Assert.Equal(Vector3.one, go.transform.localScale);
         Object.DestroyImmediate(go);
+
+        // A back or next button, whose press shifts it aside, let go off it mid-shift comes back to its place.
+        foreach (System.Type type in new[] { typeof(AnimatedBackHomeButton), typeof(AnimatedNextButton) })
+        {
+            GameObject shifting = new GameObject("BackButton", type);
+            shifting.transform.localPosition = new Vector3(100f, 20f, 0f);
+            UICamera.currentTouch = shifting;
+            UICamera.Notify(shifting, "OnPress", true);
+            UICamera.Notify(shifting, "OnDragOut", null);
+            UICamera.Notify(shifting, "OnPress", false);
+            UICamera.currentTouch = null;
+            for (int i = 0; i < 20; i++)
+            {
+                Engine.RunFrame(0.05f);
+            }
+            Assert.Equal(new Vector3(100f, 20f, 0f), shifting.transform.localPosition);
+            Object.DestroyImmediate(shifting);
+        }
     }
 
     [Fact]
@@ -49,6 +67,9 @@ public class UITests
 
         Object.DestroyImmediate(store.gameObject);
         Assert.False(manager.AvailableUIPageDictionary.ContainsKey(CUIPage.EUIPageId.STORE_PAGE));
+        // A second page of an id already loaded is not registered, and its going leaves the first registered.
+        Object.DestroyImmediate(LoadPage(scene, CUIPage.EUIPageId.SETTINGS_PAGE).gameObject);
+        Assert.Same(settings, manager.AvailableUIPageDictionary[CUIPage.EUIPageId.SETTINGS_PAGE]);
         Object.DestroyImmediate(scene);
     }
 

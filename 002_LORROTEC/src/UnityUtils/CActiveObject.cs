@@ -4,8 +4,8 @@ using UnityEngine;
 namespace UnityUtils
 {
 	/// <summary>
-	/// An object of a customisable player and whether it is shown (CCustomizePlayer.SetActiveObject
-	/// sets each object to its m_Active).
+	/// An object of a customisable player and whether it is shown on a fielder (CCustomizePlayer.SetActiveObject:
+	/// a fielder shows the objects whose m_Active is set, a bowler the others).
 	/// </summary>
 	[Serializable]
 	public class CActiveObject
