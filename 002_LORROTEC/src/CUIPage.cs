@@ -248,7 +248,7 @@ public class CUIPage : CObjectBehaviour
     private void OnDestroy()
     {
 		CUIPage l_RegisteredPage;
-		if(CUIManager.Instance != null && !(CUIManager.Instance.AvailableUIPageDictionary.TryGetValue(m_PageId, out l_RegisteredPage) && l_RegisteredPage != this))
+		if(CUIManager.Instance != null && (!CUIManager.Instance.AvailableUIPageDictionary.TryGetValue(m_PageId, out l_RegisteredPage) || l_RegisteredPage == this))
 		{
 			// Removing a missing key is a no-op, so this holds for pages that were never active or
 			// fallbacks. A second page of an id, skipped in Awake, leaves the registered page's entries.
