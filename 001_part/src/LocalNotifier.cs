@@ -10,7 +10,6 @@ public class LocalNotifier : MonoBehaviour {
     private const string UNITY_ACTIVITY = "currentActivity";
 
     public static void Notify (int id, string iconName, string title, string message, long delay) {
-        AndroidJavaObject activity = null;
         // AndroidJavaClass needs the Android JNI runtime, so this check keeps editor and other
         // builds from calling it.
         if (Application.platform == RuntimePlatform.Android) {
@@ -18,7 +17,7 @@ public class LocalNotifier : MonoBehaviour {
             {
                 if (jc != null)
                 {
-                    activity = jc.GetStatic<AndroidJavaObject>(UNITY_ACTIVITY);
+                    jc.GetStatic<AndroidJavaObject>(UNITY_ACTIVITY);
                 }
             }
 
@@ -35,13 +34,12 @@ public class LocalNotifier : MonoBehaviour {
         }
     }
     public static void CancelNotification (int id) {
-        AndroidJavaObject activity = null;
         if (Application.platform == RuntimePlatform.Android) {
             using (AndroidJavaClass jc = new AndroidJavaClass(UNITY_CLASS_NAME))
             {
                 if (jc != null)
                 {
-                    activity = jc.GetStatic<AndroidJavaObject>(UNITY_ACTIVITY);
+                    jc.GetStatic<AndroidJavaObject>(UNITY_ACTIVITY);
                 }
             }
             using (AndroidJavaClass jc = new AndroidJavaClass(JAVA_CLASS_NAME))
