@@ -134,7 +134,7 @@ public class AnimatedNextButton : UIButton
 	void StartScaleDownAnimation()
 	{
 			Vector3 t_NewPos = new Vector3 (transform.localPosition.x + m_MoveLeftFactor, transform.localPosition.y,transform.localPosition.z);
-			TweenPosition t_TweenPosition = TweenPosition.Begin(gameObject, halfTime, t_NewPos);
+			TweenPosition.Begin(gameObject, halfTime, t_NewPos);
 			Invoke("ScaleDownAnimationCompleted",halfTime);
 	}
 	
@@ -151,13 +151,13 @@ public class AnimatedNextButton : UIButton
     void StartScaleUpAnimation()
 	{
 			Vector3 t_NewPos = new Vector3 (transform.localPosition.x - m_MoveRightFactor, transform.localPosition.y,transform.localPosition.z);
-			TweenPosition t_TweenPosition  = TweenPosition.Begin(gameObject, halfTime, t_NewPos);
+			TweenPosition.Begin(gameObject, halfTime, t_NewPos);
 			Invoke("ScaleUpIntermediateAnimationCompleted",halfTime);
 	}
 	
 	void ScaleUpIntermediateAnimationCompleted()
 	{
-			TweenPosition t_TweenPosition = TweenPosition.Begin(gameObject, halfTime, m_NormalPoitions);
+			TweenPosition.Begin(gameObject, halfTime, m_NormalPoitions);
 			Invoke("ScaleUpAnimationCompleted",halfTime);
 	}
 	
