@@ -52,8 +52,7 @@ public class CAchievementsPage : CUIPage {
 			for(int t_Index = 0; t_Index < m_ListOfAchivements.Count; t_Index++)
 			{
 				GameObject t_Go = NGUITools.AddChild(m_AchievementsGrid.gameObject, m_AchievementsGridElement);
-				CAchievementsGridElementData t_AchievementGridData = t_Go.GetComponent<CAchievementsGridElementData>();
-				m_ListOfAchievementGrid.Add(t_AchievementGridData);
+				m_ListOfAchievementGrid.Add(t_Go.GetComponent<CAchievementsGridElementData>());
 			}	
 		}
 
@@ -64,7 +63,6 @@ public class CAchievementsPage : CUIPage {
 	void UpdateStripElementData()
 	{
 		int t_ListCounter = 0;
-		string s;
 
 		CObjectiveAndAchievementSaveData t_AchievementData = CUserProfileRC.Instance.UserObjectivesData;
 		foreach(CAchievementsGridElementData t_AchievementGridElement in m_ListOfAchievementGrid)
@@ -74,10 +72,8 @@ public class CAchievementsPage : CUIPage {
 			t_AchievementGridElement.m_AchievementsTitle.text = m_ListOfAchivements[t_ListCounter].m_ObjectiveName;
 			t_AchievementGridElement.m_AchievementsDetail.text = m_ListOfAchivements[t_ListCounter].m_StringToShow;
 
-			 s = t_AchievementGridElement.m_AchievementsDetail.text.Split(new char[]{'('}).ToString();
 			System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("Gold");
-			string result = regex.Replace(m_ListOfAchivements[t_ListCounter].m_StringToShow, "Silver");
-			t_AchievementGridElement.m_AchievementsDetail.text = result;
+			t_AchievementGridElement.m_AchievementsDetail.text = regex.Replace(m_ListOfAchivements[t_ListCounter].m_StringToShow, "Silver");
 			t_AchievementGridElement.m_CurrentAchievementState = t_AchievementData.GetAchievementDataStatus(m_ListOfAchivements[t_ListCounter].m_ObjectiveId);
 
 			if(m_ListOfAchivements[t_ListCounter].m_LstOfConditionToTest.Count == 1)
