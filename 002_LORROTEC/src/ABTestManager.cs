@@ -125,8 +125,7 @@ public class ABTestManager : Singleton<ABTestManager>, App42CallBack
 			break;
 
 		default:
-			string error = app42Ex.GetMessage();
-			DebugUtils.Error("ABTestManager Unhandled Exception: " + error);
+			DebugUtils.Error("ABTestManager Unhandled Exception: " + app42Ex.GetMessage());
 			break;
 		}
 
