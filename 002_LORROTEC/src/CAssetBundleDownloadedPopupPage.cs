@@ -41,14 +41,14 @@ public class CAssetBundleDownloadedPopupPage : CUIPage {
 				m_Percentage = 0.3f + 0.7f * ((float)VersionData.CurrentEssAssetBundleIndex / VersionData.Instance.EssAssestBundlesInfo.Count);
 				m_DownloadProgressBar.value = m_Percentage;		
 	      		MBSingleton<CSceneLoadingHandler>.Instance.progressBar.value = m_Percentage;
-				int num = (int)(m_DownloadProgressBar.value * 100f);
-				if(num%5 == 0)
+				int t_Percent = (int)(m_DownloadProgressBar.value * 100f);
+				if(t_Percent%5 == 0)
 				{}
 				else
 				{
-					num+= 5 - (num%5);
+					t_Percent+= 5 - (t_Percent%5);
 				}
-				m_DownloadLable.text = num + "%";
+				m_DownloadLable.text = t_Percent + "%";
 			}
 		}
 		
