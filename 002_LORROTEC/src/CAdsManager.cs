@@ -55,7 +55,7 @@ public class CAdsManager : MonoBehaviour
     public void OnInstanceCreated()
     {
         // When offline at startup nothing is registered or requested, and this method is not
-        // called again by the code shown.
+        // called again.
         if (!Singleton<NetworkManager>.Instance.IsOnline)
         {
             return;
