@@ -32,7 +32,7 @@ public class CBatsmanEntryPage : CUIPage
 	{		
 		if(GameFSM.GetStriker().m_IsBatsmanOut)
 		{
-			m_BatsmanInNameTxt.text = GameFSM.GetStriker().IGPlayer.m_strPlayerName.ToString().Trim();		
+			m_BatsmanInNameTxt.text = GameFSM.GetStriker().IGPlayer.m_strPlayerName.Trim();		
 			m_BatsmanInHandedTypeTxt.text = GameFSM.GetStriker().IGPlayer.PlayerModelDetail.BattingHand.ToString() + " Handed Batsman";
 			GameFSM.GetStriker().m_IsBatsmanOut = false;
 
@@ -50,7 +50,7 @@ public class CBatsmanEntryPage : CUIPage
 		}
 		else if(GameFSM.GetNonStriker().m_IsBatsmanOut)
 		{
-			m_BatsmanInNameTxt.text = GameFSM.GetNonStriker().IGPlayer.m_strPlayerName.ToString().Trim();
+			m_BatsmanInNameTxt.text = GameFSM.GetNonStriker().IGPlayer.m_strPlayerName.Trim();
 			m_BatsmanInHandedTypeTxt.text = GameFSM.GetNonStriker().IGPlayer.PlayerModelDetail.BattingHand.ToString() + " Handed Batsman";
 			GameFSM.GetNonStriker().m_IsBatsmanOut = false;
 			
