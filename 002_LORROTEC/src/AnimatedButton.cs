@@ -2,9 +2,9 @@ using UnityEngine;
 
 public class AnimatedButton : UIButton 
 {
-	private float m_FactorOne = 0.95f;
-	private float m_FactorTwo = 1.1f;
-	private float m_FactorNormal = 1.0f;
+	private float m_ScaleDownFactor = 0.95f;
+	private float m_ScaleUpFactor = 1.1f;
+	private float m_ScaleNormalFactor = 1.0f;
 	
 	public static string lastButtonClicked;
 	
@@ -134,7 +134,7 @@ public class AnimatedButton : UIButton
 	//Finish Tweening Animation stage
 	void StartScaleDownAnimation()
 	{
-			TweenScale t_TweenScale = TweenScale.Begin(gameObject, halfTime, new Vector3(m_FactorOne, m_FactorOne, m_FactorOne));
+			TweenScale t_TweenScale = TweenScale.Begin(gameObject, halfTime, new Vector3(m_ScaleDownFactor, m_ScaleDownFactor, m_ScaleDownFactor));
 			EventDelegate.Add(t_TweenScale.onFinished, ScaleDownAnimationCompleted, true);	
 	}
 	
@@ -150,13 +150,13 @@ public class AnimatedButton : UIButton
 
     void StartScaleUpAnimation()
 	{
-			TweenScale t_TweenScale = TweenScale.Begin(gameObject, quaterTime, new Vector3( m_FactorTwo, m_FactorTwo, m_FactorTwo));
+			TweenScale t_TweenScale = TweenScale.Begin(gameObject, quaterTime, new Vector3( m_ScaleUpFactor, m_ScaleUpFactor, m_ScaleUpFactor));
 			EventDelegate.Add(t_TweenScale.onFinished, ScaleUpIntermediateAnimationCompleted, true);	
 	}
 	
 	void ScaleUpIntermediateAnimationCompleted()
 	{
-			TweenScale t_TweenScale = TweenScale.Begin(gameObject, quaterTime, new Vector3( m_FactorNormal, m_FactorNormal, m_FactorNormal));
+			TweenScale t_TweenScale = TweenScale.Begin(gameObject, quaterTime, new Vector3( m_ScaleNormalFactor, m_ScaleNormalFactor, m_ScaleNormalFactor));
 			EventDelegate.Add(t_TweenScale.onFinished, ScaleUpAnimationCompleted, true);	
 	}
 	
