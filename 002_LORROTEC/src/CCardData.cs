@@ -263,7 +263,7 @@ public class CCardData : MonoBehaviour
 		 
 		
 		
-		if(cpData.m_PlayerType == 0 || cpData.m_PlayerType == 2 || cpData.m_PlayerType == 3 )
+		if(cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_BATTING || cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_ALL_ROUNDER || cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_WICKETKEEPER )
 		{	
 			m_BattingCard.SetActive(true);
 			m_BowlingCard.SetActive(false);
@@ -311,7 +311,7 @@ public class CCardData : MonoBehaviour
 				+ ((cpData.p_CurrentBattingPower	+ cpData.p_CurrentBattingAbility+ cpData.p_CurrentBattingAccuracy+ cpData.p_CurrentBattingElevation 
 					+ cpData.p_CurrentFieldingRunningSpeed + cpData.p_CurrentFieldingCatching + cpData.p_CurrentFieldingThrowing + cpData.p_CurrentFieldingDexterity ) / 11);
 		}
-		else if(cpData.m_PlayerType == 1)
+		else if(cpData.m_PlayerType == (int)CGameConstants.PlayerType.PLAYER_TYPE_BOWLING)
 		{
 			m_BattingCard.SetActive(false);
 			m_BowlingCard.SetActive(true);
