@@ -521,9 +521,7 @@ public class CCardData : MonoBehaviour
 	{
 		if(CGameFSM.Instance.CurrentState.m_stateEvent ==  CGameState.StateEvents.WORLD_TOUR_TEAM_SELECT_STATE)
 		{
-			CPlayerData tCurrrentPlayerData = getPlayerData();
-			
-			DebugUtils.Log(" cpData.IsThisCardSelected "+ tCurrrentPlayerData.IsThisCardSelected,8,DebugCategory.ALL);
+			DebugUtils.Log(" cpData.IsThisCardSelected "+ getPlayerData().IsThisCardSelected,8,DebugCategory.ALL);
 			
 			if(a_selected)
 			{
