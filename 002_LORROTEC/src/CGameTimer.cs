@@ -240,18 +240,16 @@ public class CGameTimer : MBSingleton<CGameTimer>, App42CallBack
 
 	public float GetProgressValue(long a_startTimeStamp, long a_endTimeStamp)
 	{
-		float a_progressValue = 0.0f;
 		// If the job starts and ends on the same second, this divides by zero as floats. The
 		// result is not capped at 1, so a job past its end gives values above 1.
-		a_progressValue = (float)(serverTimeAdjusted - a_startTimeStamp) / (float)(a_endTimeStamp - a_startTimeStamp);
+		float a_progressValue = (float)(serverTimeAdjusted - a_startTimeStamp) / (float)(a_endTimeStamp - a_startTimeStamp);
 		return a_progressValue > 0.0f ? a_progressValue : 0.0f;
 	}
 	
 	public long GetSecondsRemainingLeft(long a_endTimeStamp)
 	{
-		long a_remainingTime = 0;
 		// Clamped to zero, so a job past its end reads 0, not negative.
-		a_remainingTime = a_endTimeStamp - serverTimeAdjusted;	
+		long a_remainingTime = a_endTimeStamp - serverTimeAdjusted;	
 		return a_remainingTime > 0 ? a_remainingTime : 0;
 	}
 
@@ -319,9 +317,7 @@ public class CGameTimer : MBSingleton<CGameTimer>, App42CallBack
     /// </summary>
     public string GetTimeString(long a_TimeStamp)
     {
-        long a_remainingTime = a_TimeStamp;
-
-        TimeSpan t = TimeSpan.FromSeconds(a_remainingTime);
+        TimeSpan t = TimeSpan.FromSeconds(a_TimeStamp);
 
         if (t.Days > 0)
         {
