@@ -822,13 +822,13 @@ public class CMainMenuPage : CUIPage, App42CallBack
     public void SupportSendEmail()
     {
         string email = "support@cricketgame.example";
-        string m_DeviceModel = SystemInfo.deviceModel;
-        string m_DeviceOS = SystemInfo.operatingSystem;
-        string m_UsernamePlayerprefs = PlayerPrefs.GetString("loginId", string.Empty);
-        string m_RegisteredEmailId = PlayerPrefs.GetString("loginEmail", string.Empty);
-        string m_GameVersion = StorageManager.NewVersion;
-        string subject = MyEscapeURL("ICC Pro Cricket Support : " + m_UsernamePlayerprefs);
-        string body = MyEscapeURL("Kindly do not edit any of the following fields\r\nName(Optional) :\r\nUserName : " + m_UsernamePlayerprefs + "\r\nRegistered Email Id : " + m_RegisteredEmailId + "\r\nDevice Model : " + m_DeviceModel + "\r\nOperating System : " + m_DeviceOS + "\r\nGame Version : " + m_GameVersion + "\r\nType Issue Here:\r\n\r\n\r\n\r\n");
+        string deviceModel = SystemInfo.deviceModel;
+        string deviceOS = SystemInfo.operatingSystem;
+        string username = PlayerPrefs.GetString("loginId", string.Empty);
+        string registeredEmailId = PlayerPrefs.GetString("loginEmail", string.Empty);
+        string gameVersion = StorageManager.NewVersion;
+        string subject = MyEscapeURL("ICC Pro Cricket Support : " + username);
+        string body = MyEscapeURL("Kindly do not edit any of the following fields\r\nName(Optional) :\r\nUserName : " + username + "\r\nRegistered Email Id : " + registeredEmailId + "\r\nDevice Model : " + deviceModel + "\r\nOperating System : " + deviceOS + "\r\nGame Version : " + gameVersion + "\r\nType Issue Here:\r\n\r\n\r\n\r\n");
         Application.OpenURL("mailto:" + email + "?subject=" + subject + "&body=" + body);
 
         Singleton<CDMOEventPost>.Instance.PostNavigationAction("contact_us_button", "MAINMENU_STATE", "contact_us", "contact_us");
