@@ -1296,8 +1296,7 @@ public class CMainMenuPage : CUIPage, App42CallBack
             DateTime? eventsStartsTime = evtsManager.GetStartTime(eventID);
             long currentServerTime = MBSingleton<CGameTimer>.Instance.serverTimeAdjusted;
 
-            DateTime currentTime = (CTimeStampConversion.ConvertFromUnixTimestamp(currentServerTime));
-            var now = currentTime;
+            DateTime now = CTimeStampConversion.ConvertFromUnixTimestamp(currentServerTime);
 
             DebugUtils.Log("NOW:" + now + "  ST:" + currentServerTime, 11, DebugCategory.EVENTS);
             
