@@ -54,7 +54,7 @@ public class CIGPlayerManagement : ScriptableObject {
     public CPlayerModel GetPlayerModel(int a_iID) {
         var player = m_lstOfPlayers.FirstOrDefault(aPlayer => aPlayer.m_iID == a_iID);
 
-        if (player != null && player != null) {
+        if (player != null) {
             return player.PlayerModelDetail;
         }
 
