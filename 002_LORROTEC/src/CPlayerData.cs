@@ -216,8 +216,7 @@ public class CPlayerData
 		{
 			return a_strDefault;
 		}
-		string aValue = (string)a_Data[a_strKey];
-		return aValue ?? a_strDefault;
+		return (string)a_Data[a_strKey] ?? a_strDefault;
 	}
 
 	private static int ReadInt(JSON a_Data, string a_strKey, int a_iDefault)
