@@ -121,16 +121,16 @@ public class CMasterTables : Singleton<CMasterTables>, ISingleton
 		return 0;
 	}
 	
-	int l_VipPassPrice = 200;
+	int m_VipPassPrice = 200;
 	public int GetVipPassPrice()
 	{
-		return l_VipPassPrice;
+		return m_VipPassPrice;
 	}
 	
-	int l_PriceCardPack = 200;
+	int m_PriceCardPack = 200;
 	public int GetCardPackPrice()
 	{
-		return l_PriceCardPack;
+		return m_PriceCardPack;
 	}
 	
 	/// <summary>
