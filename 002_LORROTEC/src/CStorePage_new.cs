@@ -955,7 +955,7 @@ public class CStorePage_new : CUIPage
             
             for (int i = 0; i < m_ListCardpacks.Count; i++)
             {
-                CStoreCardPackPurchase cardPackPurchase = (CStoreCardPackPurchase)m_ListCardpacks[i].transform.GetComponent<CStoreCardPackPurchase>();
+                CStoreCardPackPurchase cardPackPurchase = m_ListCardpacks[i].transform.GetComponent<CStoreCardPackPurchase>();
                 if (cardPackPurchase != null)
                 {
                     if (price[i, 0] == 0)
@@ -983,7 +983,7 @@ public class CStorePage_new : CUIPage
                 for (int i = 0; i < m_NoOfCardPacks; i++)
                 {
                     m_ListCardpacks.Add(m_CardPackGrid.transform.GetChild(i).gameObject);
-                    CStoreCardPackPurchase cardPackPurchase = (CStoreCardPackPurchase)m_ListCardpacks[i].transform.GetComponent<CStoreCardPackPurchase>();
+                    CStoreCardPackPurchase cardPackPurchase = m_ListCardpacks[i].transform.GetComponent<CStoreCardPackPurchase>();
                     if (cardPackPurchase != null)
                     {
                         if (price[i, 0] == 0)
