@@ -578,8 +578,7 @@ public class CStorePage_new : CUIPage
     public void OnTabClicked()
     {
         m_LastTabId = m_SelectedTabId;
-        int storeButtonIndex = int.Parse(UIButton.current.ToString().Substring(3, 1));
-        m_TabNo = storeButtonIndex - 1;
+        m_TabNo = int.Parse(UIButton.current.ToString().Substring(3, 1)) - 1;
 
         CGameSoundManager.GetSoundManagerInstance().PlaySound(SoundType.old_button_over_effect, 1, 1);
         
@@ -707,8 +706,7 @@ public class CStorePage_new : CUIPage
                 m_tierComboValue = -1;
                 selectedTierLbl.text = "ALL TIER";
                 OnCountrySelected(0);
-                List<CPlayerData> p_list = CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.OnlyInternationalPlayer, -1, -1, -1, -1);
-                ClearAndLoadSubTeamDetails(p_list);
+                ClearAndLoadSubTeamDetails(CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.OnlyInternationalPlayer, -1, -1, -1, -1));
 
                 break;
             case CStorePage_new.EStoreTabId.Inventory:
@@ -2244,7 +2242,6 @@ public class CStorePage_new : CUIPage
         ToggleTierCombo();
 
         selectedTierLbl.text = tempTierName.ToUpper();
-        List<CPlayerData> tempValue = new List<CPlayerData>();
         switch (tempTierName)
         {
             case "All":
@@ -2275,8 +2272,7 @@ public class CStorePage_new : CUIPage
                 break;
         }
 
-        tempValue = CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.TeamTier, m_countryComboValue, m_tierComboValue);
-        ClearAndLoadSubTeamDetails(tempValue);
+        ClearAndLoadSubTeamDetails(CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.TeamTier, m_countryComboValue, m_tierComboValue));
 
     }
 
@@ -2294,7 +2290,6 @@ public class CStorePage_new : CUIPage
     public void OnCountrySelected(int c_id)
     {
         ToggleCountryCombo();
-        List<CPlayerData> tempValue = new List<CPlayerData>();
         
         if (c_id == 0)
         {
@@ -2311,8 +2306,7 @@ public class CStorePage_new : CUIPage
             m_countryComboValue += 1;
         }
 
-        tempValue = CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.TeamTier, m_countryComboValue, m_tierComboValue);
-        ClearAndLoadSubTeamDetails(tempValue);
+        ClearAndLoadSubTeamDetails(CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.TeamTier, m_countryComboValue, m_tierComboValue));
     }
 
     public void ToggleCountryCombo()
