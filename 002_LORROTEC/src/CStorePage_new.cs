@@ -1098,17 +1098,17 @@ public class CStorePage_new : CUIPage
                 if (tempProduct != null)
                 {
                     DebugUtils.Log("product Details ::: Product productId ::: " + tempProduct.productId + " :::: Product Price ::: " + tempProduct.price);
-                    CGoldButtonsContents m_GoldButtonElements = m_ListGoldButtonObject[i].GetComponent<CGoldButtonsContents>();
-                    if (m_GoldButtonElements != null)
+                    CGoldButtonsContents goldButtonElements = m_ListGoldButtonObject[i].GetComponent<CGoldButtonsContents>();
+                    if (goldButtonElements != null)
                     {
                         string priceString = tempProduct.price;
                         string oldprice = dummyProduct.price;
 
                         
-                        m_GoldButtonElements.SetParameters(i, qty[i], oldprice, priceString, m_ListOfProductStringsGold[i], m_GoldTabValues.m_Contents[i], false);
+                        goldButtonElements.SetParameters(i, qty[i], oldprice, priceString, m_ListOfProductStringsGold[i], m_GoldTabValues.m_Contents[i], false);
                         EventDelegate temp = new EventDelegate(this, "GoldBuyButtonClicked");
-                        temp.parameters[0] = new EventDelegate.Parameter(m_GoldButtonElements, "m_id");
-                        m_GoldButtonElements.AddEventDelegate(temp);
+                        temp.parameters[0] = new EventDelegate.Parameter(goldButtonElements, "m_id");
+                        goldButtonElements.AddEventDelegate(temp);
                     }
                 }
             }
@@ -1117,14 +1117,14 @@ public class CStorePage_new : CUIPage
         {
             for (int i = 0; i < m_NoOfGolds; i++)
             {
-                CGoldButtonsContents m_GoldButtonElements = m_ListGoldButtonObject[i].GetComponent<CGoldButtonsContents>();
-                if (m_GoldButtonElements != null)
+                CGoldButtonsContents goldButtonElements = m_ListGoldButtonObject[i].GetComponent<CGoldButtonsContents>();
+                if (goldButtonElements != null)
                 {
-                    m_GoldButtonElements.SetParameters(i, qty[i], string.Empty, string.Empty, m_ListOfProductStringsGold[i], m_GoldTabValues.m_Contents[i], false);
-                    m_GoldButtonElements.m_id = i;
+                    goldButtonElements.SetParameters(i, qty[i], string.Empty, string.Empty, m_ListOfProductStringsGold[i], m_GoldTabValues.m_Contents[i], false);
+                    goldButtonElements.m_id = i;
                     EventDelegate temp = new EventDelegate(this, "GoldBuyButtonClicked");
-                    temp.parameters[0] = new EventDelegate.Parameter(m_GoldButtonElements, "m_id");
-                    m_GoldButtonElements.AddEventDelegate(temp);
+                    temp.parameters[0] = new EventDelegate.Parameter(goldButtonElements, "m_id");
+                    goldButtonElements.AddEventDelegate(temp);
                 }
             }
             DebugUtils.Log("InApp product list is NULL");
@@ -1174,14 +1174,14 @@ public class CStorePage_new : CUIPage
         for (int i = 0; i < m_NoOfSilver; i++)
         {
             Debug.Log("fsdddddddddddddddddddddddddddddddddddd" + i);
-            CSilverButtonsContents m_SilverButtonElements = m_ListSilverButtonObject[i].GetComponent<CSilverButtonsContents>();
-            if (m_SilverButtonElements != null)
+            CSilverButtonsContents silverButtonElements = m_ListSilverButtonObject[i].GetComponent<CSilverButtonsContents>();
+            if (silverButtonElements != null)
             {
-                m_SilverButtonElements.SetParameters(i, qtysilver[i], string.Empty, string.Empty + qtysilver[i], m_ListOfProductStringsSilver[i], m_SilverTabValues.m_Contents[i], false);
+                silverButtonElements.SetParameters(i, qtysilver[i], string.Empty, string.Empty + qtysilver[i], m_ListOfProductStringsSilver[i], m_SilverTabValues.m_Contents[i], false);
                 EventDelegate temp = new EventDelegate(this, "SilverBuyButtonClicked");
-                temp.parameters[0] = new EventDelegate.Parameter(m_SilverButtonElements, "m_id");
-                m_SilverButtonElements.AddEventDelegate(temp);
-                m_SilverButtonElements.m_id = i;
+                temp.parameters[0] = new EventDelegate.Parameter(silverButtonElements, "m_id");
+                silverButtonElements.AddEventDelegate(temp);
+                silverButtonElements.m_id = i;
             }
         }
 
@@ -1215,16 +1215,16 @@ public class CStorePage_new : CUIPage
                 if (tempProduct != null && m_ListSilverButtonObject != null && m_ListSilverButtonObject.Count > i)
                 {
                     DebugUtils.Log("InApp Unity : [" + i + "] UpdateSilverButtonDetails -- product Details ::: Product productId ::: " + tempProduct.productId + " :::: Product Price ::: " + tempProduct.price);
-                    CSilverButtonsContents m_SilverButtonElements = m_ListSilverButtonObject[i].GetComponent<CSilverButtonsContents>();
-                    if (m_SilverButtonElements != null)
+                    CSilverButtonsContents silverButtonElements = m_ListSilverButtonObject[i].GetComponent<CSilverButtonsContents>();
+                    if (silverButtonElements != null)
                     {
                         string priceString = tempProduct.price;
                         string oldprice = dummyProduct.price;
                         
-                        m_SilverButtonElements.SetParameters(i, qtysilver[i],oldprice, priceString, m_ListOfProductStringsSilver[i], m_SilverTabValues.m_Contents[i], false);
+                        silverButtonElements.SetParameters(i, qtysilver[i],oldprice, priceString, m_ListOfProductStringsSilver[i], m_SilverTabValues.m_Contents[i], false);
                         EventDelegate temp = new EventDelegate(this, "SilverBuyButtonClicked");
-                        temp.parameters[0] = new EventDelegate.Parameter(m_SilverButtonElements, "m_id");
-                        m_SilverButtonElements.AddEventDelegate(temp);
+                        temp.parameters[0] = new EventDelegate.Parameter(silverButtonElements, "m_id");
+                        silverButtonElements.AddEventDelegate(temp);
                     }
                 }
                 else
@@ -1237,14 +1237,14 @@ public class CStorePage_new : CUIPage
         {
             for (int i = 0; i < m_NoOfSilver; i++)
             {
-                CSilverButtonsContents m_SilverButtonElements = m_ListSilverButtonObject[i].GetComponent<CSilverButtonsContents>();
-                if (m_SilverButtonElements != null)
+                CSilverButtonsContents silverButtonElements = m_ListSilverButtonObject[i].GetComponent<CSilverButtonsContents>();
+                if (silverButtonElements != null)
                 {
-                    m_SilverButtonElements.SetParameters(i, qtysilver[i], string.Empty, string.Empty, m_ListOfProductStringsSilver[i], m_SilverTabValues.m_Contents[i], false);
-                    m_SilverButtonElements.m_id = i;    
+                    silverButtonElements.SetParameters(i, qtysilver[i], string.Empty, string.Empty, m_ListOfProductStringsSilver[i], m_SilverTabValues.m_Contents[i], false);
+                    silverButtonElements.m_id = i;    
                     EventDelegate temp = new EventDelegate(this, "SilverBuyButtonClicked");
-                    temp.parameters[0] = new EventDelegate.Parameter(m_SilverButtonElements, "m_id");
-                    m_SilverButtonElements.AddEventDelegate(temp);
+                    temp.parameters[0] = new EventDelegate.Parameter(silverButtonElements, "m_id");
+                    silverButtonElements.AddEventDelegate(temp);
                 }
             }
         }
@@ -2055,7 +2055,7 @@ public class CStorePage_new : CUIPage
             m_PurchaseCardPackConfirmationNoThanksButton_Label.GetComponent<UILabel>().color = new Color(1, 1, 1, 1);
         }
         NGUITools.SetActive(m_BuyConfirmation_PopUp.gameObject, a_arg);
-        CBuyConfirmationScript m_BuyCardPopupHandler = m_BuyConfirmation_PopUp.GetComponent<CBuyConfirmationScript>();
+        CBuyConfirmationScript buyCardPopupHandler = m_BuyConfirmation_PopUp.GetComponent<CBuyConfirmationScript>();
         if (CCardCDMHandler.selectedCard != null)
         {
             m_BuyConfirmation_PopUp.GetComponent<CBuyConfirmationScript>().SetBuyButtonData("" + CCardCDMHandler.selectedCard.getCardData().getPlayerData().CurrentBuyPrice, (CGameConstants.CurrenySprite)CCardCDMHandler.selectedCard.getCardData().getPlayerData().m_BuyCurrencyType);
@@ -2068,15 +2068,15 @@ public class CStorePage_new : CUIPage
             if (PurchaseType == EPurchaseType.Card)
             {
                 ShowStoreScroller(false);
-                if (m_BuyCardPopupHandler != null)
-                    m_BuyCardPopupHandler.EnableComponents(true, false, false, false, false,false);
+                if (buyCardPopupHandler != null)
+                    buyCardPopupHandler.EnableComponents(true, false, false, false, false,false);
             }
             else
             {
                 if (PurchaseType == EPurchaseType.CardPacks)
                 {
-                    if (m_BuyCardPopupHandler != null)
-                        m_BuyCardPopupHandler.EnableComponents(false, false, true, false, false,false);
+                    if (buyCardPopupHandler != null)
+                        buyCardPopupHandler.EnableComponents(false, false, true, false, false,false);
                     if (GameFSM.FTUEManager.GetStatus() == CFTUEManager.eFTUEStatus.ResultPageDetails)
                     {
                         if (m_PurchaseCardPackConfirmationNoThanksButton.GetComponent<BoxCollider>() != null)
@@ -2097,9 +2097,9 @@ public class CStorePage_new : CUIPage
                 {
                     if (PurchaseType == EPurchaseType.InventorySlots)
                     {
-                        if (m_BuyCardPopupHandler != null)
+                        if (buyCardPopupHandler != null)
                         {
-                            m_BuyCardPopupHandler.EnableComponents(false, false, false, true, false,false);
+                            buyCardPopupHandler.EnableComponents(false, false, false, true, false,false);
                             m_BuyConfirmation_PopUp.GetComponent<CBuyConfirmationScript>().SetBuyButtonData("" + CalculateInventorySlotPrice(), CGameConstants.CurrenySprite.Goldbar);
                         }
                     }
@@ -2107,11 +2107,11 @@ public class CStorePage_new : CUIPage
                     {
                         if (PurchaseType == EPurchaseType.GoldBag || PurchaseType == EPurchaseType.GoldBox || PurchaseType == EPurchaseType.GoldKit || PurchaseType == EPurchaseType.GoldPlanet || PurchaseType == EPurchaseType.GoldStadium || PurchaseType == EPurchaseType.GoldPot)
                         {
-                            if (m_BuyCardPopupHandler != null)
+                            if (buyCardPopupHandler != null)
                             {
-                                m_BuyCardPopupHandler.EnableComponents(false, true, false, false, false,false);
+                                buyCardPopupHandler.EnableComponents(false, true, false, false, false,false);
                                 CGoldButtonsContents tempContentHandler = m_ListGoldButtonObject[selectedGoldButtonId].GetComponent<CGoldButtonsContents>();
-                                m_BuyCardPopupHandler.UpdateGoldElements(tempContentHandler);
+                                buyCardPopupHandler.UpdateGoldElements(tempContentHandler);
                                 m_GoldSpriteName = tempContentHandler.GoldSpriteName[selectedGoldButtonId];
 
                                 DebugUtils.Log("PRICE TAG======> " + tempContentHandler.M_PriceLabel.text);
@@ -2122,11 +2122,11 @@ public class CStorePage_new : CUIPage
                         {
                             if (PurchaseType == EPurchaseType.SilverBox || PurchaseType == EPurchaseType.SilverKit || PurchaseType == EPurchaseType.SilverPot || PurchaseType == EPurchaseType.SilverUniverse)
                             {
-                                if (m_BuyCardPopupHandler != null)
+                                if (buyCardPopupHandler != null)
                                 {
-                                    m_BuyCardPopupHandler.EnableComponents(false, false,false, false, false, true);
+                                    buyCardPopupHandler.EnableComponents(false, false,false, false, false, true);
                                     CSilverButtonsContents tempContentHandler = m_ListSilverButtonObject[selectedSilverButtonId].GetComponent<CSilverButtonsContents>();
-                                    m_BuyCardPopupHandler.UpdateSilverElements(tempContentHandler);
+                                    buyCardPopupHandler.UpdateSilverElements(tempContentHandler);
                                     m_GoldSpriteName = tempContentHandler.SilverSpriteName[selectedSilverButtonId];
 
                                     DebugUtils.Log("PRICE TAG======> " + tempContentHandler.M_PriceLabel.text);
