@@ -1462,19 +1462,19 @@ public class CStorePage_new : CUIPage
     private List<CPlayerData> GetCardsBasedOnCardPackProbability(int a_currentPackType)
     {
         a_currentPackType += 1;
-        List<CPlayerData> templist = new List<CPlayerData>();
+        List<CPlayerData> cardList = new List<CPlayerData>();
 
-        List<CPlayerData>[] tempLists = new List<CPlayerData>[5];
-        List<KeyValuePair<int, double>> listOfKeyValue = new List<KeyValuePair<int, double>>();
+        List<CPlayerData>[] cardListPerTier = new List<CPlayerData>[5];
+        List<KeyValuePair<int, double>> tierProbabilities = new List<KeyValuePair<int, double>>();
 
         for (int i = 0; i < 5; i++)
         {
-            tempLists[i] = CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.Tier, i);
+            cardListPerTier[i] = CMasterTables.Instance.GetPlayerDataList(CUserInventory.CardFilter.Tier, i);
 
-            int temp = CMasterTables.Instance.EconomyValuesInstance.ProbabilityForCardPack(a_currentPackType)[i];
-            if (temp > 0)
+            int tierProbability = CMasterTables.Instance.EconomyValuesInstance.ProbabilityForCardPack(a_currentPackType)[i];
+            if (tierProbability > 0)
             {
-                listOfKeyValue.Add(new KeyValuePair<int, double>(i, temp));
+                tierProbabilities.Add(new KeyValuePair<int, double>(i, tierProbability));
             }
         }
 
@@ -1482,15 +1482,15 @@ public class CStorePage_new : CUIPage
         {
             if ((i == 2))
             {
-                templist.Add(tempLists[a_currentPackType][UnityEngine.Random.Range(0, tempLists[a_currentPackType].Count)]);
+                cardList.Add(cardListPerTier[a_currentPackType][UnityEngine.Random.Range(0, cardListPerTier[a_currentPackType].Count)]);
             }
             else
             {
-                int temp = CUtilities.ProbabilityGeneratorForCards(listOfKeyValue);
-                templist.Add(tempLists[temp][UnityEngine.Random.Range(0, tempLists[temp].Count)]);
+                int tier = CUtilities.ProbabilityGeneratorForCards(tierProbabilities);
+                cardList.Add(cardListPerTier[tier][UnityEngine.Random.Range(0, cardListPerTier[tier].Count)]);
             }
         }
-    return templist;
+    return cardList;
     }
 
     public void StoreBuyButtonClicked()
