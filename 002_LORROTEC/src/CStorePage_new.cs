@@ -741,44 +741,44 @@ public class CStorePage_new : CUIPage
         }
     }
 
-    private void SwitchHotDeal(bool flag)
+    private void SwitchHotDeal(bool a_Show)
     {
-        NGUITools.SetActive(m_HotdealContent, flag);
+        NGUITools.SetActive(m_HotdealContent, a_Show);
     }
 
-    private void SwitchSilverl(bool flag)
+    private void SwitchSilverl(bool a_Show)
     {
-        NGUITools.SetActive(m_SilverContent, flag);
+        NGUITools.SetActive(m_SilverContent, a_Show);
     }
 
-    private void SwitchCardPack(bool flag)
+    private void SwitchCardPack(bool a_Show)
     {
-        NGUITools.SetActive(cardPackContent, flag);
-        DebugUtils.Log("CARDPACK========= " + flag, 3, DebugCategory.ALL);
+        NGUITools.SetActive(cardPackContent, a_Show);
+        DebugUtils.Log("CARDPACK========= " + a_Show, 3, DebugCategory.ALL);
     }
 
-    private void SwitchCard(bool flag)
+    private void SwitchCard(bool a_Show)
     {
-        NGUITools.SetActive(cardContent, flag);
+        NGUITools.SetActive(cardContent, a_Show);
     }
 
-    private void SwitchInventory(bool flag)
+    private void SwitchInventory(bool a_Show)
     {
-        NGUITools.SetActive(inventoryContent, flag);
+        NGUITools.SetActive(inventoryContent, a_Show);
     }
 
-    private void SwitchGold(bool flag)
+    private void SwitchGold(bool a_Show)
     {
-        NGUITools.SetActive(goldContent, flag);
+        NGUITools.SetActive(goldContent, a_Show);
     }
 
-    private void SwitchSilver(bool flag)
+    private void SwitchSilver(bool a_Show)
     {
-        NGUITools.SetActive(silverContent, flag);
+        NGUITools.SetActive(silverContent, a_Show);
     }
-    private void SwitchRemoveAds(bool flag)
+    private void SwitchRemoveAds(bool a_Show)
     {
-        NGUITools.SetActive(RemoveAdsContent, flag);
+        NGUITools.SetActive(RemoveAdsContent, a_Show);
     }
     public void SetupInitialPageSetup(CStorePage_new.EStoreTabId aTab)
     {
@@ -1922,12 +1922,12 @@ public class CStorePage_new : CUIPage
     #region POPUPS
 
 
-    public void ShowErrorPopup(bool a_arg, bool a_burn = false, bool a_gold = false, bool a_slot = false, string a_Msg = null, string a_Title = null, bool a_silver = false)
+    public void ShowErrorPopup(bool a_Show, bool a_burn = false, bool a_gold = false, bool a_slot = false, string a_Msg = null, string a_Title = null, bool a_silver = false)
     {
         GameFSM.p_SoundManagerInstance.PlaySound(SoundType.sfx_cricket_cardBattle_insufficient_currency_03, 1f, 1f);
-        NGUITools.SetActive(m_Error_PopUp.gameObject, a_arg);
+        NGUITools.SetActive(m_Error_PopUp.gameObject, a_Show);
 
-        if (a_arg)
+        if (a_Show)
         {
             CUIManager.Instance.RemovePage(CUIPage.EUIPageId.CROSS_PROMOTION_PAGE);
             if (m_PokktButton != null)
@@ -2026,9 +2026,9 @@ public class CStorePage_new : CUIPage
     }
 
 
-    private void ShowPlayerDetailPopup(bool flag)
+    private void ShowPlayerDetailPopup(bool a_Show)
     {
-        if (flag)
+        if (a_Show)
         {
             CUIManager.Instance.RemovePage(CUIPage.EUIPageId.CROSS_PROMOTION_PAGE);
             if (m_PokktButton != null)
@@ -2040,11 +2040,11 @@ public class CStorePage_new : CUIPage
             if (m_PokktButton != null)
                 m_PokktButton.SetActive(false);
         }
-        ShowStoreScroller(!flag);
-        m_PlayerDetailPopup.SetActive(flag);
+        ShowStoreScroller(!a_Show);
+        m_PlayerDetailPopup.SetActive(a_Show);
     }
 
-    public void ShowBuyConfirmationPopUp(bool a_arg)
+    public void ShowBuyConfirmationPopUp(bool a_Show)
     {
         if (m_PurchaseCardPackConfirmationNoThanksButton_BG.GetComponent<UISprite>() != null)
         {
@@ -2054,13 +2054,13 @@ public class CStorePage_new : CUIPage
         {
             m_PurchaseCardPackConfirmationNoThanksButton_Label.GetComponent<UILabel>().color = new Color(1, 1, 1, 1);
         }
-        NGUITools.SetActive(m_BuyConfirmation_PopUp.gameObject, a_arg);
+        NGUITools.SetActive(m_BuyConfirmation_PopUp.gameObject, a_Show);
         CBuyConfirmationScript buyCardPopupHandler = m_BuyConfirmation_PopUp.GetComponent<CBuyConfirmationScript>();
         if (CCardCDMHandler.selectedCard != null)
         {
             m_BuyConfirmation_PopUp.GetComponent<CBuyConfirmationScript>().SetBuyButtonData("" + CCardCDMHandler.selectedCard.getCardData().getPlayerData().CurrentBuyPrice, (CGameConstants.CurrenySprite)CCardCDMHandler.selectedCard.getCardData().getPlayerData().m_BuyCurrencyType);
         }
-        if (a_arg)
+        if (a_Show)
         {
             CUIManager.Instance.RemovePage(CUIPage.EUIPageId.CROSS_PROMOTION_PAGE);
             if (m_PokktButton != null)
@@ -2140,11 +2140,11 @@ public class CStorePage_new : CUIPage
         }
     }
 
-    public void ShowPurchaseSuccessPopUp(bool a_arg)
+    public void ShowPurchaseSuccessPopUp(bool a_Show)
     {
-        NGUITools.SetActive(m_PurchaseSuccessed_PopUp.gameObject, a_arg);
+        NGUITools.SetActive(m_PurchaseSuccessed_PopUp.gameObject, a_Show);
 
-        if (a_arg)
+        if (a_Show)
         {
             CPurchaseSuccessfullScript tempsuccess = m_PurchaseSuccessed_PopUp.GetComponent<CPurchaseSuccessfullScript>();
             if (tempsuccess != null)
@@ -2225,9 +2225,9 @@ public class CStorePage_new : CUIPage
             }
         }
     }
-    public void ShowStoreScroller(bool a_arg)
+    public void ShowStoreScroller(bool a_Show)
     {
-        NGUITools.SetActive(cardGrid.gameObject, a_arg);
+        NGUITools.SetActive(cardGrid.gameObject, a_Show);
     }
 
     public void SetBuyPlayerData(CPlayerData a_PlayerData, CCardData a_CardData)
