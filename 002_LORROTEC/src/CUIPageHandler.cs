@@ -26,7 +26,7 @@ public class CUIPageHandler : MonoBehaviour
 			m_listOfActivePages = new List<GameObject>();
 			foreach(CUIPage page in ListOfPages)
 			{
-				m_listOfActivePages.Add((GameObject)Instantiate(page.gameObject));
+				m_listOfActivePages.Add(Instantiate(page.gameObject));
 			}
 		}
 	}
