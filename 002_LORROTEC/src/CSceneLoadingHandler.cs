@@ -304,7 +304,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>,  App42Cal
 			progressBarPer.text = 100.ToString()+"%";
 			return;
 		}
-		progressBar.value = (float)value/(float)steps;
+		progressBar.value = (float)value/steps;
 		int a_val=(int)(progressBar.value*100);
 		if (a_val%5 != 0) {
 			a_val = a_val+(5-a_val%5);
