@@ -62,8 +62,7 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>,  App42Cal
             SerializedSave.DeleteAllFile();
             Caching.CleanCache();
 
-            string[] _filesList = Directory.GetFiles(Application.persistentDataPath );
-            foreach (var _file in _filesList)
+            foreach (var _file in Directory.GetFiles(Application.persistentDataPath ))
             {
                 File.Delete(_file);
             }
