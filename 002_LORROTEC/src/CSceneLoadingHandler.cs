@@ -284,14 +284,14 @@ public class CSceneLoadingHandler : MBSingleton<CSceneLoadingHandler>,  App42Cal
 
 	IEnumerator GetProgressBarObject()
 	{
-		var SCENE_LOADING=  GameObject.Find ("SCENE_LOADING");
-		while(SCENE_LOADING == null )
+		var sceneLoading=  GameObject.Find ("SCENE_LOADING");
+		while(sceneLoading == null )
 		{
 			yield return null;
-			SCENE_LOADING = GameObject.Find ("SCENE_LOADING");
+			sceneLoading = GameObject.Find ("SCENE_LOADING");
 		}
-		progressBar = SCENE_LOADING.transform.GetChild (0).GetComponent<UIProgressBar>();
-		progressBarPer = SCENE_LOADING.transform.FindChild ("TextPanel").FindChild ("Percentage").GetComponent<UILabel>();
+		progressBar = sceneLoading.transform.GetChild (0).GetComponent<UIProgressBar>();
+		progressBarPer = sceneLoading.transform.FindChild ("TextPanel").FindChild ("Percentage").GetComponent<UILabel>();
 		
         DebugUtils.Log(progressBar.name);
 	}
