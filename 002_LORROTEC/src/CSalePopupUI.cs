@@ -87,16 +87,16 @@ public class CSalePopupUI : CUIPage
 				Singleton<CUserInventory>.Instance.OfferDataSales.AddItem(i + "," + 0);
 			}
 		}
-		int NOOFITEMTOSHOW = NUMBER_OF_ITEMS_SUPPORTED_ON_SALES_UI;
+		int itemsToShow = NUMBER_OF_ITEMS_SUPPORTED_ON_SALES_UI;
 		if (SalePopup.Instance.ShowOnlyFirstItemAsImage)
 		{
-			NOOFITEMTOSHOW = 1;
+			itemsToShow = 1;
 		}
 		else if (SalePopup.Instance.Offers.Count < NUMBER_OF_ITEMS_SUPPORTED_ON_SALES_UI)
 		{
-			NOOFITEMTOSHOW = SalePopup.Instance.Offers.Count;
+			itemsToShow = SalePopup.Instance.Offers.Count;
 		}
-		for (int i = 0; i < NOOFITEMTOSHOW; i++)
+		for (int i = 0; i < itemsToShow; i++)
 		{
 			Transform tempObj = NGUITools.AddChild(m_Grid, m_GridItem).transform;
 			tempObj.name = i.ToString();
