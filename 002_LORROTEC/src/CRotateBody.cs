@@ -20,8 +20,8 @@ public class CRotateBody : MonoBehaviour
     {
         // Adds m_speed degrees of yaw per frame, so spin rate follows frame rate: 2 at 60 fps
         // gives 120 degrees per second.
-        Vector3 a = m_transform.rotation.eulerAngles;
-        a.y += m_speed;
-        m_transform.rotation = Quaternion.Euler(a);
+        Vector3 aAngles = m_transform.rotation.eulerAngles;
+        aAngles.y += m_speed;
+        m_transform.rotation = Quaternion.Euler(aAngles);
     }
 }
