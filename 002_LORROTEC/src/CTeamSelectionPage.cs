@@ -3,11 +3,11 @@ using LORROTEC;
 
 public class CTeamSelectionPage : CUIPage {
 
-	public void OnTeamSelection(CGameSettings.ETeams m_type)
+	public void OnTeamSelection(CGameSettings.ETeams a_Team)
 	{
-		CLog.Println("selected team is " + m_type.ToString());
+		CLog.Println("selected team is " + a_Team.ToString());
 		// The team is stored as its integer enum value.
-		CGameSettings.SelectedTeam = (int)m_type;
+		CGameSettings.SelectedTeam = (int)a_Team;
 		GameFSM.TeamSelectionCallBack();
 	}
 
