@@ -41,7 +41,7 @@ public class CFieldingAI : CObjectBehaviour
 	/// </summary>
 	private Vector3						m_PreviousPosition			= new Vector3(1.0f, 1.0f, 1.0f);
 	private Dictionary<int, float> 		m_dictFieldingFielders      = new Dictionary<int, float>();
-	private List<FielderAttributes>	 	a_arrFielderAttributes      = null;
+	private List<FielderAttributes>	 	m_lstFielderAttributes      = null;
 	private SortedList				 	m_slNearestRunningFielders  = null;
 	private LineRenderer 				lineRenderer;
 	private	CProjectileDataWithDirectionElevation	m_Shot			= null;
@@ -108,10 +108,10 @@ public class CFieldingAI : CObjectBehaviour
 	/// </summary>
 	void GetFielderAttributes()
 	{
-		a_arrFielderAttributes = new List<FielderAttributes>();
+		m_lstFielderAttributes = new List<FielderAttributes>();
 		foreach(CFielder lCFielder in CGameFSM.ModuleHandler.GetFieldersList()) {
 			FielderAttributes lFielderAttributes 	= new FielderAttributes(lCFielder.transform, lCFielder.m_Dexterity, lCFielder.m_RunningSpeed, lCFielder.m_CatchProbability);
-			a_arrFielderAttributes.Add(lFielderAttributes);
+			m_lstFielderAttributes.Add(lFielderAttributes);
 			lFielderAttributes = null;
 		} // End of iteration Fielders present in Field
 	} // End of GetFielderAttributes
@@ -166,7 +166,7 @@ public class CFieldingAI : CObjectBehaviour
 				m_ISGroundShot 		= true;
 			}
 			
-			for (int i = 0 ; i < a_arrFielderAttributes.Count; i++)
+			for (int i = 0 ; i < m_lstFielderAttributes.Count; i++)
 			{
 				a_Count++;
 				// No running before the pick animation time. Afterwards reach is speed times run
@@ -175,13 +175,13 @@ public class CFieldingAI : CObjectBehaviour
 				if(m_Time >= CFieldingSetting.m_UniformPickAnimationTime) // Run Time Buffer, when ball is traveling
 				{
 					m_RunningTime 			= m_Time - CFieldingSetting.m_UniformPickAnimationTime;
-					a_CalculatedDistance	= a_arrFielderAttributes[i].runningspeed * m_RunningTime + CFieldingSetting.m_AvgTransformInAnimation;
+					a_CalculatedDistance	= m_lstFielderAttributes[i].runningspeed * m_RunningTime + CFieldingSetting.m_AvgTransformInAnimation;
 				}
 				else {
 					m_RunningTime 			= 0f;
 					a_CalculatedDistance	= 0f;
 				}
-				Vector3 direction = (a_arrFielderAttributes[i].m_Transform.position - m_vecBallPositionAtT);
+				Vector3 direction = (m_lstFielderAttributes[i].m_Transform.position - m_vecBallPositionAtT);
 				direction.y				= 0f;
 				m_BallFielderDistance	= direction.magnitude;
 
@@ -198,7 +198,7 @@ public class CFieldingAI : CObjectBehaviour
 					// catch height band. Reach here excludes the animation offset.
 					if(!m_ISGroundShot && !(isCatchLogicChecked) && m_vecBallPositionAtT.y > CFieldingSetting.m_MinHeightInCatch)
 					{
-						direction				= a_arrFielderAttributes[i].m_Transform.position - m_vecBallPositionAtT;
+						direction				= m_lstFielderAttributes[i].m_Transform.position - m_vecBallPositionAtT;
 						direction.y				= 0f;
 						m_BallFielderDistance	= direction.magnitude;
 						if(a_CalculatedDistance - CFieldingSetting.m_AvgTransformInAnimation >= m_BallFielderDistance)
@@ -209,9 +209,9 @@ public class CFieldingAI : CObjectBehaviour
 							m_dictFieldingFielders.Add(i, m_BallFielderDistance);
 							Vector3 PositionBelowBall = m_vecBallPositionAtT;
 							PositionBelowBall.y 	= 0f;
-							float tempDistance		= Vector3.Distance(PositionBelowBall,a_arrFielderAttributes[i].m_Transform.position );
+							float tempDistance		= Vector3.Distance(PositionBelowBall,m_lstFielderAttributes[i].m_Transform.position );
 							m_IsBallCatched			= true;
-							m_IsCatchProbability	= a_arrFielderAttributes[i].IsCatch;
+							m_IsCatchProbability	= m_lstFielderAttributes[i].IsCatch;
 							// Within 1 unit horizontally, the ball is taken as coming straight
 							// into the hands rather than needing a run to catch.
 							if(tempDistance <= 1)
@@ -219,13 +219,13 @@ public class CFieldingAI : CObjectBehaviour
 								m_IsBallComingInHand	= true;
 								m_FieldingType			= FIELDING_TYPE.STRAIGHT_CATCH;
 							}
-							SetFielderCatchDataForDebug(a_arrFielderAttributes[i].catchProbability, a_arrFielderAttributes[i].catchRandomNo);
+							SetFielderCatchDataForDebug(m_lstFielderAttributes[i].catchProbability, m_lstFielderAttributes[i].catchRandomNo);
 						}
 						
 					}
 					else if(m_ISGroundShot && m_vecBallPositionAtT.y <= CFieldingSetting.m_MaxHeightInBounceBall)
 					{
-						direction				= a_arrFielderAttributes[i].m_Transform.position - m_vecBallPositionAtT;
+						direction				= m_lstFielderAttributes[i].m_Transform.position - m_vecBallPositionAtT;
 						direction.y				= 0f;
 						m_BallFielderDistance	= direction.magnitude;
 						
@@ -235,7 +235,7 @@ public class CFieldingAI : CObjectBehaviour
 							m_dictFieldingFielders.Add(i, m_BallFielderDistance);
 							m_FieldingType = FIELDING_TYPE.NORMA_FIELDING;
 						}
-						else if(m_Time > CFieldingSetting.m_TimeBufferForSkid && !(isBallRested) && IsBallAheadOfMe(m_vecBallPositionAtT, a_arrFielderAttributes[i].m_Transform.position) && IsBallInRangeForSlide(m_vecBallPositionAtT))
+						else if(m_Time > CFieldingSetting.m_TimeBufferForSkid && !(isBallRested) && IsBallAheadOfMe(m_vecBallPositionAtT, m_lstFielderAttributes[i].m_Transform.position) && IsBallInRangeForSlide(m_vecBallPositionAtT))
 						{
 							// Swaps the animation offset for the larger skid reach, matching the
 							// early-skip bound above.
@@ -254,20 +254,20 @@ public class CFieldingAI : CObjectBehaviour
 				{
 					Vector3 PositionBelowBall	= m_vecBallPositionAtT;
 					PositionBelowBall.y 		= 0f;
-					float tempDistance			= Vector3.Distance(PositionBelowBall,a_arrFielderAttributes[i].m_Transform.position );
-					Vector3 direction2			= PositionBelowBall - a_arrFielderAttributes[i].m_Transform.position;
-					float lDirectionAngle		= Vector3.Angle(direction2 , a_arrFielderAttributes[i].m_Transform.forward);
+					float tempDistance			= Vector3.Distance(PositionBelowBall,m_lstFielderAttributes[i].m_Transform.position );
+					Vector3 direction2			= PositionBelowBall - m_lstFielderAttributes[i].m_Transform.position;
+					float lDirectionAngle		= Vector3.Angle(direction2 , m_lstFielderAttributes[i].m_Transform.forward);
 					if(tempDistance <= CFieldingSetting.m_JumpCatchDistanceFromRoot){
 					
 						// The fielder must already face the ball within the allowed angle, because
 						// a jump catch involves no turning run.
 						if(lDirectionAngle < CFieldingSetting.m_maxAngleToCompareInjumpCatch)
 						{
-							m_IsCatchProbability = a_arrFielderAttributes[i].IsCatch;
+							m_IsCatchProbability = m_lstFielderAttributes[i].IsCatch;
 							m_dictFieldingFielders.Add(i, tempDistance);
 							m_IsJumpcatch	= true;
 							m_FieldingType	= FIELDING_TYPE.JUMP_CATCH;
-							SetFielderCatchDataForDebug(a_arrFielderAttributes[i].catchProbability, a_arrFielderAttributes[i].catchRandomNo);
+							SetFielderCatchDataForDebug(m_lstFielderAttributes[i].catchProbability, m_lstFielderAttributes[i].catchRandomNo);
 						}
 					}
 				}
@@ -412,7 +412,7 @@ public class CFieldingAI : CObjectBehaviour
 	/// </summary>
 	private void FieldingChangeStateToAfterFilderFound(CFieldingState.StateEvents a_FieldState, CFieldingAIData a_FieldingAIData)
 	{
-		CFielder	lcFielder = a_arrFielderAttributes[a_FieldingAIData.FielderID].m_Transform.GetComponent<CFielder>();
+		CFielder	lcFielder = m_lstFielderAttributes[a_FieldingAIData.FielderID].m_Transform.GetComponent<CFielder>();
 		if(lcFielder.IGPlayer.m_iID != CObjectBehaviourSingleton<CWicketKeeperModuleHandler>.Instance.WicketKeeper.IGPlayer.m_iID)
 		{
 			CGameModuleHandler.Instance.RemoveWicketKeeperFromFielderList();
@@ -470,18 +470,18 @@ public class CFieldingAI : CObjectBehaviour
 	/// </summary>
 	public int FindNearestBoundaryFielder(Vector3 a_vecBallPos)
 	{
-		Vector3 direction					= a_vecBallPos - a_arrFielderAttributes[0].m_Transform.position;
+		Vector3 direction					= a_vecBallPos - m_lstFielderAttributes[0].m_Transform.position;
 		direction.y							= 0f;
 		float a_DistanceFromBallToFielder	= direction.magnitude;
 		int	  lFielderPlayingID			  	= 0;
-		for(int i = 1; i < a_arrFielderAttributes.Count; i++)
+		for(int i = 1; i < m_lstFielderAttributes.Count; i++)
 		{
-			var ldFielder = a_arrFielderAttributes[i].m_Transform.GetComponent<CFielder>();
+			var ldFielder = m_lstFielderAttributes[i].m_Transform.GetComponent<CFielder>();
 			if (ldFielder == CObjectBehaviourSingleton<CBowlingModuleHandler>.Instance.Bowler || ldFielder == CObjectBehaviourSingleton<CWicketKeeperModuleHandler>.Instance.WicketKeeper)
 			{
 				continue;
 			}
-			direction			= a_vecBallPos - a_arrFielderAttributes[i].m_Transform.position;
+			direction			= a_vecBallPos - m_lstFielderAttributes[i].m_Transform.position;
 			direction.y			= 0f;
 			float a_Distance	= direction.magnitude;
 			if(a_Distance < a_DistanceFromBallToFielder)
@@ -499,19 +499,19 @@ public class CFieldingAI : CObjectBehaviour
 	/// </summary>
 	public int FindSecondNearestFielder(Vector3 a_vecBallPos, int a_FieldingPlayerID)
 	{
-		Vector3 direction					= a_vecBallPos - a_arrFielderAttributes[0].m_Transform.position;
+		Vector3 direction					= a_vecBallPos - m_lstFielderAttributes[0].m_Transform.position;
 		direction.y							= 0f;
 		float a_DistanceFromBallToFielder	= direction.magnitude;
 		int   lFielderPlayingID		  		= 0;
 		bool a_IsFirstTime				  	= true;
 		CFielder LBowler					= CObjectBehaviourSingleton<CBowlingModuleHandler>.Instance.Bowler;
 
-		for(int i = 0; i < a_arrFielderAttributes.Count; i++)
+		for(int i = 0; i < m_lstFielderAttributes.Count; i++)
 		{
-			var ldFielder = a_arrFielderAttributes[i].m_Transform.GetComponent<CFielder>();
+			var ldFielder = m_lstFielderAttributes[i].m_Transform.GetComponent<CFielder>();
 			if(i != a_FieldingPlayerID && ldFielder != LBowler && ldFielder != CObjectBehaviourSingleton<CWicketKeeperModuleHandler>.Instance.WicketKeeper)
 			{
-				direction			= a_vecBallPos - a_arrFielderAttributes[i].m_Transform.position;
+				direction			= a_vecBallPos - m_lstFielderAttributes[i].m_Transform.position;
 				direction.y			= 0f;
 				float a_Distance	= direction.magnitude;
 				if(a_IsFirstTime)
