@@ -110,9 +110,7 @@ public class CFieldingAI : CObjectBehaviour
 	{
 		m_lstFielderAttributes = new List<FielderAttributes>();
 		foreach(CFielder lCFielder in CGameFSM.ModuleHandler.GetFieldersList()) {
-			FielderAttributes lFielderAttributes 	= new FielderAttributes(lCFielder.transform, lCFielder.m_Dexterity, lCFielder.m_RunningSpeed, lCFielder.m_CatchProbability);
-			m_lstFielderAttributes.Add(lFielderAttributes);
-			lFielderAttributes = null;
+			m_lstFielderAttributes.Add(new FielderAttributes(lCFielder.transform, lCFielder.m_Dexterity, lCFielder.m_RunningSpeed, lCFielder.m_CatchProbability));
 		} // End of iteration Fielders present in Field
 	} // End of GetFielderAttributes
 	#endregion 
@@ -123,7 +121,6 @@ public class CFieldingAI : CObjectBehaviour
 	/// </summary>
 	IEnumerator FindNearestFielder()
 	{
-		int	a_Count					= 0;
 		isCatchLogicChecked 		= false;
 		float m_RunningTime 		= 0.0f;
 		// Keeper-miss sampling continues the bowled trajectory from the time already elapsed since
@@ -168,7 +165,6 @@ public class CFieldingAI : CObjectBehaviour
 			
 			for (int i = 0 ; i < m_lstFielderAttributes.Count; i++)
 			{
-				a_Count++;
 				// No running before the pick animation time. Afterwards reach is speed times run
 				// time plus the animation offset; for example, speed 6, run time 0.5 and offset 1
 				// give 4.
