@@ -122,7 +122,7 @@ public class CFieldingAI : CObjectBehaviour
 	IEnumerator FindNearestFielder()
 	{
 		isCatchLogicChecked 		= false;
-		float m_RunningTime 		= 0.0f;
+		float runningTime 		= 0.0f;
 		// Keeper-miss sampling continues the bowled trajectory from the time already elapsed since
 		// release.
 		float		a_BowlerToWKTime = Time.timeSinceLevelLoad - CGameSettings.m_TimeBallDetachedFromBowlerHand;
@@ -170,11 +170,11 @@ public class CFieldingAI : CObjectBehaviour
 				// give 4.
 				if(m_Time >= CFieldingSetting.m_UniformPickAnimationTime) // Run Time Buffer, when ball is traveling
 				{
-					m_RunningTime 			= m_Time - CFieldingSetting.m_UniformPickAnimationTime;
-					a_CalculatedDistance	= m_lstFielderAttributes[i].runningspeed * m_RunningTime + CFieldingSetting.m_AvgTransformInAnimation;
+					runningTime 			= m_Time - CFieldingSetting.m_UniformPickAnimationTime;
+					a_CalculatedDistance	= m_lstFielderAttributes[i].runningspeed * runningTime + CFieldingSetting.m_AvgTransformInAnimation;
 				}
 				else {
-					m_RunningTime 			= 0f;
+					runningTime 			= 0f;
 					a_CalculatedDistance	= 0f;
 				}
 				Vector3 direction = (m_lstFielderAttributes[i].m_Transform.position - m_vecBallPositionAtT);
