@@ -478,16 +478,16 @@ public class CWicketKeeper : CFielder
     /// </summary>
     private IEnumerator SlideWicketkeeperXDirection(float a_BallTravelTime, float a_FinalX)
     {
-        float a_timer = 0f;
-        float a_xPos = transform.position.x;
-        while (a_timer < a_BallTravelTime)
+        float _timer = 0f;
+        float _startX = transform.position.x;
+        while (_timer < a_BallTravelTime)
         {
-            float _pos = Mathf.Lerp(a_xPos, a_FinalX, a_timer / a_BallTravelTime);
+            float _pos = Mathf.Lerp(_startX, a_FinalX, _timer / a_BallTravelTime);
             transform.position = new Vector3(_pos, transform.position.y, transform.position.z);
             // The lerp fraction is taken before the timer advances, so the last frame stays just
             // short of a_FinalX. The keeper stops there instead of landing exactly on it.
             yield return 0;
-            a_timer += Time.deltaTime;
+            _timer += Time.deltaTime;
         }
     }
     /// <summary>
