@@ -28,9 +28,7 @@ public class MasterTableData : MasterBase
 	public MasterTableData(JSON a_objJSON) : base()
 	{
         m_masterType = MasterBase.EMasterType.MasterTable;
-		string   strVersion = (string)a_objJSON["ver"];
-		// Throws if "ver" is missing or is not an integer string; the strVersion read above goes
-		// unused.
+		// Throws if "ver" is missing or is not an integer string.
 		m_iVersion = Int32.Parse( (string)a_objJSON["ver"] );
 		// Always true inside a constructor, so a new list is created before filling.
 		if( m_PlayerData == null )
@@ -38,7 +36,7 @@ public class MasterTableData : MasterBase
 			m_PlayerData = new List<CPlayerData>();
 		}
 		((IEnumerable)a_objJSON["MasterTableData"]).OfType<JSON>().ToList().ForEach(
-				m_playerData => AddToList(m_playerData));
+				aPlayerData => AddToList(aPlayerData));
 		DebugUtils.Log("m_objMasterTableData.m_iVersion: " + Version, 5, DebugCategory.ALL);
 		DebugUtils.Log("XXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXXX m_PlayerData count" + m_PlayerData.Count, 10, DebugCategory.ALL);	
 	}
@@ -57,8 +55,7 @@ public class MasterTableData : MasterBase
 
 	void  AddToList(JSON a_playerData)
 	{
-		CPlayerData playerData = new CPlayerData(a_playerData);
-		m_PlayerData.Add( playerData );
+		m_PlayerData.Add( new CPlayerData(a_playerData) );
 	}
 
 	#region helpers
