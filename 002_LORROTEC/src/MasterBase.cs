@@ -87,11 +87,11 @@ public abstract class MasterBase
         else
         {
             DebugUtils.Log("***** Loading " + a_SaveInto.ToString() + " Master from Resources", 1, DebugCategory.ALL);
-            TextAsset masterFilePath = Resources.Load("JSONResources/" + this.ResourceName) as TextAsset;
+            TextAsset masterFile = Resources.Load("JSONResources/" + this.ResourceName) as TextAsset;
 
 	        // Returning here skips both LoadMaster and PostLoadData, so the flow controller hears
 	        // nothing about this master.
-	        if ( masterFilePath == null )
+	        if ( masterFile == null )
 	        {
 				DebugUtils.Error(a_SaveInto.ToString() + "does not exists in local resource folder");
 		        return;
@@ -100,8 +100,7 @@ public abstract class MasterBase
             JSON data = null;
             try
             {
-                string masterFileText = masterFilePath.text;
-                data = new JSON(masterFileText);
+                data = new JSON(masterFile.text);
             }
             catch( Exception )
             {
