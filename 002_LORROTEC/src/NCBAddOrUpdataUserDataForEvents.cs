@@ -19,7 +19,6 @@ class NCBAddOrUpdataUserDataForEvents : IGNetworkCallBack
     {
         if (response is Storage)
         {
-            Storage stor = (Storage)response;
             // The token is cleared only when the response is a Storage object. Any other response
             // type leaves the token set.
             Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.None;
