@@ -182,7 +182,7 @@ public static class CLog
     /// <summary>
     /// Takes a name and a vector but writes neither, so it costs only the call.
     /// </summary>
-    internal static void PrintVector(string name, Vector3 m_vLeftHand)
+    internal static void PrintVector(string name, Vector3 vector)
     {
     }
 
