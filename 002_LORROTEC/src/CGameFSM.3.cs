@@ -69,7 +69,7 @@ public partial class CGameFSM : CFSM
 	internal void SetBowlingTrajectoryPositions(Dictionary<float, CBallPositionNTime> a_list)
 	{
 		ModuleHandler.SetBowlingTrajectoryPositions(a_list);
-		ModuleHandler.BowlingModuleHandler.BowlingTrajectoryPointsEnumerator = (IEnumerator<KeyValuePair<float, CBallPositionNTime>>)ModuleHandler.BowlingModuleHandler.GetBowlingTrajectoryPointsList().GetEnumerator();
+		ModuleHandler.BowlingModuleHandler.BowlingTrajectoryPointsEnumerator = ModuleHandler.BowlingModuleHandler.GetBowlingTrajectoryPointsList().GetEnumerator();
 		ModuleHandler.BowlingModuleHandler.BowlingTrajectoryPointsEnumerator.Reset();
 		SetBallTargetPosition();
 		// Calculate Wicketkeeper Values

@@ -138,7 +138,7 @@ public partial class CGameFSM : CFSM
         {
             CGameSettings.ComingToResultPageFromProfilePage = true;
             CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.BG_Filler, null);
-            (GetStateByTransitionEvent<CWorldTourProgressionResultsState>(StateEvents.WORLD_TOUR_RESULTS_STATE) as CWorldTourProgressionResultsState).SetUpdateProfileAtWorldTour(false);
+            GetStateByTransitionEvent<CWorldTourProgressionResultsState>(StateEvents.WORLD_TOUR_RESULTS_STATE).SetUpdateProfileAtWorldTour(false);
             TransitionTo(StateEvents.WORLD_TOUR_RESULTS_STATE);
             CGameSettings.ComingFromResultPage = false;
         }
@@ -370,7 +370,7 @@ public partial class CGameFSM : CFSM
         Singleton<CDMOEventPost>.Instance.PostUserInfo();
         Singleton<CDMOEventPost>.Instance.PostPlayerInfo();
         // Player Information should be sent each time when the app launches.
-        Singleton<CDMOEventPost>.Instance.PostGameActions("player_info", string.Empty, string.Empty + (int)Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel + "_" + Singleton<CUserInventory>.Instance.UserProfile.Gold.ToString() + "_" +
+        Singleton<CDMOEventPost>.Instance.PostGameActions("player_info", string.Empty, string.Empty + Singleton<CUserInventory>.Instance.UserProfile.PlayerLevel + "_" + Singleton<CUserInventory>.Instance.UserProfile.Gold.ToString() + "_" +
                                                             Singleton<CUserInventory>.Instance.UserProfile.Dust.ToString(), string.Empty, "0", "0");
 
         // For the first time load we take the game to the game mode that is tagged with the enum.
@@ -457,7 +457,7 @@ public partial class CGameFSM : CFSM
 
                         if (Singleton<NetworkManager>.Instance.IsOnline && m_promotionalValues != null)
                         {
-                            m_PromoValue = (PromoCampaign)m_promotionalValues.GetCampaign(PromoCampaign.Regions.IND, 5.0f);
+                            m_PromoValue = m_promotionalValues.GetCampaign(PromoCampaign.Regions.IND, 5.0f);
                         }
 
                         if (m_PromoValue != null)
