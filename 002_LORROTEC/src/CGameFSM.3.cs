@@ -263,7 +263,6 @@ public partial class CGameFSM : CFSM
 			if (m_tempAnimator != null)
 			{
 				Destroy(m_tempAnimator);
-				m_tempAnimator = null;
 			}
 
 		}

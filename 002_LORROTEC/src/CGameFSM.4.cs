@@ -10,7 +10,6 @@ public partial class CGameFSM : CFSM
     private void OnFacebookLoginCompleted(object[] a_arrObj)
     {
         bool loginStatus = (bool)a_arrObj[0];
-        string userNameInFB = (string)a_arrObj[1];
 
         if (loginStatus == true)
         {
@@ -299,7 +298,6 @@ public partial class CGameFSM : CFSM
             else
             {
                 string responseGameSpecific = Singleton<StorageManager>.Instance.ReadFromGameSpecificData();
-                string removeadsdata = responseGameSpecific;
                 string responseUserData = Singleton<StorageManager>.Instance.ReadFromUserData();
 
                 DebugUtils.Log("AllDataRetrive :\nresponseGameSpecific = " + responseGameSpecific + "\nresponseUserData = " + responseUserData, 4, DebugCategory.USER2);
@@ -418,7 +416,6 @@ public partial class CGameFSM : CFSM
         }
         else
         {
-            string gameModeName = CurrentGameMode.ToString();
             switch (CurrentGameMode)
             {
                 case EGameMode.ManageTeam:
@@ -450,7 +447,7 @@ public partial class CGameFSM : CFSM
                                 if (PlayerPrefs.GetString("UpdatedOnUserDataLocal_" + Instance.LastLoggedInUser) == "0" ||
                                     PlayerPrefs.GetString("UpdatedOnGameDataLocal_" + Instance.LastLoggedInUser) == "0")
                                 {
-                                    StorageManager.DataCompareResult result = Instance.CompareResult = Singleton<StorageManager>.Instance.CompareLocalAndServerData();
+                                    Instance.CompareResult = Singleton<StorageManager>.Instance.CompareLocalAndServerData();
                                 }
                             }
                         }
@@ -489,7 +486,7 @@ public partial class CGameFSM : CFSM
 
         if (File.Exists(usersavePath))
         {
-            StorageManager.DataCompareResult result = Instance.CompareResult = Singleton<StorageManager>.Instance.CompareLocalAndServerDataOld(usersavePath);
+            Instance.CompareResult = Singleton<StorageManager>.Instance.CompareLocalAndServerDataOld(usersavePath);
         }
     }
 
@@ -497,7 +494,6 @@ public partial class CGameFSM : CFSM
     {
         p_SoundManagerInstance.PlaySound(SoundType.sfx_cricket_procricket_button_press1_03);
         PlayScreenTransitionSound();
-        string prevLoginID = PlayerPrefs.GetString("loginId");
         TransitionTo(StateEvents.CROSS_PROMOTION_LOGIN_STATE);
     }
 
@@ -547,7 +543,6 @@ public partial class CGameFSM : CFSM
         }
         else
         {
-            int errorCode = (int)a_arrObj[1];
             CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.GENERIC_POPUP);
             CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(CUIPage.EUIPageId.GENERIC_POPUP, OnForgotPasswordFailed);
         }

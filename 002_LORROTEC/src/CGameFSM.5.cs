@@ -845,8 +845,6 @@ case CIGModelPlayer.EBowlerType.OffSpin:
             }
 
             l_ResultFixtureInfo.UserPointForFixture = 0;
-
-            l_ResultFixtureInfo = null;
         }
         // The profile and tour data are updated and saved even when no fixture is currently
         // playing.

@@ -871,8 +871,6 @@ public partial class CGameFSM : CFSM
 	
 	private void setPlayerCountryLevelInfo(JSON responseData)
 	{
-		string PlayerCountryLevel = string.Empty;
-		
 		// A text search on the whole response decides the branch. If the key appears anywhere,
 		// even inside a value, the first branch runs, and ContainsKey then guards the read.
 		if (responseData.ToString().Contains("PlayerCountryLevel_Info"))
@@ -894,8 +892,6 @@ public partial class CGameFSM : CFSM
 	
 	private void setOnlyBattingLevelInfo(JSON responseData)
 	{
-		string onlyBattingLevel = string.Empty;
-		
 		if (responseData.ToString().Contains("OnlyBattingLevel_Info"))
 		{
 			if (responseData.ContainsKey("OnlyBattingLevel_Info"))
@@ -916,8 +912,6 @@ public partial class CGameFSM : CFSM
 	
 	private void setOnlyBattingInfo(JSON responseData)
 	{
-		string onlyBatting = string.Empty;
-		
 		if (responseData.ToString().Contains("OnlyBatting_Info"))
 		{
 			if (responseData.ContainsKey("OnlyBatting_Info"))
@@ -935,8 +929,6 @@ public partial class CGameFSM : CFSM
 	
 	private void setRemoveAdInfo(JSON responseData)
 	{
-		string RemoveAd = string.Empty;
-		
 		if (responseData.ToString().Contains("RemoveAds_Info"))
 		{
 			if (responseData.ContainsKey("RemoveAds_Info"))
@@ -954,8 +946,6 @@ public partial class CGameFSM : CFSM
 	
 	private void setQuickMatch_Over2(JSON responseData)
 	{
-		string QuickMatch_Over2 = string.Empty;
-		
 		if (responseData.ToString().Contains("QuickMatchOver_2"))
 		{
 			if (responseData.ContainsKey("QuickMatchOver_2"))
@@ -973,8 +963,6 @@ public partial class CGameFSM : CFSM
 	
 	private void setQuickMatch_Over5(JSON responseData)
 	{
-		string QuickMatch_Over5 = string.Empty;
-		
 		if (responseData.ToString().Contains("QuickMatchOver_5"))
 		{
 			if (responseData.ContainsKey("QuickMatchOver_5"))
@@ -992,8 +980,6 @@ public partial class CGameFSM : CFSM
 	
 	private void setQuickMatch_Over20(JSON responseData)
 	{
-		string QuickMatch_Over20 = string.Empty;
-		
 		if (responseData.ToString().Contains("QuickMatchOver_20"))
 		{
 			if (responseData.ContainsKey("QuickMatchOver_20"))
@@ -1026,7 +1012,6 @@ public partial class CGameFSM : CFSM
 				string[] word = words[wordCounter].Replace("\"", string.Empty).Split(',');
 				int PlayerTeamID = -1;
 				int UserNoOfMatchecsPlayed = 0;//Assuming no World Cup has been played so far
-				string Status = "none";
 				for (int subCounter = 0; subCounter < word.Length; subCounter++) 
 				{
 					switch (subCounter)

@@ -18,7 +18,6 @@ public partial class CGameFSM : CFSM
             return;
         }
 
-        CFixtures _tempQualifierFixture = Instance.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures[0];
         CFixtures _nxtFixture = Instance.WorldCupData.Tour.m_lstOfSeason[0].m_lstOfFixtures[1];
 
         // The two fixed groups of seven team IDs. Every team ID from 1 to 14 appears exactly once.
