@@ -244,9 +244,8 @@ public partial class CGameFSM : CFSM
         CGameSettings.UserTeamName = PlayerPrefs.GetString("teamname");
         CUserProfileRC.Instance.RCProfileData.TeamName = PlayerPrefs.GetString("teamname");
         bool status = (bool)a_arrObj[0];
-        int errorCode = (int)a_arrObj[1];
 
-        m_ErrorCodeLogin = errorCode;
+        m_ErrorCodeLogin = (int)a_arrObj[1];
         if (!status)
         {
             PostLoginComplete();

@@ -235,9 +235,7 @@ public partial class CGameFSM : CFSM
         // opens the store.
         m_stateEventCardDeckManagement = CGameState.StateEvents.STORE_STATE;
         CurrentGameMode = CGameFSM.EGameMode.Store;
-        var l_StoreState = Instance.GetStateByTransitionEvent< CStoreState>(CGameState.StateEvents.STORE_STATE);
-
-        l_StoreState.SetDirectlyFor(CStoreState.StartPage.Normal);
+        Instance.GetStateByTransitionEvent< CStoreState>(CGameState.StateEvents.STORE_STATE).SetDirectlyFor(CStoreState.StartPage.Normal);
         MainMenuCallBack();
     }
 

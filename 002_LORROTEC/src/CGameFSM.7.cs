@@ -120,8 +120,7 @@ public partial class CGameFSM : CFSM
 		case CInGameState.StateEvents.BeforeResetForNextBall:
 			// This cast assumes the state reporting BeforeResetForNextBall is a
 			// CBeforeResetForNextBall. Any other type throws InvalidCastException.
-			CBeforeResetForNextBall curState = (CBeforeResetForNextBall) curInGameState;
-			curState.SkipButtonCalled();
+			((CBeforeResetForNextBall) curInGameState).SkipButtonCalled();
 			break;
 		case CInGameState.StateEvents.CupceremonyState:
 			FielderCupCeremonyCompleted();
@@ -493,13 +492,12 @@ public partial class CGameFSM : CFSM
 		if (responseData.ContainsKey("pro2"))
 		{
 			profile = responseData["pro2"].ToString();
-			string temp1 = profile.Replace(";", string.Empty);
 
 			// All semicolons and quotes are removed before splitting on commas, so position alone
 			// identifies each field. The order is XP, wins, losses, draws, team name, FTUE status,
 			// favourite team, cards granted, logo, home team, sync version. A team name containing
 			// a comma shifts every later field.
-			string[] words = temp1.Replace("\"", string.Empty).Split(',');
+			string[] words = profile.Replace(";", string.Empty).Replace("\"", string.Empty).Split(',');
 			// A shorter list leaves the later profile fields at their previous values. Extra
 			// fields are ignored.
 			for (int wordCounter = 0; wordCounter < words.Length; wordCounter++) 
@@ -584,11 +582,10 @@ public partial class CGameFSM : CFSM
 			Dictionary<int, int> localData = new Dictionary<int, int>();
 			
 			storage = responseData["storage2"].ToString();
-			var temp = storage;
 
 			// Entries are "key,value" pairs separated by semicolons. For example "4,10;7,2" yields
 			// {4:10, 7:2}.
-			string[] words = temp.Replace("\"", string.Empty).Split(';');
+			string[] words = storage.Replace("\"", string.Empty).Split(';');
 			for (int wordCounter = 0; wordCounter < words.Length; wordCounter++) 
 			{
 				string[] word = words[wordCounter].Replace("\"", string.Empty).Split(',');
@@ -617,9 +614,8 @@ public partial class CGameFSM : CFSM
 		{
 			Dictionary<int, int> aachivmentData = new Dictionary<int, int>();
 			aData = responseData["ach2"].ToString();
-			var temp = aData;
 
-			string[] words = temp.Replace("\"", string.Empty).Split(';');
+			string[] words = aData.Replace("\"", string.Empty).Split(';');
 			for (int wordCounter = 0; wordCounter < words.Length; wordCounter++) 
 			{
 				string[] word = words[wordCounter].Replace("\"", string.Empty).Split(',');
@@ -646,11 +642,10 @@ public partial class CGameFSM : CFSM
 		if (responseData.ContainsKey("season"))
 		{
 			allSeasonData = responseData["season"].ToString();
-			var temp = allSeasonData;
 
 			// Each entry is "tourId,lock,active". A season is updated only when the third field is
 			// read, so entries with fewer than three fields change nothing.
-			string[] words = temp.Replace("\"", string.Empty).Split(';');
+			string[] words = allSeasonData.Replace("\"", string.Empty).Split(';');
 			for (int wordCounter = 0; wordCounter < words.Length; wordCounter++) 
 			{
 				string[] word = words[wordCounter].Replace("\"", string.Empty).Split(',');
@@ -722,11 +717,10 @@ public partial class CGameFSM : CFSM
 		if (responseData.ContainsKey("fixture"))
 		{
 			WTourMatches = responseData["fixture"].ToString();
-			var temp = WTourMatches;
 
 			// Each entry is "tourId,fixtureId,lock" and is applied to m_CurrentTourData when the
 			// third field is read.
-			string[] words = temp.Replace("\"", string.Empty).Split(';');
+			string[] words = WTourMatches.Replace("\"", string.Empty).Split(';');
 			for (int wordCounter = 0; wordCounter < words.Length; wordCounter++) 
 			{
 				string[] word = words[wordCounter].Replace("\"", string.Empty).Split(',');
@@ -804,11 +798,10 @@ public partial class CGameFSM : CFSM
 		if (responseData.ContainsKey("fixtureTeam"))
 		{
 			WTourMatches = responseData["fixtureTeam"].ToString();
-			var temp = WTourMatches;
 
 			// Each entry is "tourId,fixtureId,matchId,status". Entries are matched against
 			// m_WorldTourData, not m_CurrentTourData.
-			string[] words = temp.Replace("\"", string.Empty).Split(';');
+			string[] words = WTourMatches.Replace("\"", string.Empty).Split(';');
 			for (int wordCounter = 0; wordCounter < words.Length; wordCounter++) 
 			{
 				string[] word = words[wordCounter].Replace("\"", string.Empty).Split(',');
@@ -1002,11 +995,10 @@ public partial class CGameFSM : CFSM
 		if (responseData.ContainsKey("WorldCup_UserInfo"))
 		{
 			WorldCup_UserInfo = responseData["WorldCup_UserInfo"].ToString();
-			var temp = WorldCup_UserInfo;
 
 			// Each entry is "teamId,matchesPlayed,_,_,cupsWon,purchased". Fields 2 and 3 are
 			// ignored, and a later entry overrides an earlier one.
-			string[] words = temp.Replace("\"", string.Empty).Split(';');
+			string[] words = WorldCup_UserInfo.Replace("\"", string.Empty).Split(';');
 			for (int wordCounter = 0; wordCounter < words.Length; wordCounter++) 
 			{
 				string[] word = words[wordCounter].Replace("\"", string.Empty).Split(',');

@@ -1052,8 +1052,7 @@ public partial class CGameFSM : CFSM
         // so teams on equal points have no fixed order.
         myList.Sort((firstPair, secondPair) =>
         {
-            TeamDetails teamDetails = firstPair.Value;
-            return teamDetails.m_TotalPoints.CompareTo(secondPair.Value.m_TotalPoints);
+            return firstPair.Value.m_TotalPoints.CompareTo(secondPair.Value.m_TotalPoints);
         }
         );
         myList.Reverse();

@@ -545,8 +545,7 @@ public partial class CGameFSM : CFSM
     {
         DebugUtils.Log("SplitDataFileWithRespectToNewFlow Called...!!!", 3, DebugCategory.ALL);
 
-        string _tempJsonFilePathString = File.ReadAllText(a_OldFilePath);
-        JSON _tempOldJson = new JSON(_tempJsonFilePathString);
+        JSON _tempOldJson = new JSON(File.ReadAllText(a_OldFilePath));
 
         Dictionary<string, string> _temp_Dict_UserProfile = new Dictionary<string, string>(); //For New Profile Data
         Dictionary<string, string> _temp_Dict_User_Data = new Dictionary<string, string>(); //For New User_Data
