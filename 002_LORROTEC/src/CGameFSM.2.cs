@@ -388,8 +388,7 @@ public partial class CGameFSM : CFSM
             Singleton<CUserInventory>.Instance.UserProfile.AddGold(300);
 
             //Unlocking unlocked card
-            List<CPlayerData> unlockedplayerlist = new List<CPlayerData>();
-            unlockedplayerlist = Singleton<CMasterTables>.Instance.GetPlayerDataList(CUserInventory.CardFilter.TeamTier, -1, 4, -1, -1);
+            List<CPlayerData> unlockedplayerlist = Singleton<CMasterTables>.Instance.GetPlayerDataList(CUserInventory.CardFilter.TeamTier, -1, 4, -1, -1);
             // Random.Range with int arguments excludes the upper bound, so r is a valid index
             // whenever the list has entries. With an empty list, r is 0 and the lookup on the next
             // line throws.

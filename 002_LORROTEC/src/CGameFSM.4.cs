@@ -480,8 +480,7 @@ public partial class CGameFSM : CFSM
 
     public void CompareAndFixTheLocalFiles()
     {
-        string usersavePath = string.Empty;
-        usersavePath = Application.persistentDataPath + "/UserSave";
+        string usersavePath = Application.persistentDataPath + "/UserSave";
 
         if (File.Exists(usersavePath))
         {

@@ -18,12 +18,10 @@ public partial class CGameFSM : CFSM
     {
 
 
-        List<long> lstPlayerPlaceholderId = new List<long>();
-        List<long> lstPlayerId = new List<long>();
         // Keys and Values of the same unchanged Dictionary enumerate in matching order, so index i
         // in both lists pairs a placeholder id with its player id.
-        lstPlayerPlaceholderId = a_Dics.Keys.ToList();
-        lstPlayerId = a_Dics.Values.ToList();
+        List<long> lstPlayerPlaceholderId = a_Dics.Keys.ToList();
+        List<long> lstPlayerId = a_Dics.Values.ToList();
 
         UserTeam = Instance.TeamData.GetTeamByID(a_UserTeamID);
         if (UserTeam == null)
@@ -718,8 +716,7 @@ public partial class CGameFSM : CFSM
         else
         {
 
-            Vector3 actualposition = new Vector3();
-            actualposition = ModuleHandler.GetFieldingAIData().CollisionPoint;
+            Vector3 actualposition = ModuleHandler.GetFieldingAIData().CollisionPoint;
             actualposition.Normalize();
             a_vecBallDirection = new Vector2(actualposition.x, actualposition.z);
 

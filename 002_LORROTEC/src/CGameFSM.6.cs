@@ -17,8 +17,7 @@ public partial class CGameFSM : CFSM
 
             if (m_CurrentTourData.Tour.OnGoingSeason!=null)
             {
-                CFixtures tempFixtures;
-                tempFixtures = m_CurrentTourData.Tour.OnGoingSeason.OnGoingFixture;
+                CFixtures tempFixtures = m_CurrentTourData.Tour.OnGoingSeason.OnGoingFixture;
                 if (tempFixtures!=null)
                 {
                     if(tempFixtures.m_lstOfTeam!=null)

@@ -326,9 +326,7 @@ public partial class CGameFSM : CFSM
 	/// </summary>
 	private void UpdateGameSpecificUserDataFileName()
 	{
-		string SaveFilePath = string.Empty;
-		
-		SaveFilePath = Application.persistentDataPath + "/UserProfileProCricket";
+		string SaveFilePath = Application.persistentDataPath + "/UserProfileProCricket";
 		DebugUtils.Log("UpdateGameSpecificUserDataFileName : SaveFilePath = " + SaveFilePath + " : CGameFSM.Instance.LastLoggedInUser = " + CGameFSM.Instance.LastLoggedInUser , 9,DebugCategory.USER2);
 		if(File.Exists(SaveFilePath))
 		{

@@ -24,15 +24,12 @@ public partial class CGameFSM : CFSM
         List<int> teamAIDs = new List<int> { 4, 5, 6, 7, 3, 12, 14 };
         List<int> teamBIDs = new List<int> { 10, 1, 2, 11, 8, 9, 13 };
        
-        Dictionary<int, TeamDetails> teamA = new Dictionary<int, TeamDetails>();
-        Dictionary<int, TeamDetails> teamB = new Dictionary<int, TeamDetails>();
-
-        teamA = GetTeamDetails(teamAIDs);
+        Dictionary<int, TeamDetails> teamA = GetTeamDetails(teamAIDs);
         // After sorting, ElementAt(0) is the group leader. Only the top four of each group go on
         // to the qualifiers.
         SortInDescending(ref teamA);
 
-        teamB = GetTeamDetails(teamBIDs);
+        Dictionary<int, TeamDetails> teamB = GetTeamDetails(teamBIDs);
         SortInDescending(ref teamB);
 
         bool shouldCont = false;
