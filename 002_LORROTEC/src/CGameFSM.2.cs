@@ -636,7 +636,7 @@ public partial class CGameFSM : CFSM
         if (CDebugSettings.Instance.m_bOneBallOver)
             CGameSettings.MaxBallToLoopAGame = CDebugSettings.Instance.m_iNumberOfBall;
         else
-            CGameSettings.MaxBallToLoopAGame = 6 * a_OversCout;
+            CGameSettings.MaxBallToLoopAGame = CMatchScoreManager.BALLS_PER_OVER * a_OversCout;
         CGameSettings.PowerPlayOvers = 2;
     }
 

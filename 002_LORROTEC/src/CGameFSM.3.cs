@@ -786,7 +786,7 @@ public partial class CGameFSM : CFSM
         {
             // A match runs for six balls per over, so 5 overs gives 30 balls. The debug one-ball
             // setting overrides this with its own count.
-            CGameSettings.MaxBallToLoopAGame = 6 * a_OversCout.m_NumberOfOver;
+            CGameSettings.MaxBallToLoopAGame = CMatchScoreManager.BALLS_PER_OVER * a_OversCout.m_NumberOfOver;
         }
         CGameSettings.PowerPlayOvers = a_OversCout.m_PowerPlayOver;
 

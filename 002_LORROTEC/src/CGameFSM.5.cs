@@ -117,7 +117,7 @@ public partial class CGameFSM : CFSM
                 CGameSettings.PowerPlayOvers = 2;
             }
             // Total balls is six per over, so 5 overs gives 30 balls and 2 overs gives 12.
-            CGameSettings.MaxBallToLoopAGame = 6 * l_iNumberofOvers;
+            CGameSettings.MaxBallToLoopAGame = CMatchScoreManager.BALLS_PER_OVER * l_iNumberofOvers;
         }
 
         MatchScoreManager.InitialiseTeams();
