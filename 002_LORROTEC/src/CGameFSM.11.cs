@@ -119,7 +119,7 @@ public partial class CGameFSM : CFSM
 	private bool m_bSkipButton;
 
 	private SoundType lastplayed;
-	private GameObject achievementId;
+	private GameObject achievementPageObject;
 	private GameObject m_markerObject;
 	private GameObject m_markerObject_BasedOnAccuracy;
 

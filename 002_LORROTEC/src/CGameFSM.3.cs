@@ -218,8 +218,8 @@ public partial class CGameFSM : CFSM
         }
 			
         CObjectBehaviourSingleton<CUIManager>.Instance.AddPage(a_achievementType, null);
-		achievementId = GameUIManager.GetPageByEnum(a_achievementType).gameObject;
-		achievementId.transform.parent = zoomAnimator.gameObject.transform;
+		achievementPageObject = GameUIManager.GetPageByEnum(a_achievementType).gameObject;
+		achievementPageObject.transform.parent = zoomAnimator.gameObject.transform;
 				
         if (zoomAnimator.gameObject != null) {
 			// The label search runs after reparenting, so it covers the achievement page now under
@@ -234,11 +234,11 @@ public partial class CGameFSM : CFSM
 	public void InvokeDeleteAchievementEffect(string a_arg)
 	{
 		CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUIPage.EUIPageId.AchievementObject);
-		if (achievementId != null)
+		if (achievementPageObject != null)
 		{
 			// The achievement GameObject's name must match an EUIPageId member for the page to be
 			// removed.
-			CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUtilities.ConvertStringToEnum<CUIPage.EUIPageId>(achievementId.name));
+			CObjectBehaviourSingleton<CUIManager>.Instance.RemovePage(CUtilities.ConvertStringToEnum<CUIPage.EUIPageId>(achievementPageObject.name));
 		}
 	}
 

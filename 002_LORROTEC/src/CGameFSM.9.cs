@@ -596,7 +596,7 @@ public partial class CGameFSM : CFSM
         if (_temp_Dict_UserProfile != null)
         {
             string _filePath = Application.persistentDataPath + "/UserProfileProCricket";
-            string _jsonFilePathString = CUtilities.DictionaryToJson(_temp_Dict_UserProfile);
+            string _jsonString = CUtilities.DictionaryToJson(_temp_Dict_UserProfile);
 
             // Creates or truncates the file and then closes it at once. WriteAllText then writes
             // the full content.
@@ -604,20 +604,20 @@ public partial class CGameFSM : CFSM
             {
             }
 
-			File.WriteAllText(_filePath, _jsonFilePathString);
+			File.WriteAllText(_filePath, _jsonString);
         }
 
         //Then for the User_Data store it in local json
         if (_temp_Dict_User_Data != null)
         {
             string _filePath = Application.persistentDataPath + "/UserData";
-            string _jsonFilePathString = CUtilities.DictionaryToJson(_temp_Dict_User_Data);
+            string _jsonString = CUtilities.DictionaryToJson(_temp_Dict_User_Data);
 
             using (FileStream _fileStremObject = File.Create(_filePath))
             {
             }
 
-            File.WriteAllText(_filePath, _jsonFilePathString);
+            File.WriteAllText(_filePath, _jsonString);
 
 			// Resetting these per-user timestamps to "0" marks the local data as not yet updated.
 			PlayerPrefs.SetString("UpdatedOnUserDataLocal_" + Singleton<UserManager>.Instance.UserName, "0");
@@ -707,7 +707,7 @@ public partial class CGameFSM : CFSM
     }
 	void OnApplicationFocus(bool hasFocus){
 	}
-	public void OnApplicationPause(bool focusStatus){
+	public void OnApplicationPause(bool pauseStatus){
 		CInGameState temp = CInGameFSM.InGameFSM.GetCurrentState();
 		// Pauses automatically only during gameplay, and not while the batting-entry state runs or
 		// while the bowler is bowling.

@@ -149,8 +149,8 @@ public partial class CGameFSM : CFSM
 
                 else if (CObjectBehaviourSingleton<CUIManager>.Instance.IsPageActive(CUIPage.EUIPageId.SUPERSTAR_OF_THE_DAY))
                 {
-                    CSuperStarOfTheDay m_HowTOPlay = (CSuperStarOfTheDay)CObjectBehaviourSingleton<CUIManager>.Instance.GetPageByEnum(CUIPage.EUIPageId.SUPERSTAR_OF_THE_DAY);
-                    m_HowTOPlay.OnCloseButtonClicked();
+                    CSuperStarOfTheDay m_SuperStarOfTheDay = (CSuperStarOfTheDay)CObjectBehaviourSingleton<CUIManager>.Instance.GetPageByEnum(CUIPage.EUIPageId.SUPERSTAR_OF_THE_DAY);
+                    m_SuperStarOfTheDay.OnCloseButtonClicked();
                }
                 else if (CObjectBehaviourSingleton<CUIManager>.Instance.IsPageActive(CUIPage.EUIPageId.HOW_TO_PLAY))
                 {
