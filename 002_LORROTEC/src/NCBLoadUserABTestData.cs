@@ -22,8 +22,7 @@ class NCBLoadUserABTestData : IGNetworkCallBack
         {
             DebugUtils.Log("Has been assigned Variant => response: " + response, 9, DebugCategory.ALL);
             
-            Storage stor = (Storage)response;
-            IList<Storage.JSONDocument> jsonDocList = stor.GetJsonDocList();
+            IList<Storage.JSONDocument> jsonDocList = ((Storage)response).GetJsonDocList();
             Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.None;
             // Assumes at least one document. The token is cleared before the data is handed over.
             ABTestData.Instance.LoadDataCallBack(jsonDocList[0].GetJsonDoc().ToString());
@@ -33,8 +32,7 @@ class NCBLoadUserABTestData : IGNetworkCallBack
     public override void OnException(System.Exception ex)
     {
         // base.OnException is not called here, and the cast assumes an App42Exception.
-        App42Exception a = (App42Exception)ex;
-        int exceptionCode = a.GetAppErrorCode();
+        int exceptionCode = ((App42Exception)ex).GetAppErrorCode();
 
         // Code 2601 means no variant is stored yet, so the active tests are requested. Other codes
         // are ignored.
