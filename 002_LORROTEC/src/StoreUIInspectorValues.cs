@@ -6,8 +6,6 @@ using System.Linq;
 
 using UnityEngine;
 
-using Object = UnityEngine.Object;
-
 // UTILITY CLASS TO GET TAB DATA FROM INSPECTOR
 public class CStoreUIValues
 {
@@ -29,12 +27,10 @@ public class CStoreUIValues
     /// </summary>
     public List<CTabValues> ReadFromFile(string FilePath = "")
     {
-        string filename = string.Empty;
-        filename = "JSONResources/StoreTabData";
+        string filename = "JSONResources/StoreTabData";
 
         string content = string.Empty;
-        Object ResourceFile = Resources.Load(filename);                             // STORETABDATA JSON
-        TextAsset myAsset = ResourceFile as TextAsset;
+        TextAsset myAsset = Resources.Load(filename) as TextAsset;                 // STORETABDATA JSON
         // A missing asset leaves content empty and still goes on to parse, so the tab list depends
         // on how JSON handles an empty string.
         if (myAsset != null && myAsset.text != null)
@@ -49,9 +45,7 @@ public class CStoreUIValues
 
         // Parsing replaces m_TabList with the result, or keeps the old list when a FormatException
         // is caught.
-        JSON json = new JSON(content);
-
-        m_TabList = ReadFromJSONText(json);
+        m_TabList = ReadFromJSONText(new JSON(content));
         return m_TabList;
     }
 
@@ -60,7 +54,7 @@ public class CStoreUIValues
     {
         try
         {
-            JSON jSONOject = (StoreJson)["StoreTabs"];
+            JSON jSONOject = StoreJson["StoreTabs"];
 
 
             List<CTabValues> aTabList = new List<CTabValues>();
@@ -144,11 +138,7 @@ public class CStoreUIValues
     public void WriteToJson()
     {
         string storeJSONString = string.Empty;
-        string filename = string.Empty;
-        filename = Application.dataPath + "/Resources/JSONResources/StoreTabData.json";
-
-        Dictionary<string, string> StoreDict = new Dictionary<string, string>();
-        Dictionary<string, string> TabsListDict = new Dictionary<string, string>();
+        string filename = Application.dataPath + "/Resources/JSONResources/StoreTabData.json";
 
         // Header with the file id and format version, then the tab array.
         storeJSONString += "{\"fid\": \"storeTabData-" + StorageManager.NewVersion + "\",\"ver\": \"2\",";
@@ -270,7 +260,7 @@ public class CStoreUIValues
         DebugUtils.Log("STORE UI JSON ==> " + storeJSONString);
         if (File.Exists(filename))
         {
-            string content = File.ReadAllText(filename);
+            File.ReadAllText(filename);
             File.WriteAllText(filename, storeJSONString);
 
         }
