@@ -69,7 +69,7 @@ public class CStoreUIValues
                 aTab.m_Name = (string)jSONOject[i]["m_Name"];
                 aTab.m_Type = CUtilities.ConvertStringToEnum<CTabValues.TabType>((string)jSONOject[i]["m_Type"]);
 
-                List<CTabContentValue> m_LastTabContentList = new List<CTabContentValue>();
+                List<CTabContentValue> aTabContentList = new List<CTabContentValue>();
 
 				// A tab with no items is written as an empty string rather than an array; compare
 				// against the quoted form so such tabs get an empty content list.
@@ -109,12 +109,12 @@ public class CStoreUIValues
 						
 						int.TryParse((string)ContentUiJSON[j]["m_AvailableItems"], out aTabContent.m_AvailableItems);
 						
-						m_LastTabContentList.Add(aTabContent);
+						aTabContentList.Add(aTabContent);
 					}
 				}
 
-                aTab.m_Contents = m_LastTabContentList;
-                DebugUtils.Log("m_LastTabContentList ==> " + m_LastTabContentList.Count + "  aTab.m_Contents ==>  " + aTab.m_Contents.Count);
+                aTab.m_Contents = aTabContentList;
+                DebugUtils.Log("m_LastTabContentList ==> " + aTabContentList.Count + "  aTab.m_Contents ==>  " + aTab.m_Contents.Count);
 
                 aTabList.Add(aTab);
 
