@@ -1003,12 +1003,9 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
         result = obj.ToString();
         // Any successful response clears the in-app save flag, whatever call it belongs to.
         IsStoringInAppPurcahseData = false;
-        com.shephertz.app42.paas.sdk.csharp.storage.Storage storage;
 
         if (obj is com.shephertz.app42.paas.sdk.csharp.storage.Storage)
         {
-            storage = (com.shephertz.app42.paas.sdk.csharp.storage.Storage)obj;
-            System.Collections.Generic.IList<com.shephertz.app42.paas.sdk.csharp.storage.Storage.JSONDocument> jsonDocList = storage.GetJsonDocList();
             DebugUtils.Log(Singleton<NetworkManager>.Instance.NetwokCallToken.ToString(),(int)DebugLev.WARNING,DebugCategory.ALL);
         }
     }
