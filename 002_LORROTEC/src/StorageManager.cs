@@ -1082,23 +1082,20 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
 
     public bool UserDataExists()
     {
-        string l_temppath = string.Empty;
         // Local saves are keyed by LastLoggedInUser, so different accounts on the same device keep
         // separate files.
-        l_temppath = Application.persistentDataPath + "/UserData_" + CGameFSM.Instance.LastLoggedInUser;
+        string l_temppath = Application.persistentDataPath + "/UserData_" + CGameFSM.Instance.LastLoggedInUser;
         return File.Exists(l_temppath);
     }
 
     public string ReadFromUserData()
     {
-        string[] _FileListInPersistentDataPath = Directory.GetFiles(Application.persistentDataPath);
-        foreach (string a_File in _FileListInPersistentDataPath)
+        foreach (string a_File in Directory.GetFiles(Application.persistentDataPath))
         {
             DebugUtils.Log("a_FileListInPersistentDataPath : a_File = " + a_File, (int)DebugLev.DEBUG, DebugCategory.ALL);
         }
 
-        string SaveFilePath = string.Empty;
-	    SaveFilePath = Application.persistentDataPath + "/UserData_" + CGameFSM.Instance.LastLoggedInUser;
+        string SaveFilePath = Application.persistentDataPath + "/UserData_" + CGameFSM.Instance.LastLoggedInUser;
         if (File.Exists(SaveFilePath))
         {
             string l_content = File.ReadAllText(SaveFilePath);
@@ -1112,8 +1109,7 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
 
     public string ReadFromGameSpecificData()
     {
-        string SaveFilePath = string.Empty;
-        SaveFilePath = Application.persistentDataPath + "/UserProfileProCricket_" + CGameFSM.Instance.LastLoggedInUser;
+        string SaveFilePath = Application.persistentDataPath + "/UserProfileProCricket_" + CGameFSM.Instance.LastLoggedInUser;
         if (File.Exists(SaveFilePath))
         {
             string l_content = File.ReadAllText(SaveFilePath);
@@ -1133,9 +1129,7 @@ public class StorageManager:Singleton<StorageManager>,ISingleton
 
     public DataCompareResult CompareLocalAndServerDataOld(string a_OldFilePath)
     {
-        string saveFilePath = a_OldFilePath;
-
-        string l_content = File.ReadAllText(saveFilePath);
+        string l_content = File.ReadAllText(a_OldFilePath);
         // The same file content is used for both the game and user data.
         return CompareLocalAndServerData(l_content, l_content);
     }
