@@ -31,8 +31,7 @@ class NCBAddOrUpdataUserDataForEvents : IGNetworkCallBack
 
         // This cast assumes every exception is an App42Exception. Any other type throws
         // InvalidCastException here.
-        App42Exception a = (App42Exception)ex;
-        int exceptionCode = a.GetAppErrorCode();
+        int exceptionCode = ((App42Exception)ex).GetAppErrorCode();
 
         // An app error code of 0 is treated as a lost connection. Every other code gets the
         // saving-failed popup.

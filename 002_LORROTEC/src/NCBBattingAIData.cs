@@ -37,8 +37,7 @@ class NCBBattingAIData : IGNetworkCallBack
 
         // This cast assumes the exception is an App42Exception. The error code is shown in the
         // popup text.
-        App42Exception a = (App42Exception)ex;
-        m_appErrorCode = a.GetAppErrorCode();
+        m_appErrorCode = ((App42Exception)ex).GetAppErrorCode();
         string mes = "";
 
         CGameFSM.Instance.NetworkErrorPopup("Batting AI data Failed, Exception: " + m_appErrorCode + " Network Token: " + Singleton<NetworkManager>.Instance.NetwokCallToken + " " + mes);

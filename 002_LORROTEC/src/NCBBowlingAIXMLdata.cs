@@ -37,8 +37,7 @@ class NCBBowlingAIXMLdata : IGNetworkCallBack
 
         // This cast assumes every exception is an App42Exception. The code is stored in
         // m_appErrorCode for the popup.
-        App42Exception a = (App42Exception)ex;
-        m_appErrorCode = a.GetAppErrorCode();
+        m_appErrorCode = ((App42Exception)ex).GetAppErrorCode();
         string mes = "";
 
         CGameFSM.Instance.NetworkErrorPopup("Bowling AI data Failed, Exception: " + m_appErrorCode + " Network Token: " + Singleton<NetworkManager>.Instance.NetwokCallToken + " " + mes);

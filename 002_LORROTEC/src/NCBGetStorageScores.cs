@@ -54,8 +54,7 @@ class NCBGetStorageScores : IGNetworkCallBack
         base.OnException(ex);
 
         // Assumes the exception is an App42Exception.
-        App42Exception a = (App42Exception)ex;
-        int exceptionCode = a.GetAppErrorCode();
+        int exceptionCode = ((App42Exception)ex).GetAppErrorCode();
 
         // Code 2608 fires the user and other-user score events with null, so listeners must handle
         // null as an empty result. The two highest-score tokens get no event. Other codes get only

@@ -25,8 +25,7 @@ class NCBLoadAbusiveData : IGNetworkCallBack
         base.OnException(ex);
 
         // Assumes the exception is an App42Exception. The error code is used in the popup text.
-        App42Exception a = (App42Exception)ex;
-        m_appErrorCode = a.GetAppErrorCode();
+        m_appErrorCode = ((App42Exception)ex).GetAppErrorCode();
         string mes = "";
 
         CGameFSM.Instance.NetworkErrorPopup("Black listed words failed to load, Exception: " + m_appErrorCode + " Network Token: " + Singleton<NetworkManager>.Instance.NetwokCallToken + " " + mes);

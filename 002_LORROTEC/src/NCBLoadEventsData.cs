@@ -27,8 +27,7 @@ class NCBLoadEventsData : IGNetworkCallBack
         base.OnException(ex);
 
         // Assumes the exception is an App42Exception. The error code is used in the popup text.
-        App42Exception a = (App42Exception)ex;
-        m_appErrorCode = a.GetAppErrorCode();
+        m_appErrorCode = ((App42Exception)ex).GetAppErrorCode();
         string mes = "";
 
         CGameFSM.Instance.NetworkErrorPopup("Load Events Data Failed, Exception: " + m_appErrorCode + " Network Token: " + Singleton<NetworkManager>.Instance.NetwokCallToken + " " + mes);
