@@ -19,8 +19,7 @@ class NCBGetStorageScores : IGNetworkCallBack
         // A non-Storage response fires no event and leaves the network token set.
         if (response is Storage)
         {
-            Storage stor = (Storage)response;
-            IList<Storage.JSONDocument> jsonDocList = stor.GetJsonDocList();
+            IList<Storage.JSONDocument> jsonDocList = ((Storage)response).GetJsonDocList();
 
             // The token is cleared before the event fires, so listeners can start a new call.
             Singleton<NetworkManager>.Instance.NetwokCallToken = NetworkCall.None;
