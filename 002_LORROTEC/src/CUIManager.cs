@@ -17,7 +17,7 @@ using UnityEngine;
 ///   they were asked with. Such a request falls back to waiting: it is served as soon as the page is
 ///   loaded (checked each update and after ReadyInstantiationForAllPages), and dropped by a
 ///   RemovePage of the same id or when a page of that id is destroyed.
-/// A page is built (CUIPage.InstantiatePage) each time it is added, before it is shown, so that it is
+/// A page is built (CUIPage.InstantiatePage) the first time it is added, before it is shown, so that it is
 /// built from the data loaded by then (the order CUITester mirrors: build, show, start, report loaded).
 /// </summary>
 public class CUIManager : CObjectBehaviourSingleton<CUIManager>
@@ -39,7 +39,7 @@ public class CUIManager : CObjectBehaviourSingleton<CUIManager>
 
 	#region Pages
 	/// <summary>
-	/// Puts a page up: builds it, shows it, enters it among the active pages, starts it if it is not running,
+	/// Puts a page up: builds it the first time, shows it, enters it among the active pages, starts it if it is not running,
 	/// then reports it loaded (CUIPage.DownloadingComplete runs a_CallBack with the page and tells
 	/// CGameFSM). Adding a page that is up shows it again and runs the new callback. A page not loaded
 	/// yet is put up when it is (FallBackPageDictionary).
