@@ -133,7 +133,7 @@ public class AnimatedNextButton : UIButton
 	//Finish Tweening Animation stage
 	void StartScaleDownAnimation()
 	{
-			Vector3 t_NewPos = new Vector3 (transform.localPosition.x + m_MoveLeftFactor, transform.localPosition.y,transform.localPosition.z);
+			Vector3 t_NewPos = new Vector3 (transform.localPosition.x + m_MoveRightFactor, transform.localPosition.y,transform.localPosition.z);
 			TweenPosition.Begin(gameObject, halfTime, t_NewPos);
 			Invoke("ScaleDownAnimationCompleted",halfTime);
 	}
@@ -150,7 +150,7 @@ public class AnimatedNextButton : UIButton
 
     void StartScaleUpAnimation()
 	{
-			Vector3 t_NewPos = new Vector3 (transform.localPosition.x - m_MoveRightFactor, transform.localPosition.y,transform.localPosition.z);
+			Vector3 t_NewPos = new Vector3 (transform.localPosition.x - m_MoveLeftFactor, transform.localPosition.y,transform.localPosition.z);
 			TweenPosition.Begin(gameObject, halfTime, t_NewPos);
 			Invoke("ScaleUpIntermediateAnimationCompleted",halfTime);
 	}
